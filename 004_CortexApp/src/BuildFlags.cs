@@ -1,0 +1,6 @@
+namespace Cortex.App;
+
+public static class BuildFlags
+{
+    public static bool DebugMenuEnabled => false;
+}
