@@ -1,0 +1,35 @@
+using System.Windows.Input;
+
+namespace Cortex.App.Shared;
+
+/// <summary>A command that runs an action while its condition holds.</summary>
+public sealed class RelayCommand(Action execute, Func<bool>? canExecute = null) : ICommand
+{
+    public event EventHandler? CanExecuteChanged;
+
+    public bool CanExecute(object? parameter) => canExecute?.Invoke() ?? true;
+
+    public void Execute(object? parameter)
+    {
+        if (CanExecute(parameter)) execute();
+    }
+
+    public void RaiseCanExecuteChanged() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+}
+
+/// <summary>A command whose action takes the bound parameter.</summary>
+public sealed class RelayCommand<T>(Action<T> execute, Func<T, bool>? canExecute = null) : ICommand
+{
+    public event EventHandler? CanExecuteChanged;
+
+    public bool CanExecute(object? parameter) => canExecute?.Invoke(Cast(parameter)) ?? true;
+
+    public void Execute(object? parameter)
+    {
+        if (CanExecute(parameter)) execute(Cast(parameter));
+    }
+
+    public void RaiseCanExecuteChanged() => CanExecuteChanged?.Invoke(this, EventArgs.Empty);
+
+    static T Cast(object? parameter) => parameter is T value ? value : default!;
+}
