@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using Cortex.Core.Desktop.Method;
-using Cortex.Core.Environment;
 
 namespace Cortex.App.Settings;
 

@@ -119,7 +119,7 @@ public void ChooseTapKey(TapKey role, BoundKey key)
 
     public bool WakeWordListening => false;
     public string WakeWordStatus => DesktopControlText.WakeWordNotYet;
-    public (string Text, string Uri)? WakeWordSettingsLink { get; set; }
+    public (string Uri, string Label)? WakeWordSettingsLink { get; set; }
     public string? WakeWordModelStatus => null;
     public int PastRunCount { get; set; }
 

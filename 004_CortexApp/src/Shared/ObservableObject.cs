@@ -11,6 +11,9 @@ public abstract class ObservableObject : INotifyPropertyChanged
     protected void Raise([CallerMemberName] string? name = null)
         => PropertyChanged?.Invoke(this, new PropertyChangedEventArgs(name));
 
+    /// <summary>Raises every property at once (an empty name), for a view that re-reads the whole model.</summary>
+    protected void RaiseAll() => Raise(string.Empty);
+
     /// <summary>Stores the value and raises its name; false, and nothing raised, when it is unchanged.</summary>
     protected bool Set<T>(ref T field, T value, [CallerMemberName] string? name = null)
     {

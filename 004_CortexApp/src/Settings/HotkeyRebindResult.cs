@@ -1,0 +1,12 @@
+namespace Cortex.App.Settings;
+
+/// <summary>What became of a new hotkey chord.</summary>
+public enum HotkeyRebindResult
+{
+    Rebound,
+
+    /// <summary>The chord has none of Ctrl, Alt or Win, or no key.</summary>
+    Invalid,
+    UnsupportedKey,
+    ChordTaken,
+}

@@ -1,0 +1,14 @@
+namespace Cortex.Core.CallKey;
+
+/// <summary>The three jobs a tap key can have.</summary>
+public enum TapKey
+{
+    /// <summary>Starts and ends a call.</summary>
+    Listen,
+
+    /// <summary>Held to dictate.</summary>
+    Dictation,
+
+    /// <summary>Starts and stops desktop mode.</summary>
+    Send,
+}

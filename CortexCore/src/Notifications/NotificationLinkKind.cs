@@ -1,0 +1,17 @@
+namespace Cortex.Core.Notifications;
+
+/// <summary>What a notification opens when it is clicked.</summary>
+public enum NotificationLinkKind
+{
+    /// <summary>A research job's detail.</summary>
+    Job,
+
+    /// <summary>The approvals waiting for the person.</summary>
+    Approvals,
+
+    /// <summary>A briefing's detail.</summary>
+    Briefing,
+
+    /// <summary>The feed, optionally at one item.</summary>
+    Feed,
+}

@@ -1,0 +1,12 @@
+using Cortex.Core.Features.Privacy;
+
+namespace Cortex.Core.Voice;
+
+/// <summary>Calls pointed at a test voice server on this computer instead of the assistant's own.</summary>
+public static class LocalVoiceAgent
+{
+    public const string EnabledKey = "aiTools.offlineSpeechEnabled";
+
+    /// <summary>Whether calls are set to use the test server.</summary>
+    public static bool IsOn(IUserSettings settings) => settings.Get(EnabledKey) == "true";
+}

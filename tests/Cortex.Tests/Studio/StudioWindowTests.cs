@@ -1,0 +1,63 @@
+using Cortex.App.Shell.Studio;
+using Cortex.App.Shell.Studio.Tour;
+using Cortex.Core.Desktop;
+
+namespace Cortex.Tests.Studio;
+
+public class StudioWindowTests
+{
+    /// <summary>The saved settings, kept in memory in place of the registry.</summary>
+    private sealed class MemoryStore : IKeyValueStore
+    {
+        private readonly Dictionary<string, string> values = [];
+        public string? GetString(string key) => values.GetValueOrDefault(key);
+        public void SetString(string key, string value) => values[key] = value;
+        public void Remove(string key) => values.Remove(key);
+    }
+
+    [Fact]
+    public void Stored_choice_opens_narrow_unless_the_environment_says_otherwise()
+    {
+        var store = new MemoryStore();
+        store.SetString(StudioWindow.DefaultsKey, "0");
+
+        StudioWindow.Read(store, environment: null);
+        Assert.True(StudioWindow.IsOff);
+
+        StudioWindow.Read(store, environment: " TRUE ");
+        Assert.True(StudioWindow.IsOn);
+
+        // An environment value that is not a switch leaves the stored choice in charge.
+        Assert.False(StudioWindow.Resolve("0", "yes"));
+        Assert.True(StudioWindow.Resolve(null, null));
+    }
+
+    [Fact]
+    public void Tour_targets_round_trip_through_their_manifest_names()
+    {
+        var nav = StudioTourTarget.Nav(StudioPage.Voice);
+        Assert.Equal("nav:voice", nav.ToString());
+        Assert.Equal(nav, StudioTourTarget.Parse("Nav:Voice"));
+        Assert.Equal("headerAccessory:modesandkeys", StudioTourTarget.HeaderAccessory(StudioPage.ModesAndKeys).ToString());
+        Assert.Equal(StudioTourTarget.VoiceHearIt, StudioTourTarget.Parse("voiceHearIt"));
+    }
+
+    [Fact]
+    public void Unknown_tour_targets_parse_to_nothing()
+    {
+        Assert.Null(StudioTourTarget.Parse("  "));
+        Assert.Null(StudioTourTarget.Parse("spotlight"));
+        Assert.Null(StudioTourTarget.Parse("nav:nowhere"));
+        Assert.Null(StudioTourTarget.Parse("nav:voice:extra"));
+    }
+
+    [Fact]
+    public void Tour_words_split_key_caps_and_spell_counts()
+    {
+        Assert.Equal(("right", "ctrl"), StudioTourText.KeyCapWords("Right Ctrl"));
+        Assert.Equal(("", "f9"), StudioTourText.KeyCapWords("F9"));
+        Assert.Equal(("right", "ctrl"), StudioTourText.KeyCapWords(null));
+        Assert.Equal("forty-two", StudioTourText.Spelled(42));
+        Assert.Equal("100", StudioTourText.Spelled(100));
+    }
+}
