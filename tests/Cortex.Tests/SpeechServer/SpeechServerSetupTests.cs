@@ -1,0 +1,88 @@
+using Cortex.App.Settings;
+using Cortex.Core.Desktop.Offline.LocalSpeech;
+using Cortex.Core.Features.Privacy;
+
+namespace Cortex.Tests.SpeechServer;
+
+public class SpeechServerSetupTests
+{
+    static (SpeechServerSetupViewModel View, SpeechServerStore Store, string Root) Installed(FakeMachine machine)
+    {
+        var root = SpeechServerScratch.Fresh();
+        var home = Path.Combine(root, "olympus");
+        Directory.CreateDirectory(home);
+        File.WriteAllText(Path.Combine(home, "MANIFEST.json"), """{ "version": "20261101-7c1d2e3f", "licensed": true, "separate_models": true, "ryzen_ai": "1.8.0" }""");
+        var setup = new SpeechServerSetup(home, machine, null, (_, _) => Task.FromResult(machine.Serving));
+        var store = new SpeechServerStore(setup, new InMemoryUserSettings());
+        return (new SpeechServerSetupViewModel(store), store, root);
+    }
+
+    [Fact]
+    public async Task Picking_the_license_and_models_sets_the_server_up_and_starts_it()
+    {
+        var machine = new FakeMachine();
+        var (view, store, root) = Installed(machine);
+        await view.Start();
+        Assert.Equal("Needs your license and models", view.StatusLine);
+        Assert.True(view.ActionPicksFiles);
+
+        var license = Path.Combine(root, "picked", "license.dg");
+        var models = Path.Combine(root, "picked", "models");
+        Directory.CreateDirectory(models);
+        File.WriteAllText(license, "license");
+        File.WriteAllBytes(Path.Combine(models, "flux-stt-general-en.dg"), new byte[4096]);
+        view.Picked(SpeechServerPick.Binary, license);
+        view.Picked(SpeechServerPick.Model, models);
+        Assert.Equal("Ready to set up", view.StatusLine);
+        view.PickedAll();
+
+        await SpeechServerScratch.Until(() => view.StatusLine == "Ready");
+        Assert.True(machine.Serving);
+        Assert.True(File.Exists(Path.Combine(store.Home, "models", "flux-stt-general-en.dg")));
+        Assert.StartsWith("Running at 127.0.0.1:8000. Started after setup", view.DetailLine);
+        Assert.StartsWith("Copied to " + store.ModelsPath, view.ModelsValue);
+        Assert.True(view.CanStop);
+    }
+
+    [Fact]
+    public async Task Models_folder_without_model_files_is_named_and_nothing_is_set_up()
+    {
+        var machine = new FakeMachine();
+        var (view, store, root) = Installed(machine);
+        var license = Path.Combine(root, "license.dg");
+        File.WriteAllText(license, "license");
+        view.Picked(SpeechServerPick.License, license);
+        var notModels = Directory.CreateDirectory(Path.Combine(root, "downloads")).FullName;
+        File.WriteAllText(Path.Combine(notModels, "readme.txt"), "not a model");
+        view.Picked(SpeechServerPick.Models, notModels);
+        view.PickedAll();
+        await view.Recheck();
+
+        Assert.Equal("Needs your models: that folder has no model files from Deepgram", view.StatusLine);
+        Assert.Equal("Add license and models", view.ActionLabel);
+        Assert.False(store.IsSetUp);
+        Assert.False(machine.Serving);
+    }
+
+    [Fact]
+    public async Task A_stop_you_made_holds_until_you_start_it()
+    {
+        var machine = new FakeMachine();
+        var (view, store, root) = Installed(machine);
+        Directory.CreateDirectory(store.ModelsPath);
+        Directory.CreateDirectory(Path.GetDirectoryName(store.LicensePath)!);
+        File.WriteAllText(store.LicensePath, "license");
+        File.WriteAllBytes(Path.Combine(store.ModelsPath, "flux.dg"), new byte[16]);
+        Assert.True(await store.EnsureRunningAsync(SpeechServerTrigger.Launch));
+
+        view.StopCommand.Execute(null);
+        await SpeechServerScratch.Until(() => store.StoppedByYouAt is not null);
+        Assert.False(await store.EnsureRunningAsync(SpeechServerTrigger.NoAnswer));
+        Assert.Equal("Stopped", view.StatusLine);
+        Assert.Equal("Start", view.ActionLabel);
+
+        view.ActionCommand.Execute(null);
+        await SpeechServerScratch.Until(() => view.StatusLine == "Ready");
+        Assert.True(machine.Serving);
+    }
+}
