@@ -103,6 +103,17 @@ public sealed class VoiceRuntimeStore
     public VoiceRuntimeStart? LastStart { get; private set; }
     public DateTimeOffset? StoppedByYouAt { get; private set; }
 
+    /// <summary>
+    /// What a call that found no runtime offers: nothing the assistant can do about yours; a start
+    /// under way; setting up a folder with a problem; calling again once it answers; else a start.
+    /// </summary>
+    public VoiceRuntimeCallOffer CallOffer =>
+        Source == LocalServerSource.Yours ? VoiceRuntimeCallOffer.Unreachable
+        : IsBusy ? VoiceRuntimeCallOffer.Starting
+        : Problem != VoiceRuntimeProblem.None ? VoiceRuntimeCallOffer.SetUp
+        : Answers == true ? VoiceRuntimeCallOffer.CallAgain
+        : VoiceRuntimeCallOffer.Start;
+
     /// <summary>Takes a check made elsewhere, such as by a call.</summary>
     public void Heard(LocalAgentCheckResult result)
     {

@@ -1,0 +1,63 @@
+namespace Cortex.Core.Desktop.Offline.PhotoBooth;
+
+/// <summary>
+/// The photo booth's saved wall: each sheet is a PNG in one folder, with any files that go with
+/// it beside it. OnDisk is read from the disk each time; Changed fires after the wall changes.
+/// </summary>
+public sealed class PhotoBoothWall
+{
+    private readonly int keep;
+    private readonly TimeProvider clock;
+    private readonly Action<string>? log;
+
+    /// <param name="keep">How many sheets the wall keeps.</param>
+    /// <param name="clock">The time sheets are stamped with; the system clock when null.</param>
+    public PhotoBoothWall(string folder, int keep, TimeProvider? clock, Action<string>? log)
+    {
+        Folder = folder;
+        this.keep = keep;
+        this.clock = clock ?? TimeProvider.System;
+        this.log = log;
+    }
+
+    public event Action? Changed;
+
+    public string Folder { get; }
+
+    /// <summary>The sheets on disk and the bytes the folder holds.</summary>
+    public (int Sheets, long Bytes) OnDisk
+    {
+        get
+        {
+            if (!Directory.Exists(Folder))
+                return (0, 0L);
+            var files = new DirectoryInfo(Folder).GetFiles();
+            return (files.Count(file => file.Extension.Equals(".png", StringComparison.OrdinalIgnoreCase)),
+                files.Sum(file => file.Length));
+        }
+    }
+
+    /// <summary>Deletes every file on the wall; a file that can't be deleted is counted and logged.</summary>
+    public (int Cleared, int Failed) Clear()
+    {
+        var (cleared, failed) = (0, 0);
+        if (Directory.Exists(Folder))
+        {
+            foreach (var file in Directory.GetFiles(Folder))
+            {
+                try
+                {
+                    File.Delete(file);
+                    cleared++;
+                }
+                catch (Exception error) when (error is IOException or UnauthorizedAccessException)
+                {
+                    failed++;
+                    log?.Invoke($"[photo-booth] clear file outcome=failed error={error.GetType().Name}");
+                }
+            }
+        }
+        Changed?.Invoke();
+        return (cleared, failed);
+    }
+}

@@ -1,0 +1,100 @@
+namespace Cortex.Core.Sessions.Notetake;
+
+/// <summary>
+/// One snapshot of a notetake session: its connection, what has been heard and by whom, the
+/// notes so far, and the assistant's side of any conversation about them. Each change is a new
+/// snapshot made with <c>with</c>.
+/// </summary>
+public sealed record NotetakeState
+{
+    /// <summary>Before any session has started.</summary>
+    public static NotetakeState Initial { get; } = new();
+
+    /// <summary>When the session started; null before it has.</summary>
+    public DateTimeOffset? StartedAt { get; init; }
+
+    /// <summary>Whether the link to the transcriber is up.</summary>
+    public bool Connected { get; init; }
+
+    /// <summary>Whether the server has switched the session into notetaking.</summary>
+    public bool ModeActive { get; init; }
+
+    /// <summary>Whether the link dropped and is being brought back.</summary>
+    public bool Reconnecting { get; init; }
+
+    /// <summary>How many seconds of audio are held on this computer while reconnecting.</summary>
+    public int HeldSeconds { get; init; }
+
+    /// <summary>Whether the microphone is paused.</summary>
+    public bool Paused { get; init; }
+
+    /// <summary>Whether the meeting is transcribed and noted on this computer.</summary>
+    public bool Local { get; init; }
+
+    /// <summary>What went wrong, or null.</summary>
+    public string? Error { get; init; }
+
+    /// <summary>Whether the person ended the recording by saying so.</summary>
+    public bool StoppedByVoice { get; init; }
+
+    /// <summary>Whether nothing has been heard from the microphone or this computer.</summary>
+    public bool NoAudio { get; init; }
+
+    /// <summary>How many audio channels are recorded: two when the microphone and this computer are kept apart.</summary>
+    public int Channels { get; init; } = 1;
+
+    /// <summary>The settled speech, oldest first.</summary>
+    public IReadOnlyList<DiarizedSegment> Segments { get; init; } = [];
+
+    /// <summary>Speech still being heard, at most one per speaker.</summary>
+    public IReadOnlyList<DiarizedSegment> Interims { get; init; } = [];
+
+    /// <summary>Names given to speaker numbers.</summary>
+    public IReadOnlyDictionary<int, string> SpeakerNames { get; init; } = new Dictionary<int, string>();
+
+    /// <summary>The action items the notes hold so far.</summary>
+    public IReadOnlyList<NoteActionItem> ActionItems { get; init; } = [];
+
+    /// <summary>The notes being written while the meeting runs, or null before there are any.</summary>
+    public MeetingLiveNotes? LiveNotes { get; init; }
+
+    /// <summary>Whether a conversation with the assistant about the notes is open.</summary>
+    public bool InConversation { get; init; }
+
+    /// <summary>The assistant's current turn; empty between turns.</summary>
+    public string AgentText { get; init; } = "";
+
+    /// <summary>The latest question heard in the meeting's audio, or null.</summary>
+    public HeardQuestion? HeardQuestion { get; init; }
+
+    /// <summary>The window in which a question asked out loud is taken, while one is open.</summary>
+    public MeetingAskWindow? AskWindow { get; init; }
+
+    /// <summary>Where the session's connection is.</summary>
+    public NotetakeStatus Status =>
+        Error is not null ? NotetakeStatus.Error
+        : StartedAt is null ? NotetakeStatus.Idle
+        : (Connected && ModeActive) || Reconnecting ? NotetakeStatus.Active
+        : NotetakeStatus.Connecting;
+
+    /// <summary>Whether the session is recording.</summary>
+    public bool IsActive => Status == NotetakeStatus.Active;
+
+    /// <summary>Whether the session has failed.</summary>
+    public bool Failed => Status == NotetakeStatus.Error;
+
+    /// <summary>Whether the microphone is off.</summary>
+    public bool MicMuted => Paused;
+
+    /// <summary>Whether the microphone and this computer are separate channels, so speaker 0 is you.</summary>
+    public bool SplitsChannels => Channels > 1;
+
+    /// <summary>
+    /// What the transcript calls a speaker: their given name, "You" for the microphone's own
+    /// channel, else "Speaker" and a number counted from one.
+    /// </summary>
+    public string SpeakerLabel(int speaker) =>
+        SpeakerNames.TryGetValue(speaker, out var name) ? name
+        : SplitsChannels && speaker == 0 ? "You"
+        : $"Speaker {(SplitsChannels ? speaker : speaker + 1)}";
+}

@@ -1,0 +1,52 @@
+namespace Cortex.Core.Updates;
+
+/// <summary>
+/// The app's self-update: checks the source, keeps a downloaded version ready, and restarts into
+/// it on request. Changed carries each new state.
+/// </summary>
+public sealed class UpdateService
+{
+    private readonly IUpdateSource source;
+
+    public UpdateService(IUpdateSource source)
+    {
+        this.source = source;
+        State = source.CanUpdate ? new UpdateState(UpdatePhase.Idle) : UpdateState.Disabled;
+    }
+
+    public event Action<UpdateState>? Changed;
+
+    public bool IsEnabled => source.CanUpdate;
+
+    public UpdateState State { get; private set; }
+
+    /// <summary>Does nothing while disabled, busy or already holding a version.</summary>
+    public async Task CheckNowAsync()
+    {
+        if (!State.CanCheck)
+            return;
+        Move(new UpdateState(UpdatePhase.Checking));
+        try
+        {
+            var version = await source.DownloadNewerAsync(CancellationToken.None).ConfigureAwait(false);
+            Move(version is null ? new UpdateState(UpdatePhase.UpToDate) : new UpdateState(UpdatePhase.Ready, version));
+        }
+        catch (Exception error) when (error is not OperationCanceledException)
+        {
+            Move(new UpdateState(UpdatePhase.Failed));
+        }
+    }
+
+    /// <summary>Only a ready version restarts.</summary>
+    public void RestartToUpdate()
+    {
+        if (State.CanRestart)
+            source.ApplyAndRestart();
+    }
+
+    private void Move(UpdateState state)
+    {
+        State = state;
+        Changed?.Invoke(state);
+    }
+}

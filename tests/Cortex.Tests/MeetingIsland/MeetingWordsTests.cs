@@ -1,0 +1,26 @@
+using Cortex.App.Island;
+
+namespace Cortex.Tests.MeetingIsland;
+
+public class MeetingWordsTests
+{
+    [Fact]
+    public void Only_a_short_bare_request_asks_for_the_action_items()
+    {
+        Assert.True(IslandMeetingIntent.AsksForActionItems("what are the action items"));
+        Assert.True(IslandMeetingIntent.AsksForActionItems("read me the to-do list"));
+        Assert.False(IslandMeetingIntent.AsksForActionItems("who owns the action items"));
+        Assert.False(IslandMeetingIntent.AsksForActionItems("so I was thinking that the action items we wrote last week were wrong"));
+        Assert.False(IslandMeetingIntent.AsksForActionItems("   "));
+    }
+
+    [Fact]
+    public void Action_items_and_waiting_cards_name_their_counts()
+    {
+        Assert.Equal("3", IslandActionItemsText.Count(3));
+        Assert.Equal("Action items, 3", IslandActionItemsText.Spoken(3));
+        Assert.Equal("Action items: No action items yet", IslandActionItemsText.Spoken(0));
+        Assert.Equal("2 more waiting", IslandWaitingText.MoreWaiting(2));
+        Assert.Equal("1. Open", IslandWaitingText.PlanStep(1, "Open"));
+    }
+}
