@@ -1,4 +1,3 @@
-using Cortex.Core.Desktop.Surface;
 using Cortex.Core.Voice;
 
 namespace Cortex.App.Call;

@@ -1,7 +1,6 @@
 using System;
 using Cortex.Core.CallKey;
 using Cortex.Core.Desktop.Capture;
-using Cortex.Core.Faults;
 
 namespace Cortex.App.Call;
 

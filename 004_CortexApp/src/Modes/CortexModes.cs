@@ -44,7 +44,7 @@ public static class CortexModes
         CortexMode.Translate => new ModeInfo(
             mode, ModesText.TranslateName, ModesText.TranslateLine,
             ModesText.TranslateVoice(env.TranslateInto),
-            shortcut: null, "\uE8C1",
+            Key: null, "\uE8C1",
             ModesText.TranslatePhrase(env.TranslateInto)),
         CortexMode.Dictate => new ModeInfo(
             mode, ModesText.DictateName, ModesText.DictateLine, ModesText.DictateVoice,
@@ -56,10 +56,10 @@ public static class CortexModes
             mode, ModesText.CodingName,
             env.CodesHere ? ModesText.CodingOfflineLine : ModesText.CodingLineFor(env.CodingAgentNames),
             ModesText.CodingVoice,
-            shortcut: null, "\uE943", ModesText.CodingPhrase),
+            Key: null, "\uE943", ModesText.CodingPhrase),
         _ => new ModeInfo(
             mode, ModesText.MeetingName, ModesText.MeetingLine, ModesText.MeetingVoice,
-            shortcut: null, "\uE7C8", ModesText.MeetingPhrase),
+            Key: null, "\uE7C8", ModesText.MeetingPhrase),
     };
 
     /// <summary>

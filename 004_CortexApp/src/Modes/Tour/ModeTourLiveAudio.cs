@@ -132,8 +132,8 @@ public sealed class ModeTourLiveAudio
             _answered = heard.Serial;
             // Only this exact reply is reported as Answered. Any other reply is reported as Heard.
             _tour.Handle(state.AgentText == "Couldn't answer that on this PC."
-                ? ModeTourEvent.Answered
-                : ModeTourEvent.Heard);
+                ? ModeTourEvent.AskUnanswered
+                : ModeTourEvent.MeetingAnswered);
         }
         // && binds tighter than ||, so either an open ask window or an unreported question makes
         // this busy.

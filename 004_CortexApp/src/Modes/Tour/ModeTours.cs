@@ -412,10 +412,10 @@ public static class ModeTours
     /// play: a single step picking the standup meeting or the podcast, each
     /// choice leading into its own arc.</summary>
     public static ModeTour MeetingPick(ModeTourContext c) => new(
-        id: MeetingPickId,
-        mode: CortexMode.Meeting,
-        buttonLabel: "Live audio",
-        steps:
+        Id: MeetingPickId,
+        Mode: CortexMode.Meeting,
+        Name: "Live audio",
+        Steps:
         [
             new ModeTourStep(
                 "Pick a meeting for the assistant to record. It takes notes on either one on this PC.", [])
@@ -438,7 +438,7 @@ public static class ModeTours
                 ],
             },
         ],
-        done: "These are the meeting's notes, written on this PC: the summary, action items and transcript. Your own meetings' notes stay in Notes. This sample's are deleted when you leave the page.");
+        Done: "These are the meeting's notes, written on this PC: the summary, action items and transcript. Your own meetings' notes stay in Notes. This sample's are deleted when you leave the page.");
 
     /// <summary>Live audio's tour run on the Podcast sample: the clip
     /// transcribed as it plays, what the assistant makes of it, a question

@@ -1,0 +1,9 @@
+namespace Cortex.App.Island;
+
+/// <summary>What a key means to the mode arc: step back, step on, or pick.</summary>
+public enum DockedOrbArcKey
+{
+    Previous,
+    Next,
+    Pick,
+}

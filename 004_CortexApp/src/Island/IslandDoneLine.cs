@@ -1,0 +1,8 @@
+namespace Cortex.App.Island;
+
+/// <summary>A line the island shows once something is done: its mark, its text and an optional brand.</summary>
+public sealed record IslandDoneLine(IslandDoneMark Mark, string Text, string? Brand = null)
+{
+    /// <summary>How long a done line stays on screen.</summary>
+    public static readonly TimeSpan Shown = TimeSpan.FromSeconds(4);
+}

@@ -1,0 +1,11 @@
+namespace Cortex.App.Island;
+
+/// <summary>What the island's open panel holds.</summary>
+public enum IslandPanelContent
+{
+    Answer,
+    Call,
+    Modes,
+    Meeting,
+    Status,
+}

@@ -1,0 +1,9 @@
+namespace Cortex.App.Modes.Tour;
+
+/// <summary>How opening the tour's Notepad came out.</summary>
+public enum ModeTourOpen
+{
+    Opened,
+    Failed,
+    Ended,
+}

@@ -1,0 +1,80 @@
+using System.Net.Http.Json;
+
+namespace Cortex.Core.Features.CallHistory;
+
+/// <summary>
+/// The user's finished calls, read from the assistant's server (<c>v1/calls</c>, paged on by
+/// cursor) and searched there (<c>v1/calls/search</c>). Changed fires after every change, on
+/// whatever thread finished it. A failed fetch leaves the records as they were and throws.
+/// </summary>
+public sealed class CallHistoryStore
+{
+    public const int PageSize = 20;
+
+    private readonly HttpClient http;
+    private readonly object gate = new();
+    private List<CallRecord> records = [];
+    private string? cursor;
+
+    /// <param name="http">Addressed at the assistant's API (its BaseAddress) and signed in.</param>
+    public CallHistoryStore(HttpClient http) => this.http = http;
+
+    public event Action? Changed;
+
+    /// <summary>The calls paged in so far, newest first.</summary>
+    public IReadOnlyList<CallRecord> Records
+    {
+        get { lock (gate) return records.ToList(); }
+    }
+
+    public bool HasMoreHistory { get; private set; }
+
+    public bool IsLoadingMore { get; private set; }
+
+    /// <summary>Replaces the records with the server's first page.</summary>
+    public async Task FetchFromServerAsync()
+    {
+        var page = await GetPageAsync($"v1/calls?limit={PageSize}").ConfigureAwait(false);
+        lock (gate)
+        {
+            records = [.. page.Calls.OrderByDescending(call => call.StartTime)];
+            cursor = page.NextCursor;
+            HasMoreHistory = cursor is not null;
+        }
+        Changed?.Invoke();
+    }
+
+    /// <summary>Appends the next page, when there is one.</summary>
+    public async Task LoadMoreHistoryAsync()
+    {
+        var from = cursor;
+        if (from is null || IsLoadingMore) return;
+        IsLoadingMore = true;
+        Changed?.Invoke();
+        try
+        {
+            var page = await GetPageAsync($"v1/calls?limit={PageSize}&cursor={Uri.EscapeDataString(from)}").ConfigureAwait(false);
+            lock (gate)
+            {
+                records = [.. records.Concat(page.Calls.Where(call => records.All(had => had.Id != call.Id))).OrderByDescending(call => call.StartTime)];
+                cursor = page.NextCursor;
+                HasMoreHistory = cursor is not null;
+            }
+        }
+        finally
+        {
+            IsLoadingMore = false;
+            Changed?.Invoke();
+        }
+    }
+
+    /// <summary>The server's calls matching a query; the stored records are left alone.</summary>
+    public async Task<IReadOnlyList<CallRecord>> SearchAsync(string query)
+        => (await GetPageAsync($"v1/calls/search?q={Uri.EscapeDataString(query)}&limit={PageSize}").ConfigureAwait(false)).Calls;
+
+    private async Task<CallsPage> GetPageAsync(string path)
+        => await http.GetFromJsonAsync<CallsPage>(path, FeatureJson.Options).ConfigureAwait(false) ?? new CallsPage([], null);
+
+    /// <summary>One page as the server sends it.</summary>
+    private sealed record CallsPage(IReadOnlyList<CallRecord> Calls, string? NextCursor);
+}

@@ -1,0 +1,76 @@
+using Cortex.App.Island;
+
+namespace Cortex.Tests.Island;
+
+public class IslandLayoutTests
+{
+    private static readonly IslandRect Screen = new(0, 0, 1000, 800);
+
+    [Fact]
+    public void A_card_opens_away_from_the_taskbar_and_turns_round_when_that_side_has_no_room()
+    {
+        var tuning = DockedOrbTuning.Default;
+        var card = DockedOrbCardSize.For(IslandPanelContent.Answer, full: false, measured: 300, boundsHeight: 800, tuning);
+        Assert.Equal(new IslandSize(440, 248), card);
+
+        var home = tuning.Home(Screen, tuning.HomeSize, TaskbarEdge.Bottom);
+        var above = new DockedOrbLayout(home, tuning.HomeSize, card, Screen, tuning, TaskbarEdge.Bottom);
+        Assert.Equal(new IslandPoint(500, 774), home);
+        Assert.Equal(DockedOrbFacing.Up, above.Faces);
+        Assert.Equal(new IslandRect(280, 504, 440, 248), above.Panel);
+        Assert.Equal(new IslandPoint(500, 752), above.Foot);
+        Assert.Equal(new IslandVector(0, 22), above.Drop);
+
+        // Near the top edge there is no room above, so the card opens below the orb.
+        var below = new DockedOrbLayout(new IslandPoint(500, 30), tuning.HomeSize, card, Screen, tuning, TaskbarEdge.Bottom);
+        Assert.Equal(DockedOrbFacing.Down, below.Faces);
+        Assert.Equal(52, below.Panel.Y);
+    }
+
+    [Fact]
+    public void A_card_held_against_a_screen_edge_is_kept_inside_it()
+    {
+        var tuning = DockedOrbTuning.Default;
+        var layout = new DockedOrbLayout(new IslandPoint(40, 774), tuning.HomeSize, new IslandSize(440, 248), Screen, tuning, TaskbarEdge.Bottom);
+        Assert.Equal(tuning.EdgeInset, layout.Panel.X);
+        // The foot stays under the orb, inside the panel's span.
+        Assert.Equal(40, layout.Foot.X);
+    }
+
+    [Fact]
+    public void The_taskbar_room_comes_from_the_work_area_gap_or_keeps_clear_of_a_hidden_taskbar()
+    {
+        var monitor = new IslandRect(0, 0, 1920, 1080);
+        var shown = DockedOrbTaskbarRoom.For(monitor, new IslandRect(0, 0, 1920, 1040), shellEdge: null, autoHide: false);
+        Assert.Equal(TaskbarEdge.Bottom, shown.Edge);
+        Assert.Equal(new IslandRect(0, 0, 1920, 1040), shown.Room);
+
+        var hidden = DockedOrbTaskbarRoom.For(monitor, monitor, TaskbarEdge.Left, autoHide: true);
+        Assert.Equal(TaskbarEdge.Left, hidden.Edge);
+        Assert.Equal(new IslandRect(48, 0, 1872, 1080), hidden.Room);
+
+        // The host stands one device pixel in from a measured taskbar.
+        var host = DockedOrbTaskbarRoom.Host(monitor, new IslandRect(0, 0, 1920, 1040), TaskbarEdge.Bottom, 1.25);
+        Assert.Equal(1039.2, host.Height, 6);
+    }
+
+    [Fact]
+    public void The_mode_grid_is_three_across_and_scrolls_past_two_rows()
+    {
+        var tile = IslandModeGrid.TileWidth(300);
+        Assert.Equal(96, tile);
+        Assert.Equal((102d, 102d), (IslandModeGrid.Left(4, tile), IslandModeGrid.Top(4, 96)));
+        Assert.Equal(300, IslandModeGrid.Height(7, 96));
+        Assert.True(IslandModeGrid.Scrolls(7));
+        Assert.False(IslandModeGrid.Scrolls(6));
+        Assert.Equal(0, IslandModeGrid.TileWidth(double.NaN));
+    }
+
+    [Fact]
+    public void A_disabled_mode_item_reads_its_hint_after_its_title()
+    {
+        var blocked = new IslandMenuItem(IslandMenuItemKind.Action, "Translate", IsEnabled: false, Hint: "Not offline yet", Mode: Cortex.App.Modes.CortexMode.Translate);
+        Assert.Equal("Translate, Not offline yet", blocked.AccessibleName);
+        Assert.Equal("Translate", (blocked with { IsEnabled = true }).AccessibleName);
+    }
+}
