@@ -248,7 +248,7 @@ public sealed class AboutYouViewModel : ObservableObject, IDisposable
     {
         ConfirmingDelete = false;
         // Navigation is posted because the await may resume off the UI thread.
-        if (await profile.DeleteAccountAsync(anonymous: profile.Profile?.IsAnonymous == true))
+        if (await profile.DeleteAccountAsync(isAnonymous: profile.Profile?.IsAnonymous == true))
             ui.Post(() => navigator.Open(new NavTarget("account-deleted")));
     }
 
