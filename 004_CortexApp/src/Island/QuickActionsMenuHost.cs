@@ -9,20 +9,31 @@ public enum IslandMenuItemKind
     Toggle,
     Submenu,
     Separator,
+    CallStop, CallType, CallDevices, CallChangeMode, CallTurnOffMode, CallStopTask, CallShowLook, CallShowFull,
+    StartIn, StartMode, Shrink, StopDictating, TurnOffDesktopMode, HideDesktopMode,
+    OpenCortex, OpenSettings, PastRuns, OpenPastRuns, AutoRun, WakeWord, WakeStatus, WakeSettingsLink, WakeSetUp,
+    WorkOffline, ResetPosition, PinTo, PinFollowPointer, PinFrontWindow, PinAutomatic, PinDisplay, Displays,
+    Fold, Interrupt, Typing, Devices, Switcher, CallScreen, Look, ModeOff, StopTask, Modes,
 }
 
 public sealed record IslandMenuItem(
     IslandMenuItemKind Kind,
-    string Title,
-    bool IsToggle = false,
-    bool IsChecked = false,
-    bool IsEnabled = true,
-    string? Gesture = null,
+    string Title = "",
+    bool IsSwitch = false,
+    bool Checked = false,
+    bool Enabled = true,
+    string? Shortcut = null,
     string? Hint = null,
-    IReadOnlyList<IslandMenuItem>? Children = null,
+    IReadOnlyList<IslandMenuItem>? Submenu = null,
     CortexMode? Mode = null,
     string? DisplayId = null)
 {
+    public bool IsToggle => IsSwitch;
+    public bool IsChecked => Checked;
+    public bool IsEnabled => Enabled;
+    public string? Gesture => Shortcut;
+    public IReadOnlyList<IslandMenuItem>? Children => Submenu;
+
     /// <summary>
     /// A disabled mode item with a hint reads the hint aloud after the title, as "Title, Hint".
     /// </summary>

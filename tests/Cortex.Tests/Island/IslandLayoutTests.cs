@@ -69,8 +69,8 @@ public class IslandLayoutTests
     [Fact]
     public void A_disabled_mode_item_reads_its_hint_after_its_title()
     {
-        var blocked = new IslandMenuItem(IslandMenuItemKind.Action, "Translate", IsEnabled: false, Hint: "Not offline yet", Mode: Cortex.App.Modes.CortexMode.Translate);
+        var blocked = new IslandMenuItem(IslandMenuItemKind.Action, "Translate", Enabled: false, Hint: "Not offline yet", Mode: Cortex.App.Modes.CortexMode.Translate);
         Assert.Equal("Translate, Not offline yet", blocked.AccessibleName);
-        Assert.Equal("Translate", (blocked with { IsEnabled = true }).AccessibleName);
+        Assert.Equal("Translate", (blocked with { Enabled = true }).AccessibleName);
     }
 }
