@@ -5,4 +5,7 @@ public sealed record IslandDoneLine(IslandDoneMark Mark, string Text, string? Br
 {
     /// <summary>How long a done line stays on screen.</summary>
     public static readonly TimeSpan Shown = TimeSpan.FromSeconds(4);
+
+    /// <summary>The line once an app the call asked for is connected: "Slack connected".</summary>
+    public static IslandDoneLine Connected(IslandConnectRequest request) => new(IslandDoneMark.None, request.Label + " connected");
 }

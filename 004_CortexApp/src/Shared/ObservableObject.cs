@@ -14,6 +14,13 @@ public abstract class ObservableObject : INotifyPropertyChanged
     /// <summary>Raises every property at once (an empty name), for a view that re-reads the whole model.</summary>
     protected void RaiseAll() => Raise(string.Empty);
 
+    /// <summary>Raises every property at once, each listener guarded: one that throws is logged under <paramref name="what"/>.</summary>
+    protected void RaiseAllGuarded(string what, Action<string>? log)
+    {
+        var args = new PropertyChangedEventArgs(string.Empty);
+        CrashGuard.Notify(what, PropertyChanged, handler => handler(this, args), log);
+    }
+
     /// <summary>Stores the value and raises its name; false, and nothing raised, when it is unchanged.</summary>
     protected bool Set<T>(ref T field, T value, [CallerMemberName] string? name = null)
     {

@@ -17,4 +17,7 @@ public enum CallNoticeKind
 
     /// <summary>Desktop mode could not be turned off.</summary>
     DesktopFailed,
+
+    /// <summary>The microphone has sent only silence for a while.</summary>
+    MicSilent,
 }

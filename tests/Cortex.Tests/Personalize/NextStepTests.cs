@@ -25,7 +25,7 @@ public class NextStepTests
         var browser = new Browser();
         var catalog = new McpCatalogStore(http);
         var store = new PersonalizeNextStepStore(profile,
-            new ConnectorsStore(http, new BrowserOpenerConnectorBridge(browser)), catalog, () => null);
+            new ConnectorStore(http, new BrowserOpenerConnectorBridge(browser)), catalog, () => null);
         var actions = new PersonalizeNextStepActions(() => { }, () => { }, () => { },
             _ => Task.FromResult(McpCatalogConnectResult.Cancelled), () => true);
         var card = new PersonalizeNextStepViewModel(store, catalog, actions);

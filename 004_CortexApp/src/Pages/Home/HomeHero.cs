@@ -1,6 +1,4 @@
-using Cortex.Core.Desktop.Boards;
 using Cortex.Core.Features.Briefing;
-using Cortex.Core.Features.Boards;
 using Cortex.Core.Features.Today;
 
 namespace Cortex.App.Pages.Home;

@@ -651,17 +651,17 @@ public sealed class RecentViewModel : ObservableObject, IDisposable
         IsLoadingMore = state.IsLoadingMore || calls.IsLoadingMore;
 
         SearchState = RecentFeed.SearchState(
-            isSearching: searching,
-            searchInFlight: searchInFlight,
+            searching: searching,
+            inFlight: searchInFlight,
             hasTerminalRows: hasTerminalRows,
-            hasLive: feedRows.InProgress.Count > 0);
+            hasInProgress: feedRows.InProgress.Count > 0);
 
         // One flat collection for a single-list view, diffed in place like the
         // others so the list keeps its scroll position.
         Replace(Feed, RecentFeed.Flatten(
             approvalCards, feedRows,
-            refreshing: IsRefreshing,
-            footer: HasMoreHistory && hasTerminalRows));
+            refreshingHistory: IsRefreshing,
+            hasMore: HasMoreHistory && hasTerminalRows));
         // Must run after Feed is replaced, since it compares the recorded length and the last row
         // against the list just built. IsRefreshing and HasMoreHistory are likewise set above
         // because Flatten reads them.

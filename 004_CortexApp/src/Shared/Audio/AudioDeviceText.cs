@@ -1,3 +1,5 @@
+using Cortex.Core.Voice;
+
 namespace Cortex.App.Shared.Audio;
 
 /// <summary>The words the device pickers and device notices show.</summary>
@@ -6,4 +8,17 @@ public static class AudioDeviceText
     /// <summary>The default's own row: it follows the platform's default, named when there is one.</summary>
     public static string DefaultNamed(string? name)
         => name is { Length: > 0 } ? $"Default ({name})" : "Default";
+
+    /// <summary>The call's notice about its microphone, named by device when known; null for any other notice.</summary>
+    public static string? Notice(CallNotice? notice) => notice?.Kind switch
+    {
+        CallNoticeKind.MicSilent => notice.Device is { Length: > 0 } device
+            ? $"No sound detected from {device}."
+            : "No sound detected from your microphone.",
+        _ => null,
+    };
+
+    /// <summary>The island's shorter words for the same notice.</summary>
+    public static string? IslandNotice(CallNotice? notice) =>
+        notice?.Kind == CallNoticeKind.MicSilent ? "No sound detected" : null;
 }

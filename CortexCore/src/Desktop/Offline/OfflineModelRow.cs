@@ -1,5 +1,3 @@
-using Cortex.Core.Desktop;
-
 namespace Cortex.Core.Desktop.Offline;
 
 /// <summary>

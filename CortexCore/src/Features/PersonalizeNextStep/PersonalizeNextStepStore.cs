@@ -12,7 +12,7 @@ namespace Cortex.Core.Features.PersonalizeNextStep;
 public sealed class PersonalizeNextStepStore
 {
     private readonly ProfileStore profile;
-    private readonly ConnectorsStore connectors;
+    private readonly ConnectorStore connectors;
     private readonly McpCatalogStore catalog;
     private readonly Func<ToolSuggestion.ImportLocal?> localImports;
     private readonly Action<string> log;
@@ -20,7 +20,7 @@ public sealed class PersonalizeNextStepStore
     private readonly HashSet<PersonalizeStep> shown = [];
 
     /// <param name="localImports">The MCP servers on this computer that could be imported, or null when none are.</param>
-    public PersonalizeNextStepStore(ProfileStore profile, ConnectorsStore connectors, McpCatalogStore catalog,
+    public PersonalizeNextStepStore(ProfileStore profile, ConnectorStore connectors, McpCatalogStore catalog,
         Func<ToolSuggestion.ImportLocal?> localImports, Action<string>? log = null)
     {
         this.profile = profile;

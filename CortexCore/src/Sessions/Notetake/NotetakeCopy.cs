@@ -18,4 +18,23 @@ public static class NotetakeCopy
         MeetingNotesKind.Memo => "Memo",
         _ => "Meeting",
     };
+
+    /// <summary>A source of the recording and whether it is captured: "Microphone on".</summary>
+    public static string Source(string name, CaptureSourceState state) =>
+        name + (state == CaptureSourceState.On ? " on" : " off");
+
+    /// <summary>The line about audio lost from the recording.</summary>
+    public static string Gap(int seconds) =>
+        seconds == 1
+            ? "1 second of audio couldn't be recorded."
+            : $"{seconds} seconds of audio couldn't be recorded.";
+
+    /// <summary>
+    /// A note's title for its kind: the title as given, except that an untitled meeting reads
+    /// as the kind it turned out to be ("Untitled recording").
+    /// </summary>
+    public static string TitleWithKind(MeetingNotesKind kind, string title) =>
+        title == "Untitled meeting" && kind is MeetingNotesKind.Recording or MeetingNotesKind.Memo
+            ? "Untitled " + KindTitle(kind).ToLowerInvariant()
+            : title;
 }

@@ -70,6 +70,92 @@ public sealed record NotetakeState
     /// <summary>The window in which a question asked out loud is taken, while one is open.</summary>
     public MeetingAskWindow? AskWindow { get; init; }
 
+    /// <summary>The server's id for this session once it has one; null before.</summary>
+    public string? SessionId { get; init; }
+
+    /// <summary>Whether the server has saved the session's recording and notes.</summary>
+    public bool Saved { get; init; }
+
+    /// <summary>Whether the microphone was taken away from the session for the moment, e.g. by a call.</summary>
+    public bool Suspended { get; init; }
+
+    /// <summary>Whether the notes are being written from the transcript now.</summary>
+    public bool WritingNotes { get; init; }
+
+    /// <summary>The summary kept up while the session runs; empty before there is one.</summary>
+    public string RollingSummary { get; init; } = "";
+
+    /// <summary>Whether the assistant is speaking its turn now.</summary>
+    public bool AgentSpeaking { get; init; }
+
+    /// <summary>Whether the assistant's current answer is meant to be spoken aloud.</summary>
+    public bool AnswerAloud { get; init; }
+
+    /// <summary>How the microphone is being captured.</summary>
+    public CaptureSourceState MicSource { get; init; } = CaptureSourceState.On;
+
+    /// <summary>How this computer's own sound is being captured.</summary>
+    public CaptureSourceState SystemSource { get; init; } = CaptureSourceState.Off;
+
+    /// <summary>Whether this computer's sound was meant to be recorded and could not be.</summary>
+    public bool SystemNotCaptured { get; init; }
+
+    /// <summary>Whether a local session hears through the basic speech model, its speech server not running.</summary>
+    public bool BasicHearing { get; init; }
+
+    /// <summary>How many seconds of audio were lost from the recording; 0 when none.</summary>
+    public int GapSeconds { get; init; }
+
+    /// <summary>Whether there are any notes yet: a summary, action items, or a list in the live notes.</summary>
+    public bool HasNotes =>
+        RollingSummary.Trim().Length > 0
+        || ActionItems.Count > 0
+        || LiveNotes is { Kind: not Cortex.Wire.Meetings.MeetingNotesKind.Undecided } notes
+            && (notes.Cast.Count > 0 || notes.KeyPoints.Count > 0 || notes.Steps.Count > 0);
+
+    /// <summary>
+    /// The transcript as rows: each run of one speaker's settled speech joined into one row, with
+    /// that speaker's speech still being heard as its live tail; a speaker heard now who does not
+    /// end the transcript gets a row of their own with nothing settled yet.
+    /// </summary>
+    public IReadOnlyList<NotetakeTranscriptRow> Rows
+    {
+        get
+        {
+            var rows = new List<NotetakeTranscriptRow>();
+            foreach (var segment in Segments)
+            {
+                if (rows.Count > 0 && rows[^1].Speaker == segment.Speaker)
+                    rows[^1] = rows[^1] with { Committed = rows[^1].Committed + " " + segment.Text };
+                else
+                    rows.Add(new NotetakeTranscriptRow(segment.Id, segment.Speaker, segment.Text, null));
+            }
+            foreach (var interim in Interims)
+            {
+                if (rows.Count > 0 && rows[^1].Speaker == interim.Speaker && rows[^1].LiveTail is null)
+                    rows[^1] = rows[^1] with { LiveTail = interim.Text };
+                else
+                    rows.Add(new NotetakeTranscriptRow(interim.Id, interim.Speaker, "", interim.Text));
+            }
+            return rows;
+        }
+    }
+
+    /// <summary>The words the session's state reads as.</summary>
+    public string StatusLabel => Status switch
+    {
+        NotetakeStatus.Idle => "Ready",
+        NotetakeStatus.Connecting => "Connecting…",
+        NotetakeStatus.Error => Error ?? "Something went wrong",
+        _ when Reconnecting => HeldSeconds > 0 ? NotetakeCopy.ReconnectingHolding(HeldSeconds) : "Reconnecting…",
+        _ when Paused => "Paused",
+        _ when WritingNotes => "Writing the notes…",
+        _ => "Listening",
+    };
+
+    /// <summary>Whether the speaker is you: the microphone's own channel when the channels are kept apart.</summary>
+    public bool IsYou(int speaker) => SplitsChannels && speaker == 0;
+
     /// <summary>Where the session's connection is.</summary>
     public NotetakeStatus Status =>
         Error is not null ? NotetakeStatus.Error

@@ -1,0 +1,118 @@
+using System.Text.Json;
+using Cortex.Wire.Desktop;
+
+namespace Cortex.Wire.Voice;
+
+/// <summary>
+/// One JSON text frame from the voice agent, by its "type". Frames this client does not know
+/// decode as <see cref="UnknownFrame"/>; text that is not a frame decodes as null.
+/// </summary>
+public abstract record ServerFrame
+{
+    private static readonly JsonSerializerOptions Json = new(JsonSerializerDefaults.Web);
+
+    /// <summary>Reads one text frame.</summary>
+    public static ServerFrame? Decode(string text)
+    {
+        JsonDocument document;
+        try
+        {
+            document = JsonDocument.Parse(text);
+        }
+        catch (JsonException)
+        {
+            return null;
+        }
+
+        using (document)
+        {
+            var root = document.RootElement;
+            if (root.ValueKind != JsonValueKind.Object || !root.TryGetProperty("type", out var type)) return null;
+            return type.GetString() switch
+            {
+                "ready" => new ReadyFrame(Str(root, "session_id")),
+                "user_transcript" => new UserTranscriptFrame(Str(root, "id") ?? "", Str(root, "text") ?? "", Bool(root, "final")),
+                "agent_text" => new AgentTextFrame(Str(root, "id") ?? "", Str(root, "text") ?? ""),
+                "agent_speaking" => new AgentSpeakingFrame(Bool(root, "speaking")),
+                "agent_done" => new AgentDoneFrame(Str(root, "id")),
+                "status" => new StatusFrame(Str(root, "id") ?? "", Str(root, "text") ?? ""),
+                "job_card" => new JobCardFrame(Str(root, "id") ?? "", Str(root, "job_id") ?? "", Str(root, "title") ?? "",
+                    Str(root, "status") ?? "", Str(root, "summary")),
+                "desktop_task" => new DesktopTaskUpdateFrame(Str(root, "id") ?? "", root.Deserialize<DesktopTaskFrame>(Json)!),
+                "ticket_form" => new TicketFormFrame(Str(root, "id") ?? "", Str(root, "form_id") ?? "", Str(root, "tracker") ?? "",
+                    Str(root, "tracker_label") ?? "", Str(root, "title") ?? "", Str(root, "description") ?? "",
+                    Str(root, "destination") ?? ""),
+                "mcp_action_approval" => new McpApprovalFrame(Str(root, "action_id") ?? "", Str(root, "server") ?? "",
+                    Str(root, "tool") ?? "", Str(root, "inputs") ?? "", Str(root, "title") ?? "", Bool(root, "destructive"),
+                    root.TryGetProperty("expires_in_s", out var s) && s.TryGetDouble(out var secs) ? secs : 60),
+                "mcp_action_result" => new McpResultFrame(Str(root, "action_id") ?? "", Str(root, "outcome") ?? ""),
+                "desktop_mode" => new DesktopModeFrame(Bool(root, "on"), Str(root, "machine"), Bool(root, "here")),
+                "coding_mode" => new CodingModeFrame(Bool(root, "on"), Str(root, "layer"),
+                    root.TryGetProperty("asks", out var asks) && asks.TryGetInt32(out var n) ? n : 0),
+                "meeting_recorder" => new MeetingRecorderFrame(Str(root, "action") ?? ""),
+                "error" => new ErrorFrame(Str(root, "message") ?? "The call hit an error.", Bool(root, "fatal")),
+                "call_ended" => new CallEndedFrame(Str(root, "reason")),
+                var other => new UnknownFrame(other ?? ""),
+            };
+        }
+    }
+
+    private static string? Str(JsonElement root, string name) =>
+        root.TryGetProperty(name, out var value) && value.ValueKind == JsonValueKind.String ? value.GetString() : null;
+
+    private static bool Bool(JsonElement root, string name) =>
+        root.TryGetProperty(name, out var value) && value.ValueKind == JsonValueKind.True;
+}
+
+/// <summary>The agent is listening: audio may flow.</summary>
+public sealed record ReadyFrame(string? SessionId) : ServerFrame;
+
+/// <summary>What the agent heard; interim until final.</summary>
+public sealed record UserTranscriptFrame(string Id, string Text, bool Final) : ServerFrame;
+
+/// <summary>The agent's reply so far, whole each time, under the reply's id.</summary>
+public sealed record AgentTextFrame(string Id, string Text) : ServerFrame;
+
+/// <summary>The agent's voice started or stopped.</summary>
+public sealed record AgentSpeakingFrame(bool Speaking) : ServerFrame;
+
+/// <summary>The agent finished its reply.</summary>
+public sealed record AgentDoneFrame(string? Id) : ServerFrame;
+
+/// <summary>A status line the call speaks rather than shows.</summary>
+public sealed record StatusFrame(string Id, string Text) : ServerFrame;
+
+/// <summary>A background job's card.</summary>
+public sealed record JobCardFrame(string Id, string JobId, string Title, string Status, string? Summary) : ServerFrame;
+
+/// <summary>A desktop task's card.</summary>
+public sealed record DesktopTaskUpdateFrame(string Id, DesktopTaskFrame Task) : ServerFrame;
+
+/// <summary>A ticket form for the person to check and file.</summary>
+public sealed record TicketFormFrame(string Id, string FormId, string Tracker, string TrackerLabel, string Title,
+    string Description, string Destination) : ServerFrame;
+
+/// <summary>An MCP tool action waiting on the person's OK.</summary>
+public sealed record McpApprovalFrame(string ActionId, string Server, string Tool, string Inputs, string Title,
+    bool Destructive, double ExpiresInSeconds) : ServerFrame;
+
+/// <summary>How an MCP action the person decided on went: "sent", "refused" or "unconfirmed".</summary>
+public sealed record McpResultFrame(string ActionId, string Outcome) : ServerFrame;
+
+/// <summary>Desktop mode on or off, and the machine it drives.</summary>
+public sealed record DesktopModeFrame(bool On, string? Machine, bool Here) : ServerFrame;
+
+/// <summary>Coding mode on or off, its layer and its ask count.</summary>
+public sealed record CodingModeFrame(bool On, string? Layer, int Asks) : ServerFrame;
+
+/// <summary>A spoken meeting word for the recorder: "start", "stop" or "toggle".</summary>
+public sealed record MeetingRecorderFrame(string Action) : ServerFrame;
+
+/// <summary>Something went wrong; a fatal error ends the call.</summary>
+public sealed record ErrorFrame(string Message, bool Fatal) : ServerFrame;
+
+/// <summary>The server ended the call.</summary>
+public sealed record CallEndedFrame(string? Reason) : ServerFrame;
+
+/// <summary>A frame of a type this client does not read.</summary>
+public sealed record UnknownFrame(string Type) : ServerFrame;

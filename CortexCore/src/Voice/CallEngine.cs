@@ -1,0 +1,572 @@
+using Cortex.Core.Desktop.Capture;
+using Cortex.Core.Features.Mcp;
+using Cortex.Core.Features.TicketForm;
+using Cortex.Wire.Desktop;
+using Cortex.Wire.Meetings;
+using Cortex.Wire.Voice;
+
+namespace Cortex.Core.Voice;
+
+/// <summary>
+/// One call with the assistant's voice agent. A start mints a session through the API, opens the
+/// agent's WebSocket with the session's token, sends the start frame and opens the microphone;
+/// from then the microphone's audio goes up as binary frames, the agent's voice comes down as
+/// binary frames, and its JSON frames move the call's <see cref="CallState"/>. A line that drops
+/// while live is given one reconnect; a call that cannot come back ends with its error.
+/// </summary>
+public sealed class CallEngine : IAsyncDisposable
+{
+    private readonly Func<IVoiceSocket> _sockets;
+    private readonly IAudioDevice _audio;
+    private readonly ICallMinter _minter;
+    private readonly CallEngineOptions _options;
+    private readonly object _gate = new();
+    private readonly object _publish = new();
+    private readonly Dictionary<string, int> _keyed = new(StringComparer.Ordinal);
+    private CallState _state = CallState.Idle;
+    private IVoiceSocket? _socket;
+    private MintedSession? _session;
+    private string? _mode;
+    private int _nextEntry = 1;
+    private int _call;
+
+    public CallEngine(Func<IVoiceSocket> sockets, IAudioDevice audio, ICallMinter minter, CallEngineOptions options)
+    {
+        _sockets = sockets;
+        _audio = audio;
+        _minter = minter;
+        _options = options;
+        McpApprovals = new CallMcpApprovals((id, approve) => Send(ClientFrames.McpDecision(id, approve)));
+        TicketForms = new TicketFormStore(new Tickets(this), options.Log);
+        Drafts = new CallDrafts(Send, null, options.Log);
+        _audio.Captured += OnCaptured;
+    }
+
+    /// <summary>Raised with each new state, in order, from whichever thread moved it.</summary>
+    public event Action<CallState>? StateChanged;
+
+    /// <summary>Raised when a start fails before the call is up, with why.</summary>
+    public event Action<string>? StartFailed;
+
+    /// <summary>A spoken meeting word asking the recorder to act.</summary>
+    public event Action<MeetingRecorderAction>? MeetingRecorderRequested;
+
+    public CallState State
+    {
+        get { lock (_gate) return _state; }
+    }
+
+    /// <summary>Whether the call talks to an agent on this PC.</summary>
+    public bool TalksOnThisPc => State.Local;
+
+    public CallMcpApprovals McpApprovals { get; }
+
+    public TicketFormStore TicketForms { get; }
+
+    public CallDrafts Drafts { get; }
+
+    public Task StartAsync(CallStartMode? mode = null, CancellationToken ct = default) =>
+        StartAsync(mode switch
+        {
+            CallStartMode.Dictate => "dictate",
+            CallStartMode.Desktop => "desktop",
+            CallStartMode.Coding => "coding",
+            _ => null,
+        }, null, ct);
+
+    /// <summary>Starts a call that picks up after the meeting it handed over to.</summary>
+    public Task ResumeAfterMeetingAsync(string meetingSessionId, CancellationToken ct = default) =>
+        StartAsync(null, meetingSessionId, ct);
+
+    private async Task StartAsync(string? mode, string? resumeMeeting, CancellationToken ct)
+    {
+        int call;
+        lock (_gate)
+        {
+            // Idempotent while a call is up.
+            if (_state.Phase is not (CallPhase.Idle or CallPhase.Ended)) return;
+            call = ++_call;
+            _mode = mode;
+            _keyed.Clear();
+            _state = CallState.Idle with { Phase = CallPhase.Connecting, Muted = _state.Muted };
+        }
+        Publish();
+
+        string? failed;
+        try
+        {
+            failed = await ConnectAsync(call, resumeMeeting, ct).ConfigureAwait(false);
+        }
+        catch (OperationCanceledException)
+        {
+            failed = "The call was cancelled before it connected.";
+        }
+        if (failed is null) return;
+
+        await EndAsync(call, failed, micDenied: failed.StartsWith(MicPrefix, StringComparison.Ordinal)).ConfigureAwait(false);
+        StartFailed?.Invoke(failed);
+    }
+
+    private const string MicPrefix = "Couldn't open the microphone";
+
+    /// <summary>Mints, opens the socket, starts the session and the microphone; the failure's words, or null.</summary>
+    private async Task<string?> ConnectAsync(int call, string? resumeMeeting, CancellationToken ct)
+    {
+        MintedSession session;
+        try
+        {
+            session = await _minter.MintAsync("call", ct).ConfigureAwait(false);
+        }
+        catch (Exception ex) when (ex is not OperationCanceledException)
+        {
+            Log("[call] mint failed: " + ex.Message);
+            return "Couldn't start the call: the voice service didn't answer.";
+        }
+
+        var socket = _sockets();
+        Hook(socket, call);
+        try
+        {
+            await socket.ConnectAsync(_options.VoiceAgentUrl, Headers(session), ct).ConfigureAwait(false);
+        }
+        catch (Exception ex)
+        {
+            Log("[call] connect failed: " + ex.Message);
+            await socket.DisposeAsync().ConfigureAwait(false);
+            if (ex is OperationCanceledException) throw;
+            return "Couldn't reach the voice service. Check your connection and call again.";
+        }
+
+        lock (_gate)
+        {
+            if (call != _call || _state.Phase != CallPhase.Connecting)
+            {
+                _ = socket.DisposeAsync().AsTask();
+                return null;
+            }
+            _socket = socket;
+            _session = session;
+        }
+        await socket.SendTextAsync(ClientFrames.Start(_mode, resumeMeeting, _options.DisplayName), ct).ConfigureAwait(false);
+
+        try
+        {
+            await _audio.StartCaptureAsync(ct).ConfigureAwait(false);
+        }
+        catch (UnauthorizedAccessException ex)
+        {
+            return $"{MicPrefix}: {ex.Message}";
+        }
+
+        Mutate(call, state => state.Phase == CallPhase.Connecting
+            ? state with
+            {
+                Phase = CallPhase.Live,
+                Guest = session.Guest,
+                Local = _options.VoiceAgentUrl.IsLoopback,
+            }
+            : state);
+        return null;
+    }
+
+    private static Dictionary<string, string> Headers(MintedSession session) => new()
+    {
+        ["Authorization"] = "Bearer " + session.Token,
+        ["X-Session-Id"] = session.SessionId,
+    };
+
+    private void Hook(IVoiceSocket socket, int call)
+    {
+        socket.TextReceived += text => OnText(socket, call, text);
+        socket.BinaryReceived += bytes =>
+        {
+            if (IsCurrent(socket, call)) _audio.Play(bytes);
+        };
+        socket.Closed += why => _ = OnClosedAsync(socket, call, why);
+    }
+
+    private bool IsCurrent(IVoiceSocket socket, int call)
+    {
+        lock (_gate) return call == _call && ReferenceEquals(socket, _socket);
+    }
+
+    public Task StopAsync() => StopAsync(intoMeeting: false);
+
+    /// <summary>Ends the call so that a meeting recorder takes over from it.</summary>
+    public Task StopIntoMeetingAsync() => StopAsync(intoMeeting: true);
+
+    private async Task StopAsync(bool intoMeeting)
+    {
+        IVoiceSocket? socket;
+        int call;
+        lock (_gate)
+        {
+            if (_state.Phase is CallPhase.Idle or CallPhase.Ended) return;
+            socket = _socket;
+            call = _call;
+        }
+        if (socket is not null)
+        {
+            try
+            {
+                await socket.SendTextAsync(ClientFrames.End(intoMeeting)).ConfigureAwait(false);
+            }
+            catch (Exception ex)
+            {
+                Log("[call] end frame not sent: " + ex.Message);
+            }
+        }
+        await EndAsync(call, null).ConfigureAwait(false);
+    }
+
+    /// <summary>Closes the line and the microphone and moves to Ended, with the error when there is one.</summary>
+    private async Task EndAsync(int call, string? error, bool micDenied = false, bool reconnectFailed = false)
+    {
+        IVoiceSocket? socket;
+        lock (_gate)
+        {
+            if (call != _call || _state.Phase is CallPhase.Idle or CallPhase.Ended) return;
+            socket = _socket;
+            _socket = null;
+            _session = null;
+            _state = _state with
+            {
+                Phase = CallPhase.Ended,
+                Listening = false,
+                AgentSpeaking = false,
+                AwaitingReply = false,
+                Transcript = string.Empty,
+                AgentText = string.Empty,
+                Amplitude = 0,
+                DesktopMode = null,
+                CodingMode = null,
+                Capture = null,
+                Error = error,
+                MicDenied = micDenied,
+                ReconnectFailed = reconnectFailed,
+            };
+        }
+        Publish();
+        _audio.StopPlayback();
+        await _audio.StopCaptureAsync().ConfigureAwait(false);
+        if (socket is not null)
+        {
+            await socket.CloseAsync().ConfigureAwait(false);
+            await socket.DisposeAsync().ConfigureAwait(false);
+        }
+    }
+
+    /// <summary>A line that drops while live gets one reconnect with a fresh session; else the call ends.</summary>
+    private async Task OnClosedAsync(IVoiceSocket socket, int call, string? why)
+    {
+        lock (_gate)
+        {
+            if (call != _call || !ReferenceEquals(socket, _socket)) return;
+            if (_state.Phase != CallPhase.Live)
+            {
+                _socket = null;
+            }
+        }
+        if (State.Phase != CallPhase.Live)
+        {
+            await EndAsync(call, why is null ? null : "The call dropped.").ConfigureAwait(false);
+            await socket.DisposeAsync().ConfigureAwait(false);
+            return;
+        }
+
+        Log("[call] line dropped: " + (why ?? "closed"));
+        Mutate(call, state => state with { Phase = CallPhase.Reconnecting, Listening = false, AgentSpeaking = false });
+        _ = socket.DisposeAsync().AsTask();
+
+        using var within = new CancellationTokenSource(_options.ReconnectWithin);
+        try
+        {
+            var session = await _minter.MintAsync("call", within.Token).ConfigureAwait(false);
+            var next = _sockets();
+            Hook(next, call);
+            await next.ConnectAsync(_options.VoiceAgentUrl, Headers(session), within.Token).ConfigureAwait(false);
+            lock (_gate)
+            {
+                if (call != _call || _state.Phase != CallPhase.Reconnecting)
+                {
+                    _ = next.DisposeAsync().AsTask();
+                    return;
+                }
+                _socket = next;
+                _session = session;
+            }
+            await next.SendTextAsync(ClientFrames.Start(_mode, null, _options.DisplayName), within.Token).ConfigureAwait(false);
+            Mutate(call, state => state with { Phase = CallPhase.Live });
+        }
+        catch (Exception ex)
+        {
+            Log("[call] reconnect failed: " + ex.Message);
+            lock (_gate)
+            {
+                if (call != _call) return;
+                _socket = null;
+            }
+            await EndAsync(call, "The call dropped and couldn't reconnect.", reconnectFailed: true).ConfigureAwait(false);
+        }
+    }
+
+    private void OnText(IVoiceSocket socket, int call, string text)
+    {
+        if (!IsCurrent(socket, call)) return;
+        switch (ServerFrame.Decode(text))
+        {
+            case ReadyFrame:
+                Mutate(call, state => state with { Listening = true });
+                break;
+            case UserTranscriptFrame { Final: false } heard:
+                Mutate(call, state => state with { Transcript = heard.Text });
+                break;
+            case UserTranscriptFrame heard:
+                Mutate(call, state => Keyed(state with { Transcript = string.Empty, AwaitingReply = true },
+                    "user:" + heard.Id, EntryRole.User, heard.Text));
+                break;
+            case AgentTextFrame reply:
+                Mutate(call, state => Keyed(state with { AgentText = reply.Text, AwaitingReply = false },
+                    "agent:" + reply.Id, EntryRole.Agent, reply.Text));
+                break;
+            case AgentSpeakingFrame speaking:
+                Mutate(call, state => state with { AgentSpeaking = speaking.Speaking, AwaitingReply = false });
+                break;
+            case AgentDoneFrame:
+                Mutate(call, state => state with { AgentText = string.Empty, AwaitingReply = false });
+                break;
+            case StatusFrame status:
+                Mutate(call, state => Keyed(state, "status:" + status.Id, EntryRole.Status, status.Text));
+                break;
+            case JobCardFrame job:
+                Mutate(call, state => Keyed(state, "job:" + job.Id, EntryRole.Agent, job.Title,
+                    card: new JobCardRef(job.JobId, job.Title, job.Status, job.Summary)));
+                break;
+            case DesktopTaskUpdateFrame task:
+                Mutate(call, state => Keyed(state, "task:" + task.Id, EntryRole.Agent, task.Task.Goal, card: task.Task));
+                break;
+            case TicketFormFrame form:
+                TicketForms.Register(new TicketFormCard
+                {
+                    Id = form.FormId,
+                    Tracker = form.Tracker,
+                    TrackerLabel = form.TrackerLabel,
+                    Title = form.Title,
+                    Description = form.Description,
+                    Destination = form.Destination,
+                });
+                Mutate(call, state => Keyed(state, "form:" + form.Id, EntryRole.Agent, form.Title, formId: form.FormId));
+                break;
+            case McpApprovalFrame ask:
+                McpApprovals.Ask(ask.ActionId, ask.Server, ask.Tool, ask.Inputs, ask.Title, ask.Destructive,
+                    TimeSpan.FromSeconds(ask.ExpiresInSeconds));
+                break;
+            case McpResultFrame result:
+                McpApprovals.Finish(result.ActionId, result.Outcome switch
+                {
+                    "sent" => McpActionOutcome.Sent,
+                    "refused" => McpActionOutcome.Refused,
+                    _ => McpActionOutcome.Unconfirmed,
+                });
+                break;
+            case DesktopModeFrame desktop:
+                Mutate(call, state => state with
+                {
+                    DesktopMode = desktop.On ? new DesktopModeState(desktop.Machine, desktop.Here, false) : null,
+                    DesktopPresence = desktop.Machine is null ? state.DesktopPresence : new CallDesktopPresence(true, desktop.Machine),
+                });
+                break;
+            case CodingModeFrame coding:
+                Mutate(call, state => state with
+                {
+                    CodingMode = coding.On
+                        ? new CodingMode(coding.Layer == "claude" ? CodingLayer.Claude : CodingLayer.Files, coding.Asks, false)
+                        : null,
+                });
+                break;
+            case MeetingRecorderFrame recorder:
+                if (Enum.TryParse<MeetingRecorderAction>(recorder.Action, ignoreCase: true, out var action))
+                    MeetingRecorderRequested?.Invoke(action);
+                break;
+            case ErrorFrame { Fatal: true } error:
+                _ = EndAsync(call, error.Message);
+                break;
+            case ErrorFrame error:
+                Mutate(call, state => state with { Error = error.Message });
+                break;
+            case CallEndedFrame:
+                _ = EndAsync(call, null);
+                break;
+        }
+    }
+
+    /// <summary>Adds an entry under a frame's key, or rewrites the one the key already has.</summary>
+    private CallState Keyed(CallState state, string key, EntryRole role, string text, string? formId = null, object? card = null)
+    {
+        var entries = state.Entries.ToList();
+        if (_keyed.TryGetValue(key, out var id) && entries.FindIndex(entry => entry.Id == id) is var at and >= 0)
+            entries[at] = entries[at] with { Text = text, FormId = formId, Card = card };
+        else
+        {
+            _keyed[key] = id = _nextEntry++;
+            entries.Add(new TranscriptEntry(id, role, text, formId, card));
+        }
+        return state with { Entries = entries };
+    }
+
+    private void OnCaptured(ReadOnlyMemory<byte> pcm, double level)
+    {
+        IVoiceSocket? socket;
+        lock (_gate)
+        {
+            if (_state is not { Phase: CallPhase.Live, Listening: true }) return;
+            socket = _state.Muted ? null : _socket;
+            _state = _state with { Amplitude = _state.Muted ? 0 : level };
+        }
+        Publish();
+        if (socket is not null) _ = Sent(socket.SendBinaryAsync(pcm));
+    }
+
+    public void SetMuted(bool muted)
+    {
+        lock (_gate)
+        {
+            if (_state.Muted == muted) return;
+            _state = _state with { Muted = muted, Amplitude = muted ? 0 : _state.Amplitude };
+        }
+        Publish();
+    }
+
+    public void SetOutputMuted(bool muted) => _audio.OutputMuted = muted;
+
+    /// <summary>Types a line into the call; it lands in the transcript as the person's.</summary>
+    public void SendText(string text)
+    {
+        lock (_gate)
+        {
+            if (_state.Phase != CallPhase.Live) return;
+            _state = Keyed(_state with { AwaitingReply = true }, "typed:" + _nextEntry, EntryRole.User, text);
+        }
+        Publish();
+        Send(ClientFrames.TextInput(text));
+    }
+
+    /// <summary>Stops the agent mid-reply.</summary>
+    public void Interrupt()
+    {
+        _audio.StopPlayback();
+        Send(ClientFrames.Interrupt());
+        lock (_gate)
+        {
+            if (!_state.AgentSpeaking) return;
+            _state = _state with { AgentSpeaking = false };
+        }
+        Publish();
+    }
+
+    public void TurnOnDesktopMode() => Send(ClientFrames.DesktopMode(true));
+
+    /// <summary>Asks the agent to leave desktop mode; the mode shows turning off until it answers.</summary>
+    public void TurnOffDesktopMode()
+    {
+        lock (_gate)
+        {
+            if (_state.DesktopMode is not { TurningOff: false } mode) return;
+            _state = _state with { DesktopMode = mode with { TurningOff = true } };
+        }
+        Publish();
+        Send(ClientFrames.DesktopMode(false));
+    }
+
+    public void TurnOnCodingMode() => Send(ClientFrames.CodingMode(true));
+
+    /// <summary>Asks the agent to leave coding mode; the mode shows turning off until it answers.</summary>
+    public void TurnOffCodingMode()
+    {
+        lock (_gate)
+        {
+            if (_state.CodingMode is not { TurningOff: false } mode) return;
+            _state = _state with { CodingMode = mode with { TurningOff = true } };
+        }
+        Publish();
+        Send(ClientFrames.CodingMode(false));
+    }
+
+    public void ToggleDictation() => Send(ClientFrames.ToggleDictation());
+
+    /// <summary>Points the agent at an uploaded image; false outside a live call.</summary>
+    public bool SendImage(Uri url, string filename)
+    {
+        if (State.Phase != CallPhase.Live) return false;
+        Send(ClientFrames.ImageInput(url.ToString(), filename));
+        return true;
+    }
+
+    /// <summary>The dictation capture's indicator, from whoever runs the capture.</summary>
+    public void SetCapture(CaptureIndicator? capture)
+    {
+        lock (_gate)
+        {
+            if (_state.Phase is CallPhase.Idle or CallPhase.Ended || Equals(_state.Capture, capture)) return;
+            _state = _state with { Capture = capture };
+        }
+        Publish();
+    }
+
+    public async ValueTask DisposeAsync()
+    {
+        await StopAsync().ConfigureAwait(false);
+        _audio.Captured -= OnCaptured;
+    }
+
+    private void Send(string frame)
+    {
+        IVoiceSocket? socket;
+        lock (_gate) socket = _state.Phase == CallPhase.Live ? _socket : null;
+        if (socket is not null) _ = Sent(socket.SendTextAsync(frame));
+    }
+
+    private async Task Sent(Task send)
+    {
+        try
+        {
+            await send.ConfigureAwait(false);
+        }
+        catch (Exception ex)
+        {
+            Log("[call] send failed: " + ex.Message);
+        }
+    }
+
+    /// <summary>Moves the state of this call; a later call's start leaves an old call's changes out.</summary>
+    private void Mutate(int call, Func<CallState, CallState> change)
+    {
+        lock (_gate)
+        {
+            if (call != _call) return;
+            var next = change(_state);
+            if (ReferenceEquals(next, _state)) return;
+            _state = next;
+        }
+        Publish();
+    }
+
+    private void Publish()
+    {
+        lock (_publish)
+        {
+            StateChanged?.Invoke(State);
+        }
+    }
+
+    private void Log(string line) => _options.Log?.Invoke(line);
+
+    /// <summary>Ticket forms filed or cancelled go back over the call.</summary>
+    private sealed class Tickets(CallEngine engine) : ITicketFormTransport
+    {
+        public void Submit(string formId, string title, string description, string destination, string destinationId) =>
+            engine.Send(ClientFrames.TicketSubmit(formId, title, description, destination, destinationId));
+
+        public void Cancel(string formId) => engine.Send(ClientFrames.TicketCancel(formId));
+    }
+}

@@ -1,0 +1,4 @@
+namespace Cortex.Core.Voice;
+
+/// <summary>A voice session the API minted: its id, the token the agent accepts, and whether it is a guest's.</summary>
+public sealed record MintedSession(string SessionId, string Token, bool Guest);
