@@ -12,7 +12,7 @@ namespace Cortex.App.ViewModels;
 /// of a turn's output is the model's own narration, preceded by what the user
 /// said and what its answer translates to.
 /// </summary>
-public sealed record TranscriptEntry(
+public sealed partial record TranscriptEntry(
     string Id,
     TranscriptRole Role,
     TranscriptKind Kind,

@@ -186,7 +186,7 @@ public sealed class ModeTourTalk
             if (asked && entry is
             {
                 Role: TranscriptRole.Agent,
-                Kind: TranscriptEntryKind.Message,
+                Kind: TranscriptKind.Text,
                 Text: { Length: > 0 }
             })
             {

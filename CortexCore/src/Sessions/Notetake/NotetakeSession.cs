@@ -25,6 +25,8 @@ public sealed class NotetakeSession : INotetakeSession
     private IVoiceSocket? socket;
     private bool stopping;
     private bool disposed;
+    private bool outputMuted;
+    private bool spokenAnswers;
 
     public NotetakeSession(Func<IVoiceSocket> sockets, IAudioDevice mic, ICallMinter minter, INotetakeService service,
         NotetakeSessionOptions options, TimeProvider? time = null)
@@ -83,6 +85,8 @@ public sealed class NotetakeSession : INotetakeSession
             ["meeting"] = options.Meeting,
             ["display_name"] = options.DisplayName,
             ["time_zone"] = options.TimeZone,
+            ["output_muted"] = OutputMuted,
+            ["spoken_answers"] = SpokenAnswers,
         }), ct).ConfigureAwait(false);
 
         mic.Captured += OnCaptured;
@@ -162,9 +166,29 @@ public sealed class NotetakeSession : INotetakeSession
 
     public void RefreshNotes() => Send(Frame("notetake.refresh_notes", new JsonObject()));
 
-    public void SetOutputMuted(bool muted) => Send(Frame("notetake.output_muted", new JsonObject { ["muted"] = muted }));
+    /// <summary>Remembered before the socket opens, so the start frame already carries it.</summary>
+    public void SetOutputMuted(bool muted)
+    {
+        lock (gate) outputMuted = muted;
+        Send(Frame("notetake.output_muted", new JsonObject { ["muted"] = muted }));
+    }
 
-    public void SetSpokenAnswers(bool on) => Send(Frame("notetake.spoken_answers", new JsonObject { ["on"] = on }));
+    /// <summary>Remembered before the socket opens, so the start frame already carries it.</summary>
+    public void SetSpokenAnswers(bool on)
+    {
+        lock (gate) spokenAnswers = on;
+        Send(Frame("notetake.spoken_answers", new JsonObject { ["on"] = on }));
+    }
+
+    private bool OutputMuted
+    {
+        get { lock (gate) return outputMuted; }
+    }
+
+    private bool SpokenAnswers
+    {
+        get { lock (gate) return spokenAnswers; }
+    }
 
     public void OpenAskWindow() => Send(Frame("notetake.open_ask_window", new JsonObject()));
 
