@@ -14,4 +14,7 @@ public static class IslandCallText
         ModeSetup.OfflineModel => "Needs the offline model",
         _ => null,
     };
+
+    /// <summary>A call's caption with its running clock after it, such as "Recording · 01:23".</summary>
+    public static string Line(string status, string clock) => $"{status} · {clock}";
 }

@@ -257,7 +257,7 @@ public static class IslandMeeting
     /// <summary>
     /// Whitespace-only text does not count as said.
     /// </summary>
-    private static bool IsSaid(TranscriptEntry row) => row.Kind == TranscriptKind.Say && row.Text.Trim().Length > 0;
+    private static bool IsSaid(TranscriptEntry row) => row.Kind == TranscriptKind.Text && row.Text.Trim().Length > 0;
 
     private static bool IsCortex(TranscriptEntry row) => row.Role == TranscriptRole.Agent;
 

@@ -22,6 +22,15 @@ public sealed class NotificationPreferences
 
     public bool Threads { get => Get("notifications.threads"); set => Put("notifications.threads", value); }
 
+    /// <summary>Whether an alert of this kind may show: the master switch and the kind's own.</summary>
+    public bool Allows(NotificationKind kind) => Enabled && kind switch
+    {
+        NotificationKind.Research => Research,
+        NotificationKind.Approvals => Approvals,
+        NotificationKind.Briefing => Briefing,
+        _ => Threads,
+    };
+
     private bool Get(string key) => store.GetString(key) != "false";
 
     private void Put(string key, bool value) => store.SetString(key, value ? "true" : "false");

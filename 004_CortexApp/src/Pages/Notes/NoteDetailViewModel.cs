@@ -779,7 +779,7 @@ public sealed partial class NoteDetailViewModel : DetailsViewModel
             // link it is empty.
             var identity = item.ExternalLink is { } link ? link.Key ?? link.Title ?? link.Provider ?? "" : "";
             return new NoteActionRow(item.Id, content, owner, due, savedAt, done, identity, LinkOf(item.ExternalLink),
-                Check: canCheck, ShowsDue: true, ShowsSaidAt: true);
+                CanCheck: canCheck, ShowsDue: true, ShowsSaidAt: true);
         }).ToList();
         var showsDue = rows.Any(row => row.Due.Length > 0);
         var showsSaidAt = rows.Any(row => row.HasSaidAt);

@@ -80,7 +80,7 @@ public sealed class NotesCallSession : ICallSession, IAsyncDisposable
     public Task StartAsync(CancellationToken ct = default) => Task.CompletedTask;
 
     /// <summary>Ends the notetake session; the flow owns persisting the note.</summary>
-    public Task StopAsync() => notes.EndAsync(save: true);
+    public Task StopAsync() => notes.EndAsync(finalize: true);
 
     /// <summary>Pausing the microphone is the notetake session's mute.</summary>
     public void SetMuted(bool muted) => notes.SetPaused(muted);
@@ -259,7 +259,7 @@ public sealed class NotesCallSession : ICallSession, IAsyncDisposable
         if (notesCard is not null)
         {
             // The notes card heads the transcript.
-            transcript.Add(new(NotesCardId, TranscriptRole.Agent, TranscriptKind.Notes, notesCard.Text, Title: "Notes", Notes: notesCard));
+            transcript.Add(new(NotesCardId, TranscriptRole.Agent, TranscriptKind.Notes, notesCard.Text, Title: "Notes", Payload: notesCard));
         }
 
         // Asks made before any row come right after the card.
@@ -315,7 +315,7 @@ public sealed class NotesCallSession : ICallSession, IAsyncDisposable
     /// </summary>
     private static NotesOnCall OnCall(NotetakeState state, bool meeting, string? finishing, NotetakeStatus status, MeetingActivity activity, string? spokenAnswersHeld)
     {
-        if (!meeting) return new("Notes", finishing ?? state.StatusLabel, CopyEnabled: status == NotetakeStatus.Active && finishing is null, null);
+        if (!meeting) return new("Notes", finishing ?? state.StatusLabel, Recording: status == NotetakeStatus.Active && finishing is null, null);
 
         var shape = IslandMeeting.Phase(state, finishing is not null);
         // While the note is being finished, that label takes the place of the meeting's own.
@@ -323,7 +323,7 @@ public sealed class NotesCallSession : ICallSession, IAsyncDisposable
         // Questions are flagged offline only when a non-local session is reconnecting and not
         // finishing. In that case the held spoken-answers note is left out of the detail.
         var asksOffline = state.Reconnecting && !state.Local && finishing is null;
-        return new(IslandMeeting.Title(state), label, CopyEnabled: status == NotetakeStatus.Active && finishing is null, Detail(state, meeting, asksOffline, asksOffline ? null : spokenAnswersHeld))
+        return new(IslandMeeting.Title(state), label, Recording: status == NotetakeStatus.Active && finishing is null, Detail(state, meeting, asksOffline, asksOffline ? null : spokenAnswersHeld))
         {
             AsksOffline = asksOffline,
             Spoken = MeetingActivities.Spoken(shape, label),

@@ -1,3 +1,5 @@
+using Cortex.Core.Desktop;
+
 namespace Cortex.Core.Sessions.Translate;
 
 /// <summary>
@@ -22,5 +24,25 @@ public sealed record TranslateLanguagePair(string Yours, string Theirs)
         return parts.Length == 2 && parts[0].Length > 0 && parts[1].Length > 0
             ? new TranslateLanguagePair(parts[0], parts[1])
             : null;
+    }
+
+    /// <summary>
+    /// The pair a plain start uses: the latest pair used, else the system language with the
+    /// other side detected.
+    /// </summary>
+    public static TranslateLanguagePair ForStart(IKeyValueStore? store, string systemLanguage) =>
+        TranslateRecentPairs.Load(store).FirstOrDefault() ?? new TranslateLanguagePair(systemLanguage, Detect);
+
+    /// <summary>
+    /// The pair a call's request settles on: each language it names, the start pair's for the
+    /// rest. Null when both sides come out the same language.
+    /// </summary>
+    public static TranslateLanguagePair? Settle(TranslateRequest request, IKeyValueStore? store, string systemLanguage)
+    {
+        var start = ForStart(store, systemLanguage);
+        var pair = new TranslateLanguagePair(
+            string.IsNullOrWhiteSpace(request.Yours) ? start.Yours : request.Yours.Trim(),
+            string.IsNullOrWhiteSpace(request.Theirs) ? start.Theirs : request.Theirs.Trim());
+        return string.Equals(pair.Yours, pair.Theirs, StringComparison.OrdinalIgnoreCase) ? null : pair;
     }
 }

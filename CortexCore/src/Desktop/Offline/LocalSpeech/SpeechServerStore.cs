@@ -93,6 +93,13 @@ public sealed class SpeechServerStore
     /// <summary>Whether the assistant's launcher said its server runs when last asked.</summary>
     public bool CortexRunning { get; private set; }
 
+    /// <summary>
+    /// The assistant's own server, set up here, stopped answering without you stopping it, so
+    /// only a restart brings it back.
+    /// </summary>
+    public bool NeedsRestart =>
+        Source == LocalServerSource.Cortexs && IsSetUp && Answers == false && !IsBusy && StoppedByYouAt is null;
+
     public bool IsBusy { get { lock (gate) return busy; } }
 
     /// <summary>When the work underway began.</summary>

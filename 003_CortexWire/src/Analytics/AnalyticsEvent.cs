@@ -1,0 +1,11 @@
+namespace Cortex.Wire.Analytics;
+
+/// <summary>The product events the app counts.</summary>
+public enum AnalyticsEvent
+{
+    PushOpened,
+    SettingChanged,
+    PermissionResult,
+    CardAction,
+    DesktopLink,
+}

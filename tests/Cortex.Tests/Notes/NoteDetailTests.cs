@@ -1,0 +1,97 @@
+using System.Net;
+using Cortex.App.Pages.Notes;
+using Cortex.App.Shared;
+using Cortex.Core.Features.Notetake;
+
+namespace Cortex.Tests.Notes;
+
+public sealed class NoteDetailTests
+{
+    private const string Path = "/v1/notetake/sessions/n1";
+
+    private const string Note = """
+        {
+          "id": "n1", "title": "Launch review", "status": "ended", "capture": "system_loopback",
+          "started_at": "2026-12-01T10:02:00Z", "ended_at": "2026-12-01T10:46:00Z",
+          "final_summary": "Launch to 10% on Monday.",
+          "speakers": [ { "speaker_index": 1, "name": "Maya" } ],
+          "segments": [
+            { "id": "s1", "speaker": 1, "seq": 1, "start_ms": 12000, "content": "Where is onboarding?" },
+            { "id": "s2", "speaker": 1, "seq": 2, "start_ms": 18000, "content": "It is in staging." },
+            { "id": "s3", "speaker": 0, "seq": 3, "start_ms": 62000, "content": "Then Monday." }
+          ],
+          "action_items": [ { "id": "a1", "content": " Write the help article ", "speaker": 1, "status": "open", "at_ms": 18000 } ],
+          "notes": { "decisions": [ { "content": "Launch Monday", "speaker": 0, "at_ms": 62000 } ] }
+        }
+        """;
+
+    private sealed class Nowhere : INavigator
+    {
+        public readonly List<NavTarget> Opened = [];
+        public void Open(NavTarget target) => Opened.Add(target);
+    }
+
+    private static async Task<(NoteDetailViewModel Note, FakeServer Server)> Open(FakeServer? server = null)
+    {
+        server ??= new FakeServer();
+        server.Routes.TryAdd("GET " + Path, _ => FakeServer.Json(Note));
+        var service = new NotetakeService(server.Client());
+        var note = new NoteDetailViewModel(service, new NotetakeHistoryStore(service), "n1", new Nowhere(),
+            post: run => run(), zone: TimeZoneInfo.Utc);
+        note.Start();
+        await Wait.Until(() => !note.IsLoading);
+        return (note, server);
+    }
+
+    [Fact]
+    public async Task A_saved_note_shows_its_sections_and_a_speaker_can_be_renamed()
+    {
+        var server = new FakeServer();
+        server.Routes["PUT " + Path + "/speakers/1"] = _ => new HttpResponseMessage(HttpStatusCode.NoContent);
+        var (note, _) = await Open(server);
+
+        Assert.Equal("MEETING · TUE, DEC 1 · 10:02–10:46 AM · 44 MIN", note.Eyebrow);
+        Assert.Equal("Launch to 10% on Monday.", note.Summary);
+        var row = Assert.Single(note.ActionRows);
+        Assert.Equal(("Write the help article", "Maya", "00:00:18"), (row.Content, row.Owner, row.SaidAt));
+        Assert.True(row.CanCheck);
+        Assert.Equal(("Launch Monday", "You"), (note.Decisions[0].Text, note.Decisions[0].Who));
+        Assert.Equal(["Maya: Where is onboarding? It is in staging.", "You: Then Monday."],
+            note.Turns.Select(turn => $"{turn.Name}: {turn.Text}"));
+        Assert.Equal("You and Maya", note.People);
+
+        note.RenameSpeakerCommand.Execute(note.Speakers.Single(speaker => speaker.Speaker == 1));
+        Assert.Equal("Maya", note.Draft);
+        note.Draft = "Maya Chen";
+        note.SaveEditCommand.Execute(null);
+
+        await Wait.Until(() => server.Requests.Contains("PUT " + Path + "/speakers/1"));
+        Assert.Equal("Maya Chen", note.Speakers.Single(speaker => speaker.Speaker == 1).Name);
+        Assert.Equal("Maya Chen", note.Turns[0].Name);
+        Assert.False(note.HasActionError);
+    }
+
+    [Fact]
+    public async Task A_refused_change_is_put_back_with_a_reason_and_a_failed_load_offers_retry()
+    {
+        var (note, server) = await Open();
+
+        await note.ToggleActionItemAsync(note.ActionRows[0]);
+        Assert.False(note.ActionRows[0].Done);
+        Assert.Equal("Couldn't save that. Try again.", note.ActionError);
+
+        note.RenameCommand.Execute(null);
+        note.Draft = "   ";
+        Assert.False(note.SaveEditCommand.CanExecute(null));
+        note.Draft = "New name";
+        note.SaveEditCommand.Execute(null);
+        await Wait.Until(() => note.ActionError == NotetakeText.RenameFailed);
+        Assert.Equal("Launch review", note.Title);
+
+        var missing = new FakeServer();
+        missing.Routes["GET " + Path] = _ => new HttpResponseMessage(HttpStatusCode.NotFound);
+        var (failed, _) = await Open(missing);
+        Assert.True(failed.HasError);
+        Assert.False(failed.HasDetail);
+    }
+}

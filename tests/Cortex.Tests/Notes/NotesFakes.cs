@@ -1,0 +1,101 @@
+using System.Net;
+using System.Text;
+using Cortex.Core.Desktop;
+using Cortex.Core.Sessions.Notetake;
+
+namespace Cortex.Tests.Notes;
+
+internal sealed class NotesStore : IKeyValueStore
+{
+    public readonly Dictionary<string, string> Values = new();
+
+    public string? GetString(string key) => Values.TryGetValue(key, out var value) ? value : null;
+
+    public void SetString(string key, string value) => Values[key] = value;
+
+    public void Remove(string key) => Values.Remove(key);
+}
+
+/// <summary>The recording's outside end (capture and the server's socket): it reports whatever state the test pushes.</summary>
+internal sealed class FakeNotetakeSession : INotetakeSession
+{
+    public readonly List<string> Asked = [];
+    public readonly List<bool> SpokenAnswers = [];
+    public bool? StoppedWithFinalize;
+    public bool Disposed;
+
+    public event Action<NotetakeState>? Changed;
+
+    public NotetakeState State { get; private set; } = NotetakeState.Initial;
+
+    public void Push(Func<NotetakeState, NotetakeState> next) => Changed?.Invoke(State = next(State));
+
+    public Task<bool> StartAsync(string? sessionId = null, CancellationToken ct = default) => Task.FromResult(true);
+
+    public void Stop(bool finalize) => StoppedWithFinalize = finalize;
+
+    public Task StopAndDrainAsync(bool finalize)
+    {
+        StoppedWithFinalize = finalize;
+        return Task.CompletedTask;
+    }
+
+    public void SetPaused(bool paused) => Push(state => state with { Paused = paused });
+
+    public void SetSuspended(bool suspended) { }
+
+    public void Rename(int index, string name) { }
+
+    public void AskAgent(string text) => Asked.Add(text);
+
+    public void EndConversation() { }
+
+    public void RefreshNotes() { }
+
+    public void SetSpokenAnswers(bool on) => SpokenAnswers.Add(on);
+
+    public ValueTask DisposeAsync()
+    {
+        Disposed = true;
+        return ValueTask.CompletedTask;
+    }
+
+    /// <summary>A live, connected recording.</summary>
+    public static NotetakeState Live(string? id = null) => NotetakeState.Initial with
+    {
+        StartedAt = DateTimeOffset.UnixEpoch,
+        Connected = true,
+        ModeActive = true,
+        SessionId = id,
+    };
+}
+
+/// <summary>The assistant's server as the notes service sees it: answers each request by path and method.</summary>
+internal sealed class FakeServer : HttpMessageHandler
+{
+    public readonly Dictionary<string, Func<HttpRequestMessage, HttpResponseMessage>> Routes = new();
+    public readonly List<string> Requests = [];
+
+    public static HttpResponseMessage Json(string json) =>
+        new(HttpStatusCode.OK) { Content = new StringContent(json, Encoding.UTF8, "application/json") };
+
+    public HttpClient Client() => new(this) { BaseAddress = new Uri("https://api.example.test/") };
+
+    protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
+    {
+        var key = request.Method.Method + " " + request.RequestUri!.AbsolutePath;
+        Requests.Add(key);
+        return Task.FromResult(Routes.TryGetValue(key, out var answer)
+            ? answer(request)
+            : new HttpResponseMessage(HttpStatusCode.InternalServerError));
+    }
+}
+
+internal static class Wait
+{
+    public static async Task Until(Func<bool> condition)
+    {
+        for (var i = 0; i < 200 && !condition(); i++) await Task.Delay(10);
+        Assert.True(condition());
+    }
+}
