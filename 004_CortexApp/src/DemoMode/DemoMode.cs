@@ -332,7 +332,7 @@ public static class DemoModeText
 
         return gap is null
             ? $"The {TourName(mode)} tour isn't available on this PC"
-            : ModeTourText.Needs(TourName(mode), gap.Part);
+            : ModeTourText.Needs([TourName(mode)], gap.Part);
     }
 
     /// <summary>Whether a gap stops one mode's tour.</summary>
@@ -631,7 +631,7 @@ public sealed class DemoSettingsViewModel : ObservableObject
     private DesktopControlSettingsViewModel KeysFor(IDesktopControlSettings settings)
     {
         // Nothing behind the lock reads the keyboard log.
-        var viewModel = new DesktopControlSettingsViewModel(settings, _ => { }, writable: false);
+        var viewModel = new DesktopControlSettingsViewModel(settings, _ => { }, showsAdvanced: false);
         viewModel.PropertyChanged += (sender, _) =>
         {
             // The handler stays on pages that have been replaced, so only events from the current

@@ -22,7 +22,7 @@ public static class CortexLinks
         NotificationLinkKind.Job => Place("job", link.Id),
         NotificationLinkKind.Approvals => Place("approvals", link.Id),
         NotificationLinkKind.Briefing => Place("briefing", link.Id),
-        _ => Place("feed", link.Id),
+        _ => Place("recent", link.Id),
     });
 
     /// <summary>

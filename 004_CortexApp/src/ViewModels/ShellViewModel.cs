@@ -1296,7 +1296,7 @@ public sealed class ShellViewModel : ObservableObject, INavigator
         if (action == MeetingRecorderAction.Stop)
         {
             // Stop never starts anything; with nothing recording it only logs.
-            if (notes.IsMeetingRunning) await notes.EndAsync(endingCall: true);
+            if (notes.IsMeetingRunning) await notes.EndAsync(finalize: true);
             else Log?.Invoke("[meeting] hand-over dropped action=stop reason=not_recording");
             return;
         }
@@ -1398,7 +1398,7 @@ public sealed class ShellViewModel : ObservableObject, INavigator
     {
         if (Notes is not { } notes) return;
         // Ending is never refused by the booth; only starting is.
-        if (notes.IsMeetingRunning) notes.EndAsync(endingCall: true);
+        if (notes.IsMeetingRunning) notes.EndAsync(finalize: true);
         else if (!RefusedForBooth()) PresentMeeting();
     }
 

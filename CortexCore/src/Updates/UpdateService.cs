@@ -4,9 +4,13 @@ namespace Cortex.Core.Updates;
 /// The app's self-update: checks the source, keeps a downloaded version ready, and restarts into
 /// it on request. Changed carries each new state.
 /// </summary>
-public sealed class UpdateService
+public sealed class UpdateService : IDisposable
 {
+    /// <summary>How often a started service looks again.</summary>
+    public static readonly TimeSpan CheckEvery = TimeSpan.FromHours(6);
+
     private readonly IUpdateSource source;
+    private Timer? timer;
 
     public UpdateService(IUpdateSource source)
     {
@@ -35,6 +39,20 @@ public sealed class UpdateService
         {
             Move(new UpdateState(UpdatePhase.Failed));
         }
+    }
+
+    /// <summary>Checks now and then every <see cref="CheckEvery"/>; does nothing while disabled or already started.</summary>
+    public void Start()
+    {
+        if (IsEnabled && timer is null)
+            timer = new Timer(_ => _ = CheckNowAsync(), null, TimeSpan.Zero, CheckEvery);
+    }
+
+    /// <summary>Stops the checks.</summary>
+    public void Dispose()
+    {
+        timer?.Dispose();
+        timer = null;
     }
 
     /// <summary>Only a ready version restarts.</summary>

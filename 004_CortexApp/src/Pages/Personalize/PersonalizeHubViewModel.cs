@@ -1,0 +1,62 @@
+using Cortex.App.Shared;
+
+namespace Cortex.App.Pages.Personalize;
+
+/// <summary>
+/// Personalize: an index of sections and, at most, one section open over it. Sections are named by
+/// key ("personal", "connected-apps", "offline", ...) and built once, on first use.
+/// </summary>
+public sealed class PersonalizeHubViewModel : ObservableObject
+{
+    private readonly Func<string, PersonalizeViewModel?> build;
+    private readonly Dictionary<string, PersonalizeViewModel> pages = new();
+    private string? openKey;
+    private PersonalizeViewModel? open;
+
+    /// <param name="build">Builds the page for a key; null for a key the hub does not know.</param>
+    public PersonalizeHubViewModel(Func<string, PersonalizeViewModel?> build) => this.build = build;
+
+    public PersonalizeIndexViewModel Index { get; } = new();
+
+    /// <summary>The key of the open section; null while the index shows.</summary>
+    public string? OpenKey { get => openKey; private set => Set(ref openKey, value); }
+
+    /// <summary>The open section's page; null while the index shows.</summary>
+    public PersonalizeViewModel? Current { get => open; private set => Set(ref open, value); }
+
+    /// <summary>The page for a key, built on first use; null for a key the hub does not know.</summary>
+    public PersonalizeViewModel? PageFor(string key)
+    {
+        if (pages.TryGetValue(key, out var page)) return page;
+        page = build(key);
+        if (page is not null) pages[key] = page;
+        return page;
+    }
+
+    /// <summary>Opens a section; false, and nothing changes, for a key the hub does not know.</summary>
+    public bool Open(string key)
+    {
+        if (PageFor(key) is not { } page) return false;
+        page.Start();
+        Current = page;
+        OpenKey = key;
+        return true;
+    }
+
+    /// <summary>Back to the index.</summary>
+    public void Back()
+    {
+        Current = null;
+        OpenKey = null;
+    }
+
+    /// <summary>
+    /// Drops a built page so the next use builds it afresh; an open one is rebuilt in place.
+    /// </summary>
+    public void Forget(string key)
+    {
+        if (!pages.Remove(key, out var page)) return;
+        page.Dispose();
+        if (openKey == key) Open(key);
+    }
+}

@@ -1,0 +1,21 @@
+namespace Cortex.App.Pages.Personalize.Tree;
+
+/// <summary>The keys the Personalize hub opens each leaf of the tree by.</summary>
+public static class PersonalizeTree
+{
+    /// <summary>The hub key that opens a leaf.</summary>
+    public static string LeafKey(PersonalizeLeaf leaf) => leaf switch
+    {
+        PersonalizeLeaf.You => "personal",
+        PersonalizeLeaf.Apps => "connected-apps",
+        PersonalizeLeaf.Everyday => "routines",
+        PersonalizeLeaf.Desktop => "desktop-control",
+        PersonalizeLeaf.WindowMaterial => "window-material",
+        PersonalizeLeaf.SoundMode => "sound-mode",
+        _ => leaf.ToString().ToLowerInvariant(),
+    };
+
+    /// <summary>The leaf a hub key opens; null for a key that is no leaf.</summary>
+    public static PersonalizeLeaf? LeafFor(string? key) =>
+        key is null ? null : Enum.GetValues<PersonalizeLeaf>().Where(leaf => LeafKey(leaf) == key).Cast<PersonalizeLeaf?>().FirstOrDefault();
+}

@@ -1,0 +1,6 @@
+namespace Cortex.App.RunHistory;
+
+/// <summary>The shell's run history before the platform's run log is attached: no runs kept.</summary>
+public sealed class InMemoryRunHistory : IRunHistory
+{
+}
