@@ -188,7 +188,7 @@ public class CallSessionTests
     {
         public int Played;
         public event Action? Finished;
-        public event Action<Exception>? Failed;
+        public event Action<Exception>? Failed { add { } remove { } }
         public TimeSpan Position => TimeSpan.Zero;
         public TimeSpan? Duration => null;
 

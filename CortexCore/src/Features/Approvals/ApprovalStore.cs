@@ -16,13 +16,14 @@ public sealed class ApprovalStore
     private readonly HttpClient http;
     private readonly TimeProvider clock;
     private readonly object gate = new();
-    private ITimer? poll;
+    private readonly FeaturePoll poll;
 
     /// <param name="http">Addressed at the assistant's API (its BaseAddress) and signed in.</param>
     public ApprovalStore(HttpClient http, TimeProvider? clock = null)
     {
         this.http = http;
         this.clock = clock ?? TimeProvider.System;
+        poll = new FeaturePoll(FetchPendingAsync, this.clock, PollInterval);
     }
 
     public event Action<ApprovalState>? Changed;
@@ -60,33 +61,9 @@ public sealed class ApprovalStore
     }
 
     /// <summary>Re-reads the approvals every <see cref="PollInterval"/> until <see cref="StopPolling"/>.</summary>
-    public void StartPolling()
-    {
-        lock (gate)
-        {
-            poll ??= clock.CreateTimer(_ => _ = PollOnceAsync(), null, PollInterval, PollInterval);
-        }
-    }
+    public void StartPolling() => poll.Start();
 
-    public void StopPolling()
-    {
-        lock (gate)
-        {
-            poll?.Dispose();
-            poll = null;
-        }
-    }
-
-    private async Task PollOnceAsync()
-    {
-        try
-        {
-            await FetchPendingAsync().ConfigureAwait(false);
-        }
-        catch (Exception error) when (error is HttpRequestException or TaskCanceledException or System.Text.Json.JsonException)
-        {
-        }
-    }
+    public void StopPolling() => poll.Stop();
 
     private void Update(ApprovalState next)
     {

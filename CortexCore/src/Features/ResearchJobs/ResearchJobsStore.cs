@@ -24,13 +24,14 @@ public sealed class ResearchJobsStore
     private readonly object gate = new();
     private string? historyCursor;
     private string? searchCursor;
-    private ITimer? poll;
+    private readonly FeaturePoll poll;
 
     /// <param name="http">Addressed at the assistant's API (its BaseAddress) and signed in.</param>
     public ResearchJobsStore(HttpClient http, TimeProvider? clock = null)
     {
         this.http = http;
         this.clock = clock ?? TimeProvider.System;
+        poll = new FeaturePoll(FetchJobsAsync, this.clock, PollInterval);
     }
 
     public event Action<ResearchJobsState>? Changed;
@@ -178,33 +179,9 @@ public sealed class ResearchJobsStore
     }
 
     /// <summary>Re-reads the jobs every <see cref="PollInterval"/> until <see cref="StopPolling"/>.</summary>
-    public void StartPolling()
-    {
-        lock (gate)
-        {
-            poll ??= clock.CreateTimer(_ => _ = PollOnceAsync(), null, PollInterval, PollInterval);
-        }
-    }
+    public void StartPolling() => poll.Start();
 
-    public void StopPolling()
-    {
-        lock (gate)
-        {
-            poll?.Dispose();
-            poll = null;
-        }
-    }
-
-    private async Task PollOnceAsync()
-    {
-        try
-        {
-            await FetchJobsAsync().ConfigureAwait(false);
-        }
-        catch (Exception error) when (error is HttpRequestException or TaskCanceledException or System.Text.Json.JsonException)
-        {
-        }
-    }
+    public void StopPolling() => poll.Stop();
 
     private async Task<JobsPage> GetPageAsync(string path)
         => await http.GetFromJsonAsync<JobsPage>(path, FeatureJson.Options).ConfigureAwait(false)
