@@ -95,7 +95,9 @@ public sealed class ModeTourRuleTests
     {
         var idle = new ModeTourIdle(clock);
         var booth = new ModeTourBooth(idle, run => run());
-        booth.Attach(new PhotoBoothCall());
+        booth.Attach(new PhotoBoothCall(
+            new PhotoBoothSocket(new PhotoBoothParts(() => throw new InvalidOperationException("never opened"), new Uri("ws://127.0.0.1/"))),
+            new Cortex.Core.Voice.SilentAudioDevice()));
         idle.Busy(true);
 
         booth.Detach();
