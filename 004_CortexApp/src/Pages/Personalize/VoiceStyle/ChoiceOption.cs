@@ -1,0 +1,4 @@
+namespace Cortex.App.Pages.Personalize.VoiceStyle;
+
+/// <summary>One entry in a Personalize choice list: the value kept, the label shown and its glyph.</summary>
+public sealed record ChoiceOption(string Value, string Label, string Glyph);

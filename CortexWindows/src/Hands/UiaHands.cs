@@ -1,0 +1,59 @@
+using Cortex.Core.Desktop.ScreenText;
+
+namespace Cortex.Windows.Hands;
+
+/// <summary>
+/// The desktop hands on Windows: what is in front, where its caret is, and the nudge that makes a
+/// browser page build its accessibility tree before text lands in it.
+/// </summary>
+public sealed class UiaHands : IDisposable
+{
+    /// <summary>The process name the hands report for Cortex's own windows.</summary>
+    public const string OwnApp = "Cortex";
+
+    /// <summary>Why the hands can't act now, or null when they can (they need an interactive desktop).</summary>
+    public string? Unavailable => Environment.UserInteractive ? null : "no-interactive-desktop";
+
+    /// <summary>
+    /// Asks the front window for its accessibility root, which is what makes Chromium-based pages
+    /// switch their accessibility on; it answers within a second or is left alone.
+    /// </summary>
+    public void WakeFrontPage()
+    {
+        var front = HandsNative.GetForegroundWindow();
+        if (front != 0)
+            HandsNative.SendMessageTimeout(front, HandsNative.WmGetObject, 0, HandsNative.ObjIdClient,
+                HandsNative.SmtoAbortIfHung, 1000, out _);
+    }
+
+    /// <summary>The text caret's bounds on screen in the front window, or null when it shows none.</summary>
+    public Task<PixelRect?> CaretBoundsAsync(CancellationToken ct) => Task.Run(() =>
+    {
+        var front = HandsNative.GetForegroundWindow();
+        if (front == 0)
+            return (PixelRect?)null;
+        var thread = HandsNative.GetWindowThreadProcessId(front, out _);
+        var info = new HandsNative.GuiThreadInfo { Size = System.Runtime.InteropServices.Marshal.SizeOf<HandsNative.GuiThreadInfo>() };
+        if (!HandsNative.GetGUIThreadInfo(thread, ref info) || info.Caret == 0)
+            return null;
+        var corner = new HandsNative.Point { X = info.CaretRect.Left, Y = info.CaretRect.Top };
+        HandsNative.ClientToScreen(info.Caret, ref corner);
+        return new PixelRect(corner.X, corner.Y,
+            info.CaretRect.Right - info.CaretRect.Left, info.CaretRect.Bottom - info.CaretRect.Top);
+    }, ct);
+
+    /// <summary>What is on screen for the assistant: the front app and its window title; null when nothing is in front.</summary>
+    public Task<string?> ReadScreenContext(CancellationToken ct) => Task.Run(() =>
+    {
+        var front = HandsNative.GetForegroundWindow();
+        if (front == 0)
+            return null;
+        var app = HandsNative.AppOf(front);
+        var title = HandsNative.TitleOf(front);
+        return string.IsNullOrEmpty(title) ? app : $"{app}: {title}";
+    }, ct);
+
+    public void Dispose()
+    {
+    }
+}
