@@ -1,4 +1,5 @@
 using Cortex.App.Pages.Personalize.Notifications;
+using Cortex.Core.Notifications;
 using Cortex.Windows.Notifications;
 using Cortex.Windows.Shell;
 

@@ -4,6 +4,7 @@ using Cortex.Core.Net;
 using Cortex.Core.Voice;
 using CallPhase = Cortex.App.ViewModels.CallPhase;
 using Cortex.Windows.Net;
+using Cortex.Stubs.Assistant;
 
 namespace Cortex.Tests.CallSession;
 
@@ -13,7 +14,7 @@ namespace Cortex.Tests.CallSession;
 /// </summary>
 sealed class CallRig : IAsyncDisposable
 {
-    public LoopbackVoiceServer Server { get; } = new();
+    public AssistantServer Server { get; } = new();
 
     public SilentAudioDevice Audio { get; } = new();
 
