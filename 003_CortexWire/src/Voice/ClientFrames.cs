@@ -12,6 +12,27 @@ public static class ClientFrames
         ["display_name"] = displayName,
     });
 
+    /// <summary>Starts a translation: the two languages, the voice it speaks in, and whether it introduces itself first.</summary>
+    public static string StartTranslation(string yours, string theirs, string? voice, bool introduce) => Frame("start", new()
+    {
+        ["mode"] = "translate",
+        ["yours"] = yours,
+        ["theirs"] = theirs,
+        ["voice"] = voice,
+        ["introduce"] = introduce,
+    });
+
+    /// <summary>Moves a running translation to another pair.</summary>
+    public static string TranslateLanguages(string yours, string theirs) =>
+        Frame("translate_languages", new() { ["yours"] = yours, ["theirs"] = theirs });
+
+    /// <summary>Asks for the last translated line to be spoken again.</summary>
+    public static string TranslateRepeat() => Frame("translate_repeat", new());
+
+    /// <summary>An action on one translated line: "say_again", "translate_other_way" or "say_clearer".</summary>
+    public static string TranslateLineAction(string? turnId, string action) =>
+        Frame("translate_line_action", new() { ["turn_id"] = turnId, ["action"] = action });
+
     public static string TextInput(string text) => Frame("text_input", new() { ["text"] = text });
 
     public static string ImageInput(string url, string filename) =>

@@ -49,9 +49,15 @@ public abstract record ServerFrame
                 "desktop_mode" => new DesktopModeFrame(Bool(root, "on"), Str(root, "machine"), Bool(root, "here")),
                 "coding_mode" => new CodingModeFrame(Bool(root, "on"), Str(root, "layer"),
                     root.TryGetProperty("asks", out var asks) && asks.TryGetInt32(out var n) ? n : 0),
+                "calendar_draft" => new CalendarDraftFrame { Draft = root.GetProperty("draft").Deserialize<CalendarDraft>(Json)! },
+                "email_draft" => new EmailDraftFrame { Draft = root.GetProperty("draft").Deserialize<EmailDraft>(Json)! },
                 "meeting_recorder" => new MeetingRecorderFrame(Str(root, "action") ?? ""),
                 "error" => new ErrorFrame(Str(root, "message") ?? "The call hit an error.", Bool(root, "fatal")),
                 "call_ended" => new CallEndedFrame(Str(root, "reason")),
+                "translate_turn" => new TranslateTurnFrame(Str(root, "id") ?? "", Str(root, "speaker") ?? "",
+                    Str(root, "language"), Str(root, "heard") ?? "", Str(root, "translated"), Bool(root, "final")),
+                "translate_languages" => new TranslateLanguagesFrame(Str(root, "yours"), Str(root, "theirs"), Str(root, "detected")),
+                "translate_exit" => new TranslateExitFrame(Str(root, "to") ?? ""),
                 var other => new UnknownFrame(other ?? ""),
             };
         }
@@ -113,6 +119,20 @@ public sealed record ErrorFrame(string Message, bool Fatal) : ServerFrame;
 
 /// <summary>The server ended the call.</summary>
 public sealed record CallEndedFrame(string? Reason) : ServerFrame;
+
+/// <summary>
+/// One turn of a translation, whole each time under its id: who spoke ("you", "them" or
+/// "assistant"), the language heard (null for the pair's own), what was heard and what it
+/// translates to; interim until final.
+/// </summary>
+public sealed record TranslateTurnFrame(string Id, string Speaker, string? Language, string Heard, string? Translated,
+    bool Final) : ServerFrame;
+
+/// <summary>The pair the translation runs on, and the other side's language once detected.</summary>
+public sealed record TranslateLanguagesFrame(string? Yours, string? Theirs, string? Detected) : ServerFrame;
+
+/// <summary>A spoken Exit asking to leave the translation for another mode ("dictation", "computer_control", "coding", "meeting").</summary>
+public sealed record TranslateExitFrame(string To) : ServerFrame;
 
 /// <summary>A frame of a type this client does not read.</summary>
 public sealed record UnknownFrame(string Type) : ServerFrame;

@@ -3,7 +3,7 @@ using Cortex.App.ViewModels;
 namespace Cortex.App.Island;
 
 /// <summary>What the island reads off a call: its trouble, and its last exchange.</summary>
-public static class IslandCallLines
+public static partial class IslandCallLines
 {
     /// <summary>
     /// A failed line, or one reconnecting; null for a call going well. A failed call that is no

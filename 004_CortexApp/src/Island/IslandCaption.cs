@@ -1,3 +1,7 @@
+using Cortex.App.Call;
+using Cortex.App.ViewModels;
+using Cortex.Core.Appearance.Orb;
+
 namespace Cortex.App.Island;
 
 /// <summary>The island's words about itself and the displays it can rest on.</summary>
@@ -9,4 +13,25 @@ public static class IslandCaption
     /// <summary>"Display 1 (main)", "Display 2".</summary>
     public static string DisplayName(int number, bool primary) =>
         primary ? $"Display {number} (main)" : $"Display {number}";
+
+    /// <summary>The call alert once a call failed.</summary>
+    public const string Failed = "Call failed";
+
+    /// <summary>What the orb shows doing: the call's own activity while it has one, else working on a busy
+    /// task, resting while a call waits in the queue, idle otherwise.</summary>
+    public static OrbActivity Activity(bool inQueue, OrbActivity call, IslandGlyphState glyph) =>
+        call != OrbActivity.Idle ? call
+        : glyph == IslandGlyphState.Busy ? OrbActivity.Working
+        : inQueue ? OrbActivity.Resting
+        : OrbActivity.Idle;
+
+    /// <summary>The alert over a call that is <paramref name="shown"/>: reconnecting or failed; null otherwise.</summary>
+    public static string? CallAlert(bool shown, CallLineState state) =>
+        !shown ? null
+        : state == CallLineState.Reconnecting ? Reconnecting
+        : state == CallLineState.Error ? Failed
+        : null;
+
+    /// <summary>Whether dictation's line says it is paused; false with no line.</summary>
+    public static bool CapturePaused(string? captureLine) => captureLine is not null && CaptureText.IsPaused(captureLine);
 }

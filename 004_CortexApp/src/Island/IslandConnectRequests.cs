@@ -41,6 +41,12 @@ public sealed class IslandConnectRequests(
         return true;
     }
 
+    /// <summary>Asks the person about a connect at an address already parsed.</summary>
+    public bool Ask(Uri url, string label) => Ask(url.AbsoluteUri, label);
+
+    /// <summary>The call the request came with ended or changed: a request still asking goes with it.</summary>
+    public void CallChanged() => StopAsking();
+
     /// <summary>The apps settings for a known connector, the browser for anything else.</summary>
     public IslandConnectRoute Route(IslandConnectRequest request) =>
         known(request.Label) ? new IslandConnectRoute.App(request.Label) : new IslandConnectRoute.Browser(new Uri(request.Url));

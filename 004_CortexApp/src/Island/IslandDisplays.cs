@@ -4,7 +4,7 @@ namespace Cortex.App.Island;
 public static class IslandDisplays
 {
     /// <summary>Each display with its name, in the order given, numbered from one.</summary>
-    public static IReadOnlyList<(IslandDisplay Display, string Name)> Named(IReadOnlyList<IslandDisplay> displays) =>
+    public static IReadOnlyList<(IslandDisplay display, string label)> Named(IReadOnlyList<IslandDisplay> displays) =>
         displays.Select((display, index) => (display, IslandCaption.DisplayName(index + 1, display.IsPrimary))).ToList();
 
     /// <summary>The primary display, or the first where none says so; null with no displays.</summary>

@@ -21,7 +21,7 @@ public sealed class OrbPin
 
     public IReadOnlyList<IslandMenuDisplay> Displays() => IslandDisplays
         .Named(displays())
-        .Select(named => new IslandMenuDisplay(named.Display.Id, named.Name))
+        .Select(named => new IslandMenuDisplay(named.display.Id, named.label))
         .ToList();
 
     public IReadOnlyList<OrbPinChoice> Choices()

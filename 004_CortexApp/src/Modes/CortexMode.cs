@@ -12,8 +12,12 @@ public enum CortexMode
     Off,
     Voice,
     Chat,
-    Command,
-    Code,
     Dictation,
     Save,
+
+    /// <summary>Desktop, as the offline screens name its command surface.</summary>
+    Command = Desktop,
+
+    /// <summary>Coding, as the offline screens name it.</summary>
+    Code = Coding,
 }

@@ -114,7 +114,7 @@ public sealed record CallSnapshot
 
     public TranslateLanguagePair? Translation { get; init; }
     public bool CanRepeatTranslation { get; init; }
-    public string? TranslationDetected { get; init; }
+    public bool TranslationDetected { get; init; }
     public TranslateCaptions? TranslationCaptions { get; init; }
 
     /// <summary>Who is speaking the interim line, where more than one voice is heard.</summary>

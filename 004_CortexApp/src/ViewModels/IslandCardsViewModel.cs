@@ -30,6 +30,12 @@ public sealed class IslandCardsViewModel : ObservableObject
         _delay = delay ?? ((span, ct) => Task.Delay(span, clock, ct));
     }
 
+    /// <summary>Raised when a card lands in the call's transcript.</summary>
+    public event Action? Arrived;
+
+    /// <summary>Raised with each done line as it goes up.</summary>
+    public event Action<IslandDoneLine>? LineSaid;
+
     /// <summary>The words last heard from the person.</summary>
     public string Hearing { get; private set; } = string.Empty;
 
@@ -41,6 +47,9 @@ public sealed class IslandCardsViewModel : ObservableObject
 
     /// <summary>How many drafts the call has up.</summary>
     public int Drafts => _drafts?.Held.Count ?? 0;
+
+    /// <summary>Whether a draft waits for the person.</summary>
+    public bool DraftWaiting => Drafts > 0;
 
     /// <summary>When the last done line went up.</summary>
     public DateTimeOffset? DoneAt { get; private set; }
@@ -56,12 +65,25 @@ public sealed class IslandCardsViewModel : ObservableObject
         DoneAt = _clock.GetUtcNow();
         Raise(nameof(Done));
         Raise(nameof(DoneAt));
+        LineSaid?.Invoke(line);
         _ = _delay(IslandDoneLine.Shown, CancellationToken.None).ContinueWith(_ => _ui.Post(_ =>
         {
             if (mine != _says) return;
             _done = null;
             Raise(nameof(Done));
         }, null), TaskScheduler.Default);
+    }
+
+    /// <summary>Whether <paramref name="line"/> may fold the panel it shows in: not while the person is typing
+    /// or a draft waits, as those keep the panel's words.</summary>
+    public bool FoldsOn(IslandDoneLine line, bool composing) => line.Folds && !composing && !DraftWaiting;
+
+    /// <summary>The call left the island: its drafts, which only the island shows, go; true when any did.</summary>
+    public bool LeftIsland()
+    {
+        if (_drafts is not { Held.Count: > 0 } drafts) return false;
+        drafts.Clear();
+        return true;
     }
 
     /// <summary>Follows the current call's drafts; the same drafts again changes nothing.</summary>
@@ -96,6 +118,8 @@ public sealed class IslandCardsViewModel : ObservableObject
 
     private void TranscriptChanged(object? sender, NotifyCollectionChangedEventArgs? e)
     {
+        if (e is { Action: NotifyCollectionChangedAction.Add, NewItems: { } added } && added.OfType<TranscriptEntry>().Any(entry => entry.IsCard))
+            Arrived?.Invoke();
         var said = _transcript?.LastOrDefault(entry => !entry.IsUser && !entry.IsCard)?.Text;
         if (said == Said) return;
         Said = said;

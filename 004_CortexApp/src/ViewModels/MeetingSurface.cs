@@ -6,4 +6,7 @@ public enum MeetingSurface
     None,
     Screen,
     Island,
+
+    /// <summary>The main window's screen, as the island names it.</summary>
+    MainWindow = Screen,
 }

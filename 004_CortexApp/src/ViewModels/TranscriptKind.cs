@@ -17,4 +17,11 @@ public enum TranscriptKind
     Notes,
     Calendar,
     ResultLink,
+
+    // The card kinds under the names the screens' fixtures use.
+    WeatherCard = Weather,
+    JobCard = Job,
+    TicketFormCard = TicketForm,
+    EmailCard = Email,
+    CalendarCard = Calendar,
 }

@@ -1,45 +1,65 @@
+using Cortex.Core.Features.CalendarDraft;
+using Cortex.Core.Features.EmailDraft;
+using Cortex.Wire.Voice;
+
 namespace Cortex.Core.Voice;
 
 /// <summary>
-/// The drafts a call has put up for the person to check (a calendar change, an email reply), held
-/// by id as the server sent them, with the way back to the server for the person's answer.
+/// The drafts a call has put up for the person to check (a calendar change, an email), each kept
+/// with the person's work on it, and the way back to the server for their answer.
 /// </summary>
-public sealed class CallDrafts(Action<string> send, TimeProvider? clock = null, Action<string>? log = null)
+public sealed class CallDrafts
 {
-    private readonly object _gate = new();
-    private readonly Dictionary<string, string> _drafts = new(StringComparer.Ordinal);
+    private readonly TimeProvider _clock;
+    private readonly Action<string>? _log;
 
-    /// <summary>Raised after a draft comes, goes or all are cleared.</summary>
+    public CallDrafts(Action<string> send, TimeProvider? clock = null, Action<string>? log = null)
+    {
+        _clock = clock ?? TimeProvider.System;
+        _log = log;
+        Calendar = new CalendarDraftEditor();
+        Email = new EmailDraftEditor(send);
+        Calendar.Changed += () => Changed?.Invoke();
+        Email.Changed += () => Changed?.Invoke();
+    }
+
+    /// <summary>Raised after a draft comes, changes, goes or all are cleared.</summary>
     public event Action? Changed;
 
-    /// <summary>The drafts held now, by id.</summary>
-    public IReadOnlyDictionary<string, string> Held
-    {
-        get { lock (_gate) return new Dictionary<string, string>(_drafts, StringComparer.Ordinal); }
-    }
+    /// <summary>The calendar draft up, if any.</summary>
+    public CalendarDraftEditor Calendar { get; }
 
-    /// <summary>Holds a draft the server sent, replacing an earlier one with the same id.</summary>
-    public void Receive(string id, string json)
-    {
-        lock (_gate) _drafts[id] = json;
-        log?.Invoke($"draft {id} at {(clock ?? TimeProvider.System).GetUtcNow():O}");
-        Changed?.Invoke();
-    }
+    /// <summary>The email draft up, if any.</summary>
+    public EmailDraftEditor Email { get; }
 
-    /// <summary>Sends the person's answer for a draft and lets it go.</summary>
-    public void Answer(string id, string answerJson)
+    /// <summary>The ids of the drafts up now.</summary>
+    public IReadOnlyList<string> Held =>
+        new[] { Calendar.Draft?.Id, Email.Draft?.Id }.OfType<string>().ToArray();
+
+    /// <summary>
+    /// Takes a draft frame from the server: a later revision of the calendar draft up updates it,
+    /// anything else replaces it. Other frames are not drafts and change nothing.
+    /// </summary>
+    public void Receive(ServerFrame frame)
     {
-        bool had;
-        lock (_gate) had = _drafts.Remove(id);
-        if (!had) return;
-        send(answerJson);
-        Changed?.Invoke();
+        switch (frame)
+        {
+            case CalendarDraftFrame { Draft: var calendar }:
+                if (Calendar.Draft?.Id == calendar.Id) Calendar.Update(calendar);
+                else Calendar.Receive(calendar);
+                _log?.Invoke($"draft {calendar.Id} r{calendar.Revision} at {_clock.GetUtcNow():O}");
+                break;
+            case EmailDraftFrame { Draft: var email }:
+                Email.Receive(email);
+                _log?.Invoke($"draft {email.Id} r{email.Revision} at {_clock.GetUtcNow():O}");
+                break;
+        }
     }
 
     /// <summary>Lets every draft go.</summary>
     public void Clear()
     {
-        lock (_gate) _drafts.Clear();
-        Changed?.Invoke();
+        Calendar.Clear();
+        Email.Clear();
     }
 }

@@ -384,6 +384,12 @@ public sealed class CallEngine : IAsyncDisposable
                         : null,
                 });
                 break;
+            case CalendarDraftFrame calendar:
+                Drafts.Receive(calendar);
+                break;
+            case EmailDraftFrame email:
+                Drafts.Receive(email);
+                break;
             case MeetingRecorderFrame recorder:
                 if (Enum.TryParse<MeetingRecorderAction>(recorder.Action, ignoreCase: true, out var action))
                     MeetingRecorderRequested?.Invoke(action);

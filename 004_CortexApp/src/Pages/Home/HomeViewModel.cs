@@ -1,3 +1,4 @@
+using Cortex.App.Settings;
 using Cortex.App.Shared;
 using Cortex.Core.Features.Briefing;
 using Cortex.Core.Features.Privacy;
@@ -26,6 +27,8 @@ public sealed class HomeViewModel : ObservableObject
     private HomeHeroSlot heroSlot;
     private Briefing? latestBriefing;
     private IReadOnlyList<SuggestionRow> suggestionPool = [];
+    private StudioHeroViewModel? studio;
+    private OfflineNudgeViewModel? offlineNudge;
 
     /// <param name="suggest">Runs a picked suggestion.</param>
     /// <param name="openNeedsYou">What the Today card's Needs-you action opens.</param>
@@ -62,6 +65,20 @@ public sealed class HomeViewModel : ObservableObject
     }
 
     public TodayCardViewModel Today { get; }
+
+    /// <summary>The Studio hero the page leads with when the Studio window is on; null otherwise.</summary>
+    public StudioHeroViewModel? Studio
+    {
+        get => studio;
+        set => Set(ref studio, value);
+    }
+
+    /// <summary>The nudge to work offline, when this run offers one.</summary>
+    public OfflineNudgeViewModel? OfflineNudge
+    {
+        get => offlineNudge;
+        set => Set(ref offlineNudge, value);
+    }
 
     /// <summary>The pinned suggestions.</summary>
     public HomeSectionViewModel<SuggestionRow> Suggestions { get; }

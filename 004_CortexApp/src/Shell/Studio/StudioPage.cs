@@ -17,4 +17,7 @@ public enum StudioPage
     Developer,
     DemoSettings,
     Account,
+
+    /// <summary>The demo's own settings page, under the name the demo quick start opens it by.</summary>
+    Settings = DemoSettings,
 }

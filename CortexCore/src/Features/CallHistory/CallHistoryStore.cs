@@ -68,6 +68,19 @@ public sealed class CallHistoryStore
         }
     }
 
+    /// <summary>Shows the given calls in place of the server's, newest first, with nothing more
+    /// to page in.</summary>
+    public void ShowLocally(IReadOnlyList<CallRecord> calls)
+    {
+        lock (gate)
+        {
+            records = [.. calls.OrderByDescending(call => call.StartTime)];
+            cursor = null;
+            HasMoreHistory = false;
+        }
+        Changed?.Invoke();
+    }
+
     /// <summary>The server's calls matching a query; the stored records are left alone.</summary>
     public async Task<IReadOnlyList<CallRecord>> SearchAsync(string query)
         => (await GetPageAsync($"v1/calls/search?q={Uri.EscapeDataString(query)}&limit={PageSize}").ConfigureAwait(false)).Calls;

@@ -13,6 +13,19 @@ public sealed record NotetakeState
     /// <summary>When the session started; null before it has.</summary>
     public DateTimeOffset? StartedAt { get; init; }
 
+    /// <summary>Whether the session runs for a guest, with no account behind it.</summary>
+    public bool Guest { get; init; }
+
+    /// <summary>Whether the session records a meeting rather than notes to self.</summary>
+    public bool Meeting { get; init; }
+
+    /// <summary>The speech still being heard when there is one line of it: the last of <see cref="Interims"/>.</summary>
+    public DiarizedSegment? InterimSegment
+    {
+        get => Interims.Count > 0 ? Interims[^1] : null;
+        init => Interims = value is null ? [] : [value];
+    }
+
     /// <summary>Whether the link to the transcriber is up.</summary>
     public bool Connected { get; init; }
 

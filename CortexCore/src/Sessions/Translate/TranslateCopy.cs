@@ -4,18 +4,18 @@ namespace Cortex.Core.Sessions.Translate;
 public static class TranslateCopy
 {
     /// <summary>
-    /// The pair, placed after "Translating": " · English ↔ Spanish". A detecting side reads as the
-    /// language detected, or "any language" before one is.
+    /// The pair, placed after "Translating": " · English ↔ Spanish". A side still detecting reads
+    /// "any language"; one detected reads its language, marked "(detected)".
     /// </summary>
-    public static string PlaceSuffix(TranslateLanguagePair pair, string? detected) =>
-        $" · {Side(pair.Yours, null)} ↔ {Side(pair.Theirs, detected)}";
+    public static string PlaceSuffix(TranslateLanguagePair pair, bool detected) =>
+        $" · {Side(pair.Yours, false)} ↔ {Side(pair.Theirs, detected)}";
 
     /// <summary>The tip while translating: "Translating English ↔ Spanish".</summary>
-    public static string On(TranslateLanguagePair pair, string? detected) =>
-        $"Translating {Side(pair.Yours, null)} ↔ {Side(pair.Theirs, detected)}";
+    public static string On(TranslateLanguagePair pair, bool detected) =>
+        $"Translating {Side(pair.Yours, false)} ↔ {Side(pair.Theirs, detected)}";
 
-    private static string Side(string code, string? detected) =>
+    private static string Side(string code, bool detected) =>
         code == TranslateLanguagePair.Detect
-            ? detected is null ? "any language" : TranslateLines.Name(detected) ?? detected
-            : TranslateLines.Name(code) ?? code;
+            ? "any language"
+            : (TranslateLines.Name(code) ?? code) + (detected ? " (detected)" : "");
 }

@@ -28,8 +28,11 @@ public sealed record TranslateState
 
     public string? Notice { get; init; }
 
-    /// <summary>The other side's language as detected, for a detecting pair.</summary>
-    public string? Detected { get; init; }
+    /// <summary>
+    /// Whether the other side's language was detected rather than picked: a detecting pair takes
+    /// the language heard into <see cref="Languages"/> and sets this.
+    /// </summary>
+    public bool Detected { get; init; }
 
     public TranslateCaptions? Captions { get; init; }
 

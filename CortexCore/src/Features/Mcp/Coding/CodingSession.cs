@@ -20,6 +20,12 @@ public sealed class CodingSession
     /// <summary>The server's name for the agent, e.g. "Claude Code".</summary>
     public string ServerLabel { get; init; }
 
+    /// <summary>Whether the session is still at work.</summary>
+    public CodingSessionStatus Status { get; set; }
+
+    /// <summary>What the agent's own output says it is doing.</summary>
+    public CodingTrace Trace { get; } = new();
+
     /// <summary>What the session is doing, in a line; null until there is one.</summary>
     public string Summary { get; set; }
 

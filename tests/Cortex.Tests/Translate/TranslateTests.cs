@@ -1,0 +1,119 @@
+using Cortex.App.Composition;
+using Cortex.App.ViewModels;
+using Cortex.Core.Net;
+using Cortex.Core.Sessions.Translate;
+using Cortex.Core.Voice;
+using Cortex.Stubs.Assistant;
+using Cortex.Windows.Net;
+using Cortex.Windows.Storage;
+using CallPhase = Cortex.App.ViewModels.CallPhase;
+
+namespace Cortex.Tests.Translate;
+
+public class TranslateTests
+{
+    [Fact]
+    public async Task A_translation_takes_its_pair_captions_a_line_and_stops()
+    {
+        await using var rig = new TranslateRig();
+        var call = rig.Call;
+        var picker = call.TranslatePicker;
+
+        await call.StartTranslationAsync(new TranslateLanguagePair("en", "es"));
+        await Until(() => call.Phase == CallPhase.Live && !call.IsAwaitingReply && call.TranslationCaptionsEmpty, "a live translation");
+        var start = rig.Server.Last("start");
+        Assert.Equal("translate", start.GetProperty("mode").GetString());
+        Assert.Equal("es", start.GetProperty("theirs").GetString());
+        Assert.Equal("Translating English ↔ Spanish", call.TranslateTip);
+
+        picker.OpenCommand.Execute(null);
+        picker.Choose(new TranslateLanguagePair("en", "auto"));
+        Assert.False(picker.IsOpen);
+        await Until(() => rig.Server.Types.Contains("translate_languages"), "the new pair");
+        rig.Audio.Feed(new byte[640]);
+        await Until(() => rig.Server.AudioFrames == 1, "the mic's audio");
+
+        await rig.Server.SendAsync(new { type = "translate_turn", id = "t1", speaker = "them", language = "fr",
+            heard = "Bonjour", translated = "Hello", final = true });
+        await Until(() => call.HasTranslationCaption && call.Transcript.Count == 1, "the caption and its line");
+        Assert.Equal("Hello", call.TranslationCaption);
+        Assert.Equal("Bonjour", call.TranslationCaptionHeard);
+        Assert.Equal("English", call.TranslationCaptionLanguage);
+        Assert.Equal(" · English ↔ French (detected)", call.TranslatePlace);
+        Assert.Equal("Bonjour", call.Transcript[^1].Text);
+        call.SayLineAgainCommand.Execute(call.Transcript[^1]);
+        await Until(() => rig.Server.Types.Contains("translate_line_action"), "the line action");
+        Assert.Equal("t1", rig.Server.Last("translate_line_action").GetProperty("turn_id").GetString());
+
+        picker.EndCommand.Execute(null);
+        await Until(() => call.Phase == CallPhase.Ended && rig.Server.Types[^1] == "end", "the end");
+        Assert.False(call.TranslateModeOn);
+        Assert.Equal([new TranslateLanguagePair("en", "auto")], picker.Recent);
+    }
+
+    [Fact]
+    public async Task A_translation_whose_line_cannot_be_minted_fails_with_why()
+    {
+        await using var rig = new TranslateRig();
+        rig.Server.MintFails = true;
+
+        await rig.Call.StartTranslationAsync(new TranslateLanguagePair("en", "es"));
+
+        await Until(() => rig.Call.Phase == CallPhase.Ended, "the failure");
+        Assert.Equal("Couldn't start translating: the voice service didn't answer.", rig.Call.ErrorMessage);
+        Assert.False(rig.Call.TranslateModeOn);
+        Assert.False(rig.Audio.Capturing);
+    }
+
+    private static async Task Until(Func<bool> shown, string what)
+    {
+        var deadline = DateTime.UtcNow + TimeSpan.FromSeconds(5);
+        while (!shown())
+        {
+            if (DateTime.UtcNow > deadline) throw new TimeoutException("never saw: " + what);
+            await Task.Delay(10);
+        }
+    }
+
+    /// <summary>
+    /// The call screen as the program joins it for translation: CallViewModel over
+    /// CallSessionAdapter, whose translator is a TranslateSession on a real WebSocket to the
+    /// loopback voice server, its microphone the silent device, its pairs kept in a settings file.
+    /// </summary>
+    private sealed class TranslateRig : IAsyncDisposable
+    {
+        private readonly string _folder = Directory.CreateTempSubdirectory("cortex-translate").FullName;
+        private readonly HttpClient _http = new();
+
+        public AssistantServer Server { get; } = new();
+
+        public SilentAudioDevice Audio { get; } = new();
+
+        public CallViewModel Call { get; }
+
+        public TranslateRig()
+        {
+            var minter = new SessionMinter(new ApiClient(_http, Server.Base));
+            var pairs = new SettingsKeyValueStore(new JsonSettingsStore(Path.Combine(_folder, "settings.json")));
+            var adapter = new CallSessionAdapter(
+                () => new CallEngine(() => new ClientWebSocketVoiceSocket(), Audio, minter, new CallEngineOptions(Server.Agent)),
+                translators: () => new TranslateSession(() => new ClientWebSocketVoiceSocket(), Audio, minter,
+                    new TranslateSessionOptions(Server.Agent) { Introduce = () => TranslateIntro.IsOn(pairs) }),
+                translateLanguages: pairs);
+            Call = new CallViewModel(adapter, new Inline());
+        }
+
+        public async ValueTask DisposeAsync()
+        {
+            await Call.DisposeAsync();
+            await Server.DisposeAsync();
+            _http.Dispose();
+            Directory.Delete(_folder, recursive: true);
+        }
+
+        private sealed class Inline : SynchronizationContext
+        {
+            public override void Post(SendOrPostCallback d, object? state) => d(state);
+        }
+    }
+}
