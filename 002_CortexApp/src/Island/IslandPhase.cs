@@ -17,4 +17,5 @@ public enum IslandPhase
     Growing,
     Call,
     Shrinking,
+    Minimal,
 }

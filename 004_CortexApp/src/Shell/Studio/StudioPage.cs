@@ -17,7 +17,4 @@ public enum StudioPage
     Developer,
     DemoSettings,
     Account,
-
-    /// <summary>The demo's own settings page, under the name the demo quick start opens it by.</summary>
-    Settings = DemoSettings,
 }

@@ -1,0 +1,191 @@
+using System.Net;
+using System.Text;
+using System.Text.Json.Nodes;
+using Cortex.App.PushToTalk;
+using Cortex.Core.Desktop.Offline;
+using Cortex.Core.Desktop.PushToTalk;
+using Cortex.Windows.Offline.WindowsMl;
+
+namespace Cortex.Tests.PushToTalk;
+
+public sealed class PushToTalkCleanupEnginesTests : IDisposable
+{
+    const string Gguf = "qwen2.5-1.5b-instruct-q4";
+    static readonly WindowsMlVariant Npu = WindowsMlCatalog.Variants.First(v => v.Device == WindowsMlDevice.Npu && v.Dictation);
+    static readonly JsonObject Heard = new()
+    {
+        ["messages"] = new JsonArray(new JsonObject { ["role"] = "user", ["content"] = "um so the the meeting is at three" }),
+    };
+
+    readonly string root = Directory.CreateTempSubdirectory().FullName;
+    readonly LocalModelStore models;
+    readonly WindowsMlModelStore onnx;
+    readonly List<string> log = [];
+
+    public PushToTalkCleanupEnginesTests()
+    {
+        models = new LocalModelStore(root);
+        var build = Path.Combine(root, "runtime", "llama-b5000-bin-win-vulkan-x64");
+        Directory.CreateDirectory(build);
+        File.WriteAllText(Path.Combine(build, LocalModelStore.ServerProgram), "");
+        Directory.CreateDirectory(Path.Combine(root, "models"));
+        File.WriteAllText(Path.Combine(root, "models", Gguf + ".gguf"), "");
+        onnx = new WindowsMlModelStore(Path.Combine(root, "onnx"));
+        Directory.CreateDirectory(onnx.Directory(Npu));
+        File.WriteAllText(Path.Combine(onnx.Directory(Npu), WindowsMlModelStore.ConfigFile), "{}");
+    }
+
+    public void Dispose() => Directory.Delete(root, true);
+
+    PushToTalkCleanupEngines Engines(ILlamaLauncher servers, IWindowsMlLauncher hosts) =>
+        new(models, onnx, hosts, () => true, log.Add, servers);
+
+    [Fact]
+    public async Task The_gpu_choice_loads_its_llama_server_on_127_0_0_1_and_tidies_the_words()
+    {
+        var llama = new FakeLlama("The meeting is at three.");
+        await using var engines = Engines(llama, new FakeHosts());
+
+        var gpu = engines.EngineFor(new PushToTalkCleanupChoice(PushToTalkCleanupDevice.Gpu, Gguf))!;
+        Assert.Equal("gpu", gpu.Name);
+        Assert.True(gpu.IsReady);
+        Assert.False(gpu.IsWarm);
+
+        Assert.Equal("The meeting is at three.", await gpu.CompleteAsync(Heard, default));
+        Assert.True(gpu.IsWarm);
+        Assert.Equal(Gguf, gpu.ModelId);
+        Assert.True(llama.Files!.UseVulkan);
+        Assert.Equal(PushToTalkCleanupEngines.ContextTokens, llama.Files.ContextTokens);
+        Assert.Contains("um so the the meeting", llama.Bodies.Single());
+        Assert.Contains(log, line => line.StartsWith("[ptt-model] loaded model=" + Gguf, StringComparison.Ordinal));
+
+        // Choosing the NPU releases the GPU's server.
+        engines.Chosen(new PushToTalkCleanupChoice(PushToTalkCleanupDevice.Npu, Npu.Id));
+        Assert.False(gpu.IsWarm);
+        Assert.True(llama.Running!.HasExited);
+    }
+
+    [Fact]
+    public async Task The_npu_choice_loads_its_windows_ml_host_and_tidies_the_words()
+    {
+        var host = new FakeHost("{\"ok\":true}", "{\"ok\":true,\"text\":\"The meeting is at three.\"}");
+        await using var engines = Engines(new FakeLlama(""), new FakeHosts(host));
+
+        var npu = engines.EngineFor(new PushToTalkCleanupChoice(PushToTalkCleanupDevice.Npu, Npu.Id))!;
+        Assert.Equal("npu", npu.Name);
+        Assert.True(npu.IsReady);
+
+        Assert.Equal("The meeting is at three.", await npu.CompleteAsync(Heard, default));
+        Assert.True(npu.IsWarm);
+        Assert.Equal(Npu.Id, npu.ModelId);
+        // The host loaded with cleanup's instructions to prefill.
+        Assert.Contains(PushToTalkCleanupPrompt.Instructions, JsonNode.Parse(host.Sent[0])!["prime"]!.GetValue<string>());
+
+        engines.Unload();
+        Assert.False(npu.IsWarm);
+        Assert.True(host.Disposed);
+    }
+
+    [Fact]
+    public async Task Off_or_a_missing_model_gives_no_cleanup_and_a_failed_server_is_started_afresh()
+    {
+        var llama = new FakeLlama("Tidied.") { DiesWhileLoading = 1 };
+        await using var engines = Engines(llama, new FakeHosts());
+        Assert.Null(engines.EngineFor(PushToTalkCleanupChoice.Off));
+        Assert.Null(engines.EngineFor(new PushToTalkCleanupChoice(PushToTalkCleanupDevice.Gpu, null)));
+
+        var missing = engines.EngineFor(new PushToTalkCleanupChoice(PushToTalkCleanupDevice.Gpu, "not-installed"))!;
+        Assert.False(missing.IsReady);
+        await Assert.ThrowsAsync<InvalidOperationException>(() => missing.CompleteAsync(Heard, default));
+        Assert.Equal(0, llama.Starts);
+        await using (var switchedOff = new PushToTalkCleanupEngines(models, onnx, new FakeHosts(), () => false, log.Add, llama))
+            Assert.False(switchedOff.EngineFor(new PushToTalkCleanupChoice(PushToTalkCleanupDevice.Npu, Npu.Id))!.IsReady);
+
+        // The first server dies loading: that request fails, and the next starts a new server.
+        var gpu = engines.EngineFor(new PushToTalkCleanupChoice(PushToTalkCleanupDevice.Gpu, Gguf))!;
+        await Assert.ThrowsAsync<InvalidOperationException>(() => gpu.CompleteAsync(Heard, default));
+        Assert.False(gpu.IsWarm);
+        Assert.Equal("Tidied.", await gpu.CompleteAsync(Heard, default));
+        Assert.Equal(2, llama.Starts);
+
+        // Deleting the chosen model lets its server go.
+        models.DeleteModel(Gguf);
+        Assert.False(gpu.IsWarm);
+        Assert.False(gpu.IsReady);
+    }
+
+    /// <summary>llama.cpp's server, an outside program, stood in by an HTTP listener on the port it is given.</summary>
+    sealed class FakeLlama(string answer) : ILlamaLauncher
+    {
+        public List<string> Bodies { get; } = [];
+        public LlamaFiles? Files { get; private set; }
+        public Running? Running { get; private set; }
+        public int Starts { get; private set; }
+        public int DiesWhileLoading { get; init; }
+
+        public ILlamaProcess Start(LlamaFiles files, int port)
+        {
+            Files = files;
+            Starts++;
+            return Running = new Running(port, answer, Bodies, dead: Starts <= DiesWhileLoading);
+        }
+    }
+
+    sealed class Running : ILlamaProcess
+    {
+        readonly HttpListener listener = new();
+
+        public Running(int port, string answer, List<string> bodies, bool dead)
+        {
+            Id = port;
+            if (dead)
+                return;
+            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Start();
+            _ = Task.Run(async () =>
+            {
+                while (listener.IsListening)
+                {
+                    HttpListenerContext context;
+                    try { context = await listener.GetContextAsync(); }
+                    catch (Exception) { return; }
+                    var body = await new StreamReader(context.Request.InputStream).ReadToEndAsync();
+                    var reply = context.Request.Url!.AbsolutePath switch
+                    {
+                        "/health" => "{\"status\":\"ok\"}",
+                        "/completion" => "{\"content\":\"\"}",
+                        _ => new JsonObject { ["choices"] = new JsonArray(new JsonObject { ["message"] = new JsonObject { ["content"] = answer } }) }.ToJsonString(),
+                    };
+                    if (context.Request.Url.AbsolutePath == "/v1/chat/completions")
+                        lock (bodies) bodies.Add(body);
+                    var bytes = Encoding.UTF8.GetBytes(reply);
+                    context.Response.ContentType = "application/json";
+                    await context.Response.OutputStream.WriteAsync(bytes);
+                    context.Response.Close();
+                }
+            });
+        }
+
+        public int Id { get; }
+        public bool HasExited => !listener.IsListening;
+        public void Dispose() => listener.Close();
+    }
+
+    /// <summary>The Windows ML host, an outside process, answering with the lines it was given.</summary>
+    sealed class FakeHosts(params FakeHost[] hosts) : IWindowsMlLauncher
+    {
+        int next;
+        public IWindowsMlHost Start(Action<string> log) => hosts[next++];
+    }
+
+    sealed class FakeHost(params string[] answers) : IWindowsMlHost
+    {
+        readonly StringWriter input = new();
+        public List<string> Sent => input.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries).ToList();
+        public bool Disposed { get; private set; }
+        public TextWriter Input => input;
+        public TextReader Output { get; } = new StringReader(string.Join('\n', answers) + "\n");
+        public bool HasExited => Disposed;
+        public void Dispose() => Disposed = true;
+    }
+}
