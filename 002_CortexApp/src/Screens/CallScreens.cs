@@ -12,6 +12,8 @@ using Cortex.Core.Sessions.Translate;
 using Cortex.Core.Voice;
 using Cortex.Wire.Desktop;
 using Cortex.Wire.Voice;
+using CallPhase = Cortex.App.ViewModels.CallPhase;
+using TranscriptEntry = Cortex.App.ViewModels.TranscriptEntry;
 
 namespace Cortex.App.Screens;
 
@@ -725,7 +727,7 @@ public static class CallScreens
         }
         if (state == "coding-mode-start")
         {
-            call.PreviewCodingStart([LocalMcpProjectAgent.Claude], "Claude Code · web", "web");
+            call.PreviewCodingStart([LocalMcpProjectAgent.ClaudeCode], "Claude Code · web", "web");
         }
         if (state == "translate-picker" || state == "translate-picker-intro")
         {

@@ -29,6 +29,7 @@ using Cortex.Core.Sessions.Translate;
 using Cortex.Core.Voice;
 using Cortex.Wire.Meetings;
 using Cortex.Wire.Voice;
+using CallPhase = Cortex.App.ViewModels.CallPhase;
 
 namespace Cortex.App.Screens;
 
@@ -185,7 +186,7 @@ public static class NotesScreens
     {
         Meeting = true,
         Channels = 2,
-        SystemSource = MeetingSourceState.Active,
+        SystemSource = CaptureSourceState.On,
     };
 
     public static bool IsMeeting(string? state)
@@ -601,7 +602,7 @@ public static class DemoFrontScreens
         // The settings state also opens the Studio's Settings page.
         if (state == Settings)
         {
-            shell.Studio?.Open(StudioPage.Settings);
+            shell.Studio?.Open(StudioPage.DemoSettings);
         }
         return null;
     }
