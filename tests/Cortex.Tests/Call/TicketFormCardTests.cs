@@ -15,11 +15,6 @@ public class TicketFormCardTests
     }
 
     /// <summary>Runs posts at once, standing in for the UI thread.</summary>
-    sealed class Inline : SynchronizationContext
-    {
-        public override void Post(SendOrPostCallback d, object state) => d(state);
-    }
-
     static TicketFormCard Card(string title = "", params TicketDestination[] destinations) => new()
     {
         Id = "form-1",
@@ -37,7 +32,7 @@ public class TicketFormCardTests
         var desktop = new Desktop();
         var store = new TicketFormStore(desktop, null);
         if (register) store.Register(card);
-        return (new TicketFormCardViewModel(store, card, _ => { }, new Inline()), store, desktop);
+        return (new TicketFormCardViewModel(store, card, _ => { }, new InlineContext()), store, desktop);
     }
 
     [Fact]

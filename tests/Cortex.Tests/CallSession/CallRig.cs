@@ -29,7 +29,7 @@ sealed class CallRig : IAsyncDisposable
         var minter = new SessionMinter(new ApiClient(Http, Server.Base));
         var adapter = new CallSessionAdapter(() => Engine = new CallEngine(
             () => new ClientWebSocketVoiceSocket(), Audio, minter, new CallEngineOptions(Server.Agent)));
-        Call = new CallViewModel(adapter, new Inline());
+        Call = new CallViewModel(adapter, new InlineContext());
     }
 
     /// <summary>Waits for the call screen to show something, failing after five seconds.</summary>
@@ -59,8 +59,4 @@ sealed class CallRig : IAsyncDisposable
     }
 
     /// <summary>Runs posted work at once, on the thread that posts it.</summary>
-    sealed class Inline : SynchronizationContext
-    {
-        public override void Post(SendOrPostCallback d, object? state) => d(state);
-    }
 }

@@ -16,7 +16,7 @@ public sealed class IslandMeetingViewModelTests
         var notes = new NotetakeViewModel(() => new FakeNotetakeSession(), store, marshal: run => run(),
             meetings: () => session, meetingEntry: () => MeetingEntry.Begins);
         var call = new NotesCallSession(notes);
-        var island = new IslandMeetingViewModel(notes, new CallViewModel(call, new SynchronizationContext()), call.SendText, () => { })
+        var island = new IslandMeetingViewModel(notes, new CallViewModel(call, new InlineContext()), call.SendText, () => { })
         {
             Ui = null,
         };

@@ -6,16 +6,11 @@ namespace Cortex.Tests.Screens2;
 [Collection("Screens2")]
 public sealed class CallScreensTests
 {
-    sealed class Inline : SynchronizationContext
-    {
-        public override void Post(SendOrPostCallback d, object? state) => d(state);
-    }
-
     [Fact]
     public async Task A_call_state_reaches_the_call_screen_and_hiding_puts_it_away()
     {
         var session = new ScriptedCallSession();
-        var shell = new ShellViewModel(new CallViewModel(session, new Inline()));
+        var shell = new ShellViewModel(new CallViewModel(session, new InlineContext()));
         Assert.StartsWith("unknown call state 'nope'", await CallScreens.ShowAsync("nope", shell, session));
 
         Assert.Null(await CallScreens.ShowAsync("weather", shell, session));
@@ -39,7 +34,7 @@ public sealed class CallScreensTests
     public async Task Drafts_keep_the_persons_edits_over_a_new_revision_and_refuse_a_half_typed_address()
     {
         var session = new ScriptedCallSession();
-        var shell = new ShellViewModel(new CallViewModel(session, new Inline()));
+        var shell = new ShellViewModel(new CallViewModel(session, new InlineContext()));
 
         Assert.Null(await CallScreens.ShowAsync("calendar-typed", shell, session));
         var calendar = session.Drafts.Calendar;

@@ -11,16 +11,11 @@ namespace Cortex.Tests.Screens2;
 [Collection("Screens2")]
 public sealed class ModesScreensTests
 {
-    sealed class Inline : SynchronizationContext
-    {
-        public override void Post(SendOrPostCallback d, object? state) => d(state);
-    }
-
     [Fact]
     public void Home_states_pose_the_studio_hero_and_the_demo_quick_start_and_hiding_takes_them_down()
     {
         var session = new ScriptedCallSession();
-        var shell = new ShellViewModel(new CallViewModel(session, new Inline()));
+        var shell = new ShellViewModel(new CallViewModel(session, new InlineContext()));
         Assert.Equal("this run has no Home", ModesScreens.Show("home-tiles", shell));
 
         var home = new HomeViewModel(new BriefingStore(new HttpClient()), new InMemoryUserSettings(), () => true, () => false,
@@ -48,7 +43,7 @@ public sealed class ModesScreensTests
     public void A_coding_environment_stands_in_for_the_modes_page_and_the_hosts_comes_back()
     {
         var session = new ScriptedCallSession();
-        var shell = new ShellViewModel(new CallViewModel(session, new Inline()));
+        var shell = new ShellViewModel(new CallViewModel(session, new InlineContext()));
         Func<ModesEnvironment> host = () => ModesEnvironment.None;
         shell.ModesEnvironment = host;
         Assert.StartsWith("unknown modes-coding state", ModesCodingScreens.Show("nope", shell, session));

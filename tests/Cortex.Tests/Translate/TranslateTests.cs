@@ -100,7 +100,7 @@ public class TranslateTests
                 translators: () => new TranslateSession(() => new ClientWebSocketVoiceSocket(), Audio, minter,
                     new TranslateSessionOptions(Server.Agent) { Introduce = () => TranslateIntro.IsOn(pairs) }),
                 translateLanguages: pairs);
-            Call = new CallViewModel(adapter, new Inline());
+            Call = new CallViewModel(adapter, new InlineContext());
         }
 
         public async ValueTask DisposeAsync()
@@ -111,9 +111,5 @@ public class TranslateTests
             Directory.Delete(_folder, recursive: true);
         }
 
-        private sealed class Inline : SynchronizationContext
-        {
-            public override void Post(SendOrPostCallback d, object? state) => d(state);
-        }
     }
 }

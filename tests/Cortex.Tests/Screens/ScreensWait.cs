@@ -1,0 +1,15 @@
+namespace Cortex.Tests.Screens;
+
+internal static class ScreensWait
+{
+    /// <summary>Waits for work finishing on another thread to show; fails after five seconds.</summary>
+    public static async Task Until(Func<bool> done)
+    {
+        var until = DateTime.UtcNow.AddSeconds(5);
+        while (!done())
+        {
+            Assert.True(DateTime.UtcNow < until, "timed out");
+            await Task.Delay(10);
+        }
+    }
+}
