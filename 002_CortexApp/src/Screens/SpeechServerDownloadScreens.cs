@@ -256,7 +256,7 @@ public static class SpeechServerDownloadScreens
 
     /// <summary>A machine that runs nothing: it only remembers whether the server was
     /// started or stopped.</summary>
-    sealed class Machine : ISpeechServerMachine
+    internal sealed class Machine : ISpeechServerMachine
     {
         public bool Serving { get; private set; }
 

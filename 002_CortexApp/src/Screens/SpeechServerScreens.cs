@@ -34,7 +34,7 @@ public static class SpeechServerScreens
             Write(Path.Combine(folder, "models", "flux-stt-general-en.dg"));
         }
 
-        var machine = new Machine();
+        var machine = new SpeechServerDownloadScreens.Machine();
         var setup = new SpeechServerSetup(folder, machine, null, (_, _) => Task.FromResult(machine.Serving));
         var server = new SpeechServerStore(setup, new InMemoryUserSettings(), null, null, () => setup.Address);
         server.SurveyNow();
@@ -60,31 +60,5 @@ public static class SpeechServerScreens
     {
         Directory.CreateDirectory(Path.GetDirectoryName(path)!);
         File.WriteAllText(path, text);
-    }
-
-    /// <summary>A machine that runs nothing: it only remembers whether the server was started or stopped.</summary>
-    sealed class Machine : ISpeechServerMachine
-    {
-        public bool Serving { get; private set; }
-
-        public Task<int> RunAsync(string script, string command, Action<string> line, CancellationToken ct)
-        {
-            if (command == "status") return Task.FromResult(Serving ? 0 : 1);
-            if (command == "start") Serving = true;
-            if (command == "stop") Serving = false;
-            return Task.FromResult(0);
-        }
-
-        public void Link(string link, string target) { }
-        public bool IsLink(string path) => false;
-        public void Unlink(string path) { }
-        public void Unblock(string file) { }
-
-        public SpeechServerMachineFacts Survey(string ryzenAiVersion) =>
-            new("AMD Ryzen AI 9 465 w/ Radeon 880M",
-                [new NpuDevice(@"PCI\VEN_1022&DEV_17F0&REV_10\0", "AMD", "NPU Compute Accelerator Device", true, "32.0.203.329")],
-                true);
-
-        public bool RunsFrom(string home) => Serving;
     }
 }
