@@ -26,7 +26,7 @@ public sealed class SpeechServerFiles
         this.hardLink = hardLink;
     }
 
-    /// <summary>Whether the folder holds any of Deepgram's model files (*.dg).</summary>
+    /// <summary>Whether the folder holds any of the speech server's model files (*.dg).</summary>
     public static bool HasModels(string? folder)
         => folder is not null && Directory.Exists(folder)
         && Directory.EnumerateFiles(folder, "*.dg", SearchOption.AllDirectories).Any();
