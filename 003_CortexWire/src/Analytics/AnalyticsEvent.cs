@@ -8,4 +8,6 @@ public enum AnalyticsEvent
     PermissionResult,
     CardAction,
     DesktopLink,
+    AppLaunched,
+    SignedUp,
 }

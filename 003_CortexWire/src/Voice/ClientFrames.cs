@@ -5,11 +5,12 @@ namespace Cortex.Wire.Voice;
 /// <summary>The JSON text frames the client sends the voice agent.</summary>
 public static class ClientFrames
 {
-    public static string Start(string? mode, string? resumeMeeting, string? displayName) => Frame("start", new()
+    public static string Start(string? mode, string? resumeMeeting, string? displayName, bool firstEver = false) => Frame("start", new()
     {
         ["mode"] = mode,
         ["resume_meeting"] = resumeMeeting,
         ["display_name"] = displayName,
+        ["first_ever"] = firstEver ? true : null,
     });
 
     /// <summary>Starts a translation: the two languages, the voice it speaks in, and whether it introduces itself first.</summary>
@@ -60,6 +61,13 @@ public static class ClientFrames
     });
 
     public static string TicketCancel(string formId) => Frame("ticket_form_cancel", new() { ["form_id"] = formId });
+
+    /// <summary>How fast the agent speaks (1 is its normal pace).</summary>
+    public static string SpeakSpeed(double speed) => Frame("speak_speed", new() { ["speed"] = speed });
+
+    /// <summary>The answer to one of the agent's tool calls.</summary>
+    public static string ToolResult(string id, string name, JsonElement result) =>
+        Frame("tool_result", new() { ["id"] = id, ["name"] = name, ["result"] = result });
 
     public static string End(bool intoMeeting) => Frame("end", new() { ["into_meeting"] = intoMeeting });
 

@@ -58,6 +58,11 @@ public abstract record ServerFrame
                     Str(root, "language"), Str(root, "heard") ?? "", Str(root, "translated"), Bool(root, "final")),
                 "translate_languages" => new TranslateLanguagesFrame(Str(root, "yours"), Str(root, "theirs"), Str(root, "detected")),
                 "translate_exit" => new TranslateExitFrame(Str(root, "to") ?? ""),
+                "function_call" => new FunctionCallFrame(Str(root, "id") ?? "", Str(root, "name") ?? "",
+                    Arguments(root), Str(root, "call_id")),
+                "open_link" => new OpenLinkFrame(Str(root, "url") ?? "", Str(root, "purpose") ?? "", Str(root, "label") ?? ""),
+                "browser_agent_stop" => new BrowserAgentStopFrame(Str(root, "reason") ?? ""),
+                "dictation_input" => new DictationInputFrame(Str(root, "id") ?? "", Str(root, "op") ?? "", Str(root, "text") ?? ""),
                 var other => new UnknownFrame(other ?? ""),
             };
         }
@@ -65,6 +70,12 @@ public abstract record ServerFrame
 
     private static string? Str(JsonElement root, string name) =>
         root.TryGetProperty(name, out var value) && value.ValueKind == JsonValueKind.String ? value.GetString() : null;
+
+    /// <summary>A tool call's arguments as JSON text, whether sent as a string or as an object.</summary>
+    private static string Arguments(JsonElement root) =>
+        !root.TryGetProperty("arguments", out var value) ? "{}"
+        : value.ValueKind == JsonValueKind.String ? value.GetString() ?? "{}"
+        : value.GetRawText();
 
     private static bool Bool(JsonElement root, string name) =>
         root.TryGetProperty(name, out var value) && value.ValueKind == JsonValueKind.True;
@@ -133,6 +144,18 @@ public sealed record TranslateLanguagesFrame(string? Yours, string? Theirs, stri
 
 /// <summary>A spoken Exit asking to leave the translation for another mode ("dictation", "computer_control", "coding", "meeting").</summary>
 public sealed record TranslateExitFrame(string To) : ServerFrame;
+
+/// <summary>The agent asks the client to run one of its tools; the arguments are a JSON object's text.</summary>
+public sealed record FunctionCallFrame(string Id, string Name, string ArgumentsJson, string? CallId) : ServerFrame;
+
+/// <summary>The agent hands the client a link to open, with what it is for ("connect", "media", ...) and its label.</summary>
+public sealed record OpenLinkFrame(string Url, string Purpose, string Label) : ServerFrame;
+
+/// <summary>The agent asks the browser worker to stop, with why.</summary>
+public sealed record BrowserAgentStopFrame(string Reason) : ServerFrame;
+
+/// <summary>Dictation input for the client's capture: its id, the operation and the text.</summary>
+public sealed record DictationInputFrame(string Id, string Op, string Text) : ServerFrame;
 
 /// <summary>A frame of a type this client does not read.</summary>
 public sealed record UnknownFrame(string Type) : ServerFrame;

@@ -7,4 +7,6 @@ public enum AudioEncoding
     Pcm16,
     /// <summary>A whole WAV file.</summary>
     Wav,
+    /// <summary>A whole MP3 file.</summary>
+    Mp3,
 }

@@ -29,6 +29,8 @@ public sealed class CallEngine : IAsyncDisposable
     private string? _mode;
     private int _nextEntry = 1;
     private int _call;
+    /// <summary>Tool calls handed out and not yet answered, by their call id: the frame's id, the tool, and the call they came in.</summary>
+    private readonly Dictionary<string, (string Id, string Name, int Call)> _pendingCalls = new(StringComparer.Ordinal);
 
     public CallEngine(Func<IVoiceSocket> sockets, IAudioDevice audio, ICallMinter minter, CallEngineOptions options)
     {
@@ -36,7 +38,11 @@ public sealed class CallEngine : IAsyncDisposable
         _audio = audio;
         _minter = minter;
         _options = options;
-        McpApprovals = new CallMcpApprovals((id, approve) => Send(ClientFrames.McpDecision(id, approve)));
+        McpApprovals = new CallMcpApprovals((id, approve) =>
+        {
+            if (options.DecideMcpAction is { } decide) _ = decide(id, approve);
+            else Send(ClientFrames.McpDecision(id, approve));
+        });
         TicketForms = new TicketFormStore(new Tickets(this), options.Log);
         Drafts = new CallDrafts(Send, null, options.Log);
         _audio.Captured += OnCaptured;
@@ -50,6 +56,21 @@ public sealed class CallEngine : IAsyncDisposable
 
     /// <summary>A spoken meeting word asking the recorder to act.</summary>
     public event Action<MeetingRecorderAction>? MeetingRecorderRequested;
+
+    /// <summary>The agent asked this client to run one of its tools; answer with <see cref="SendToolResult"/>.</summary>
+    public event Action<FunctionCallRequest>? FunctionCallRequested;
+
+    /// <summary>The agent handed over a link to open.</summary>
+    public event Action<OpenLinkRequest>? OpenLinkRequested;
+
+    /// <summary>The agent asked the browser worker to stop, with why.</summary>
+    public event Action<string>? BrowserAgentStopRequested;
+
+    /// <summary>The agent sent dictation input for the capture: its id, the operation and the text.</summary>
+    public event Action<DictationInput>? DictationInputReceived;
+
+    /// <summary>The line dropped and a new session is being opened for the same call.</summary>
+    public event Action? SessionReopening;
 
     public CallState State
     {
@@ -147,7 +168,8 @@ public sealed class CallEngine : IAsyncDisposable
             _socket = socket;
             _session = session;
         }
-        await socket.SendTextAsync(ClientFrames.Start(_mode, resumeMeeting, _options.DisplayName), ct).ConfigureAwait(false);
+        await socket.SendTextAsync(ClientFrames.Start(_mode, resumeMeeting, _options.DisplayName,
+            firstEver: _options.ClaimFirstEver?.Invoke() == true), ct).ConfigureAwait(false);
 
         try
         {
@@ -275,6 +297,7 @@ public sealed class CallEngine : IAsyncDisposable
         }
 
         Log("[call] line dropped: " + (why ?? "closed"));
+        SessionReopening?.Invoke();
         Mutate(call, state => state with { Phase = CallPhase.Reconnecting, Listening = false, AgentSpeaking = false });
         _ = socket.DisposeAsync().AsTask();
 
@@ -394,6 +417,23 @@ public sealed class CallEngine : IAsyncDisposable
                 if (Enum.TryParse<MeetingRecorderAction>(recorder.Action, ignoreCase: true, out var action))
                     MeetingRecorderRequested?.Invoke(action);
                 break;
+            case FunctionCallFrame function when _options.HostHandles is { } handles && !handles(function.Name):
+                SendToolResult(function.Id, function.Name, System.Text.Json.JsonDocument.Parse(UnavailableResult(function.Name)).RootElement.Clone());
+                break;
+            case FunctionCallFrame function:
+                if (function.CallId is { } pendingCall)
+                    lock (_gate) _pendingCalls[pendingCall] = (function.Id, function.Name, _call);
+                FunctionCallRequested?.Invoke(new FunctionCallRequest(function.Id, function.Name, function.ArgumentsJson, function.CallId));
+                break;
+            case OpenLinkFrame link when Uri.TryCreate(link.Url, UriKind.Absolute, out var url):
+                OpenLinkRequested?.Invoke(new OpenLinkRequest(url, link.Purpose, link.Label));
+                break;
+            case DictationInputFrame input:
+                DictationInputReceived?.Invoke(new DictationInput(input.Id, input.Op, input.Text));
+                break;
+            case BrowserAgentStopFrame stop:
+                BrowserAgentStopRequested?.Invoke(stop.Reason);
+                break;
             case ErrorFrame { Fatal: true } error:
                 _ = EndAsync(call, error.Message);
                 break;
@@ -506,6 +546,59 @@ public sealed class CallEngine : IAsyncDisposable
         if (State.Phase != CallPhase.Live) return false;
         Send(ClientFrames.ImageInput(url.ToString(), filename));
         return true;
+    }
+
+    /// <summary>Sets how fast the agent speaks (1 is its normal pace).</summary>
+    public void SendSpeakSpeed(double speed) => Send(ClientFrames.SpeakSpeed(speed));
+
+    /// <summary>The answer to a tool call no one here can run.</summary>
+    public static string UnavailableResult(string name) =>
+        System.Text.Json.JsonSerializer.Serialize(new { error = "unavailable", tool = name });
+
+    /// <summary>Answers one of the agent's tool calls.</summary>
+    public void SendToolResult(string id, string name, System.Text.Json.JsonElement result) =>
+        Send(ClientFrames.ToolResult(id, name, result));
+
+    /// <summary>
+    /// Answers a tool call handed out by <see cref="FunctionCallRequested"/>, by its call id. False,
+    /// and nothing sent, when no such call waits or the call it came in is no longer live.
+    /// </summary>
+    public bool SubmitFunctionResult(string? callId, string result)
+    {
+        (string Id, string Name, int Call) pending;
+        lock (_gate)
+        {
+            if (callId is null || !_pendingCalls.Remove(callId, out pending)) return false;
+            if (pending.Call != _call || _state.Phase != CallPhase.Live) return false;
+        }
+        System.Text.Json.JsonElement answer;
+        try
+        {
+            answer = System.Text.Json.JsonDocument.Parse(result).RootElement.Clone();
+        }
+        catch (System.Text.Json.JsonException)
+        {
+            answer = System.Text.Json.JsonSerializer.SerializeToElement(result);
+        }
+        SendToolResult(pending.Id, pending.Name, answer);
+        return true;
+    }
+
+    /// <summary>Tells the agent where a desktop task run on this PC stands.</summary>
+    public void SendDesktopTaskStatus(Cortex.Wire.Desktop.DesktopTaskFrame task) =>
+        Send(System.Text.Json.JsonSerializer.Serialize(new System.Text.Json.Nodes.JsonObject
+        {
+            ["type"] = "desktop_task_status",
+            ["task"] = System.Text.Json.JsonSerializer.SerializeToNode(task),
+        }));
+
+    /// <summary>Shows a kept picture in the call's transcript, as the kind of picture it is.</summary>
+    public void ShowPicture(string path, CallPicture picture)
+    {
+        int call;
+        lock (_gate) call = _call;
+        Mutate(call, state => Keyed(state, "picture:" + path, EntryRole.User, Path.GetFileName(path),
+            card: new CallPictureRef(path, picture)));
     }
 
     /// <summary>The dictation capture's indicator, from whoever runs the capture.</summary>

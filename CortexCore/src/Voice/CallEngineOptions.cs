@@ -11,4 +11,39 @@ public sealed record CallEngineOptions(Uri VoiceAgentUrl)
 
     /// <summary>How long a dropped line is given to come back before the call ends.</summary>
     public TimeSpan ReconnectWithin { get; init; } = TimeSpan.FromSeconds(10);
+
+    /// <summary>The client tools this client offers the agent, by name.</summary>
+    public IReadOnlyList<string>? ClientTools { get; init; }
+
+    /// <summary>
+    /// Whether the host answers a tool of this name; a call for a tool it does not answer is
+    /// answered "unavailable" by the engine itself. Null: the host answers every tool.
+    /// </summary>
+    public Func<string, bool>? HostHandles { get; init; }
+
+    /// <summary>The voice settings a session is minted with, read at each start.</summary>
+    public Func<Cortex.Core.Features.VoiceStyle.MintVoiceSettings>? VoiceSettings { get; init; }
+
+    /// <summary>Where the call's AI runs, read at each start.</summary>
+    public Func<CallAIConfiguration>? AIConfiguration { get; init; }
+
+    public Cortex.Core.Analytics.IAnalytics? Analytics { get; init; }
+
+    /// <summary>
+    /// Sends the person's decision on an MCP action through the server's API; null sends it on the
+    /// call's line.
+    /// </summary>
+    public Func<string, bool, Task>? DecideMcpAction { get; init; }
+
+    /// <summary>Claims this as the person's first session ever; true only the first time.</summary>
+    public Func<bool>? ClaimFirstEver { get; init; }
+
+    /// <summary>What started the call ("icon", "hotkey", ...).</summary>
+    public string? LaunchSource { get; init; }
+
+    /// <summary>Desktop mode as the person set it on this machine.</summary>
+    public Cortex.Core.Desktop.Runner.DesktopModeOverride? DesktopMode { get; init; }
+
+    /// <summary>Reads the text around the person's focus for the agent's context.</summary>
+    public Func<CancellationToken, Task<string?>>? ReadScreenContext { get; init; }
 }

@@ -85,6 +85,7 @@ public sealed class WasapiClipPlayer(Func<string?>? pickedOutput) : IAudioPlayba
     public static WaveStream Open(AudioClip clip) => clip.Encoding switch
     {
         AudioEncoding.Wav => new WaveFileReader(new MemoryStream(clip.Bytes, writable: false)),
+        AudioEncoding.Mp3 => new StreamMediaFoundationReader(new MemoryStream(clip.Bytes, writable: false)),
         _ => new RawSourceWaveStream(new MemoryStream(clip.Bytes, writable: false), new WaveFormat(clip.SampleRate, 16, 1)),
     };
 

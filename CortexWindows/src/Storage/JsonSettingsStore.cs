@@ -56,6 +56,18 @@ public sealed class JsonSettingsStore
         }
     }
 
+    /// <summary>
+    /// Whether a translation opens by introducing the assistant: the saved choice under the
+    /// translation intro's key ("on" or "off"), else whether <paramref name="fallback"/> greets.
+    /// </summary>
+    public bool ResolveTranslateIntro(Cortex.Wire.Sessions.SessionIntroStates fallback) =>
+        Get<string?>(Cortex.Core.Sessions.Translate.TranslateIntro.Key, null) switch
+        {
+            "off" => false,
+            "on" => true,
+            _ => fallback == Cortex.Wire.Sessions.SessionIntroStates.Greeted,
+        };
+
     /// <summary>Forgets <paramref name="key"/>.</summary>
     public void Remove(string key)
     {

@@ -2,4 +2,4 @@ namespace Cortex.Core.Desktop.Offline;
 
 /// <summary>What a llama.cpp server is started with: its program, the model file and id, the context size,
 /// and whether the build is the Vulkan one, which takes the model's layers onto the graphics card.</summary>
-public sealed record LlamaFiles(string ServerPath, string ModelPath, string ModelId, int ContextTokens, bool UseVulkan = false);
+public sealed record LlamaFiles(string ServerPath, string ModelPath, string ModelId, int ContextTokens, bool UseVulkan = false, bool SmallCache = false);

@@ -10,7 +10,7 @@ namespace Cortex.Core.Desktop.Offline;
 /// choice names at that moment, asked over HTTP, and let go once it has sat unused for the keep-warm time
 /// and nobody holds it.
 /// </summary>
-public sealed class LlamaServer : IAsyncDisposable
+public sealed class LlamaServer : IAsyncDisposable, ILocalModelEngine
 {
     /// <summary>Longest a server may take to load its model before the request fails.</summary>
     public static readonly TimeSpan StartTimeout = TimeSpan.FromMinutes(2);
@@ -63,6 +63,39 @@ public sealed class LlamaServer : IAsyncDisposable
     public bool IsLoaded
     {
         get { lock (gate) return process is { HasExited: false } && address is not null; }
+    }
+
+    /// <summary>Whether a server is up with its model loaded.</summary>
+    public bool IsRunning => IsLoaded;
+
+    /// <summary>Whether a server has started and is still loading its model.</summary>
+    public bool IsStarting
+    {
+        get { lock (gate) return process is { HasExited: false } && address is null; }
+    }
+
+    /// <summary>Starts the server and loads its model in the background, ahead of the first request.</summary>
+    public void Prepare()
+    {
+        if (!IsAvailable)
+            return;
+        _ = Task.Run(async () =>
+        {
+            await line.WaitAsync().ConfigureAwait(false);
+            try
+            {
+                await EnsureLoadedAsync(default).ConfigureAwait(false);
+            }
+            catch (Exception e)
+            {
+                log($"[local-model] prepare outcome=failed reason={e.GetType().Name}");
+            }
+            finally
+            {
+                line.Release();
+                RestartIdle();
+            }
+        });
     }
 
     /// <summary>Keeps the loaded server from being let go until the hold is disposed.</summary>

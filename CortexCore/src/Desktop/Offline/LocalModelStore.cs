@@ -12,6 +12,11 @@ public sealed class LocalModelStore(string root)
     /// <summary>The folder the models live under.</summary>
     public string Root => root;
 
+    /// <summary>This PC's memory, surveyed once on first read.</summary>
+    public LocalModelHardware Hardware => hardware ??= LocalModelHardware.Survey();
+
+    LocalModelHardware? hardware;
+
     /// <summary>Raised with a model's id just before its file is deleted, so a server loaded from it lets go.</summary>
     public event Action<string>? ModelDeleting;
 

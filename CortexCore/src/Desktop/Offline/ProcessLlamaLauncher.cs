@@ -33,6 +33,13 @@ public sealed class ProcessLlamaLauncher(Action<string> log, string pidFile) : I
             start.ArgumentList.Add(argument);
         }
 
+        // A small cache keeps the context's keys and values at 8 bits, about half the memory.
+        if (files.SmallCache)
+        {
+            foreach (var argument in new[] { "--cache-type-k", "q8_0", "--cache-type-v", "q8_0" })
+                start.ArgumentList.Add(argument);
+        }
+
         var process = Process.Start(start) ?? throw new InvalidOperationException("llama-server did not start");
         // Its output is drained so the server never blocks on a full pipe; only errors reach the log.
         process.OutputDataReceived += (_, _) => { };

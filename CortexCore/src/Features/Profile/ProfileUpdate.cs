@@ -19,6 +19,9 @@ public sealed class ProfileUpdate
 
     public ProfileUpdate DefaultRideApp(string app) => With("default_ride_app", app);
 
+    /// <summary>How fast the assistant speaks (1 is its normal pace).</summary>
+    public ProfileUpdate SpeechSpeed(double speed) => With("speech_speed", speed);
+
     private ProfileUpdate With(string field, object? value) =>
         new(new Dictionary<string, object?>(fields, StringComparer.Ordinal) { [field] = value });
 }

@@ -27,10 +27,19 @@ public sealed class NotetakeSession : INotetakeSession
     private bool disposed;
     private bool outputMuted;
     private bool spokenAnswers;
+    private readonly Cortex.Core.Audio.ISystemAudioSource? systemAudio;
+    private readonly Cortex.Core.Audio.IEchoCanceller? echoCanceller;
+    private readonly Queue<byte> systemPending = new();
+
+    /// <summary>How much of the PC's own sound waits to be mixed in: one second of 16 kHz 16-bit mono.</summary>
+    private const int SystemPendingMost = 32_000;
 
     public NotetakeSession(Func<IVoiceSocket> sockets, IAudioDevice mic, ICallMinter minter, INotetakeService service,
-        NotetakeSessionOptions options, TimeProvider? time = null)
+        NotetakeSessionOptions options, TimeProvider? time = null,
+        Cortex.Core.Audio.ISystemAudioSource? systemAudio = null, Cortex.Core.Audio.IEchoCanceller? echoCanceller = null)
     {
+        this.systemAudio = systemAudio;
+        this.echoCanceller = echoCanceller;
         this.sockets = sockets;
         this.mic = mic;
         this.minter = minter;
@@ -87,6 +96,11 @@ public sealed class NotetakeSession : INotetakeSession
             ["time_zone"] = options.TimeZone,
             ["output_muted"] = OutputMuted,
             ["spoken_answers"] = SpokenAnswers,
+            ["platform"] = options.Platform?.ToString(),
+            ["capture"] = options.Capture is { } capture ? Cortex.Wire.WireEnum<Cortex.Wire.Meetings.MeetingCapture>.Name(capture) : null,
+            ["spoken_languages"] = options.SpokenLanguages is { } spoken
+                ? new JsonArray([.. spoken().Select(language => (JsonNode?)JsonValue.Create(language))])
+                : null,
         }), ct).ConfigureAwait(false);
 
         mic.Captured += OnCaptured;
@@ -98,6 +112,20 @@ public sealed class NotetakeSession : INotetakeSession
         {
             return Fail("[notetake] microphone refused: " + error.Message, "Couldn't open the microphone: " + error.Message);
         }
+        if (systemAudio is not null)
+        {
+            systemAudio.Captured += OnSystemCaptured;
+            try
+            {
+                await systemAudio.StartAsync(ct).ConfigureAwait(false);
+            }
+            catch (Exception error) when (error is not OperationCanceledException)
+            {
+                // The meeting goes on with the microphone alone.
+                systemAudio.Captured -= OnSystemCaptured;
+                Log("[notetake] system audio outcome=unavailable reason=" + error.Message);
+            }
+        }
         Mutate(current => current with { Connected = true });
         return true;
     }
@@ -107,6 +135,7 @@ public sealed class NotetakeSession : INotetakeSession
         lock (gate) stopping = true;
         Send(Frame("notetake.stop", new JsonObject { ["finalize"] = finalize }));
         _ = mic.StopCaptureAsync();
+        _ = StopSystemAudioAsync();
     }
 
     public async Task StopAndDrainAsync(bool finalize)
@@ -119,6 +148,7 @@ public sealed class NotetakeSession : INotetakeSession
         }
         mic.Captured -= OnCaptured;
         await mic.StopCaptureAsync().ConfigureAwait(false);
+        await StopSystemAudioAsync().ConfigureAwait(false);
         if (open is null) return;
         await open.SendTextAsync(Frame("notetake.stop", new JsonObject { ["finalize"] = finalize })).ConfigureAwait(false);
         if (finalize)
@@ -205,6 +235,9 @@ public sealed class NotetakeSession : INotetakeSession
         }
         mic.Captured -= OnCaptured;
         await mic.StopCaptureAsync().ConfigureAwait(false);
+        await StopSystemAudioAsync().ConfigureAwait(false);
+        if (systemAudio is not null) await systemAudio.DisposeAsync().ConfigureAwait(false);
+        echoCanceller?.Dispose();
         if (open is not null)
         {
             open.TextReceived -= OnText;
@@ -222,9 +255,50 @@ public sealed class NotetakeSession : INotetakeSession
             if (stopping || state.Paused || state.Suspended || !state.Connected) return;
             open = socket;
         }
+        if (systemAudio is not null) frame = WithSystemAudio(frame);
         open?.SendBinaryAsync(frame).ContinueWith(
             task => Log("[notetake] audio not sent: " + task.Exception?.GetBaseException().Message),
             TaskContinuationOptions.OnlyOnFaulted);
+    }
+
+    /// <summary>The PC's own sound: the echo canceller's reference, and kept to be mixed into the next microphone frames.</summary>
+    private void OnSystemCaptured(ReadOnlyMemory<byte> frame, double level)
+    {
+        echoCanceller?.Far(frame.Span);
+        lock (systemPending)
+        {
+            foreach (var b in frame.Span) systemPending.Enqueue(b);
+            while (systemPending.Count > SystemPendingMost) systemPending.Dequeue();
+        }
+    }
+
+    /// <summary>
+    /// One microphone frame with the PC's own sound taken back out of it, then the sound that
+    /// waited mixed in, sample by sample (16-bit, held at the limits).
+    /// </summary>
+    private ReadOnlyMemory<byte> WithSystemAudio(ReadOnlyMemory<byte> frame)
+    {
+        var mixed = frame.ToArray();
+        echoCanceller?.Near(mixed);
+        lock (systemPending)
+        {
+            for (var i = 0; i + 1 < mixed.Length && systemPending.Count >= 2; i += 2)
+            {
+                var near = (short)(mixed[i] | mixed[i + 1] << 8);
+                var far = (short)(systemPending.Dequeue() | systemPending.Dequeue() << 8);
+                var sum = (short)Math.Clamp(near + far, short.MinValue, short.MaxValue);
+                mixed[i] = (byte)sum;
+                mixed[i + 1] = (byte)(sum >> 8);
+            }
+        }
+        return mixed;
+    }
+
+    private async Task StopSystemAudioAsync()
+    {
+        if (systemAudio is null) return;
+        systemAudio.Captured -= OnSystemCaptured;
+        await systemAudio.StopAsync().ConfigureAwait(false);
     }
 
     private void OnText(string text)

@@ -15,6 +15,17 @@ public sealed record NotetakeSessionOptions(Uri VoiceAgentUrl)
     /// <summary>How long a finalized stop waits for the server to say the recording is saved.</summary>
     public TimeSpan DrainWithin { get; init; } = TimeSpan.FromSeconds(10);
 
+    /// <summary>The client the session starts from, sent with its start.</summary>
+    public Cortex.Wire.ClientPlatform? Platform { get; init; }
+
+    /// <summary>Where the meeting's audio is captured from, sent with its start.</summary>
+    public Cortex.Wire.Meetings.MeetingCapture? Capture { get; init; }
+
     /// <summary>Where the session writes what it did.</summary>
     public Action<string>? Log { get; init; }
+
+    public Cortex.Core.Analytics.IAnalytics? Analytics { get; init; }
+
+    /// <summary>The languages the person speaks, read when the session starts and sent with its start.</summary>
+    public Func<IReadOnlyList<string>>? SpokenLanguages { get; init; }
 }

@@ -11,10 +11,43 @@ public sealed class TranslatedCalls
 {
     private readonly object _gate = new();
     private readonly Dictionary<CallEngine, TranslatedCall> _handed = new(ReferenceEqualityComparer.Instance);
+    private readonly Dictionary<Guid, (TranslatedCall Call, string? Owner)> _held = [];
 
-    /// <summary>Opens a fresh row for a translation outside a call.</summary>
-    public TranslatedCall Open(TranslateLanguagePair languages, Action<CallRecord>? save, string? owner) =>
-        new(languages, save);
+    /// <summary>Opens a fresh row for a translation outside a call; it is held until its saving is confirmed.</summary>
+    public TranslatedCall Open(TranslateLanguagePair languages, Action<CallRecord>? save, string? owner)
+    {
+        var call = new TranslatedCall(languages, save);
+        lock (_gate) _held[call.Id] = (call, owner);
+        return call;
+    }
+
+    /// <summary>
+    /// Offers the owner's held rows that have closed into a record again: a row already saved is
+    /// dropped, any other goes to <paramref name="save"/>. Rows still running are left alone.
+    /// </summary>
+    public async Task RecoverAsync(string? owner, Func<Guid, bool> alreadySaved, Func<CallRecord, Task> save)
+    {
+        List<CallRecord> closed;
+        lock (_gate)
+        {
+            closed = _held.Values
+                .Where(held => held.Owner == owner && held.Call.Record is not null)
+                .Select(held => held.Call.Record!)
+                .ToList();
+        }
+
+        foreach (var record in closed)
+        {
+            if (alreadySaved(record.Id)) Forget(record.Id);
+            else await save(record).ConfigureAwait(false);
+        }
+    }
+
+    /// <summary>The row's record is saved: it is no longer held.</summary>
+    public void Forget(Guid id)
+    {
+        lock (_gate) _held.Remove(id);
+    }
 
     /// <summary>
     /// Hands the engine's call over to a translation: the row the translation records into, the
@@ -61,7 +94,11 @@ public sealed class TranslatedCalls
         {
             if (_handed.Remove(engine, out handed)) { }
         }
-        if (handed is not null) handed.SaveWith(save);
+        if (handed is not null)
+        {
+            lock (_gate) _held[handed.Id] = (handed, owner);
+            handed.SaveWith(save);
+        }
         else save(record);
     }
 }

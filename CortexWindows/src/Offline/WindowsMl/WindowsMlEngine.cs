@@ -1,4 +1,5 @@
 using System.Text.Json.Nodes;
+using Cortex.Core.Desktop.Offline;
 
 namespace Cortex.Windows.Offline.WindowsMl;
 
@@ -7,7 +8,7 @@ namespace Cortex.Windows.Offline.WindowsMl;
 /// asked one completion at a time, and let go once it has sat unused for the keep-warm time and
 /// nobody holds it.
 /// </summary>
-public sealed class WindowsMlEngine : IAsyncDisposable
+public sealed class WindowsMlEngine : IAsyncDisposable, ILocalModelEngine
 {
     private readonly Func<WindowsMlFiles?> files;
     private readonly IWindowsMlLauncher launcher;

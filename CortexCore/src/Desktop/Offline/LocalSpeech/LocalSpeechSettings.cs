@@ -10,6 +10,12 @@ public sealed record LocalSpeechSettings(Uri Url)
     /// <summary>Used when neither the variable nor a saved address gives one.</summary>
     public static readonly Uri DefaultUrl = new("http://127.0.0.1:8000");
 
+    /// <summary>The words the speech server is told to listen out for.</summary>
+    public SpeechKeyterms Keyterms { get; init; } = SpeechKeyterms.None;
+
+    /// <summary>The same server, listening out for these words as well.</summary>
+    public LocalSpeechSettings WithKeyterms(SpeechKeyterms keyterms) => this with { Keyterms = Keyterms.Then(keyterms) };
+
     /// <summary>
     /// The variable when it is set to an absolute address, else the saved address, else
     /// <see cref="DefaultUrl"/>. A null environment reads the process's own.

@@ -22,6 +22,45 @@ public sealed class PhotoBoothWall
 
     public event Action? Changed;
 
+    /// <summary>
+    /// Moves the files of a wall kept in an older folder into <paramref name="folder"/>, keeping
+    /// any file already there, then removes the old folder once it is empty. Nothing to move when
+    /// the old folder is absent; a file that can't be moved stays behind and is logged.
+    /// </summary>
+    public static int MoveOld(string oldFolder, string folder, Action<string>? log)
+    {
+        if (!Directory.Exists(oldFolder))
+            return 0;
+        Directory.CreateDirectory(folder);
+        var moved = 0;
+        foreach (var file in Directory.GetFiles(oldFolder))
+        {
+            var target = Path.Combine(folder, Path.GetFileName(file));
+            if (File.Exists(target))
+                continue;
+            try
+            {
+                File.Move(file, target);
+                moved++;
+            }
+            catch (Exception error) when (error is IOException or UnauthorizedAccessException)
+            {
+                log?.Invoke($"[photo-booth] move old file outcome=failed error={error.GetType().Name}");
+            }
+        }
+        try
+        {
+            if (!Directory.EnumerateFileSystemEntries(oldFolder).Any())
+                Directory.Delete(oldFolder);
+        }
+        catch (Exception error) when (error is IOException or UnauthorizedAccessException)
+        {
+            log?.Invoke($"[photo-booth] remove old folder outcome=failed error={error.GetType().Name}");
+        }
+        log?.Invoke($"[photo-booth] old wall moved files={moved}");
+        return moved;
+    }
+
     public string Folder { get; }
 
     /// <summary>The sheets on disk and the bytes the folder holds.</summary>

@@ -1,0 +1,10 @@
+namespace Cortex.Core.Sessions.Dictation;
+
+/// <summary>Where a dictation stands.</summary>
+public enum DictationPhase
+{
+    Idle,
+    Connecting,
+    Listening,
+    Failed,
+}
