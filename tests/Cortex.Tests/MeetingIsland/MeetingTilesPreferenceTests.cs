@@ -5,13 +5,6 @@ namespace Cortex.Tests.MeetingIsland;
 
 public class MeetingTilesPreferenceTests
 {
-    private sealed class MemoryStore : IKeyValueStore
-    {
-        private readonly Dictionary<string, string> values = [];
-        public string? GetString(string key) => values.GetValueOrDefault(key);
-        public void SetString(string key, string value) => values[key] = value;
-        public void Remove(string key) => values.Remove(key);
-    }
 
     [Fact]
     public void Hiding_your_tile_is_kept_for_the_next_launch()

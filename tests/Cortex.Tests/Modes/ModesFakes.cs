@@ -4,17 +4,6 @@ using Cortex.Core.Desktop.Offline.Coding;
 
 namespace Cortex.Tests.Modes;
 
-/// <summary>Saved values in memory: the key-value store is the app's seam onto its settings file.</summary>
-internal sealed class MemoryStore : IKeyValueStore
-{
-    public Dictionary<string, string> Values { get; } = [];
-
-    public string? GetString(string key) => Values.GetValueOrDefault(key);
-
-    public void SetString(string key, string value) => Values[key] = value;
-
-    public void Remove(string key) => Values.Remove(key);
-}
 
 /// <summary>A clock that moves only when told to.</summary>
 internal sealed class ManualClock : TimeProvider

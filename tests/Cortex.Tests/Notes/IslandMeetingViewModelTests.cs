@@ -11,7 +11,7 @@ public sealed class IslandMeetingViewModelTests
     private static (IslandMeetingViewModel Island, NotetakeViewModel Notes, FakeNotetakeSession Session) Up()
     {
         var session = new FakeNotetakeSession();
-        var store = new NotesStore();
+        var store = new MemoryStore();
         store.SetString(NotetakeViewModel.MeetingDisclosureKey, "true");
         var notes = new NotetakeViewModel(() => new FakeNotetakeSession(), store, marshal: run => run(),
             meetings: () => session, meetingEntry: () => MeetingEntry.Begins);

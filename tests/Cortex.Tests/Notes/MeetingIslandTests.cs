@@ -7,10 +7,10 @@ namespace Cortex.Tests.Notes;
 
 public sealed class MeetingIslandTests
 {
-    private static (NotetakeViewModel Notes, FakeNotetakeSession Session, NotesStore Store) Recording()
+    private static (NotetakeViewModel Notes, FakeNotetakeSession Session, MemoryStore Store) Recording()
     {
         var session = new FakeNotetakeSession();
-        var store = new NotesStore();
+        var store = new MemoryStore();
         store.SetString(NotetakeViewModel.MeetingDisclosureKey, "true");
         var notes = new NotetakeViewModel(() => new FakeNotetakeSession(), store, marshal: run => run(),
             meetings: () => session, meetingEntry: () => MeetingEntry.Begins);

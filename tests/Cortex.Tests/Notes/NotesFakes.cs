@@ -5,16 +5,6 @@ using Cortex.Core.Sessions.Notetake;
 
 namespace Cortex.Tests.Notes;
 
-internal sealed class NotesStore : IKeyValueStore
-{
-    public readonly Dictionary<string, string> Values = new();
-
-    public string? GetString(string key) => Values.TryGetValue(key, out var value) ? value : null;
-
-    public void SetString(string key, string value) => Values[key] = value;
-
-    public void Remove(string key) => Values.Remove(key);
-}
 
 /// <summary>The recording's outside end (capture and the server's socket): it reports whatever state the test pushes.</summary>
 internal sealed class FakeNotetakeSession : INotetakeSession

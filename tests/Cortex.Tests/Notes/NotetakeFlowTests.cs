@@ -9,10 +9,10 @@ namespace Cortex.Tests.Notes;
 
 public sealed class NotetakeFlowTests
 {
-    private static (NotetakeViewModel Notes, FakeNotetakeSession Session, NotesStore Store, MeetingRecovery Recovery) Meeting()
+    private static (NotetakeViewModel Notes, FakeNotetakeSession Session, MemoryStore Store, MeetingRecovery Recovery) Meeting()
     {
         var session = new FakeNotetakeSession();
-        var store = new NotesStore();
+        var store = new MemoryStore();
         var recovery = new MeetingRecovery(store);
         var notes = new NotetakeViewModel(() => new FakeNotetakeSession(), store, marshal: run => run(),
             meetings: () => session, meetingEntry: () => MeetingEntry.Begins, recovery: recovery);
@@ -79,7 +79,7 @@ public sealed class NotetakeFlowTests
     public void A_meeting_does_not_begin_while_its_entry_is_blocked_and_a_blank_question_is_not_asked()
     {
         var session = new FakeNotetakeSession();
-        var blocked = new NotetakeViewModel(() => session, new NotesStore(), marshal: run => run(),
+        var blocked = new NotetakeViewModel(() => session, new MemoryStore(), marshal: run => run(),
             meetings: () => session, meetingEntry: () => MeetingEntry.Blocked);
         blocked.BeginMeeting();
         Assert.False(blocked.IsMeetingRunning);

@@ -98,7 +98,7 @@ public sealed class NotetakeSessionTests
     {
         var agent = new Agent();
         var mic = new Mic();
-        var store = new NotesStore();
+        var store = new MemoryStore();
         store.SetString(NotetakeViewModel.MeetingDisclosureKey, "true");
         var notes = new NotetakeViewModel(() => Session(agent, mic), store, marshal: run => run(),
             meetings: () => Session(agent, mic), meetingEntry: () => MeetingEntry.Begins);

@@ -46,7 +46,7 @@ public sealed class SpokenAnswersTests
         var spoken = new MeetingSpokenAnswers(new ReadAloudController(voice, voice, new InMemoryUserSettings(), () => false),
             NoMeetingAudioDuck.Instance, () => keptOut, log.Add, null, null);
         var session = new FakeNotetakeSession();
-        var store = new NotesStore();
+        var store = new MemoryStore();
         store.SetString(NotetakeViewModel.MeetingDisclosureKey, "true");
         store.SetString(NotetakeViewModel.SpokenAnswersKey, "true");
         var notes = new NotetakeViewModel(() => new FakeNotetakeSession(), store, marshal: run => run(),

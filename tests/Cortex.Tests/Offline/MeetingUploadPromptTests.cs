@@ -8,7 +8,7 @@ public class MeetingUploadPromptTests
     [Fact]
     public void Upload_saves_the_answer_then_uploads()
     {
-        var choice = new LocalMeetingUploadChoice(new KeyValues());
+        var choice = new LocalMeetingUploadChoice(new MemoryStore());
         int uploads = 0;
         var prompt = new LocalMeetingUploadPromptViewModel(choice, () => "ann", () => uploads++);
 
@@ -22,7 +22,7 @@ public class MeetingUploadPromptTests
     [Fact]
     public void Answers_for_another_account_are_ignored()
     {
-        var choice = new LocalMeetingUploadChoice(new KeyValues());
+        var choice = new LocalMeetingUploadChoice(new MemoryStore());
         string signedIn = "ann";
         var prompt = new LocalMeetingUploadPromptViewModel(choice, () => signedIn, () => { });
 

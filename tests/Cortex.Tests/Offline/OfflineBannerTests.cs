@@ -12,7 +12,7 @@ public class OfflineBannerTests
     {
         var settings = new InMemoryDesktopControlSettings { WorkOffline = true, DesktopControlEnabled = true, LocalSpeech = new(true, false, false) };
         int opened = 0;
-        using var banner = new OfflineBannerViewModel(settings, new OfflineModelRow([Model], new ModelDisk(), new KeyValues()), () => opened++);
+        using var banner = new OfflineBannerViewModel(settings, new OfflineModelRow([Model], new ModelDisk(), new MemoryStore()), () => opened++);
 
         Assert.True(banner.IsShown);
         Assert.Equal($"{DesktopControlText.OfflineNeedsModel(1_100_000_000)}. {DesktopControlText.OfflineMeanwhileNoCalls}", banner.Detail);

@@ -4,14 +4,6 @@ using Cortex.Core.Desktop.Offline.VoiceRuntime;
 
 namespace Cortex.Tests.Offline;
 
-/// <summary>Saved values kept in memory, standing in for the disk.</summary>
-sealed class KeyValues : IKeyValueStore
-{
-    readonly Dictionary<string, string> values = new();
-    public string? GetString(string key) => values.GetValueOrDefault(key);
-    public void SetString(string key, string value) => values[key] = value;
-    public void Remove(string key) => values.Remove(key);
-}
 
 /// <summary>The model's disk and network: a download reports half, waits to be let go, then the rest.</summary>
 sealed class ModelDisk : ILocalModelFiles

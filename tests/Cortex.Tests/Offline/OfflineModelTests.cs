@@ -12,7 +12,7 @@ public class OfflineModelTests
     public async Task Row_downloads_the_chosen_size_then_removes_it()
     {
         var disk = new ModelDisk();
-        var row = new OfflineModelRow([Small, Large], disk, new KeyValues());
+        var row = new OfflineModelRow([Small, Large], disk, new MemoryStore());
         using var model = new OfflineModelViewModel(row);
         model.Start();
 
@@ -40,7 +40,7 @@ public class OfflineModelTests
     public async Task Failed_and_cancelled_downloads_offer_retry_and_resume()
     {
         var disk = new ModelDisk { Fails = new HttpRequestException("No internet") };
-        var row = new OfflineModelRow([Small], disk, new KeyValues());
+        var row = new OfflineModelRow([Small], disk, new MemoryStore());
 
         row.Act();
         disk.Gate.SetResult();
@@ -57,7 +57,7 @@ public class OfflineModelTests
     [Fact]
     public void Pinned_status_shows_until_released_and_unsupported_has_no_action()
     {
-        var row = new OfflineModelRow([Small], new ModelDisk(), new KeyValues());
+        var row = new OfflineModelRow([Small], new ModelDisk(), new MemoryStore());
 
         row.ShowFixed(new LocalModelStatus(LocalModelPhase.Missing, 0, 0, null, default), false);
         Assert.Equal(OfflineModelAction.None, row.Action);

@@ -15,11 +15,11 @@ public class OfflineSettingsTests
     {
         var settings = new InMemoryDesktopControlSettings { DesktopControlEnabled = true, LocalSpeech = new(true, false, false) };
         var disk = new ModelDisk();
-        var choice = new LocalMeetingUploadChoice(new KeyValues());
+        var choice = new LocalMeetingUploadChoice(new MemoryStore());
         int uploads = 0;
         using var page = new OfflineSettingsViewModel(() => settings,
             userSettings: new InMemoryUserSettings(),
-            model: new OfflineModelViewModel(new OfflineModelRow([Model], disk, new KeyValues())),
+            model: new OfflineModelViewModel(new OfflineModelRow([Model], disk, new MemoryStore())),
             meetingUploads: choice, signedInAs: () => "ann", uploadMeetings: () => uploads++,
             environment: _ => null);
         page.Start();

@@ -12,7 +12,7 @@ public class NotificationsTests
     {
         var server = new AssistantServer();
         var profile = new ProfileStore(server.Client());
-        var saved = new KeyValues();
+        var saved = new MemoryStore();
         var toasts = new Toasts(NotificationAccess.Allowed);
         using var page = new NotificationsViewModel(profile, new Navigator(), new NotificationPreferences(saved), toasts);
         page.Start();
@@ -37,7 +37,7 @@ public class NotificationsTests
     {
         var profile = new ProfileStore(new AssistantServer().Client());
         using var page = new NotificationsViewModel(profile, new Navigator(),
-            new NotificationPreferences(new KeyValues()), new Toasts(NotificationAccess.OffInWindowsSettings));
+            new NotificationPreferences(new MemoryStore()), new Toasts(NotificationAccess.OffInWindowsSettings));
         Assert.Equal("Off in Windows Settings", page.AccessStatus);
         Assert.True(page.CanOpenWindowsSettings);
         Assert.True(page.ShowsAlertsHint);

@@ -63,14 +63,6 @@ sealed class AssistantServer : HttpMessageHandler
         new(HttpStatusCode.OK) { Content = new StringContent(node.ToJsonString(), Encoding.UTF8, "application/json") };
 }
 
-/// <summary>Saved values kept in memory, standing in for the disk.</summary>
-sealed class KeyValues : IKeyValueStore
-{
-    readonly Dictionary<string, string> values = new();
-    public string? GetString(string key) => values.GetValueOrDefault(key);
-    public void SetString(string key, string value) => values[key] = value;
-    public void Remove(string key) => values.Remove(key);
-}
 
 /// <summary>The shell's navigation, remembering where it was sent.</summary>
 sealed class Navigator : INavigator

@@ -5,17 +5,6 @@ using Cortex.Core.Desktop.Offline.PhotoBooth;
 
 namespace Cortex.Tests.PhotoBooth;
 
-/// <summary>Saved values in memory: the key-value store is the app's seam onto its settings file.</summary>
-internal sealed class MemoryStore : IKeyValueStore
-{
-    public Dictionary<string, string> Values { get; } = [];
-
-    public string? GetString(string key) => Values.GetValueOrDefault(key);
-
-    public void SetString(string key, string value) => Values[key] = value;
-
-    public void Remove(string key) => Values.Remove(key);
-}
 
 /// <summary>
 /// The network, faked: serves files by URL (honouring a byte range), or a status for every

@@ -37,7 +37,7 @@ public sealed class OfflineModelScreensTests
     [Fact]
     public void A_shot_pins_the_row_and_hiding_hands_it_back()
     {
-        var row = new OfflineModelRow([new LocalModelOffer(new LocalModel("qwen3-1.7b", "Qwen3 1.7B", 1_100_000_000))], new ModelDisk(), new KeyValues());
+        var row = new OfflineModelRow([new LocalModelOffer(new LocalModel("qwen3-1.7b", "Qwen3 1.7B", 1_100_000_000))], new ModelDisk(), new MemoryStore());
         Assert.StartsWith("unknown offline model state", OfflineModelScreens.Show("nope", row));
 
         Assert.Null(OfflineModelScreens.Show("downloading", row));

@@ -6,14 +6,6 @@ namespace Cortex.Tests.Studio;
 
 public class StudioWindowTests
 {
-    /// <summary>The saved settings, kept in memory in place of the registry.</summary>
-    private sealed class MemoryStore : IKeyValueStore
-    {
-        private readonly Dictionary<string, string> values = [];
-        public string? GetString(string key) => values.GetValueOrDefault(key);
-        public void SetString(string key, string value) => values[key] = value;
-        public void Remove(string key) => values.Remove(key);
-    }
 
     [Fact]
     public void Stored_choice_opens_narrow_unless_the_environment_says_otherwise()
