@@ -148,7 +148,7 @@ public sealed class CallEngine : IAsyncDisposable
         Hook(socket, call);
         try
         {
-            await socket.ConnectAsync(_options.VoiceAgentUrl, Headers(session), ct).ConfigureAwait(false);
+            await socket.ConnectAsync(_options.VoiceAgentUrl, session.Headers(), ct).ConfigureAwait(false);
         }
         catch (Exception ex)
         {
@@ -190,12 +190,6 @@ public sealed class CallEngine : IAsyncDisposable
             : state);
         return null;
     }
-
-    private static Dictionary<string, string> Headers(MintedSession session) => new()
-    {
-        ["Authorization"] = "Bearer " + session.Token,
-        ["X-Session-Id"] = session.SessionId,
-    };
 
     private void Hook(IVoiceSocket socket, int call)
     {
@@ -307,7 +301,7 @@ public sealed class CallEngine : IAsyncDisposable
             var session = await _minter.MintAsync("call", within.Token).ConfigureAwait(false);
             var next = _sockets();
             Hook(next, call);
-            await next.ConnectAsync(_options.VoiceAgentUrl, Headers(session), within.Token).ConfigureAwait(false);
+            await next.ConnectAsync(_options.VoiceAgentUrl, session.Headers(), within.Token).ConfigureAwait(false);
             lock (_gate)
             {
                 if (call != _call || _state.Phase != CallPhase.Reconnecting)

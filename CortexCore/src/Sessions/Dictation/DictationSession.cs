@@ -97,11 +97,7 @@ public sealed class DictationSession : IAsyncDisposable
         socket.Closed += why => OnClosed(socket, run, why);
         try
         {
-            await socket.ConnectAsync(_options.VoiceAgentUrl, new Dictionary<string, string>
-            {
-                ["Authorization"] = "Bearer " + minted.Token,
-                ["X-Session-Id"] = minted.SessionId,
-            }, CancellationToken.None).ConfigureAwait(false);
+            await socket.ConnectAsync(_options.VoiceAgentUrl, minted.Headers(), CancellationToken.None).ConfigureAwait(false);
         }
         catch (Exception)
         {

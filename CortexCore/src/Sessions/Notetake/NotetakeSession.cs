@@ -76,11 +76,7 @@ public sealed class NotetakeSession : INotetakeSession
         opened.Closed += OnClosed;
         try
         {
-            await opened.ConnectAsync(options.VoiceAgentUrl, new Dictionary<string, string>
-            {
-                ["Authorization"] = "Bearer " + minted.Token,
-                ["X-Session-Id"] = minted.SessionId,
-            }, ct).ConfigureAwait(false);
+            await opened.ConnectAsync(options.VoiceAgentUrl, minted.Headers(), ct).ConfigureAwait(false);
         }
         catch (Exception error) when (error is not OperationCanceledException)
         {
