@@ -15,8 +15,8 @@ public interface ISpeechServerMachine
     /// <summary>Removes the downloaded-from-the-internet mark from a file.</summary>
     void Unblock(string file);
 
-    /// <summary>The processor, NPUs and whether the given Ryzen AI Software version is installed.</summary>
-    SpeechServerMachineFacts Survey(string ryzenAiVersion);
+    /// <summary>The processor, NPUs and whether the given Ryzen AI Software version is installed (any version when none is given).</summary>
+    SpeechServerMachineFacts Survey(string ryzenAiVersion = "");
 
     /// <summary>Whether a speech server runs from that folder now.</summary>
     bool RunsFrom(string home);
