@@ -7,14 +7,6 @@ internal static class CaptureNative
 {
     public const uint PwRenderFullContent = 0x00000002;
 
-    [StructLayout(LayoutKind.Sequential)]
-    public struct Rect
-    {
-        public int Left;
-        public int Top;
-        public int Right;
-        public int Bottom;
-    }
 
     [StructLayout(LayoutKind.Sequential)]
     public struct BitmapInfoHeader
@@ -32,17 +24,9 @@ internal static class CaptureNative
         public int ClrImportant;
     }
 
-    [DllImport("user32.dll")]
-    public static extern nint GetForegroundWindow();
 
-    [DllImport("user32.dll")]
-    public static extern uint GetWindowThreadProcessId(nint window, out uint processId);
 
-    [DllImport("user32.dll")]
-    public static extern bool GetWindowRect(nint window, out Rect rect);
 
-    [DllImport("user32.dll")]
-    public static extern bool IsIconic(nint window);
 
     [DllImport("user32.dll")]
     public static extern bool PrintWindow(nint window, nint dc, uint flags);

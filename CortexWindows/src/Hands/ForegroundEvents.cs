@@ -1,3 +1,5 @@
+using Cortex.Windows.Native;
+
 namespace Cortex.Windows.Hands;
 
 /// <summary>
@@ -35,7 +37,7 @@ public sealed class ForegroundEvents(Func<string, bool> ignore) : IDisposable
 
     private void OnEvent(nint hook, uint eventType, nint window, int objectId, int childId, uint thread, uint time)
     {
-        if (window == 0 || ignore(HandsNative.AppOf(window)))
+        if (window == 0 || ignore(User32.AppOf(window)))
             return;
         Changed?.Invoke(window);
     }

@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using System.Text;
+using Cortex.Windows.Native;
 
 namespace Cortex.Windows.Hands;
 
@@ -15,14 +16,6 @@ internal static class HandsNative
 
     public delegate void WinEventProc(nint hook, uint eventType, nint window, int objectId, int childId, uint thread, uint time);
 
-    [StructLayout(LayoutKind.Sequential)]
-    public struct Rect
-    {
-        public int Left;
-        public int Top;
-        public int Right;
-        public int Bottom;
-    }
 
     [StructLayout(LayoutKind.Sequential)]
     public struct Point
@@ -42,14 +35,10 @@ internal static class HandsNative
         public nint MenuOwner;
         public nint MoveSize;
         public nint Caret;
-        public Rect CaretRect;
+        public User32.Rect CaretRect;
     }
 
-    [DllImport("user32.dll")]
-    public static extern nint GetForegroundWindow();
 
-    [DllImport("user32.dll")]
-    public static extern uint GetWindowThreadProcessId(nint window, out uint processId);
 
     [DllImport("user32.dll", CharSet = CharSet.Unicode)]
     public static extern int GetWindowText(nint window, StringBuilder text, int max);
@@ -73,23 +62,6 @@ internal static class HandsNative
     [DllImport("user32.dll", CharSet = CharSet.Unicode)]
     public static extern nint SendMessageTimeout(nint window, uint message, nint wParam, nint lParam,
         uint flags, uint timeoutMs, out nint result);
-
-    /// <summary>The process name (no extension) owning a window; empty when it can't be read.</summary>
-    public static string AppOf(nint window)
-    {
-        if (window == 0)
-            return "";
-        GetWindowThreadProcessId(window, out var id);
-        try
-        {
-            using var process = System.Diagnostics.Process.GetProcessById((int)id);
-            return process.ProcessName;
-        }
-        catch (Exception error) when (error is ArgumentException or InvalidOperationException)
-        {
-            return "";
-        }
-    }
 
     /// <summary>A window's title bar text.</summary>
     public static string TitleOf(nint window)

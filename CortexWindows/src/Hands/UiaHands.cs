@@ -1,4 +1,5 @@
 using Cortex.Core.Desktop.ScreenText;
+using Cortex.Windows.Native;
 
 namespace Cortex.Windows.Hands;
 
@@ -20,7 +21,7 @@ public sealed class UiaHands : IDisposable
     /// </summary>
     public void WakeFrontPage()
     {
-        var front = HandsNative.GetForegroundWindow();
+        var front = User32.GetForegroundWindow();
         if (front != 0)
             HandsNative.SendMessageTimeout(front, HandsNative.WmGetObject, 0, HandsNative.ObjIdClient,
                 HandsNative.SmtoAbortIfHung, 1000, out _);
@@ -29,10 +30,10 @@ public sealed class UiaHands : IDisposable
     /// <summary>The text caret's bounds on screen in the front window, or null when it shows none.</summary>
     public Task<PixelRect?> CaretBoundsAsync(CancellationToken ct) => Task.Run(() =>
     {
-        var front = HandsNative.GetForegroundWindow();
+        var front = User32.GetForegroundWindow();
         if (front == 0)
             return (PixelRect?)null;
-        var thread = HandsNative.GetWindowThreadProcessId(front, out _);
+        var thread = User32.GetWindowThreadProcessId(front, out _);
         var info = new HandsNative.GuiThreadInfo { Size = System.Runtime.InteropServices.Marshal.SizeOf<HandsNative.GuiThreadInfo>() };
         if (!HandsNative.GetGUIThreadInfo(thread, ref info) || info.Caret == 0)
             return null;
@@ -45,10 +46,10 @@ public sealed class UiaHands : IDisposable
     /// <summary>What is on screen for the assistant: the front app and its window title; null when nothing is in front.</summary>
     public Task<string?> ReadScreenContext(CancellationToken ct) => Task.Run(() =>
     {
-        var front = HandsNative.GetForegroundWindow();
+        var front = User32.GetForegroundWindow();
         if (front == 0)
             return null;
-        var app = HandsNative.AppOf(front);
+        var app = User32.AppOf(front);
         var title = HandsNative.TitleOf(front);
         return string.IsNullOrEmpty(title) ? app : $"{app}: {title}";
     }, ct);

@@ -1,5 +1,6 @@
 using System.Runtime.InteropServices;
 using System.Text;
+using static Cortex.Windows.Native.User32;
 
 namespace Cortex.Windows.Hands;
 
@@ -77,32 +78,14 @@ public static class WindowStack
 
     private delegate bool EnumWindowsProc(nint window, nint parameter);
 
-    [StructLayout(LayoutKind.Sequential)]
-    private struct Rect
-    {
-        public int Left;
-        public int Top;
-        public int Right;
-        public int Bottom;
-    }
 
-    [DllImport("user32.dll")]
-    private static extern nint GetForegroundWindow();
 
-    [DllImport("user32.dll")]
-    private static extern uint GetWindowThreadProcessId(nint window, out uint processId);
 
     [DllImport("user32.dll")]
     private static extern bool EnumWindows(EnumWindowsProc proc, nint parameter);
 
-    [DllImport("user32.dll")]
-    private static extern bool IsWindowVisible(nint window);
 
-    [DllImport("user32.dll")]
-    private static extern bool IsIconic(nint window);
 
-    [DllImport("user32.dll")]
-    private static extern bool GetWindowRect(nint window, out Rect rect);
 
     [DllImport("user32.dll", EntryPoint = "GetWindowLongPtrW")]
     private static extern long GetWindowLongPtr(nint window, int index);
