@@ -8,34 +8,12 @@ using Cortex.Windows.Offline.WindowsMl;
 
 namespace Cortex.Tests.PushToTalk;
 
-public sealed class PushToTalkCleanupEnginesTests : IDisposable
+public sealed class PushToTalkCleanupEnginesTests : InstalledModels
 {
-    const string Gguf = "qwen2.5-1.5b-instruct-q4";
-    static readonly WindowsMlVariant Npu = WindowsMlCatalog.Variants.First(v => v.Device == WindowsMlDevice.Npu && v.Dictation);
     static readonly JsonObject Heard = new()
     {
         ["messages"] = new JsonArray(new JsonObject { ["role"] = "user", ["content"] = "um so the the meeting is at three" }),
     };
-
-    readonly string root = Directory.CreateTempSubdirectory().FullName;
-    readonly LocalModelStore models;
-    readonly WindowsMlModelStore onnx;
-    readonly List<string> log = [];
-
-    public PushToTalkCleanupEnginesTests()
-    {
-        models = new LocalModelStore(root);
-        var build = Path.Combine(root, "runtime", "llama-b5000-bin-win-vulkan-x64");
-        Directory.CreateDirectory(build);
-        File.WriteAllText(Path.Combine(build, LocalModelStore.ServerProgram), "");
-        Directory.CreateDirectory(Path.Combine(root, "models"));
-        File.WriteAllText(Path.Combine(root, "models", Gguf + ".gguf"), "");
-        onnx = new WindowsMlModelStore(Path.Combine(root, "onnx"));
-        Directory.CreateDirectory(onnx.Directory(Npu));
-        File.WriteAllText(Path.Combine(onnx.Directory(Npu), WindowsMlModelStore.ConfigFile), "{}");
-    }
-
-    public void Dispose() => Directory.Delete(root, true);
 
     PushToTalkCleanupEngines Engines(ILlamaLauncher servers, IWindowsMlLauncher hosts) =>
         new(models, onnx, hosts, () => true, log.Add, servers);

@@ -5,31 +5,9 @@ using Cortex.Windows.Offline.WindowsMl;
 
 namespace Cortex.Tests.PushToTalk;
 
-public sealed class PushToTalkCleanupRowTests : IDisposable
+public sealed class PushToTalkCleanupRowTests : InstalledModels
 {
-    const string Gguf = "qwen2.5-1.5b-instruct-q4";
-    static readonly WindowsMlVariant Npu = WindowsMlCatalog.Variants.First(v => v.Device == WindowsMlDevice.Npu && v.Dictation);
-
-    readonly string root = Directory.CreateTempSubdirectory().FullName;
-    readonly LocalModelStore models;
-    readonly WindowsMlModelStore onnx;
-    readonly List<string> log = [];
     string? stored;
-
-    public PushToTalkCleanupRowTests()
-    {
-        models = new LocalModelStore(root);
-        var build = Path.Combine(root, "runtime", "llama-b5000-bin-win-vulkan-x64");
-        Directory.CreateDirectory(build);
-        File.WriteAllText(Path.Combine(build, LocalModelStore.ServerProgram), "");
-        Directory.CreateDirectory(Path.Combine(root, "models"));
-        File.WriteAllText(Path.Combine(root, "models", Gguf + ".gguf"), "");
-        onnx = new WindowsMlModelStore(Path.Combine(root, "onnx"));
-        Directory.CreateDirectory(onnx.Directory(Npu));
-        File.WriteAllText(Path.Combine(onnx.Directory(Npu), WindowsMlModelStore.ConfigFile), "{}");
-    }
-
-    public void Dispose() => Directory.Delete(root, true);
 
     (PushToTalkCleanupRow Row, PushToTalkNpu Npu, PushToTalkCleanupEngines Engines) Row(bool npuAnswers, double ramGb = 32)
     {
