@@ -1,3 +1,4 @@
+using Cortex.App.Screens;
 using Cortex.App.Settings;
 using Cortex.App.Shared;
 using Cortex.Core.Desktop.Offline.LocalSpeech;
@@ -16,7 +17,7 @@ public class SpeechServerDownloadTests
     static Rig Make(Func<SpeechServerBundle> bundle, byte[] bytes, bool metered = false)
     {
         var home = Path.Combine(SpeechServerScratch.Fresh(), "olympus");
-        var machine = new FakeMachine();
+        var machine = new SpeechServerDownloadScreens.Machine();
         var settings = new InMemoryUserSettings();
         var setup = new SpeechServerSetup(home, machine, null, (_, _) => Task.FromResult(machine.Serving));
         var store = new SpeechServerStore(setup, settings);

@@ -5,32 +5,6 @@ using Cortex.Wire.SpeechServer;
 
 namespace Cortex.Tests.SpeechServer;
 
-/// <summary>A PC with a working newer AMD NPU that runs no real server: it only remembers start and stop.</summary>
-sealed class FakeMachine : ISpeechServerMachine
-{
-    public bool Serving { get; private set; }
-
-    public Task<int> RunAsync(string script, string command, Action<string> line, CancellationToken ct)
-    {
-        if (command == "status") return Task.FromResult(Serving ? 0 : 1);
-        if (command == "start") Serving = true;
-        if (command == "stop") Serving = false;
-        return Task.FromResult(0);
-    }
-
-    public void Link(string link, string target) { }
-    public bool IsLink(string path) => false;
-    public void Unlink(string path) { }
-    public void Unblock(string file) { }
-
-    public SpeechServerMachineFacts Survey(string ryzenAiVersion) => new(
-        "AMD Ryzen AI 9 465",
-        [new NpuDevice(@"PCI\VEN_1022&DEV_17F0&REV_10\0", "AMD", "NPU Compute Accelerator Device", true, "32.0.203.329")],
-        true);
-
-    public bool RunsFrom(string home) => Serving;
-}
-
 /// <summary>The cloud: hands out one bundle (or throws), and keeps the reports it gets.</summary>
 sealed class FakeApi(Func<SpeechServerBundle> bundle) : ISpeechServerBundleApi
 {

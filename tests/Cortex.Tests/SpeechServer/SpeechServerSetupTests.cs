@@ -1,3 +1,4 @@
+using Cortex.App.Screens;
 using Cortex.App.Settings;
 using Cortex.Core.Desktop.Offline.LocalSpeech;
 using Cortex.Core.Features.Privacy;
@@ -6,7 +7,7 @@ namespace Cortex.Tests.SpeechServer;
 
 public class SpeechServerSetupTests
 {
-    static (SpeechServerSetupViewModel View, SpeechServerStore Store, string Root) Installed(FakeMachine machine)
+    static (SpeechServerSetupViewModel View, SpeechServerStore Store, string Root) Installed(SpeechServerDownloadScreens.Machine machine)
     {
         var root = SpeechServerScratch.Fresh();
         var home = Path.Combine(root, "olympus");
@@ -20,7 +21,7 @@ public class SpeechServerSetupTests
     [Fact]
     public async Task Picking_the_license_and_models_sets_the_server_up_and_starts_it()
     {
-        var machine = new FakeMachine();
+        var machine = new SpeechServerDownloadScreens.Machine();
         var (view, store, root) = Installed(machine);
         await view.Start();
         Assert.Equal("Needs your license and models", view.StatusLine);
@@ -47,7 +48,7 @@ public class SpeechServerSetupTests
     [Fact]
     public async Task Models_folder_without_model_files_is_named_and_nothing_is_set_up()
     {
-        var machine = new FakeMachine();
+        var machine = new SpeechServerDownloadScreens.Machine();
         var (view, store, root) = Installed(machine);
         var license = Path.Combine(root, "license.dg");
         File.WriteAllText(license, "license");
@@ -67,7 +68,7 @@ public class SpeechServerSetupTests
     [Fact]
     public async Task A_stop_you_made_holds_until_you_start_it()
     {
-        var machine = new FakeMachine();
+        var machine = new SpeechServerDownloadScreens.Machine();
         var (view, store, root) = Installed(machine);
         Directory.CreateDirectory(store.ModelsPath);
         Directory.CreateDirectory(Path.GetDirectoryName(store.LicensePath)!);
