@@ -84,7 +84,7 @@ public class BenchRigTests
             if (state.Phase == OfflineSessionPhase.Asking) session.Answer(false);
         };
         var run = session.StartAsync();
-        await Task.Delay(200);
+        await Wait.Until(() => mouth.Said.Count == 3);
         session.Stop();
         await run.WaitAsync(TimeSpan.FromSeconds(5));
 

@@ -26,7 +26,7 @@ public class OfflineSpeechCheckTests
         var check = new OfflineSpeechCheck(() => answers.Dequeue(), () => { }, TimeSpan.FromMilliseconds(20));
 
         var first = check.RunAsync();
-        await Task.Delay(200);
+        await Wait.Until(() => check.Paths is not null);
         Assert.Equal((false, true), (check.Paths!.Hears, check.IsRunning));
 
         await check.AgainAsync();

@@ -19,15 +19,15 @@ public sealed class SpeechServerDownloadScreensTests
         Assert.Null(SpeechServerDownloadScreens.Show("downloading", null));
         var download = SpeechServerDownloadScreens.Shown;
         using var row = new SpeechServerDownloadViewModel(download, SpeechServerDownloadScreens.Store);
-        await ScreensWait.Until(() => download.State.Done == 122_943_056);
+        await Wait.Until(() => download.State.Done == 122_943_056);
         Assert.Equal((SpeechServerDownloadStep.Downloading, 47d, true), (row.Step, row.Percent, row.CanCancel));
 
         SpeechServerDownloadScreens.Hide(null);
-        await ScreensWait.Until(() => download.State.Step == SpeechServerDownloadStep.NotInstalled);
+        await Wait.Until(() => download.State.Step == SpeechServerDownloadStep.NotInstalled);
         Assert.Null(SpeechServerDownloadScreens.Shown);
 
         Assert.Null(SpeechServerDownloadScreens.Show("not-enabled", null));
-        await ScreensWait.Until(() => SpeechServerDownloadScreens.Shown.State.Step == SpeechServerDownloadStep.NotEnabled);
+        await Wait.Until(() => SpeechServerDownloadScreens.Shown.State.Step == SpeechServerDownloadStep.NotEnabled);
         SpeechServerDownloadScreens.Hide(null);
     }
 }

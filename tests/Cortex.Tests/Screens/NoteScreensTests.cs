@@ -19,7 +19,7 @@ public sealed class NoteScreensTests
         Assert.Null(shell.DetailFactory);
 
         note.Start();
-        await ScreensWait.Until(() => note.IsTranscriptTab);
+        await Wait.Until(() => note.IsTranscriptTab);
         Assert.Equal(81_000, note.Turns.Single(turn => turn.IsHighlighted).StartMs);
         Assert.Equal("Onboarding launch review", note.Title);
     }

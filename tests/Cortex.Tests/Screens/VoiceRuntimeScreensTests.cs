@@ -17,18 +17,18 @@ public sealed class VoiceRuntimeScreensTests
 
         Assert.Null(VoiceRuntimeScreens.Show("starting", null));
         var starting = VoiceRuntimeScreens.Shown;
-        await ScreensWait.Until(() => starting.Progress?.Step == VoiceRuntimeStep.Starting);
+        await Wait.Until(() => starting.Progress?.Step == VoiceRuntimeStep.Starting);
         Assert.Equal(VoiceRuntimeCallOffer.Starting, starting.CallOffer);
 
         Assert.Null(VoiceRuntimeScreens.Show("speech-server-first", null));
         var first = VoiceRuntimeScreens.Shown;
-        await ScreensWait.Until(() => first.Failure == VoiceRuntimeFailure.SpeechServerDown);
+        await Wait.Until(() => first.Failure == VoiceRuntimeFailure.SpeechServerDown);
         using (var card = new VoiceRuntimeViewModel(first))
             Assert.Equal(VoiceRuntimeText.SpeechServerDown, card.StatusLine);
 
         Assert.Null(VoiceRuntimeScreens.Show("running", null));
         var running = VoiceRuntimeScreens.Shown;
-        await ScreensWait.Until(() => running.LastStart is not null);
+        await Wait.Until(() => running.LastStart is not null);
         using (var card = new VoiceRuntimeViewModel(running))
             Assert.Equal("Ready", card.StatusLine);
 

@@ -1,6 +1,6 @@
-namespace Cortex.Tests.Screens;
+namespace Cortex.Tests;
 
-internal static class ScreensWait
+internal static class Wait
 {
     /// <summary>Waits for work finishing on another thread to show; fails after five seconds.</summary>
     public static async Task Until(Func<bool> done)
