@@ -8,7 +8,6 @@ using Cortex.Core.Desktop.BrowserAgent;
 using Cortex.Core.Desktop.Capture;
 using Cortex.Core.Desktop.Hands;
 using Cortex.Core.Desktop.Kill;
-using Cortex.Core.Desktop.Memory;
 using Cortex.Core.Desktop.Offline;
 using Cortex.Core.Desktop.Offline.LocalSpeech;
 using Cortex.Core.Desktop.Offline.Slides;
@@ -16,10 +15,8 @@ using Cortex.Core.Desktop.Relay;
 using Cortex.Core.Desktop.Rung0;
 using Cortex.Core.Desktop.UndoLog;
 using Cortex.Core.Features;
-using Cortex.Core.Features.WorkMode;
 using Cortex.Core.Features.CallHistory;
 using Cortex.Core.Features.Notetake;
-using Cortex.Core.Features.Notes;
 using Cortex.Core.Features.Privacy;
 using Cortex.Core.Features.VoiceStyle;
 using Cortex.Core.Voice;
@@ -38,7 +35,6 @@ using Cortex.Core.Features.Mcp.Coding.Jobs;
 using Cortex.Core.Features.Support;
 using Cortex.Core.Features.CallHistory.Recovery;
 using Cortex.Core.Features.Quota;
-using Cortex.Core.Features.System;
 using Cortex.Core.Voice.LocalAgent;
 using Cortex.Core.WakeWord;
 using Cortex.App.Modes.Tour;
@@ -222,7 +218,7 @@ public sealed partial class AppServices : IAsyncDisposable
         // ends first.
         apps?.RefreshAsync(default);
 
-        var recognizer = OfflineRecognizer;
+        IOfflineRecognizer recognizer = OfflineRecognizer;
         if (Bench is { } rig) recognizer = rig.OnDevice;
         var hearTour = TourKeyterms.On(ModeTourEar.Browser);
         var hearedSpeech = LocalSpeech()
@@ -467,7 +463,7 @@ public sealed partial class AppServices : IAsyncDisposable
 
         engine.StateChanged += state =>
         {
-            if (state.Phase != CallPhase.Closed && capture.IsActiveOrStarting)
+            if (state.Phase != Cortex.Core.Voice.CallPhase.Live && capture.IsActiveOrStarting)
             {
                 capture.EndForCall();
             }

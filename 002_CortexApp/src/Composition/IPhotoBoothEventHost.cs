@@ -60,7 +60,7 @@ public interface IPhotoBoothEventHost
     IPhotoBoothEventCall? NewCall(IPhotoBoothWindow stage, PhotoBoothEventHooks hooks);
 
     /// <summary>Whether a speech server is up at all, and whether it is the right one.</summary>
-    Task<(bool Up, bool Match)> CheckSpeechServerAsync();
+    Task<(bool ServerHears, bool ServerSpeaks)> CheckSpeechServerAsync();
 
     /// <summary>The speech server's memory figures.</summary>
     PhotoBoothSpeechServerMemory SpeechServerMemory();
@@ -81,7 +81,7 @@ public interface IPhotoBoothEventHost
     void SaveWarmupTimes(PhotoBoothWarmupTimes times);
 
     /// <summary>Clears the caches the event leaves behind on this machine; how many files and folders went.</summary>
-    (int Files, int Folders) ClearWall();
+    (int Cleared, int Failed) ClearWall();
 
     /// <summary>Free bytes on this machine's boot volume, where it can be told.</summary>
     long? FreeDiskBytes();

@@ -47,6 +47,24 @@ public static class ClientFrames
 
     public static string ToggleDictation() => Frame("dictation_toggle", new());
 
+    /// <summary>
+    /// What became of a dictation input (or of the capture, with no id): its status, the program it
+    /// went to and why it did not go.
+    /// </summary>
+    public static string DictationState(string? id, string status, string? app, string? why) =>
+        Frame("dictation_state", new() { ["id"] = id, ["status"] = status, ["app"] = app, ["why"] = why });
+
+    /// <summary>An action a local coding server waits on the person for, told to the agent so it can ask.</summary>
+    public static string LocalJob(string id, string server, string tool, string arguments, DateTimeOffset expiresAt) =>
+        Frame("local_mcp_job", new()
+        {
+            ["id"] = id,
+            ["server"] = server,
+            ["tool"] = tool,
+            ["arguments"] = arguments,
+            ["expires_at"] = expiresAt.ToString("O"),
+        });
+
     public static string McpDecision(string actionId, bool approve) =>
         Frame("mcp_action_decision", new() { ["action_id"] = actionId, ["approve"] = approve });
 

@@ -61,6 +61,7 @@ public abstract record ServerFrame
                 "function_call" => new FunctionCallFrame(Str(root, "id") ?? "", Str(root, "name") ?? "",
                     Arguments(root), Str(root, "call_id")),
                 "open_link" => new OpenLinkFrame(Str(root, "url") ?? "", Str(root, "purpose") ?? "", Str(root, "label") ?? ""),
+                "route" => new RouteFrame(Bool(root, "edge")),
                 "browser_agent_stop" => new BrowserAgentStopFrame(Str(root, "reason") ?? ""),
                 "dictation_input" => new DictationInputFrame(Str(root, "id") ?? "", Str(root, "op") ?? "", Str(root, "text") ?? ""),
                 var other => new UnknownFrame(other ?? ""),
@@ -80,6 +81,9 @@ public abstract record ServerFrame
     private static bool Bool(JsonElement root, string name) =>
         root.TryGetProperty(name, out var value) && value.ValueKind == JsonValueKind.True;
 }
+
+/// <summary>The service decided who answers the call: this PC's edge (true) or the cloud (false).</summary>
+public sealed record RouteFrame(bool Edge) : ServerFrame;
 
 /// <summary>The agent is listening: audio may flow.</summary>
 public sealed record ReadyFrame(string? SessionId) : ServerFrame;

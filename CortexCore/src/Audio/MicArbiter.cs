@@ -13,6 +13,7 @@ public sealed class MicArbiter(IAudioDevice device)
     readonly object gate = new();
     readonly List<Held> waiting = [];
     Held? holder;
+    int switches;
 
     /// <summary>A role lost the mic (true) or got it back (false).</summary>
     public event Action<MicRole, bool>? Suspended;
@@ -24,6 +25,12 @@ public sealed class MicArbiter(IAudioDevice device)
     }
 
     public bool Busy => HolderRole.HasValue;
+
+    /// <summary>How many times the mic has passed from one role to another (taken or handed back).</summary>
+    public int DeviceSwitches
+    {
+        get { lock (gate) return switches; }
+    }
 
     public bool CallHoldsMic => HolderRole == MicRole.Call;
 
@@ -44,6 +51,8 @@ public sealed class MicArbiter(IAudioDevice device)
                 waiting.Add(taken);
             holder = lease;
             start = taken is null;
+            if (taken is not null)
+                switches++;
         }
 
         if (taken is not null)
@@ -67,6 +76,8 @@ public sealed class MicArbiter(IAudioDevice device)
             if (next is not null)
                 waiting.RemoveAt(waiting.Count - 1);
             holder = next;
+            if (next is not null)
+                switches++;
         }
 
         if (next is not null)

@@ -29,6 +29,9 @@ public sealed class CallEngine : IAsyncDisposable
     private string? _mode;
     private int _nextEntry = 1;
     private int _call;
+    private IDisposable? _localThinkHold;
+    private bool _micReleased;
+    private int _micSwitchesAtStart;
     /// <summary>Tool calls handed out and not yet answered, by their call id: the frame's id, the tool, and the call they came in.</summary>
     private readonly Dictionary<string, (string Id, string Name, int Call)> _pendingCalls = new(StringComparer.Ordinal);
 
@@ -133,6 +136,17 @@ public sealed class CallEngine : IAsyncDisposable
     /// <summary>Mints, opens the socket, starts the session and the microphone; the failure's words, or null.</summary>
     private async Task<string?> ConnectAsync(int call, string? resumeMeeting, CancellationToken ct)
     {
+        _micSwitchesAtStart = _options.MicSwitches?.Invoke() ?? 0;
+        // A microphone that cannot be opened ends the start before a session is minted for nothing.
+        if (_options.ProbeMic is { } probe)
+        {
+            var mic = await probe(ct).ConfigureAwait(false);
+            if (mic.Denied)
+                return $"{MicPrefix}: access to the microphone is off.";
+            if (!mic.Opened)
+                Log("[call] mic probe failed: " + mic.Error);
+        }
+
         MintedSession session;
         try
         {
@@ -239,12 +253,17 @@ public sealed class CallEngine : IAsyncDisposable
     private async Task EndAsync(int call, string? error, bool micDenied = false, bool reconnectFailed = false)
     {
         IVoiceSocket? socket;
+        IDisposable? localThink;
+        bool desktopModeOn;
         lock (_gate)
         {
             if (call != _call || _state.Phase is CallPhase.Idle or CallPhase.Ended) return;
             socket = _socket;
             _socket = null;
             _session = null;
+            localThink = _localThinkHold;
+            _localThinkHold = null;
+            desktopModeOn = _state.DesktopMode is not null;
             _state = _state with
             {
                 Phase = CallPhase.Ended,
@@ -263,6 +282,10 @@ public sealed class CallEngine : IAsyncDisposable
             };
         }
         Publish();
+        localThink?.Dispose();
+        if (desktopModeOn) _options.StopLocalRun?.Invoke();
+        if (_options.MicSwitches is { } switches)
+            Log($"[call] ended mic_switches={switches() - _micSwitchesAtStart}");
         _audio.StopPlayback();
         await _audio.StopCaptureAsync().ConfigureAwait(false);
         if (socket is not null)
@@ -387,11 +410,29 @@ public sealed class CallEngine : IAsyncDisposable
                 });
                 break;
             case DesktopModeFrame desktop:
+                var wasOn = State.DesktopMode is not null;
                 Mutate(call, state => state with
                 {
                     DesktopMode = desktop.On ? new DesktopModeState(desktop.Machine, desktop.Here, false) : null,
                     DesktopPresence = desktop.Machine is null ? state.DesktopPresence : new CallDesktopPresence(true, desktop.Machine),
                 });
+                // Desktop mode ended: whatever the runner does on this PC stops with it.
+                if (wasOn && !desktop.On) _options.StopLocalRun?.Invoke();
+                break;
+            case RouteFrame route:
+                // The local think server stays loaded while this PC's edge answers; the hold is let go when the call ends.
+                bool holds;
+                lock (_gate) holds = route.Edge && call == _call && _localThinkHold is null;
+                if (holds && _options.HoldLocalThink is { } hold)
+                {
+                    var held = hold();
+                    lock (_gate)
+                    {
+                        if (_localThinkHold is null && call == _call) { _localThinkHold = held; held = null; }
+                    }
+                    held?.Dispose();
+                }
+                Mutate(call, state => state with { EdgeAnswering = route.Edge });
                 break;
             case CodingModeFrame coding:
                 Mutate(call, state => state with
@@ -504,6 +545,29 @@ public sealed class CallEngine : IAsyncDisposable
         Publish();
     }
 
+    /// <summary>Closes the microphone for a while (another device was picked); the call stays up.</summary>
+    public async Task ReleaseMicAsync()
+    {
+        lock (_gate)
+        {
+            if (_state.Phase is not (CallPhase.Live or CallPhase.Reconnecting) || _micReleased) return;
+            _micReleased = true;
+        }
+        await _audio.StopCaptureAsync().ConfigureAwait(false);
+    }
+
+    /// <summary>Opens the microphone again after <see cref="ReleaseMicAsync"/>, while the call is still up.</summary>
+    public async Task ReclaimMicAsync()
+    {
+        lock (_gate)
+        {
+            if (!_micReleased) return;
+            _micReleased = false;
+            if (_state.Phase is not (CallPhase.Live or CallPhase.Reconnecting)) return;
+        }
+        await _audio.StartCaptureAsync(CancellationToken.None).ConfigureAwait(false);
+    }
+
     public void TurnOnDesktopMode() => Send(ClientFrames.DesktopMode(true));
 
     /// <summary>Asks the agent to leave desktop mode; the mode shows turning off until it answers.</summary>
@@ -594,6 +658,14 @@ public sealed class CallEngine : IAsyncDisposable
         Mutate(call, state => Keyed(state, "picture:" + path, EntryRole.User, Path.GetFileName(path),
             card: new CallPictureRef(path, picture)));
     }
+
+    /// <summary>Tells the agent what became of a dictation input, or of the capture as a whole.</summary>
+    public void SendDictationState(Cortex.Core.Desktop.Capture.DictationState state) =>
+        Send(ClientFrames.DictationState(state.Id, state.Status, state.App, state.Why));
+
+    /// <summary>Tells the agent about an action a local coding server waits on the person for.</summary>
+    public void SendLocalJob(Cortex.Core.Features.Mcp.LocalMcpJob job) =>
+        Send(ClientFrames.LocalJob(job.Id, job.ServerLabel, job.Tool, job.Arguments, job.ExpiresAt));
 
     /// <summary>The dictation capture's indicator, from whoever runs the capture.</summary>
     public void SetCapture(CaptureIndicator? capture)

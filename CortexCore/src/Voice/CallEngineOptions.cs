@@ -46,4 +46,16 @@ public sealed record CallEngineOptions(Uri VoiceAgentUrl)
 
     /// <summary>Reads the text around the person's focus for the agent's context.</summary>
     public Func<CancellationToken, Task<string?>>? ReadScreenContext { get; init; }
+
+    /// <summary>Keeps the local think server loaded while this PC's edge answers the call; disposing lets it go.</summary>
+    public Func<IDisposable>? HoldLocalThink { get; init; }
+
+    /// <summary>Stops the desktop run on this PC when desktop mode ends.</summary>
+    public Action? StopLocalRun { get; init; }
+
+    /// <summary>Opens the microphone briefly before a session is minted, to learn whether it can be opened at all.</summary>
+    public Func<CancellationToken, Task<Cortex.Core.Desktop.Access.MicProbeResult>>? ProbeMic { get; init; }
+
+    /// <summary>How many times the microphone has changed hands so far; read at the start and end of a call.</summary>
+    public Func<int>? MicSwitches { get; init; }
 }

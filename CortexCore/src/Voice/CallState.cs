@@ -58,4 +58,7 @@ public sealed record CallState
 
     /// <summary>The microphone could not be opened because access is off.</summary>
     public bool MicDenied { get; init; }
+
+    /// <summary>Who answers the call once the service decided: this PC's edge (true) or the cloud (false); null until then.</summary>
+    public bool? EdgeAnswering { get; init; }
 }

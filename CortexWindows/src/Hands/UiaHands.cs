@@ -1,3 +1,4 @@
+using Cortex.Core.Desktop.Hands;
 using Cortex.Core.Desktop.ScreenText;
 using Cortex.Windows.Native;
 
@@ -7,10 +8,13 @@ namespace Cortex.Windows.Hands;
 /// The desktop hands on Windows: what is in front, where its caret is, and the nudge that makes a
 /// browser page build its accessibility tree before text lands in it.
 /// </summary>
-public sealed class UiaHands : IDisposable
+public sealed class UiaHands : IDisposable, IHandsFront, IHandsKeyboard, IHandsClipboard, IAtomicHands
 {
     /// <summary>The process name the hands report for Cortex's own windows.</summary>
     public const string OwnApp = "Cortex";
+
+    /// <summary>The top-level windows on screen.</summary>
+    public IAtomicWindows? Windows { get; } = new WindowList();
 
     /// <summary>Why the hands can't act now, or null when they can (they need an interactive desktop).</summary>
     public string? Unavailable => Environment.UserInteractive ? null : "no-interactive-desktop";
@@ -53,6 +57,20 @@ public sealed class UiaHands : IDisposable
         var title = HandsNative.TitleOf(front);
         return string.IsNullOrEmpty(title) ? app : $"{app}: {title}";
     }, ct);
+
+    /// <summary>The process name of the front window's app; null when nothing is in front.</summary>
+    public string? FrontApp()
+    {
+        var front = User32.GetForegroundWindow();
+        return front == 0 ? null : User32.AppOf(front);
+    }
+
+    /// <summary>Types <paramref name="text"/> into the focused control as Unicode key presses.</summary>
+    public Task<bool> TypeAsync(string text, CancellationToken ct) =>
+        Unavailable is not null ? Task.FromResult(false) : Task.Run(() => HandsTyping.Type(text), ct);
+
+    /// <summary>Puts <paramref name="text"/> on the clipboard.</summary>
+    public bool CopyText(string text) => Shell.SystemClipboard.TrySet(text);
 
     public void Dispose()
     {

@@ -1,5 +1,7 @@
 using System.Diagnostics;
 using System.Runtime.InteropServices;
+using Cortex.Core.Desktop.Offline.LocalSpeech;
+using Cortex.Core.Desktop.Offline.PhotoBooth;
 
 namespace Cortex.Windows.PhotoBooth;
 
@@ -41,6 +43,34 @@ public static class PhotoBoothMemory
             var path = process.MainModule?.FileName;
             return path is not null && path.StartsWith(root, StringComparison.OrdinalIgnoreCase);
         });
+    }
+
+    /// <summary>
+    /// The local speech server's processes (those run from its home folder), with their private
+    /// and resident memory; empty when none runs.
+    /// </summary>
+    public static IReadOnlyList<PhotoBoothImpeller> Impellers()
+    {
+        var home = Path.TrimEndingDirectorySeparator(Path.GetFullPath(SpeechServerHome.For(Environment.GetEnvironmentVariable)))
+            + Path.DirectorySeparatorChar;
+        var impellers = new List<PhotoBoothImpeller>();
+        foreach (var process in Process.GetProcesses())
+        {
+            using (process)
+            {
+                try
+                {
+                    if (process.MainModule?.FileName is { } file && file.StartsWith(home, StringComparison.OrdinalIgnoreCase))
+                        impellers.Add(new PhotoBoothImpeller(process.Id, process.ProcessName,
+                            process.PrivateMemorySize64 >> 20, process.WorkingSet64 >> 20));
+                }
+                catch (Exception error) when (error is InvalidOperationException or System.ComponentModel.Win32Exception)
+                {
+                    // Gone, or not ours to read.
+                }
+            }
+        }
+        return impellers;
     }
 
     /// <summary>The <paramref name="count"/> processes holding the most private memory, largest first.</summary>

@@ -79,7 +79,7 @@ public sealed class RecentTests : IDisposable
         });
         server.Approvals.Add(Approval("a1", "2026-12-14T19:00:00Z"));
         server.Approvals.Add(Approval("a-gone", "2026-12-14T18:00:00Z"));
-        meetings.Save(new LocalMeeting("m1", "u1", Now.AddHours(-8), "Design review", new LocalMeetingNotes("Ship Thursday")));
+        meetings.Save(new LocalMeeting("m1", "u1", Now.AddHours(-8), "Design review", new LocalNotesReading("Ship Thursday")));
         meetings.Save(new LocalMeeting("m2", "someone-else", Now.AddHours(-7), "Not mine"));
         using var recent = Recent();
 

@@ -35,7 +35,7 @@ public sealed class NoteDetailTests
     {
         server ??= new FakeServer();
         server.Routes.TryAdd("GET " + Path, _ => FakeServer.Json(Note));
-        var service = new NotetakeService(server.Client());
+        var service = new NotetakeService(server.Api());
         var note = new NoteDetailViewModel(service, new NotetakeHistoryStore(service), "n1", new Nowhere(),
             post: run => run(), zone: TimeZoneInfo.Utc);
         note.Start();

@@ -71,6 +71,9 @@ internal sealed class FakeServer : HttpMessageHandler
 
     public HttpClient Client() => new(this) { BaseAddress = new Uri("https://api.example.test/") };
 
+    /// <summary>The assistant's API over this server, as the notes service takes it.</summary>
+    public Cortex.Core.Net.ApiClient Api() => new(Client(), new Uri("https://api.example.test/"));
+
     protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
     {
         var key = request.Method.Method + " " + request.RequestUri!.AbsolutePath;

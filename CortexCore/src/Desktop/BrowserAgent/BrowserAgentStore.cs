@@ -2,9 +2,13 @@ namespace Cortex.Core.Desktop.BrowserAgent;
 
 /// <summary>
 /// Keeps the browser agent: prepares it (it is available once preparation succeeds), and stops it
-/// when desktop control goes off or the agent is told to stop.
+/// when desktop control goes off or the agent is told to stop. A task handed to it runs through
+/// <c>run</c> and is cancelled when the agent stops.
 /// </summary>
-public sealed class BrowserAgentStore(Func<CancellationToken, Task<bool>> prepare, Action<string>? log = null) : IAsyncDisposable
+public sealed class BrowserAgentStore(
+    Func<CancellationToken, Task<bool>> prepare,
+    Action<string>? log = null,
+    Func<string, CancellationToken, Task<string>>? run = null) : IAsyncDisposable
 {
     private readonly object _gate = new();
     private CancellationTokenSource _work = new();
@@ -26,6 +30,23 @@ public sealed class BrowserAgentStore(Func<CancellationToken, Task<bool>> prepar
             var ct = _work.Token;
             return _preparing = Task.Run(() => RunPrepareAsync(ct));
         }
+    }
+
+    /// <summary>
+    /// Runs one task in the browser and hands back what the agent reports; null when the agent is
+    /// not prepared (or has nothing to run tasks with). Stopping the agent cancels the task.
+    /// </summary>
+    public async Task<string?> RunAsync(string task, CancellationToken ct)
+    {
+        CancellationToken work;
+        lock (_gate)
+        {
+            if (!_available || run is null) return null;
+            work = _work.Token;
+        }
+        using var both = CancellationTokenSource.CreateLinkedTokenSource(work, ct);
+        log?.Invoke("[browser-agent] task started");
+        return await run(task, both.Token).ConfigureAwait(false);
     }
 
     /// <summary>Stops the agent at once without waiting for its work to wind down.</summary>

@@ -20,6 +20,9 @@ public sealed class FallbackLocalModelEngine(ILocalModelEngine preferred, ILocal
     public async Task<string?> CompleteAsync(JsonObject request, CancellationToken ct) =>
         (await AnswerAsync(request, ct).ConfigureAwait(false)).Text;
 
+    /// <summary>Raised with each answer, saying which engine gave it.</summary>
+    public event Action<LocalModelAnswer>? Answered;
+
     /// <summary>The answer, and whether the preferred engine gave it.</summary>
     public async Task<LocalModelAnswer> AnswerAsync(JsonObject request, CancellationToken ct)
     {
@@ -29,7 +32,7 @@ public sealed class FallbackLocalModelEngine(ILocalModelEngine preferred, ILocal
             {
                 // The request is copied: a node sent once belongs to that send's parent.
                 var text = await preferred.CompleteAsync((JsonObject)request.DeepClone(), ct).ConfigureAwait(false);
-                return new LocalModelAnswer(text, Preferred: true);
+                return Said(new LocalModelAnswer(text, Preferred: true));
             }
             catch (Exception e) when (e is not OperationCanceledException)
             {
@@ -37,7 +40,13 @@ public sealed class FallbackLocalModelEngine(ILocalModelEngine preferred, ILocal
             }
         }
 
-        return new LocalModelAnswer(await fallback.CompleteAsync(request, ct).ConfigureAwait(false), Preferred: false);
+        return Said(new LocalModelAnswer(await fallback.CompleteAsync(request, ct).ConfigureAwait(false), Preferred: false));
+    }
+
+    LocalModelAnswer Said(LocalModelAnswer answer)
+    {
+        Answered?.Invoke(answer);
+        return answer;
     }
 
     public IDisposable Hold() => Current.Hold();

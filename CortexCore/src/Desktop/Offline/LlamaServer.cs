@@ -20,6 +20,21 @@ public sealed class LlamaServer : IAsyncDisposable, ILocalModelEngine
 
     static readonly TimeSpan HealthEvery = TimeSpan.FromMilliseconds(250);
 
+    /// <summary>
+    /// The files of <paramref name="models"/>' active model, read each time the result is called: its build's
+    /// server program, the model file, <see cref="LocalModelStore.DefaultContextTokens"/> of context, and the
+    /// Vulkan flag when the build is the Vulkan one. The result returns null while no model is active.
+    /// </summary>
+    public static Func<LlamaFiles?> FilesFrom(LocalModelStore models) => () =>
+        models.Active() is { } active
+            ? new LlamaFiles(
+                models.ServerPath(active.Runtime),
+                models.ModelPath(active.Model),
+                active.Model.ModelId,
+                LocalModelStore.DefaultContextTokens,
+                UseVulkan: active.Runtime.RuntimeFile.Contains("vulkan", StringComparison.OrdinalIgnoreCase))
+            : null;
+
     readonly Func<LlamaFiles?> files;
     readonly ILlamaLauncher launcher;
     readonly HttpClient http;
@@ -38,7 +53,7 @@ public sealed class LlamaServer : IAsyncDisposable, ILocalModelEngine
     /// <summary>Serves what <paramref name="files"/> names when a request comes, started through
     /// <paramref name="launcher"/> and asked through <paramref name="http"/> (its own client when null).</summary>
     public LlamaServer(Func<LlamaFiles?> files, ILlamaLauncher launcher, HttpClient? http = null, TimeProvider? time = null,
-        Action<string>? log = null, TimeSpan? keepWarm = null)
+        TimeSpan? keepWarm = null, Action<string>? log = null)
     {
         this.files = files;
         this.launcher = launcher;
@@ -54,6 +69,12 @@ public sealed class LlamaServer : IAsyncDisposable, ILocalModelEngine
     public string? ModelId
     {
         get { lock (gate) return loadedId; }
+    }
+
+    /// <summary>The loaded server's address; null while no model is loaded.</summary>
+    public Uri? Address
+    {
+        get { lock (gate) return process is { HasExited: false } ? address : null; }
     }
 
     /// <summary>Whether there is a model to serve.</summary>

@@ -8,7 +8,7 @@ namespace Cortex.Core.Desktop.Offline;
 /// Listens on this computer: the microphone is opened at the first ask, its sound is cut into
 /// utterances at pauses, and each utterance is made out by the on-device recognizer.
 /// </summary>
-public sealed class LocalFirstRecognizer : IOfflineHearing
+public sealed class LocalFirstRecognizer : IOfflineHearing, Cortex.Core.Audio.IMicOwnership
 {
     /// <summary>16 kHz 16-bit mono.</summary>
     const int BytesPerSecond = 32_000;
@@ -102,6 +102,33 @@ public sealed class LocalFirstRecognizer : IOfflineHearing
             quietBytes = 0;
             speaking = false;
         }
+    }
+
+    /// <summary>Whether listening is over (disposed, or the microphone refused).</summary>
+    public bool Ended => utterances.Reader.Completion.IsCompleted;
+
+    /// <summary>Closes the microphone, if it is open; what was being heard is dropped.</summary>
+    public async Task ReleaseMicAsync()
+    {
+        IAudioDevice? opened;
+        lock (gate)
+        {
+            opened = device;
+            current.SetLength(0);
+            quietBytes = 0;
+            speaking = false;
+        }
+        if (opened is not null)
+            await opened.StopCaptureAsync().ConfigureAwait(false);
+    }
+
+    /// <summary>Opens the microphone again, on the device picked now, if it had been opened.</summary>
+    public async Task ReclaimMicAsync()
+    {
+        IAudioDevice? opened;
+        lock (gate) opened = device;
+        if (opened is not null && !Ended)
+            await opened.StartCaptureAsync(CancellationToken.None).ConfigureAwait(false);
     }
 
     public async ValueTask DisposeAsync()

@@ -25,7 +25,7 @@ public sealed class OfflineAppCatalog
     public IReadOnlyList<string> Apps => _apps;
 
     /// <summary>Reads the apps again; a failed read keeps the previous list.</summary>
-    public async Task RefreshAsync(CancellationToken ct)
+    public async Task RefreshAsync(CancellationToken ct = default)
     {
         try
         {

@@ -1,3 +1,4 @@
+using Cortex.Core.Desktop.Capture;
 using Cortex.Core.Desktop.Offline.Coding;
 using Cortex.Core.Desktop.Offline.Slides;
 using Cortex.Core.Desktop.Rung0;
@@ -20,6 +21,8 @@ public sealed class OfflineCommandSession : IAsyncDisposable
     static readonly string[] WhatsInFront = ["what window is this", "what's in front", "what is in front", "which app is this"];
     static readonly string[] NoteStarts = ["take a note", "note that", "make a note"];
     static readonly string[] DeckWords = ["slide", "slides", "deck"];
+    static readonly string[] StartDictating = ["start dictating", "take dictation", "start dictation"];
+    static readonly string[] StopDictating = ["stop dictating", "stop dictation", "end dictation"];
 
     readonly OfflineCommands commands;
     readonly IOfflineHearing hearing;
@@ -35,6 +38,9 @@ public sealed class OfflineCommandSession : IAsyncDisposable
     readonly IOfflineActions? cortexActions;
     readonly IOfflineCoder? continuations;
     readonly IOfflineDeck? localDecks;
+    readonly OfflineWakePhrase? commandAfterWake;
+    readonly IDictationField? dictation;
+    bool awake;
     readonly CancellationTokenSource stop = new();
     readonly object gate = new();
     TaskCompletionSource<bool>? question;
@@ -57,7 +63,9 @@ public sealed class OfflineCommandSession : IAsyncDisposable
         Func<bool>? localMeetingRecording = null,
         IOfflineActions? cortexActions = null,
         IOfflineCoder? continuations = null,
-        IOfflineDeck? localDecks = null)
+        IOfflineDeck? localDecks = null,
+        OfflineWakePhrase? commandAfterWake = null,
+        IDictationField? dictation = null)
     {
         this.commands = commands;
         this.hearing = hearing;
@@ -74,6 +82,8 @@ public sealed class OfflineCommandSession : IAsyncDisposable
         this.cortexActions = cortexActions;
         this.continuations = continuations;
         this.localDecks = localDecks;
+        this.commandAfterWake = commandAfterWake;
+        this.dictation = dictation;
     }
 
     /// <summary>Whether a name is one the app answers to (an app it can open); null when any is.</summary>
@@ -175,8 +185,47 @@ public sealed class OfflineCommandSession : IAsyncDisposable
     {
         // When a fresh wake is required, words not following one are not answered.
         if (ExpectsAddress is { } addressed && !addressed()) return;
+        // Under a wake phrase, only what follows it is a command; the phrase alone makes the
+        // next utterance the command. Dictation goes on without it.
+        if (commandAfterWake is not null && !State.Dictating)
+        {
+            if (awake)
+                awake = false;
+            else if (commandAfterWake.CommandAfter(heard) is not { } spoken)
+                return;
+            else if (spoken.Length == 0)
+            {
+                awake = true;
+                Publish(State with { Heard = heard, Missed = false });
+                return;
+            }
+            else
+                heard = spoken;
+        }
         Publish(State with { Heard = heard, Missed = false });
         var words = OfflineCommands.Words(heard);
+
+        if (dictation is not null && State.Dictating)
+        {
+            if (Says(words, StopDictating))
+            {
+                Publish(State with { Dictating = false });
+                await SayAsync("Stopped dictating.", ct).ConfigureAwait(false);
+                return;
+            }
+            if (!await dictation.WriteAsync(heard, ct).ConfigureAwait(false))
+            {
+                Publish(State with { Dictating = false });
+                await SayAsync("I couldn't type there.", ct).ConfigureAwait(false);
+            }
+            return;
+        }
+        if (dictation is not null && Says(words, StartDictating))
+        {
+            Publish(State with { Dictating = true });
+            await SayAsync("Dictating.", ct).ConfigureAwait(false);
+            return;
+        }
 
         if (localMeetingRecording() && Says(words, StopMeeting))
         {
@@ -340,9 +389,21 @@ public sealed class OfflineCommandSession : IAsyncDisposable
         StopCoding();
         Answer(false);
         State = OfflineSessionState.Idle with { Reason = reason };
+        HasEnded = true;
         log?.Invoke("[offline] session ended reason=" + reason);
         Ended?.Invoke(reason);
     }
+
+    /// <summary>The session has ended for good.</summary>
+    public bool HasEnded { get; private set; }
+
+    /// <summary>Closes the microphone the session listens on, when the session holds one itself.</summary>
+    public Task ReleaseMicAsync() =>
+        hearing is Cortex.Core.Audio.IMicOwnership held ? held.ReleaseMicAsync() : Task.CompletedTask;
+
+    /// <summary>Opens the microphone again after <see cref="ReleaseMicAsync"/>.</summary>
+    public Task ReclaimMicAsync() =>
+        hearing is Cortex.Core.Audio.IMicOwnership held ? held.ReclaimMicAsync() : Task.CompletedTask;
 
     /// <summary>Stops listening; the session ends once the hearing lets go.</summary>
     public void Stop() => stop.Cancel();

@@ -40,6 +40,9 @@ public sealed class ProcessLlamaLauncher(Action<string> log, string pidFile) : I
                 start.ArgumentList.Add(argument);
         }
 
+        foreach (var argument in files.Extra)
+            start.ArgumentList.Add(argument);
+
         var process = Process.Start(start) ?? throw new InvalidOperationException("llama-server did not start");
         // Its output is drained so the server never blocks on a full pipe; only errors reach the log.
         process.OutputDataReceived += (_, _) => { };

@@ -8,3 +8,9 @@ public sealed record CopyText : FastIntent;
 
 /// <summary>Act on a window (move, close, switch to).</summary>
 public sealed record ControlWindow : FastIntent;
+
+/// <summary>Open an app by the name it has in the Start menu.</summary>
+public sealed record OpenApp(string App) : FastIntent;
+
+/// <summary>A task too big for one step: it is handed to the desktop agent, never taken by the fast path.</summary>
+public sealed record HandOff(string Goal) : FastIntent;

@@ -1,3 +1,5 @@
+using Cortex.Core.Desktop.Capture;
+using Cortex.Core.Desktop.Hands;
 using Cortex.Core.Desktop.Rung0;
 using Cortex.Core.Voice;
 using Cortex.Core.Work;
@@ -8,7 +10,11 @@ namespace Cortex.Core.Desktop.Runner;
 /// Runs the assistant's desktop tasks: it knows the phase of the current run, holds the scope the
 /// latest step is cancelled through, and reports each phase change to the sheet and the run log.
 /// </summary>
-public sealed class TaskRunner(SheetHub sheet, Cortex.Core.Desktop.RunLog.RunLog log, IFastPathSystem? fastPathSystem)
+public sealed class TaskRunner(
+    SheetHub sheet,
+    Cortex.Core.Desktop.RunLog.RunLog log,
+    IFastPathSystem? fastPathSystem,
+    IAtomicHands? atomicHands = null)
 {
     private readonly object _gate = new();
     private RunPhase _phase = RunPhase.IdlePhase;
@@ -16,6 +22,12 @@ public sealed class TaskRunner(SheetHub sheet, Cortex.Core.Desktop.RunLog.RunLog
 
     /// <summary>The system the fast paths act on; null where there is none.</summary>
     public IFastPathSystem? FastPathSystem { get; } = fastPathSystem;
+
+    /// <summary>The smallest desktop acts (the windows on screen); null where there are none.</summary>
+    public IAtomicHands? AtomicHands { get; } = atomicHands;
+
+    /// <summary>Whether a step has the desktop's keys and pointer right now, for whoever else would press them.</summary>
+    public RunnerControl Control => new(() => IsBusy && !IsAwaitingPerson);
 
     /// <summary>Whether a task is running.</summary>
     public bool IsBusy
@@ -69,6 +81,97 @@ public sealed class TaskRunner(SheetHub sheet, Cortex.Core.Desktop.RunLog.RunLog
         }));
         return Task.CompletedTask;
     }
+
+    /// <summary>
+    /// Routes one desktop step through the fast path, saying what it does: the line before the step
+    /// goes to <paramref name="acknowledge"/> (a false answer leaves the step untaken) and every
+    /// line to <paramref name="sink"/>. A dictation still going is ended first, so the step's keys
+    /// do not land in it. A step that asks first (closing a window) is only shown until the person
+    /// has confirmed it: then the spoken line is the question and Flashed is true. A step that
+    /// could not be taken has no spoken line.
+    /// </summary>
+    public async Task<(string? Spoken, bool Flashed)> VerboseRouteAsync(
+        FastIntent intent,
+        Action<string>? sink,
+        Func<string, bool> acknowledge,
+        CancellationToken ct,
+        IDictationCapture? capture,
+        string? text,
+        bool claimedConfirmed)
+    {
+        var goal = text ?? intent.GetType().Name;
+        if (FastPathSystem is not { } paths)
+        {
+            log.Append($"route {goal}: no fast path");
+            return (null, false);
+        }
+
+        if (intent is ControlWindow && !claimedConfirmed)
+        {
+            var front = await paths.FrontAsync(ct).ConfigureAwait(false);
+            var question = front is null ? "Should I close this window?" : $"Should I close {front.Title}?";
+            sink?.Invoke(question);
+            return (question, true);
+        }
+
+        var before = Acknowledgement(intent);
+        if (!acknowledge(before))
+        {
+            log.Append($"route {goal}: not acknowledged");
+            return (null, false);
+        }
+        sink?.Invoke(before);
+
+        if (capture is { IsActiveOrStarting: true })
+            capture.EndForCall();
+
+        Move(new RunPhase.Running());
+        FastPathResult result;
+        try
+        {
+            result = await FastPath.Run(
+                intent, paths, () => ct.IsCancellationRequested,
+                _ => Task.FromResult(true),
+                token => Task.Delay(FastPath.PollInterval, token),
+                ct, guard: null, hands: AtomicHands, undoLog: null, glance: new PollGlance()).ConfigureAwait(false);
+        }
+        catch (OperationCanceledException) when (ct.IsCancellationRequested)
+        {
+            result = new FastPathResult.Miss("stopped");
+        }
+
+        if (result is FastPathResult.Done done)
+        {
+            Move(new RunPhase.Finished(done.Spoken, true));
+            sink?.Invoke(done.Spoken);
+            return (done.Spoken, false);
+        }
+
+        var reason = result is FastPathResult.Miss miss ? miss.Reason : "unknown";
+        Move(new RunPhase.Finished($"Not done: {reason}", false));
+        return (null, false);
+    }
+
+    /// <summary>
+    /// A background job's outcome reached the running task: a task still going finishes with it.
+    /// False when no task was going.
+    /// </summary>
+    public bool FinishFromJob(string summary, bool succeeded)
+    {
+        bool live;
+        lock (_gate) live = _phase.IsBusy || _phase.IsAwaitingPerson;
+        if (!live) return false;
+        Move(new RunPhase.Finished(summary, succeeded));
+        return true;
+    }
+
+    private static string Acknowledgement(FastIntent intent) => intent switch
+    {
+        CopyText => "Copying that.",
+        ControlWindow => "Closing the window.",
+        OpenApp open => $"Opening {open.App}.",
+        _ => "On it.",
+    };
 
     private void Move(RunPhase phase)
     {

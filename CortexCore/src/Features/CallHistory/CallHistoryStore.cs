@@ -15,6 +15,7 @@ public sealed class CallHistoryStore
     private readonly object gate = new();
     private List<CallRecord> records = [];
     private string? cursor;
+    private readonly TaskCompletionSource loaded = new(TaskCreationOptions.RunContinuationsAsynchronously);
 
     /// <param name="http">Addressed at the assistant's API (its BaseAddress) and signed in.</param>
     public CallHistoryStore(HttpClient http) => this.http = http;
@@ -26,6 +27,12 @@ public sealed class CallHistoryStore
     {
         get { lock (gate) return records.ToList(); }
     }
+
+    /// <summary>The calls as last shown: what the server sent, or what was shown locally in its place.</summary>
+    public IReadOnlyList<CallRecord> Published => Records;
+
+    /// <summary>Completes once the calls were first fetched from the server or shown locally.</summary>
+    public Task Loaded => loaded.Task;
 
     public bool HasMoreHistory { get; private set; }
 
@@ -41,6 +48,7 @@ public sealed class CallHistoryStore
             cursor = page.NextCursor;
             HasMoreHistory = cursor is not null;
         }
+        loaded.TrySetResult();
         Changed?.Invoke();
     }
 
@@ -78,6 +86,7 @@ public sealed class CallHistoryStore
             cursor = null;
             HasMoreHistory = false;
         }
+        loaded.TrySetResult();
         Changed?.Invoke();
     }
 

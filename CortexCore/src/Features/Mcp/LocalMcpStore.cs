@@ -41,6 +41,21 @@ public sealed class LocalMcpStore : IDisposable
         get { lock (_gate) return _servers; }
     }
 
+    /// <summary>
+    /// The coding agents the local servers run ("claude_code", "codex"), each once, in
+    /// <see cref="LocalMcpProjectAgents.All"/> order: what the agent is told it can hand coding to.
+    /// </summary>
+    public IReadOnlyList<string> CodingAgentMarkers
+    {
+        get
+        {
+            var servers = Servers;
+            return [.. LocalMcpProjectAgents.All
+                .Where(agent => servers.Any(server => LocalMcpProjectAgents.Runs(agent, server.Config)))
+                .Select(agent => agent == LocalMcpProjectAgent.ClaudeCode ? "claude_code" : "codex")];
+        }
+    }
+
     /// <summary>Holds a job a server asked for, replacing one with the same id.</summary>
     public void Ask(LocalMcpJob job)
     {

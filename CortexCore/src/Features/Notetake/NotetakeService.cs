@@ -1,4 +1,5 @@
 using System.Net.Http.Json;
+using Cortex.Core.Net;
 
 namespace Cortex.Core.Features.Notetake;
 
@@ -8,33 +9,49 @@ namespace Cortex.Core.Features.Notetake;
 /// </summary>
 public sealed class NotetakeService : INotetakeService
 {
-    private readonly HttpClient http;
+    private readonly ApiClient api;
 
-    /// <param name="http">Addressed at the assistant's API (its BaseAddress) and signed in.</param>
-    public NotetakeService(HttpClient http) => this.http = http;
+    /// <param name="api">The assistant's API, signed in.</param>
+    public NotetakeService(ApiClient api) => this.api = api;
 
     public async Task<IReadOnlyList<NotetakeSessionSummary>> FetchSessionsAsync(string query = "", CancellationToken ct = default)
     {
         var path = query.Length == 0 ? "v1/notetake/sessions" : "v1/notetake/sessions?q=" + Uri.EscapeDataString(query);
-        return await http.GetFromJsonAsync<List<NotetakeSessionSummary>>(path, FeatureJson.Options, ct).ConfigureAwait(false) ?? [];
+        return await GetAsync<List<NotetakeSessionSummary>>(path, ct).ConfigureAwait(false) ?? [];
     }
 
     public async Task<NotetakeSessionDetail> FetchSessionAsync(string id, CancellationToken ct = default) =>
-        await http.GetFromJsonAsync<NotetakeSessionDetail>(Session(id), FeatureJson.Options, ct).ConfigureAwait(false)
+        await GetAsync<NotetakeSessionDetail>(Session(id), ct).ConfigureAwait(false)
         ?? throw new InvalidDataException("The server sent no session.");
 
-    public async Task DeleteSessionAsync(string id, CancellationToken ct = default) =>
-        (await http.DeleteAsync(Session(id), ct).ConfigureAwait(false)).EnsureSuccessStatusCode();
+    public Task DeleteSessionAsync(string id, CancellationToken ct = default) =>
+        SendAsync(HttpMethod.Delete, Session(id), null, ct);
 
-    public async Task RenameSessionAsync(string id, string title, CancellationToken ct = default) =>
-        (await http.PatchAsJsonAsync(Session(id), new { title }, FeatureJson.Options, ct).ConfigureAwait(false)).EnsureSuccessStatusCode();
+    public Task RenameSessionAsync(string id, string title, CancellationToken ct = default) =>
+        SendAsync(HttpMethod.Patch, Session(id), new { title }, ct);
 
-    public async Task RenameSpeakerAsync(string id, int speakerIndex, string name, CancellationToken ct = default) =>
-        (await http.PutAsJsonAsync($"{Session(id)}/speakers/{speakerIndex}", new { name }, FeatureJson.Options, ct).ConfigureAwait(false)).EnsureSuccessStatusCode();
+    public Task RenameSpeakerAsync(string id, int speakerIndex, string name, CancellationToken ct = default) =>
+        SendAsync(HttpMethod.Put, $"{Session(id)}/speakers/{speakerIndex}", new { name }, ct);
 
-    public async Task SetActionItemAsync(string id, string itemId, bool done, CancellationToken ct = default) =>
-        (await http.PatchAsJsonAsync($"{Session(id)}/action-items/{Uri.EscapeDataString(itemId)}",
-            new { status = done ? "done" : "open" }, FeatureJson.Options, ct).ConfigureAwait(false)).EnsureSuccessStatusCode();
+    public Task SetActionItemAsync(string id, string itemId, bool done, CancellationToken ct = default) =>
+        SendAsync(HttpMethod.Patch, $"{Session(id)}/action-items/{Uri.EscapeDataString(itemId)}",
+            new { status = done ? "done" : "open" }, ct);
+
+    /// <summary>Reads the JSON answer to a GET; a failed status throws <see cref="HttpRequestException"/>.</summary>
+    private async Task<T?> GetAsync<T>(string path, CancellationToken ct)
+    {
+        using var response = await api.SendAsync(HttpMethod.Get, path, null, ct).ConfigureAwait(false);
+        response.EnsureSuccessStatusCode();
+        return await response.Content.ReadFromJsonAsync<T>(FeatureJson.Options, ct).ConfigureAwait(false);
+    }
+
+    /// <summary>Sends a body (or none) as JSON; a failed status throws <see cref="HttpRequestException"/>.</summary>
+    private async Task SendAsync(HttpMethod method, string path, object? body, CancellationToken ct)
+    {
+        using var content = body is null ? null : JsonContent.Create(body, options: FeatureJson.Options);
+        using var response = await api.SendAsync(method, path, content, ct).ConfigureAwait(false);
+        response.EnsureSuccessStatusCode();
+    }
 
     private static string Session(string id) => "v1/notetake/sessions/" + Uri.EscapeDataString(id);
 }

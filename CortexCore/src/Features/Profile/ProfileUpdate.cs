@@ -22,6 +22,12 @@ public sealed class ProfileUpdate
     /// <summary>How fast the assistant speaks (1 is its normal pace).</summary>
     public ProfileUpdate SpeechSpeed(double speed) => With("speech_speed", speed);
 
+    /// <summary>The persona the assistant takes on for this user.</summary>
+    public ProfileUpdate PersonaRoles(string persona) => With("persona_roles", persona);
+
+    /// <summary>How expressively the assistant speaks ("low", "normal", "high").</summary>
+    public ProfileUpdate Expressivity(string level) => With("expressivity", level);
+
     private ProfileUpdate With(string field, object? value) =>
         new(new Dictionary<string, object?>(fields, StringComparer.Ordinal) { [field] = value });
 }

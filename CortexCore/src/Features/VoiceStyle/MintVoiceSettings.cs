@@ -12,6 +12,7 @@ public sealed record MintVoiceSettings(string Voice, double TtsSpeed, string Lan
     public const string VoiceKey = "voice_style.voice";
     public const string SpeedKey = "voice_style.speed";
     public const string LanguageKey = "voice_style.language";
+    public const string ExpressivityKey = "voice_style.expressivity";
 
     /// <summary>The voice spoken in when the settings name none.</summary>
     public const string DefaultVoice = "default";

@@ -15,6 +15,12 @@ public sealed class LocalMeetingStore
 
     public LocalMeetingStore(string folder) => this.folder = folder;
 
+    /// <summary>A new meeting's id: 32 hex digits, safe as a file name and in a comma-separated list.</summary>
+    public static string NewMeetingId() => Guid.NewGuid().ToString("N");
+
+    /// <summary>Whether <paramref name="id"/> has the shape of a meeting id this PC gives out.</summary>
+    public static bool IsMeetingId(string? id) => Guid.TryParseExact(id, "N", out _);
+
     public event Action? Changed;
 
     /// <summary>Every kept meeting, newest first. A file that cannot be read is skipped.</summary>

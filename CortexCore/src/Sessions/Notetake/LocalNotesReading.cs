@@ -14,11 +14,4 @@ public sealed record LocalNotesReading(string? Summary)
     public IReadOnlyList<string> Steps { get; init; } = [];
     public IReadOnlyList<string> Decisions { get; init; } = [];
     public IReadOnlyList<string> OpenQuestions { get; init; } = [];
-
-    /// <summary>
-    /// The summary-only notes record written earlier under another name reads as these notes.
-    /// (The program's <c>LocalMeetingNotes</c> is the notes writer; see the report.)
-    /// </summary>
-    public static implicit operator LocalNotesReading?(LocalMeetingNotes? notes) =>
-        notes is null ? null : new LocalNotesReading(notes.Summary);
 }

@@ -25,7 +25,9 @@ public sealed class StartTranslationTool : IClientTool, IDisposable
     public static StartTranslationTool ForCall(CallEngine engine, Action<TranslateRequest, Func<bool>> start) =>
         new(engine, start);
 
-    public string Name => "start_translation";
+    public const string ToolName = "start_translation";
+
+    public string Name => ToolName;
 
     public Task<string> ExecuteAsync(string argumentsJson, CancellationToken ct)
     {

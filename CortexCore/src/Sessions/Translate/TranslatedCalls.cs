@@ -1,4 +1,5 @@
 using Cortex.Core.Features.CallHistory;
+using Cortex.Core.Features.CallHistory.Recovery;
 using Cortex.Core.Voice;
 
 namespace Cortex.Core.Sessions.Translate;
@@ -12,6 +13,10 @@ public sealed class TranslatedCalls
     private readonly object _gate = new();
     private readonly Dictionary<CallEngine, TranslatedCall> _handed = new(ReferenceEqualityComparer.Instance);
     private readonly Dictionary<Guid, (TranslatedCall Call, string? Owner)> _held = [];
+    private readonly HeldCallStore? _store;
+
+    /// <summary>With a store, rows closed when the app goes outlive it and are offered again at the next start.</summary>
+    public TranslatedCalls(HeldCallStore? store = null) => _store = store;
 
     /// <summary>Opens a fresh row for a translation outside a call; it is held until its saving is confirmed.</summary>
     public TranslatedCall Open(TranslateLanguagePair languages, Action<CallRecord>? save, string? owner)
@@ -35,6 +40,8 @@ public sealed class TranslatedCalls
                 .Select(held => held.Call.Record!)
                 .ToList();
         }
+        if (_store is not null)
+            closed.AddRange(_store.Load(owner).Where(kept => closed.All(record => record.Id != kept.Id)));
 
         foreach (var record in closed)
         {
@@ -43,10 +50,33 @@ public sealed class TranslatedCalls
         }
     }
 
+    /// <summary>
+    /// The app is going: every held row still running is ended, so it closes into its record and
+    /// goes to its save now. Rows already closed are left for their saving to be confirmed.
+    /// </summary>
+    public void Flush()
+    {
+        List<TranslatedCall> running;
+        lock (_gate)
+        {
+            running = _held.Values.Select(held => held.Call).Where(call => call.Record is null).ToList();
+        }
+        foreach (var call in running) call.End();
+
+        if (_store is null) return;
+        List<(CallRecord Record, string? Owner)> closed;
+        lock (_gate)
+        {
+            closed = _held.Values.Where(held => held.Call.Record is not null).Select(held => (held.Call.Record!, held.Owner)).ToList();
+        }
+        foreach (var (record, owner) in closed) _store.Keep(record, owner);
+    }
+
     /// <summary>The row's record is saved: it is no longer held.</summary>
     public void Forget(Guid id)
     {
         lock (_gate) _held.Remove(id);
+        _store?.Drop(id);
     }
 
     /// <summary>

@@ -10,6 +10,10 @@ public sealed record LocalSpeechSettings(Uri Url)
     /// <summary>Used when neither the variable nor a saved address gives one.</summary>
     public static readonly Uri DefaultUrl = new("http://127.0.0.1:8000");
 
+    /// <summary>Whether the address is one a speech server can listen on (http, https, ws or wss); any other
+    /// saved or set address leaves local speech off.</summary>
+    public bool Enabled => Url.IsAbsoluteUri && Url.Scheme is "http" or "https" or "ws" or "wss";
+
     /// <summary>The words the speech server is told to listen out for.</summary>
     public SpeechKeyterms Keyterms { get; init; } = SpeechKeyterms.None;
 

@@ -48,6 +48,14 @@ public sealed class PhotoBoothDownloads : IPhotoBoothDownloads
         state = Disk();
     }
 
+    /// <summary>The files the booth needs under the local models' <paramref name="root"/>: its model and the judge's Q8.</summary>
+    public static IReadOnlyList<PhotoBoothFile> Needed(string root) =>
+        [.. PhotoBoothModel.Files(root), .. PhotoBoothJudgeServer.Files(root, PhotoBoothJudgeModel.Q8)];
+
+    /// <summary>The files fetched only when asked for: the judge's Q4, for short memory.</summary>
+    public static IReadOnlyList<PhotoBoothFile> Later(string root) =>
+        PhotoBoothJudgeServer.Files(root, PhotoBoothJudgeModel.Q4);
+
     /// <summary>The runtime installed after the files; none when null.</summary>
     public PhotoBoothRuntimeStep? Runtime { get; init; }
 

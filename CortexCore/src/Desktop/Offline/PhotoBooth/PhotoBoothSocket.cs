@@ -17,8 +17,13 @@ public sealed class PhotoBoothSocket : IAsyncDisposable
     private IVoiceSocket? socket;
     /// <summary>The id of the last final utterance, so a second final under it is a revision.</summary>
     private string? lastHeard;
+    /// <summary>Whether the current line has had a frame from the far side.</summary>
+    private bool answered;
 
     public PhotoBoothSocket(PhotoBoothParts parts) => this.parts = parts;
+
+    /// <summary>What the line was built from.</summary>
+    public PhotoBoothParts Parts => parts;
 
     /// <summary>
     /// Whether the words heard are asked for in the log (CORTEX_BOOTH_LOG_WORDS set to "1" or
@@ -32,6 +37,12 @@ public sealed class PhotoBoothSocket : IAsyncDisposable
 
     /// <summary>The booth's reply so far, whole each time.</summary>
     public event Action<string>? Said;
+
+    /// <summary>The far side sent its first frame since the line opened: it answers.</summary>
+    public event Action? Answered;
+
+    /// <summary>Speech is being heard, before its utterance is finished.</summary>
+    public event Action? Overheard;
 
     /// <summary>The booth's voice started or stopped.</summary>
     public event Action<bool>? Speaking;
@@ -70,6 +81,7 @@ public sealed class PhotoBoothSocket : IAsyncDisposable
         {
             socket = next;
             lastHeard = null;
+            answered = false;
         }
 
         await next.SendTextAsync(ClientFrames.Start(null, null, null), ct).ConfigureAwait(false);
@@ -83,6 +95,25 @@ public sealed class PhotoBoothSocket : IAsyncDisposable
     /// <summary>Sends a typed line, as the person's.</summary>
     public Task SendTextAsync(string text) =>
         Current() is { } open ? open.SendTextAsync(ClientFrames.TextInput(text)) : Task.CompletedTask;
+
+    /// <summary>
+    /// Sends a cue of the event's script (greet, nudge, face_lost, new_visitor, look, farewell, or
+    /// warm to wake its voice), with the line to say when the cue carries one; the far side
+    /// answers in the booth's voice.
+    /// </summary>
+    public Task SendCueAsync(string cue, string? text = null) =>
+        Current() is { } open ? open.SendTextAsync(Frame("booth_cue", new() { ["cue"] = cue, ["text"] = text })) : Task.CompletedTask;
+
+    /// <summary>Tells the booth who the camera sees: whether someone is in the frame, how many faces, the widest one's share.</summary>
+    public Task SendPresenceAsync(bool inFrame, PhotoBoothFaces? faces) =>
+        Current() is { } open
+            ? open.SendTextAsync(Frame("booth_presence", new()
+            {
+                ["in_frame"] = inFrame,
+                ["faces"] = faces?.Count,
+                ["widest_share"] = faces?.WidestShare,
+            }))
+            : Task.CompletedTask;
 
     /// <summary>Stops the booth mid-reply.</summary>
     public Task InterruptAsync() =>
@@ -131,6 +162,14 @@ public sealed class PhotoBoothSocket : IAsyncDisposable
     private void OnText(IVoiceSocket line, string text)
     {
         if (!IsCurrent(line)) return;
+        bool first;
+        lock (gate)
+        {
+            first = !answered;
+            answered = true;
+        }
+
+        if (first) Answered?.Invoke();
         switch (ServerFrame.Decode(text))
         {
             case UserTranscriptFrame { Final: true } heard:
@@ -145,6 +184,9 @@ public sealed class PhotoBoothSocket : IAsyncDisposable
                     ? $"[photo-booth] heard revises={(revises ? 1 : 0)} text={heard.Text}"
                     : $"[photo-booth] heard revises={(revises ? 1 : 0)} chars={heard.Text.Length}");
                 Heard?.Invoke(new PhotoBoothHeard(heard.Text, revises));
+                break;
+            case UserTranscriptFrame { Final: false }:
+                Overheard?.Invoke();
                 break;
             case AgentTextFrame reply:
                 Said?.Invoke(reply.Text);
@@ -180,4 +222,12 @@ public sealed class PhotoBoothSocket : IAsyncDisposable
     }
 
     private void Log(string line) => parts.Log?.Invoke(line);
+
+    /// <summary>A frame of the booth's own: its type and its fields, leaving out those with no value.</summary>
+    private static string Frame(string type, Dictionary<string, object?> fields)
+    {
+        fields["type"] = type;
+        return System.Text.Json.JsonSerializer.Serialize(fields.Where(field => field.Value is not null)
+            .ToDictionary(field => field.Key, field => field.Value));
+    }
 }

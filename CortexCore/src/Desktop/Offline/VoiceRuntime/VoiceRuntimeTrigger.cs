@@ -21,4 +21,6 @@ public enum VoiceRuntimeTrigger
     SpeechServerReady,
     Servers,
     EntryVisit,
+    /// <summary>Brought back as at the app's launch, e.g. once the photo booth gave it back.</summary>
+    AppLaunch,
 }

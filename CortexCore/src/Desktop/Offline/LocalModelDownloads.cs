@@ -1,0 +1,70 @@
+namespace Cortex.Core.Desktop.Offline;
+
+/// <summary>
+/// The offline model's files in <see cref="LocalModelStore"/>'s models folder (<c>&lt;id&gt;.gguf</c>), fetched
+/// over HTTP from <paramref name="sources"/>. A download goes to a <c>.part</c> file first, picks up where an
+/// earlier one stopped, and is moved into place once whole.
+/// </summary>
+public sealed class LocalModelDownloads(LocalModelStore store, IReadOnlyDictionary<string, Uri> sources, HttpClient http)
+    : ILocalModelFiles
+{
+    /// <summary>What every GGUF file starts with.</summary>
+    static readonly byte[] Magic = "GGUF"u8.ToArray();
+
+    public bool IsPresent(LocalModel model) => File.Exists(PathOf(model));
+
+    public async Task DownloadAsync(LocalModel model, IProgress<long> done, CancellationToken ct)
+    {
+        if (!sources.TryGetValue(model.Id, out var source))
+            throw new InvalidOperationException($"no source for the model {model.Id}");
+        var path = PathOf(model);
+        Directory.CreateDirectory(Path.GetDirectoryName(path)!);
+        var part = path + ".part";
+        long have = File.Exists(part) ? new FileInfo(part).Length : 0;
+
+        using var request = new HttpRequestMessage(HttpMethod.Get, source);
+        if (have > 0)
+            request.Headers.Range = new System.Net.Http.Headers.RangeHeaderValue(have, null);
+        using var response = await http.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, ct).ConfigureAwait(false);
+        response.EnsureSuccessStatusCode();
+        // A server that ignores the range sends the whole file again.
+        if (response.StatusCode != System.Net.HttpStatusCode.PartialContent)
+            have = 0;
+
+        await using (var body = await response.Content.ReadAsStreamAsync(ct).ConfigureAwait(false))
+        await using (var file = new FileStream(part, have > 0 ? FileMode.Append : FileMode.Create, FileAccess.Write, FileShare.None, 1 << 16, true))
+        {
+            var buffer = new byte[1 << 16];
+            done.Report(have);
+            int read;
+            while ((read = await body.ReadAsync(buffer, ct).ConfigureAwait(false)) > 0)
+            {
+                await file.WriteAsync(buffer.AsMemory(0, read), ct).ConfigureAwait(false);
+                have += read;
+                done.Report(have);
+            }
+        }
+        File.Move(part, path, overwrite: true);
+    }
+
+    /// <summary>A damaged file is one that does not open as GGUF.</summary>
+    public async Task<bool> VerifyAsync(LocalModel model, CancellationToken ct)
+    {
+        var path = PathOf(model);
+        if (!File.Exists(path))
+            return false;
+        await using var file = new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.Read, 4096, true);
+        var head = new byte[Magic.Length];
+        return await file.ReadAtLeastAsync(head, head.Length, throwOnEndOfStream: false, ct).ConfigureAwait(false) == head.Length
+            && head.AsSpan().SequenceEqual(Magic);
+    }
+
+    public void Remove(LocalModel model)
+    {
+        if (File.Exists(PathOf(model)))
+            store.DeleteModel(model.Id);
+        File.Delete(PathOf(model) + ".part");
+    }
+
+    string PathOf(LocalModel model) => store.ModelPath(new LocalModelFile(model.Id, model.Id + ".gguf"));
+}
