@@ -3,7 +3,8 @@ namespace Cortex.Core.WakeWord;
 /// <summary>
 /// Listens for the assistant's name while it is armed and nothing else holds the microphone: not
 /// while the call form is up, push-to-talk is held, or a note is recording. The detector runs only
-/// while the listener listens; Fired carries the phrase heard, on the detector's thread.
+/// while the listener listens; Fired carries the phrase heard, on the detector's thread. The detector
+/// stays its owner's to dispose.
 /// </summary>
 public sealed class WakeWordListener : IDisposable
 {
@@ -53,7 +54,6 @@ public sealed class WakeWordListener : IDisposable
     {
         detector.Detected -= OnDetected;
         Deactivate();
-        detector.Dispose();
     }
 
     private void Change(Action set)

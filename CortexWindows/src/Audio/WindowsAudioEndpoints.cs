@@ -7,17 +7,17 @@ namespace Cortex.Windows.Audio;
 /// <summary>
 /// Windows' sound devices through the MMDevice API: the active endpoints of each flow and the
 /// default one, with <see cref="Changed"/> raised (on Windows' notification thread) whenever a
-/// device comes, goes or becomes the default.
+/// device comes, goes or becomes the default. Off Windows there is no MMDevice API, and no endpoints.
 /// </summary>
 public sealed class WindowsAudioEndpoints : IAudioEndpointCatalog, IDisposable
 {
-    private readonly MMDeviceEnumerator devices = new();
+    private readonly MMDeviceEnumerator? devices = OperatingSystem.IsWindows() ? new() : null;
     private readonly Notifications notifications;
 
     public WindowsAudioEndpoints()
     {
         notifications = new Notifications(this);
-        devices.RegisterEndpointNotificationCallback(notifications);
+        devices?.RegisterEndpointNotificationCallback(notifications);
     }
 
     /// <summary>The endpoints or a default changed; the flow, when Windows said which.</summary>
@@ -27,6 +27,8 @@ public sealed class WindowsAudioEndpoints : IAudioEndpointCatalog, IDisposable
     {
         var dataFlow = WasapiRoles.DataFlowOf(flow);
         var listed = new List<AudioEndpoint>();
+        if (devices is null)
+            return From(listed, null);
         foreach (var device in devices.EnumerateAudioEndPoints(dataFlow, DeviceState.Active))
         {
             using (device)
@@ -47,8 +49,8 @@ public sealed class WindowsAudioEndpoints : IAudioEndpointCatalog, IDisposable
 
     public void Dispose()
     {
-        devices.UnregisterEndpointNotificationCallback(notifications);
-        devices.Dispose();
+        devices?.UnregisterEndpointNotificationCallback(notifications);
+        devices?.Dispose();
     }
 
     private sealed class Notifications(WindowsAudioEndpoints owner) : IMMNotificationClient
