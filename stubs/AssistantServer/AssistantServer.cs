@@ -1,7 +1,8 @@
 // Stand-in for an outside host: the assistant's service, which the real app reaches over the
-// network. It is not the product's code. It serves, on 127.0.0.1 only, the three parts the app
+// network. It is not the product's code. It serves, on 127.0.0.1 only, the four parts the app
 // talks to: the sign-in service (Cognito's InitiateAuth, at /cognito/), the API that mints voice
-// sessions (POST /v1/voice/sessions) and the voice agent's WebSocket (/agent).
+// sessions (POST /v1/voice/sessions), the feature flags (GET /v1/flags) and the voice agent's
+// WebSocket (/agent).
 using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
@@ -65,6 +66,12 @@ public sealed class AssistantServer : IAsyncDisposable
 
     /// <summary>Whether a mint fails with a 500.</summary>
     public bool MintFails { get; set; }
+
+    /// <summary>The feature flags a flags read is answered with: each flag's name, true for on, false for turned off.</summary>
+    public ConcurrentDictionary<string, bool> Flags { get; } = new();
+
+    /// <summary>The query of every flags read, in order (an anonymous read names its install's id).</summary>
+    public ConcurrentQueue<string> FlagReads { get; } = new();
 
     /// <summary>Where it says what it served.</summary>
     public Action<string>? Log { get; set; }
@@ -139,6 +146,10 @@ public sealed class AssistantServer : IAsyncDisposable
                     return;
                 case "/v1/voice/sessions" when context.Request.HttpMethod == "POST":
                     await MintAsync(context);
+                    return;
+                case "/v1/flags" when context.Request.HttpMethod == "GET":
+                    FlagReads.Enqueue(context.Request.Url.Query);
+                    await AnswerAsync(context.Response, 200, new Dictionary<string, bool>(Flags));
                     return;
                 case "/agent":
                     await AgentAsync(context);

@@ -258,7 +258,8 @@ public sealed class CaptureController : IDictationCapture
         var said = Words(text);
         if (said.Length == 0) return false;
         return _agentText().Any(agent => Words(agent) is { Length: > 0 } spoken
-            && string.Join(' ', spoken).Contains(string.Join(' ', said), StringComparison.Ordinal));
+            // Whole words only: "no" is not an echo of "know".
+            && (" " + string.Join(' ', spoken) + " ").Contains(" " + string.Join(' ', said) + " ", StringComparison.Ordinal));
     }
 
     private static string[] Words(string? text) =>

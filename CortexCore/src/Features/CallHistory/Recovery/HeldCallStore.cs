@@ -34,7 +34,11 @@ public sealed class HeldCallStore(string folder)
     }
 
     /// <summary>Drops the kept copy of a record, if there is one.</summary>
-    public void Drop(Guid id) => File.Delete(PathOf(id));
+    public void Drop(Guid id)
+    {
+        // Nothing was ever kept: File.Delete throws when the folder itself is missing.
+        if (Directory.Exists(Folder)) File.Delete(PathOf(id));
+    }
 
     private string PathOf(Guid id) => Path.Combine(Folder, id.ToString("N") + ".json");
 }

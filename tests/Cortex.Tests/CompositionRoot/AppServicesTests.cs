@@ -1,0 +1,259 @@
+using System.Net;
+using System.Net.Sockets;
+using Cortex.App.Composition;
+using Cortex.Core.Config;
+using Cortex.Core.Desktop;
+using Cortex.Core.Desktop.Hands;
+using Cortex.Core.Desktop.Offline;
+using Cortex.Core.Desktop.Rung0;
+using Cortex.Core.Desktop.Runner;
+using Cortex.Core.Voice;
+using Cortex.Stubs.Assistant;
+using Cortex.Windows.Storage;
+
+namespace Cortex.Tests.CompositionRoot;
+
+/// <summary>
+/// AppServices built as the program builds it (App.BuildServices): the settings file, the saved server, a quiet
+/// run, pointed at the stand-in assistant server.
+/// </summary>
+public sealed class AppServicesTests : IDisposable
+{
+    readonly string folder = Directory.CreateTempSubdirectory("cortex-app-").FullName;
+
+    public void Dispose() => Directory.Delete(folder, recursive: true);
+
+    /// <summary>The head's task sheet and window numbers: the UI, which is not here.</summary>
+    sealed class NoHead : IRunnerSheet, IWindowNumbers
+    {
+        public void Report(RunProgress progress) { }
+        public void Show(IReadOnlyList<NumberedWindow> windows) { }
+        public void Hide() { }
+    }
+
+    /// <summary>A microphone that plays out one utterance (speech, then 800 ms of quiet) once capture starts.</summary>
+    sealed class Microphone : IAudioDevice
+    {
+        public event Action<ReadOnlyMemory<byte>, double>? Captured;
+        public bool OutputMuted { get; set; }
+        public Task StartCaptureAsync(CancellationToken ct)
+        {
+            Captured?.Invoke(new byte[3_200], 0.5);
+            Captured?.Invoke(new byte[25_600], 0.0);
+            return Task.CompletedTask;
+        }
+        public Task StopCaptureAsync() => Task.CompletedTask;
+        public void Play(ReadOnlyMemory<byte> pcm) { }
+        public void StopPlayback() { }
+        public ValueTask DisposeAsync() => ValueTask.CompletedTask;
+    }
+
+    /// <summary>The bench's on-device recognizer: it hears the scripted line, then nothing.</summary>
+    sealed class Script(string line) : IOfflineRecognizer
+    {
+        int asked;
+        public Task<string?> RecognizeAsync(ReadOnlyMemory<byte> pcm, string language, CancellationToken ct) =>
+            Task.FromResult(Interlocked.Increment(ref asked) == 1 ? line : null);
+    }
+
+    sealed class Mouth : IOfflineSpeaker
+    {
+        public List<string> Said { get; } = [];
+        public Task SpeakAsync(string text, string? voice, CancellationToken ct)
+        {
+            lock (Said) Said.Add(text);
+            return Task.CompletedTask;
+        }
+    }
+
+    /// <summary>The settings file, with the server saved in it as the settings page saves it.</summary>
+    JsonSettingsStore SettingsAt(Uri api, Uri agent, Uri cognito)
+    {
+        var settings = new JsonSettingsStore(Path.Combine(folder, "settings.json"));
+        var values = new SettingsKeyValueStore(settings);
+        values.SetString("server." + AppConfig.ApiBaseUrlKey, api.ToString());
+        values.SetString("server." + AppConfig.VoiceAgentWsUrlKey, agent.ToString());
+        values.SetString("server." + AppConfig.CognitoUrlKey, cognito.ToString());
+        return settings;
+    }
+
+    /// <summary>App.BuildServices, quiet, with no UI behind it.</summary>
+    static Cortex.App.Composition.AppServices Build(JsonSettingsStore settings, IAudioDevice? microphone = null)
+    {
+        var server = new ServerSettingsStore(new SettingsKeyValueStore(settings));
+        var config = AppConfig.LoadWithSaved(server.AsConfigValues(), out _);
+        var head = new NoHead();
+        return new Cortex.App.Composition.AppServices(config, _ => { }, head, (_, _, _) => [], settings, server,
+            quiet: true, network: null, microphone: microphone, head)
+        {
+            IslandHostsCall = () => false,
+        };
+    }
+
+    JsonSettingsStore SettingsFor(AssistantServer server) => SettingsAt(server.Base, server.Agent, server.Cognito);
+
+    [Fact]
+    public async Task A_quiet_launch_reads_this_installs_flags_and_they_decide_what_a_call_is_offered()
+    {
+        await using var server = new AssistantServer();
+        server.Flags["meeting_recorder"] = false;
+        server.Flags["translation_mode"] = true;
+        await using var services = Build(SettingsFor(server));
+
+        await services.StartAsync();
+
+        var read = Assert.Single(server.FlagReads);
+        Assert.Equal("?anonymous_id=" + services.KeyValues.GetString("flags.anonymous_id"), read);
+        Assert.False(services.MeetingRecorderOn);
+        Assert.Contains("start_translation", services.ClientTools);
+        Assert.DoesNotContain("meeting_recorder", services.ClientTools);
+    }
+
+    [Fact]
+    public async Task A_command_heard_offline_under_a_bench_rig_becomes_a_desktop_step()
+    {
+        await using var server = new AssistantServer();
+        await using var services = Build(SettingsFor(server), new Microphone());
+        var steps = new List<FastIntent>();
+        var mouth = new Mouth();
+        services.Bench = new BenchRig(new Script("Hey Cortex, copy that"),
+            (intent, _) =>
+            {
+                steps.Add(intent);
+                return Task.FromResult<FastPathResult>(new FastPathResult.Done("Copied."));
+            },
+            (_, _) => { },
+            _ => mouth);
+        services.SetDesktopControlEnabled(true);
+        var states = new List<OfflineSessionState>();
+        services.OfflineSessionChanged += state => { lock (states) states.Add(state); };
+        var answered = 0;
+        services.OfflineTalkAnswered += () => Interlocked.Increment(ref answered);
+        await services.StartAsync();
+        Assert.True(services.OfflineCommandsMayRun);
+
+        var session = services.CreateOfflineSession();
+        // The wake word was just heard (the spotter's model does not run here).
+        services.WakeAudio.Woke();
+        var run = session.StartAsync();
+        await Wait.Until(() => Volatile.Read(ref answered) == 1);
+        session.Stop();
+        await run.WaitAsync(TimeSpan.FromSeconds(10));
+
+        Assert.Equal([new CopyText()], steps);
+        lock (states)
+        {
+            Assert.Contains(states, state => state.Phase == OfflineSessionPhase.Landed);
+            Assert.Equal("stopped", states[^1].Reason);
+        }
+    }
+
+    /// <summary>A bench rig whose steps land; it stands in for sign-in.</summary>
+    static BenchRig QuietBench() => new(new Script(""),
+        (_, _) => Task.FromResult<FastPathResult>(new FastPathResult.Done("Done.")), (_, _) => { });
+
+    [Fact]
+    public async Task The_work_offline_and_desktop_control_switches_reach_meetings_offline_commands_and_the_call()
+    {
+        await using var server = new AssistantServer();
+        await using var services = Build(SettingsFor(server));
+        var changed = 0;
+        services.DesktopControlChanged += () => changed++;
+        await services.StartAsync();
+        Assert.False(services.LocalMeetingsOn);
+
+        services.WorkOffline.IsOn = true;
+        services.SetDesktopControlEnabled(true);
+        // Signed out, offline commands may not run; a bench rig stands in for sign-in.
+        Assert.False(services.OfflineCommandsMayRun);
+        services.Bench = QuietBench();
+
+        Assert.True(services.LocalMeetingsOn);
+        Assert.True(services.OfflineCommandsMayRun);
+        Assert.Contains("work_on_my_mac", services.ClientTools);
+        Assert.Equal(1, changed);
+
+        // Switching it on again changes nothing and says nothing.
+        services.SetDesktopControlEnabled(true);
+        Assert.Equal(1, changed);
+
+        services.SetDesktopControlEnabled(false);
+        Assert.Equal(2, changed);
+        Assert.False(services.OfflineCommandsMayRun);
+        Assert.DoesNotContain("work_on_my_mac", services.ClientTools);
+    }
+
+    [Fact]
+    public async Task The_servers_kill_switches_override_the_persons_own_switches_at_launch()
+    {
+        await using var server = new AssistantServer();
+        server.Flags["mac_desktop_control"] = false;
+        server.Flags["meeting_local_models"] = false;
+        await using var services = Build(SettingsFor(server));
+        services.Bench = QuietBench();
+        services.WorkOffline.IsOn = true;
+        services.SetDesktopControlEnabled(true);
+        Assert.True(services.OfflineCommandsMayRun);
+        Assert.True(services.LocalMeetingsOn);
+        var changed = 0;
+        services.DesktopControlChanged += () => changed++;
+
+        await services.StartAsync();
+
+        Assert.Equal(1, changed);
+        Assert.False(services.DesktopControlOn);
+        Assert.False(services.OfflineCommandsMayRun);
+        Assert.DoesNotContain("work_on_my_mac", services.ClientTools);
+        Assert.False(services.LocalMeetingsOn);
+        // The person's own choice is kept for when the server lets go.
+        Assert.True(services.DesktopSettings.DesktopControlEnabled);
+        Assert.True(services.MeetingRecorderOn);
+    }
+
+    [Fact]
+    public async Task A_launch_whose_flag_read_fails_goes_on_with_no_flags()
+    {
+        var nowhere = new Uri($"http://127.0.0.1:{FreePort()}/");
+        await using var services = Build(SettingsAt(nowhere, new Uri($"ws://{nowhere.Authority}/agent"), new Uri(nowhere, "cognito/")));
+        services.SetDesktopControlEnabled(true);
+        var changed = 0;
+        services.DesktopControlChanged += () => changed++;
+
+        await services.StartAsync().WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.Equal(0, changed);
+        Assert.True(services.DesktopControlOn);
+        Assert.True(services.MeetingRecorderOn);
+        Assert.DoesNotContain("start_translation", services.ClientTools);
+    }
+
+    [Fact]
+    public async Task The_next_launch_asks_for_the_same_installs_flags_and_keeps_the_persons_switches()
+    {
+        await using var server = new AssistantServer();
+        await using (var first = Build(SettingsFor(server)))
+        {
+            await first.StartAsync();
+            first.SetDesktopControlEnabled(true);
+            first.WorkOffline.IsOn = true;
+        }
+
+        // A new run reads the settings file afresh.
+        await using var next = Build(new JsonSettingsStore(Path.Combine(folder, "settings.json")));
+        await next.StartAsync();
+
+        Assert.Equal(2, server.FlagReads.Count);
+        Assert.Single(server.FlagReads.Distinct());
+        Assert.True(next.DesktopControlOn);
+        Assert.True(next.LocalMeetingsOn);
+    }
+
+    static int FreePort()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        return port;
+    }
+}

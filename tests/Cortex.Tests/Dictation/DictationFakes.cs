@@ -1,0 +1,272 @@
+using System.Diagnostics;
+using System.Net;
+using System.Net.Sockets;
+using System.Net.WebSockets;
+using System.Text;
+using System.Text.Json.Nodes;
+using Cortex.Core.Audio;
+using Cortex.Core.Desktop.Hands;
+using Cortex.Core.Desktop.Offline;
+using Cortex.Core.Desktop.PushToTalk;
+using Cortex.Core.Voice;
+
+namespace Cortex.Tests.Dictation;
+
+static class Loopback
+{
+    public static int FreePort()
+    {
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        try { return ((IPEndPoint)probe.LocalEndpoint).Port; }
+        finally { probe.Stop(); }
+    }
+}
+
+/// <summary>The Flux speech server on this PC, stood in on 127.0.0.1: every audio frame is answered
+/// with "hello" still being heard; CloseStream is answered with the finished turn, then the server closes.</summary>
+sealed class FluxServer : IAsyncDisposable
+{
+    readonly HttpListener listener = new();
+    readonly CancellationTokenSource stop = new();
+
+    public FluxServer()
+    {
+        Url = new Uri($"http://127.0.0.1:{Loopback.FreePort()}/");
+        listener.Prefixes.Add(Url.ToString());
+        listener.Start();
+        _ = Task.Run(ServeAsync);
+    }
+
+    public Uri Url { get; }
+    public string? Query { get; private set; }
+    public int Frames;
+
+    async Task ServeAsync()
+    {
+        while (!stop.IsCancellationRequested)
+        {
+            HttpListenerContext context;
+            try { context = await listener.GetContextAsync(); }
+            catch (Exception) { return; }
+            _ = Task.Run(() => TurnAsync(context));
+        }
+    }
+
+    async Task TurnAsync(HttpListenerContext context)
+    {
+        if (!context.Request.IsWebSocketRequest || context.Request.Url!.AbsolutePath != "/v2/listen")
+        {
+            context.Response.StatusCode = 404;
+            context.Response.Close();
+            return;
+        }
+        Query = Uri.UnescapeDataString(context.Request.Url.Query);
+        var socket = (await context.AcceptWebSocketAsync(null)).WebSocket;
+        var buffer = new byte[64 * 1024];
+        try
+        {
+            while (socket.State == WebSocketState.Open)
+            {
+                var got = await socket.ReceiveAsync(buffer, stop.Token);
+                if (got.MessageType == WebSocketMessageType.Close) break;
+                if (got.MessageType == WebSocketMessageType.Binary)
+                {
+                    Interlocked.Increment(ref Frames);
+                    await Say(socket, """{"type":"TurnInfo","event":"Update","transcript":"hello"}""");
+                }
+                else if (Encoding.UTF8.GetString(buffer, 0, got.Count).Contains("CloseStream"))
+                {
+                    await Say(socket, """{"type":"TurnInfo","event":"EndOfTurn","transcript":"hello world"}""");
+                    await socket.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, null, stop.Token);
+                    break;
+                }
+            }
+        }
+        catch (Exception e) when (e is WebSocketException or OperationCanceledException or HttpListenerException)
+        {
+            // The press went away.
+        }
+    }
+
+    Task Say(WebSocket socket, string json) =>
+        socket.SendAsync(Encoding.UTF8.GetBytes(json), WebSocketMessageType.Text, true, stop.Token);
+
+    public ValueTask DisposeAsync()
+    {
+        stop.Cancel();
+        listener.Close();
+        return ValueTask.CompletedTask;
+    }
+}
+
+/// <summary>A local model's llama.cpp process, stood in by an HTTP listener on the port it is started on:
+/// a clip to write down gets the next line of <see cref="Lines"/>; a notes request gets <see cref="Notes"/>.</summary>
+sealed class FakeLlama : ILlamaLauncher
+{
+    public Queue<string> Lines { get; } = new();
+    public string Notes { get; set; } = "{}";
+    public int Clips;
+    public int NotesAsked;
+
+    public ILlamaProcess Start(LlamaFiles files, int port) => new Process(this, port);
+
+    string Answer(JsonNode request)
+    {
+        if (request["response_format"] is not null)
+        {
+            Interlocked.Increment(ref NotesAsked);
+            return Notes;
+        }
+        Interlocked.Increment(ref Clips);
+        lock (Lines) return Lines.Count > 0 ? Lines.Dequeue() : "";
+    }
+
+    sealed class Process : ILlamaProcess
+    {
+        readonly HttpListener listener = new();
+        readonly FakeLlama model;
+
+        public Process(FakeLlama model, int port)
+        {
+            this.model = model;
+            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
+            listener.Start();
+            _ = Task.Run(ServeAsync);
+        }
+
+        public int Id => 4242;
+        public bool HasExited { get; private set; }
+
+        async Task ServeAsync()
+        {
+            while (true)
+            {
+                HttpListenerContext context;
+                try { context = await listener.GetContextAsync(); }
+                catch (Exception) { return; }
+                var response = context.Response;
+                if (context.Request.Url!.AbsolutePath == "/v1/chat/completions")
+                {
+                    using var reader = new StreamReader(context.Request.InputStream);
+                    var answer = model.Answer(JsonNode.Parse(await reader.ReadToEndAsync())!);
+                    var body = new JsonObject
+                    {
+                        ["choices"] = new JsonArray(new JsonObject { ["message"] = new JsonObject { ["content"] = answer } }),
+                    };
+                    var bytes = Encoding.UTF8.GetBytes(body.ToJsonString());
+                    response.ContentType = "application/json";
+                    await response.OutputStream.WriteAsync(bytes);
+                }
+                response.Close();
+            }
+        }
+
+        public void Dispose()
+        {
+            HasExited = true;
+            listener.Close();
+        }
+    }
+}
+
+/// <summary>The microphone a press opens.</summary>
+sealed class FakeMic : IAudioCaptureSource
+{
+    public int Starts;
+    public int Stops;
+    public event Action<ReadOnlyMemory<byte>, double>? Captured;
+
+    public Task StartAsync(CancellationToken ct) { Interlocked.Increment(ref Starts); return Task.CompletedTask; }
+    public Task StopAsync() { Interlocked.Increment(ref Stops); return Task.CompletedTask; }
+    public void Speak() => Captured?.Invoke(new byte[3200], 0.5);
+    public ValueTask DisposeAsync() => ValueTask.CompletedTask;
+}
+
+/// <summary>The microphone a meeting leases; it can refuse to open.</summary>
+sealed class FakeMeetingMic(bool refuses = false) : IAudioDevice
+{
+    public event Action<ReadOnlyMemory<byte>, double>? Captured;
+    public bool OutputMuted { get; set; }
+    public Task StartCaptureAsync(CancellationToken ct) =>
+        refuses ? throw new UnauthorizedAccessException("denied in privacy settings") : Task.CompletedTask;
+    public Task StopCaptureAsync() => Task.CompletedTask;
+    public void Play(ReadOnlyMemory<byte> pcm) { }
+    public void StopPlayback() { }
+    public void Say(int bytes, double level) => Captured?.Invoke(new byte[bytes], level);
+    public ValueTask DisposeAsync() => ValueTask.CompletedTask;
+}
+
+/// <summary>The PC's own sound, as the loopback captures it.</summary>
+sealed class FakeSystemAudio : ISystemAudioSource
+{
+    public event Action<ReadOnlyMemory<byte>, double>? Captured;
+    public Task StartAsync(CancellationToken ct) => Task.CompletedTask;
+    public Task StopAsync() => Task.CompletedTask;
+    public void Say(int bytes, double level) => Captured?.Invoke(new byte[bytes], level);
+    public ValueTask DisposeAsync() => ValueTask.CompletedTask;
+}
+
+/// <summary>The desktop: which app is in front, its keyboard and the clipboard.</summary>
+sealed class FakeHands : IHandsFront, IHandsKeyboard, IHandsClipboard
+{
+    public string? Front { get; set; } = "notepad";
+    public bool TypingRefused { get; set; }
+    public bool ClipboardRefused { get; set; }
+    public List<string> Typed { get; } = [];
+    public List<string> Copied { get; } = [];
+
+    public string? FrontApp() => Front;
+
+    public Task<bool> TypeAsync(string text, CancellationToken ct)
+    {
+        if (TypingRefused) return Task.FromResult(false);
+        lock (Typed) Typed.Add(text);
+        return Task.FromResult(true);
+    }
+
+    public bool CopyText(string text)
+    {
+        if (ClipboardRefused) return false;
+        lock (Copied) Copied.Add(text);
+        return true;
+    }
+}
+
+/// <summary>The head's call page and the other microphone holders: nothing is up.</summary>
+sealed class NoCall : IPushToTalkCall
+{
+    public bool IsUp => false;
+    public bool IsMuted => false;
+    public void SetMicMuted(bool muted) { }
+    public bool OfflineCommandsOn => false;
+    public void StopOfflineCommands() { }
+    public bool MeetingRecording => false;
+    public bool CodingTourListens => false;
+    public bool BoothListens => false;
+}
+
+/// <summary>The voice service's dictation; Work offline is on in these tests, so it is never asked.</summary>
+sealed class UnreachableCloud : IPushToTalkSpeech
+{
+    public string Name => "cloud";
+    public Task<IPushToTalkHearing> OpenAsync(IReadOnlyList<string> keyterms, CancellationToken ct) =>
+        throw new HttpRequestException("the voice service is not reachable from a test");
+}
+
+/// <summary>A clock that moves only when told to, for telling a hold from a tap.</summary>
+sealed class ManualClock : TimeProvider
+{
+    long now = 1_000_000;
+    public override long TimestampFrequency => Stopwatch.Frequency;
+    public override long GetTimestamp() => Interlocked.Read(ref now);
+    public void Advance(TimeSpan by) => Interlocked.Add(ref now, (long)(by.TotalSeconds * Stopwatch.Frequency));
+}
+
+/// <summary>Where a meeting's note file would go.</summary>
+sealed class FakeNotes : IOfflineActions
+{
+    public List<(string Title, string Text)> Saved { get; } = [];
+    public bool AddEvent(Cortex.Core.Calendars.CalendarEvent calendarEvent) => false;
+    public bool SaveNote(string title, string text) { lock (Saved) Saved.Add((title, text)); return true; }
+}

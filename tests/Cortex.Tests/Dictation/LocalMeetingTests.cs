@@ -1,0 +1,101 @@
+using Cortex.Core.Desktop.Offline;
+using Cortex.Core.Sessions.Notetake;
+
+namespace Cortex.Tests.Dictation;
+
+/// <summary>
+/// A meeting recorded and noted on this PC as AppServices.CreateLocalMeetingSession joins it (an engine and a
+/// recognizer per side, the notes, the store), with the microphone, the PC's sound and the local model's
+/// llama.cpp process outside.
+/// </summary>
+public sealed class LocalMeetingTests : IAsyncLifetime
+{
+    readonly string folder = Path.Combine(Path.GetTempPath(), "cortex-meetings-" + Guid.NewGuid().ToString("N"));
+    readonly FakeLlama llama = new();
+    readonly LlamaServer model;
+    readonly LocalMeetingStore store;
+    readonly FakeNotes noteFiles = new();
+    readonly List<LocalMeeting> saved = [];
+
+    public LocalMeetingTests()
+    {
+        model = new LlamaServer(() => new LlamaFiles("llama-server", "notes.gguf", "tiny-notes", 4096), llama);
+        store = new LocalMeetingStore(folder);
+    }
+
+    LocalMeetingSession Meeting(FakeMeetingMic mic, FakeSystemAudio system)
+    {
+        var profile = LocalMeetingProfile.Baked;
+        LocalMeetingEngine Side(Cortex.Core.Audio.IAudioCaptureSource side) =>
+            new(model, model, profile, recognizerFor: engine => new LocalMeetingRecognizer(side, engine, [], ""));
+        return new LocalMeetingSession(mic, system, null, Side, Side,
+            new LocalMeetingNotes(model, profile, profile.Budget(16), _ => { }), store, noteFiles,
+            new LocalMeetingOptions("person-1") { Saved = saved.Add }, profile);
+    }
+
+    [Fact]
+    public async Task Each_line_heard_is_kept_at_once_and_the_stop_writes_the_notes_and_the_note_file()
+    {
+        var mic = new FakeMeetingMic();
+        var system = new FakeSystemAudio();
+        await using var meeting = Meeting(mic, system);
+        llama.Lines.Enqueue("Let's ship on Friday.");
+        llama.Lines.Enqueue("Friday works for us.");
+        llama.Notes = """{"kind":"meeting","summary":"The release ships on Friday.","key_points":[],"steps":["Ship on Friday"]}""";
+
+        Assert.True(await meeting.StartAsync());
+        var id = meeting.MeetingId!;
+        // A spoken line, then a second of quiet: the utterance ends and is written down.
+        mic.Say(3200, 0.5);
+        mic.Say(32000, 0.0);
+        await Wait.Until(() => store.Load(id)?.Segments.Count == 1);
+        Assert.Equal(LocalMeetingStatus.Unstopped, store.Load(id)!.Status);
+
+        // The other side's line is still being spoken when the meeting stops.
+        system.Say(3200, 0.5);
+        await meeting.StopAndDrainAsync(finalize: true);
+
+        var kept = store.Load(id)!;
+        Assert.Equal(LocalMeetingStatus.Kept, kept.Status);
+        Assert.Equal([(0, "Let's ship on Friday."), (1, "Friday works for us.")], kept.Segments.Select(s => (s.Speaker, s.Text)));
+        Assert.Equal("The release ships on Friday.", kept.Notes?.Summary);
+        Assert.Equal(["Ship on Friday"], kept.Notes!.Steps);
+        var (_, text) = Assert.Single(noteFiles.Saved);
+        Assert.Contains("**You:** Let's ship on Friday.", text);
+        Assert.Contains("- Ship on Friday", text);
+        Assert.Equal(id, Assert.Single(saved).Id);
+    }
+
+    [Fact]
+    public async Task A_meeting_with_only_silence_is_kept_as_no_audio_and_one_whose_microphone_is_refused_is_not_kept()
+    {
+        var mic = new FakeMeetingMic();
+        await using (var quiet = Meeting(mic, new FakeSystemAudio()))
+        {
+            Assert.True(await quiet.StartAsync());
+            mic.Say(32000, 0.001);
+            await quiet.StopAndDrainAsync(finalize: true);
+            Assert.Equal(LocalMeetingStatus.NoAudioCaptured, store.Load(quiet.MeetingId!)!.Status);
+            Assert.True(quiet.State.NoAudio);
+        }
+
+        await using (var refused = Meeting(new FakeMeetingMic(refuses: true), new FakeSystemAudio()))
+        {
+            Assert.False(await refused.StartAsync());
+            Assert.StartsWith("Couldn't open the microphone", refused.State.Error);
+        }
+        Assert.Single(store.All());
+
+        Assert.Empty(noteFiles.Saved);
+        Assert.Empty(saved);
+        Assert.Equal(0, llama.NotesAsked);
+    }
+
+    public Task InitializeAsync() => Task.CompletedTask;
+
+    public async Task DisposeAsync()
+    {
+        await model.DisposeAsync();
+        try { Directory.Delete(folder, recursive: true); } catch (IOException) { }
+    }
+}
