@@ -71,6 +71,8 @@ public sealed class PhotoBoothEventRunTests : IAsyncLifetime
         // The model is not on this PC: readying asks the network for it, which refuses (or finds no
         // network to ask); and the booth's conversation cannot open here. Each part goes down.
         await Wait.Until(() => Logged("part down part=model why=download_failed") && Logged("part down part=listening"));
+        // The saved http address of the speech server is dialled as a socket; nothing answers there.
+        Assert.True(Logged("socket open failed error=WebSocketException"));
         var calls = Count("event call ended");
         var readyings = Count("download outcome=");
 

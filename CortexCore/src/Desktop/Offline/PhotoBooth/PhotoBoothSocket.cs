@@ -56,6 +56,15 @@ public sealed class PhotoBoothSocket : IAsyncDisposable
     /// </summary>
     public event Action<bool>? Ended;
 
+    /// <summary>The speech server's address as a socket address: http becomes ws, https wss.</summary>
+    static Uri SocketAddress(Uri endpoint) => endpoint.Scheme is "http" or "https"
+        ? new UriBuilder(endpoint)
+        {
+            Scheme = endpoint.Scheme == "https" ? "wss" : "ws",
+            Port = endpoint.IsDefaultPort ? -1 : endpoint.Port,
+        }.Uri
+        : endpoint;
+
     /// <summary>Opens a fresh line on the endpoint and starts the conversation.</summary>
     public async Task OpenAsync(CancellationToken ct = default)
     {
@@ -68,7 +77,7 @@ public sealed class PhotoBoothSocket : IAsyncDisposable
         next.Closed += why => Finish(next, dropped: why is not null, why);
         try
         {
-            await next.ConnectAsync(parts.Endpoint, NoHeaders, ct).ConfigureAwait(false);
+            await next.ConnectAsync(SocketAddress(parts.Endpoint), NoHeaders, ct).ConfigureAwait(false);
         }
         catch (Exception ex)
         {
