@@ -1,6 +1,5 @@
 using System.Collections.Concurrent;
 using Cortex.Core.Audio.Devices;
-using Cortex.Core.Voice;
 using NAudio.CoreAudioApi;
 using NAudio.Wave;
 
@@ -11,21 +10,10 @@ namespace Cortex.Windows.Audio;
 /// 16 kHz mono PCM frames, and the agent's 16 kHz voice queued to the picked output. A picked
 /// device that fails to open is remembered as refused and the default is used instead.
 /// </summary>
-public sealed class WasapiAudioDevice(AudioDeviceChoice choice, Func<CallOutputRoute> route, Action<string> log) : IAudioDevice
+public sealed class WasapiAudioDevice(AudioDeviceChoice choice, Func<CallOutputRoute> route, Action<string> log) : WasapiDuplexDevice
 {
-    /// <summary>The rate of the voice handed to <see cref="Play"/>.</summary>
-    public const int VoiceRate = 16_000;
-
-    private readonly SemaphoreSlim gate = new(1, 1);
     private readonly ConcurrentDictionary<(AudioFlow, string), bool> refused = new();
-    private WasapiCaptureRun? capture;
-    private WasapiOut? output;
-    private BufferedWaveProvider? voice;
     private string? renderId;
-
-    public event Action<ReadOnlyMemory<byte>, double>? Captured;
-
-    public bool OutputMuted { get; set; }
 
     /// <summary>Whether the call's audio is open.</summary>
     public bool IsRunning => capture is not null;
@@ -39,33 +27,6 @@ public sealed class WasapiAudioDevice(AudioDeviceChoice choice, Func<CallOutputR
     /// <summary>Whether this device failed to open when it was picked for the flow.</summary>
     public bool Refused(AudioFlow flow, string id) => refused.ContainsKey((flow, id));
 
-    public async Task StartCaptureAsync(CancellationToken ct)
-    {
-        await gate.WaitAsync(ct).ConfigureAwait(false);
-        try
-        {
-            if (capture is null)
-                OpenBoth();
-        }
-        finally
-        {
-            gate.Release();
-        }
-    }
-
-    public async Task StopCaptureAsync()
-    {
-        await gate.WaitAsync().ConfigureAwait(false);
-        try
-        {
-            await CloseBothAsync().ConfigureAwait(false);
-        }
-        finally
-        {
-            gate.Release();
-        }
-    }
-
     /// <summary>Reopens both devices on what is picked now, when the call's audio is open.</summary>
     public void Reselect() => _ = Task.Run(async () =>
     {
@@ -74,8 +35,8 @@ public sealed class WasapiAudioDevice(AudioDeviceChoice choice, Func<CallOutputR
         {
             if (capture is null)
                 return;
-            await CloseBothAsync().ConfigureAwait(false);
-            OpenBoth();
+            await CloseAsync().ConfigureAwait(false);
+            Open();
             log("[audio] devices reselected");
         }
         catch (Exception error) when (error is not OutOfMemoryException)
@@ -88,33 +49,14 @@ public sealed class WasapiAudioDevice(AudioDeviceChoice choice, Func<CallOutputR
         }
     });
 
-    public void Play(ReadOnlyMemory<byte> pcm)
-    {
-        if (OutputMuted || voice is not { } queue)
-            return;
-        queue.AddSamples(pcm.ToArray(), 0, pcm.Length);
-    }
-
-    public void StopPlayback() => voice?.ClearBuffer();
-
-    public async ValueTask DisposeAsync()
-    {
-        await StopCaptureAsync().ConfigureAwait(false);
-        gate.Dispose();
-    }
-
-    private void OpenBoth()
+    private protected override void Open()
     {
         using var devices = new MMDeviceEnumerator();
         var role = WasapiRoles.For(route());
         capture = Opened(devices, AudioFlow.Capture, role,
-            device => WasapiCaptureRun.Start(device, false, (pcm, level) => Captured?.Invoke(pcm, level),
+            device => WasapiCaptureRun.Start(device, false, OnCaptured,
                 error => { if (error is not null) log($"[audio] capture stopped error={error.GetType().Name}"); }));
-        var queue = new BufferedWaveProvider(new WaveFormat(VoiceRate, 16, 1))
-        {
-            BufferDuration = TimeSpan.FromSeconds(60),
-            DiscardOnBufferOverflow = true,
-        };
+        var queue = NewVoiceQueue();
         output = Opened(devices, AudioFlow.Render, role, device =>
         {
             var player = new WasapiOut(device, AudioClientShareMode.Shared, true, 60);
@@ -151,18 +93,5 @@ public sealed class WasapiAudioDevice(AudioDeviceChoice choice, Func<CallOutputR
         return open(fallback);
     }
 
-    private async Task CloseBothAsync()
-    {
-        if (capture is { } running)
-        {
-            capture = null;
-            await running.StopAsync().ConfigureAwait(false);
-            running.Dispose();
-        }
-        output?.Stop();
-        output?.Dispose();
-        output = null;
-        voice = null;
-        renderId = null;
-    }
+    private protected override void Closed() => renderId = null;
 }

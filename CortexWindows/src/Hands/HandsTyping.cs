@@ -1,4 +1,4 @@
-using System.Runtime.InteropServices;
+using static Cortex.Windows.Native.User32;
 
 namespace Cortex.Windows.Hands;
 
@@ -6,8 +6,6 @@ namespace Cortex.Windows.Hands;
 /// time with no keyboard layout in between; a line break goes as the Enter key.</summary>
 internal static class HandsTyping
 {
-    private const uint KeyboardInput = 1;
-    private const uint KeyUp = 0x0002;
     private const uint Unicode = 0x0004;
     private const ushort Return = 0x0D;
 
@@ -31,8 +29,7 @@ internal static class HandsTyping
         {
             return true;
         }
-        var array = inputs.ToArray();
-        return SendInput((uint)array.Length, array, Marshal.SizeOf<Input>()) == array.Length;
+        return Send(inputs.ToArray());
     }
 
     /// <summary>Presses Backspace <paramref name="count"/> times; false when Windows took none of the presses.</summary>
@@ -48,7 +45,7 @@ internal static class HandsTyping
             inputs[i * 2] = Key(Backspace, '\0', 0);
             inputs[i * 2 + 1] = Key(Backspace, '\0', KeyUp);
         }
-        return SendInput((uint)inputs.Length, inputs, Marshal.SizeOf<Input>()) == inputs.Length;
+        return Send(inputs);
     }
 
     private const ushort Backspace = 0x08;
@@ -63,39 +60,9 @@ internal static class HandsTyping
             Key(key, '\0', KeyUp),
             Key(modifier, '\0', KeyUp),
         ];
-        return SendInput((uint)inputs.Length, inputs, Marshal.SizeOf<Input>()) == inputs.Length;
+        return Send(inputs);
     }
 
     private static Input Key(ushort virtualKey, char scan, uint flags) =>
         new() { Type = KeyboardInput, Key = new KeyInput { VirtualKey = virtualKey, ScanCode = scan, Flags = flags } };
-
-    [StructLayout(LayoutKind.Sequential)]
-    private struct KeyInput
-    {
-        public ushort VirtualKey;
-        public ushort ScanCode;
-        public uint Flags;
-        public uint Time;
-        public nint ExtraInfo;
-    }
-
-    [StructLayout(LayoutKind.Explicit)]
-    private struct Input
-    {
-        [FieldOffset(0)] public uint Type;
-        [FieldOffset(8)] public KeyInput Key;
-        [FieldOffset(8)] private MouseSize size;
-    }
-
-    /// <summary>The union's largest member (MOUSEINPUT), so the struct has the size SendInput checks.</summary>
-    [StructLayout(LayoutKind.Sequential)]
-    private struct MouseSize
-    {
-        public int X, Y;
-        public uint Data, Flags, Time;
-        public nint ExtraInfo;
-    }
-
-    [DllImport("user32.dll", SetLastError = true)]
-    private static extern uint SendInput(uint count, Input[] inputs, int size);
 }

@@ -32,6 +32,49 @@ internal static class User32
     [DllImport("user32.dll")]
     public static extern bool ShowWindow(nint window, int command);
 
+    [DllImport("user32.dll")]
+    public static extern bool SetForegroundWindow(nint window);
+
+    /// <summary>An <see cref="Input"/> that is a key press (INPUT_KEYBOARD).</summary>
+    public const uint KeyboardInput = 1;
+
+    /// <summary>The key goes up (KEYEVENTF_KEYUP).</summary>
+    public const uint KeyUp = 0x0002;
+
+    [StructLayout(LayoutKind.Sequential)]
+    public struct KeyInput
+    {
+        public ushort VirtualKey;
+        public ushort ScanCode;
+        public uint Flags;
+        public uint Time;
+        public nint ExtraInfo;
+    }
+
+    [StructLayout(LayoutKind.Explicit)]
+    public struct Input
+    {
+        [FieldOffset(0)] public uint Type;
+        [FieldOffset(8)] public KeyInput Key;
+        [FieldOffset(8)] private MouseSize size;
+    }
+
+    /// <summary>The union's largest member (MOUSEINPUT), so the struct has the size SendInput checks.</summary>
+    [StructLayout(LayoutKind.Sequential)]
+    private struct MouseSize
+    {
+        public int X, Y;
+        public uint Data, Flags, Time;
+        public nint ExtraInfo;
+    }
+
+    [DllImport("user32.dll", SetLastError = true)]
+    public static extern uint SendInput(uint count, Input[] inputs, int size);
+
+    /// <summary>Sends <paramref name="inputs"/> as one run; false when Windows did not take them all
+    /// (another desktop, or a window of higher integrity in front).</summary>
+    public static bool Send(Input[] inputs) => SendInput((uint)inputs.Length, inputs, Marshal.SizeOf<Input>()) == inputs.Length;
+
     /// <summary>The process name (no extension) owning a window; empty when it can't be read.</summary>
     public static string AppOf(nint window)
     {

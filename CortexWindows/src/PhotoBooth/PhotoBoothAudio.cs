@@ -1,6 +1,5 @@
 using System.Runtime.InteropServices;
 using Cortex.Core.Audio.Devices;
-using Cortex.Core.Voice;
 using Cortex.Windows.Audio;
 using NAudio.CoreAudioApi;
 using NAudio.Wave;
@@ -14,66 +13,12 @@ namespace Cortex.Windows.PhotoBooth;
 /// multimedia class scheduler under one task ("Pro Audio"), so a busy model does not starve them.
 /// </summary>
 public sealed class PhotoBoothAudio(Action<string> log, int latencyMs, string task,
-    Func<string?> microphone, Func<string?> speakers) : IAudioDevice
+    Func<string?> microphone, Func<string?> speakers) : WasapiDuplexDevice
 {
-    /// <summary>The rate of the voice handed to <see cref="Play"/>.</summary>
-    public const int VoiceRate = 16_000;
-
-    private readonly SemaphoreSlim gate = new(1, 1);
-    private WasapiCaptureRun? capture;
-    private WasapiOut? output;
-    private BufferedWaveProvider? voice;
-
-    public event Action<ReadOnlyMemory<byte>, double>? Captured;
-
     /// <summary>The microphone stopped on its own (unplugged, taken away): why.</summary>
     public event Action<string>? Lost;
 
-    public bool OutputMuted { get; set; }
-
-    public async Task StartCaptureAsync(CancellationToken ct)
-    {
-        await gate.WaitAsync(ct).ConfigureAwait(false);
-        try
-        {
-            if (capture is null)
-                Open();
-        }
-        finally
-        {
-            gate.Release();
-        }
-    }
-
-    public async Task StopCaptureAsync()
-    {
-        await gate.WaitAsync().ConfigureAwait(false);
-        try
-        {
-            await CloseAsync().ConfigureAwait(false);
-        }
-        finally
-        {
-            gate.Release();
-        }
-    }
-
-    public void Play(ReadOnlyMemory<byte> pcm)
-    {
-        if (OutputMuted || voice is not { } queue)
-            return;
-        queue.AddSamples(pcm.ToArray(), 0, pcm.Length);
-    }
-
-    public void StopPlayback() => voice?.ClearBuffer();
-
-    public async ValueTask DisposeAsync()
-    {
-        await StopCaptureAsync().ConfigureAwait(false);
-        gate.Dispose();
-    }
-
-    private void Open()
+    private protected override void Open()
     {
         using var devices = new MMDeviceEnumerator();
         var mic = WasapiRoles.Open(devices, AudioFlow.Capture, microphone(), Role.Console)
@@ -83,7 +28,7 @@ public sealed class PhotoBoothAudio(Action<string> log, int latencyMs, string ta
             (pcm, level) =>
             {
                 captureScheduled.Once();
-                Captured?.Invoke(pcm, level);
+                OnCaptured(pcm, level);
             },
             error =>
             {
@@ -91,11 +36,7 @@ public sealed class PhotoBoothAudio(Action<string> log, int latencyMs, string ta
                 log($"[photo-booth] audio capture stopped error={error.GetType().Name}");
                 Lost?.Invoke(error.GetType().Name);
             });
-        var queue = new BufferedWaveProvider(new WaveFormat(VoiceRate, 16, 1))
-        {
-            BufferDuration = TimeSpan.FromSeconds(60),
-            DiscardOnBufferOverflow = true,
-        };
+        var queue = NewVoiceQueue();
         var speaker = WasapiRoles.Open(devices, AudioFlow.Render, speakers(), Role.Console)
             ?? throw new InvalidOperationException("Windows lists no speakers");
         var player = new WasapiOut(speaker, AudioClientShareMode.Shared, true, latencyMs);
@@ -104,20 +45,6 @@ public sealed class PhotoBoothAudio(Action<string> log, int latencyMs, string ta
         output = player;
         voice = queue;
         log($"[photo-booth] audio open latency_ms={latencyMs}");
-    }
-
-    private async Task CloseAsync()
-    {
-        if (capture is { } running)
-        {
-            capture = null;
-            await running.StopAsync().ConfigureAwait(false);
-            running.Dispose();
-        }
-        output?.Stop();
-        output?.Dispose();
-        output = null;
-        voice = null;
     }
 
     /// <summary>Registers the thread it first runs on with the multimedia class scheduler.</summary>

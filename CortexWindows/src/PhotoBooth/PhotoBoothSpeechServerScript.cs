@@ -1,5 +1,4 @@
 using System.ComponentModel;
-using System.Diagnostics;
 using Cortex.Core.Desktop.Offline.PhotoBooth;
 using Cortex.Windows.Offline;
 
@@ -22,7 +21,7 @@ public static class PhotoBoothSpeechServerScript
         try
         {
             var exit = Path.GetExtension(script).Equals(".ps1", StringComparison.OrdinalIgnoreCase)
-                ? await PowerShellAsync(script, Line, limit.Token).ConfigureAwait(false)
+                ? await CmdLauncher.RunInFolderAsync("powershell.exe", script, ["-NoProfile", "-File", script], Line, limit.Token).ConfigureAwait(false)
                 : await CmdLauncher.RunAsync(script, [], Line, limit.Token).ConfigureAwait(false);
             log("[photo-booth] restart script exit=" + exit);
             return exit == 0 ? PhotoBoothRestartOutcome.Ran : PhotoBoothRestartOutcome.Failed;
@@ -37,36 +36,5 @@ public static class PhotoBoothSpeechServerScript
             log("[photo-booth] restart script failed to start error=" + error.GetType().Name);
             return PhotoBoothRestartOutcome.Failed;
         }
-    }
-
-    private static async Task<int> PowerShellAsync(string script, Action<string> line, CancellationToken ct)
-    {
-        var start = new ProcessStartInfo("powershell.exe")
-        {
-            WorkingDirectory = Path.GetDirectoryName(script) ?? "",
-            UseShellExecute = false,
-            CreateNoWindow = true,
-            RedirectStandardOutput = true,
-            RedirectStandardError = true,
-        };
-        start.ArgumentList.Add("-NoProfile");
-        start.ArgumentList.Add("-File");
-        start.ArgumentList.Add(script);
-        using var process = new Process { StartInfo = start };
-        process.OutputDataReceived += (_, e) => { if (e.Data is not null) line(e.Data); };
-        process.ErrorDataReceived += (_, e) => { if (e.Data is not null) line(e.Data); };
-        process.Start();
-        process.BeginOutputReadLine();
-        process.BeginErrorReadLine();
-        try
-        {
-            await process.WaitForExitAsync(ct).ConfigureAwait(false);
-        }
-        catch (OperationCanceledException)
-        {
-            process.Kill(entireProcessTree: true);
-            throw;
-        }
-        return process.ExitCode;
     }
 }

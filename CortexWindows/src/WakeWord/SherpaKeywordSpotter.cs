@@ -1,5 +1,6 @@
 using Cortex.Core.Audio;
 using Cortex.Core.WakeWord;
+using Cortex.Core.Offline.Stt;
 
 namespace Cortex.Windows.WakeWord;
 
@@ -53,9 +54,9 @@ public sealed class SherpaKeywordSpotter(string modelFolder, IAudioCaptureSource
         lock (gate)
         {
             if (stream != 0)
-                SherpaNative.DestroyOnlineStream(stream);
+                SherpaOnlineNative.DestroyStream(stream);
             if (spotter != 0)
-                SherpaNative.DestroyKeywordSpotter(spotter);
+                SherpaOnlineNative.DestroyKeywordSpotter(spotter);
             stream = 0;
             spotter = 0;
         }
@@ -79,14 +80,14 @@ public sealed class SherpaKeywordSpotter(string modelFolder, IAudioCaptureSource
         }
         try
         {
-            var config = SherpaNative.ConfigFor(model);
-            spotter = SherpaNative.CreateKeywordSpotter(ref config);
+            var config = ConfigFor(model);
+            spotter = SherpaOnlineNative.CreateKeywordSpotter(ref config);
             if (spotter == 0)
             {
                 log("[wake] keyword spotter refused the model");
                 return false;
             }
-            stream = SherpaNative.CreateKeywordStream(spotter);
+            stream = SherpaOnlineNative.CreateKeywordStream(spotter);
             return true;
         }
         catch (Exception error) when (error is DllNotFoundException or EntryPointNotFoundException)
@@ -95,6 +96,33 @@ public sealed class SherpaKeywordSpotter(string modelFolder, IAudioCaptureSource
             return false;
         }
     }
+
+    /// <summary>The config for a model: 16 kHz, 80 mel bins, one thread on the CPU, the model's own keywords file.</summary>
+    private static SherpaOnlineNative.KeywordSpotterConfig ConfigFor(SherpaKwsModel model) => new()
+    {
+        Features = new SherpaOnlineNative.FeatureConfig { SampleRate = 16_000, FeatureDim = 80 },
+        Model = new SherpaOnlineNative.ModelConfig
+        {
+            Transducer = new SherpaOnlineNative.TransducerConfig { Encoder = model.Encoder, Decoder = model.Decoder, Joiner = model.Joiner },
+            Paraformer = new SherpaOnlineNative.TwoFiles { First = "", Second = "" },
+            Zipformer2Ctc = new SherpaOnlineNative.OneFile { Model = "" },
+            Tokens = model.Tokens,
+            NumThreads = 1,
+            Provider = "cpu",
+            ModelType = "",
+            ModelingUnit = "",
+            BpeVocab = "",
+            TokensBuf = "",
+            NemoCtc = new SherpaOnlineNative.OneFile { Model = "" },
+            ToneCtc = new SherpaOnlineNative.OneFile { Model = "" },
+        },
+        MaxActivePaths = 4,
+        NumTrailingBlanks = 1,
+        KeywordsScore = 1.0f,
+        KeywordsThreshold = 0.25f,
+        KeywordsFile = model.Keywords,
+        KeywordsBuf = "",
+    };
 
     private async Task StartMicAsync()
     {
@@ -116,18 +144,18 @@ public sealed class SherpaKeywordSpotter(string modelFolder, IAudioCaptureSource
             if (!listening || stream == 0)
                 return;
             var samples = ToFloats(pcm.Span);
-            SherpaNative.AcceptWaveform(stream, 16_000, samples, samples.Length);
-            while (SherpaNative.IsKeywordStreamReady(spotter, stream) != 0)
+            SherpaOnlineNative.AcceptWaveform(stream, 16_000, samples, samples.Length);
+            while (SherpaOnlineNative.IsKeywordStreamReady(spotter, stream) != 0)
             {
-                SherpaNative.DecodeKeywordStream(spotter, stream);
-                var result = SherpaNative.GetKeywordResult(spotter, stream);
-                var keyword = SherpaNative.KeywordOf(result);
-                SherpaNative.DestroyKeywordResult(result);
+                SherpaOnlineNative.DecodeKeywordStream(spotter, stream);
+                var result = SherpaOnlineNative.GetKeywordResult(spotter, stream);
+                var keyword = SherpaOnlineNative.TextOf(result);
+                SherpaOnlineNative.DestroyKeywordResult(result);
                 if (keyword.Length > 0)
                 {
                     heard = true;
-                    SherpaNative.DestroyOnlineStream(stream);
-                    stream = SherpaNative.CreateKeywordStream(spotter);
+                    SherpaOnlineNative.DestroyStream(stream);
+                    stream = SherpaOnlineNative.CreateKeywordStream(spotter);
                     break;
                 }
             }

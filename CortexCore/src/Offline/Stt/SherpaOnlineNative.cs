@@ -2,8 +2,9 @@ using System.Runtime.InteropServices;
 
 namespace Cortex.Core.Offline.Stt;
 
-/// <summary>The sherpa-onnx C API (sherpa-onnx-c-api) calls of its streaming recognizer, and its config structs.</summary>
-internal static class SherpaOnlineNative
+/// <summary>The sherpa-onnx C API (sherpa-onnx-c-api) calls of its streaming recognizer and of its keyword
+/// spotter (the wake word on Windows), which share the online model config and stream, and their config structs.</summary>
+public static class SherpaOnlineNative
 {
     private const string Library = "sherpa-onnx-c-api";
 
@@ -91,6 +92,20 @@ internal static class SherpaOnlineNative
         public HomophoneConfig Homophones;
     }
 
+    [StructLayout(LayoutKind.Sequential)]
+    public struct KeywordSpotterConfig
+    {
+        public FeatureConfig Features;
+        public ModelConfig Model;
+        public int MaxActivePaths;
+        public int NumTrailingBlanks;
+        public float KeywordsScore;
+        public float KeywordsThreshold;
+        [MarshalAs(UnmanagedType.LPUTF8Str)] public string KeywordsFile;
+        [MarshalAs(UnmanagedType.LPUTF8Str)] public string? KeywordsBuf;
+        public int KeywordsBufSize;
+    }
+
     [DllImport(Library, EntryPoint = "SherpaOnnxCreateOnlineRecognizer")]
     public static extern nint CreateRecognizer(ref RecognizerConfig config);
 
@@ -124,7 +139,29 @@ internal static class SherpaOnlineNative
     [DllImport(Library, EntryPoint = "SherpaOnnxDestroyOnlineRecognizerResult")]
     public static extern void DestroyResult(nint result);
 
-    /// <summary>The text a result holds (its first field), empty when none.</summary>
+    [DllImport(Library, EntryPoint = "SherpaOnnxCreateKeywordSpotter")]
+    public static extern nint CreateKeywordSpotter(ref KeywordSpotterConfig config);
+
+    [DllImport(Library, EntryPoint = "SherpaOnnxDestroyKeywordSpotter")]
+    public static extern void DestroyKeywordSpotter(nint spotter);
+
+    /// <summary>A stream for the spotter; destroyed with <see cref="DestroyStream"/>, fed with <see cref="AcceptWaveform"/>.</summary>
+    [DllImport(Library, EntryPoint = "SherpaOnnxCreateKeywordStream")]
+    public static extern nint CreateKeywordStream(nint spotter);
+
+    [DllImport(Library, EntryPoint = "SherpaOnnxIsKeywordStreamReady")]
+    public static extern int IsKeywordStreamReady(nint spotter, nint stream);
+
+    [DllImport(Library, EntryPoint = "SherpaOnnxDecodeKeywordStream")]
+    public static extern void DecodeKeywordStream(nint spotter, nint stream);
+
+    [DllImport(Library, EntryPoint = "SherpaOnnxGetKeywordResult")]
+    public static extern nint GetKeywordResult(nint spotter, nint stream);
+
+    [DllImport(Library, EntryPoint = "SherpaOnnxDestroyKeywordResult")]
+    public static extern void DestroyKeywordResult(nint result);
+
+    /// <summary>The text a result holds (its first field: a recognizer's text, the spotter's keyword), empty when none.</summary>
     public static string TextOf(nint result)
         => result == 0 ? "" : Marshal.PtrToStringUTF8(Marshal.ReadIntPtr(result)) ?? "";
 }

@@ -135,14 +135,7 @@ public sealed class PhotoBoothJudgeServer : IAsyncDisposable
     /// <summary>Lets the judge go; the next start loads it again.</summary>
     public void Stop()
     {
-        LlamaServer? current;
-        lock (gate)
-        {
-            current = server;
-            server = null;
-            hold?.Dispose();
-            hold = null;
-        }
+        var current = Release();
         if (current is null)
             return;
         current.Stop();
@@ -151,15 +144,21 @@ public sealed class PhotoBoothJudgeServer : IAsyncDisposable
 
     public async ValueTask DisposeAsync()
     {
-        LlamaServer? current;
+        var current = Release();
+        if (current is not null) await current.DisposeAsync().ConfigureAwait(false);
+    }
+
+    /// <summary>Forgets the judge and lets its hold go; the judge that was up, for the caller to stop.</summary>
+    private LlamaServer? Release()
+    {
         lock (gate)
         {
-            current = server;
+            var current = server;
             server = null;
             hold?.Dispose();
             hold = null;
+            return current;
         }
-        if (current is not null) await current.DisposeAsync().ConfigureAwait(false);
     }
 
     private LlamaFiles? FilesFor(PhotoBoothJudgeModel quant)
