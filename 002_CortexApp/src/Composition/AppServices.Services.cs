@@ -347,7 +347,11 @@ public sealed partial class AppServices
     /// because the day's allowance is spent says so. A cost that cannot be read leaves the start's
     /// own reason.
     /// </summary>
-    private void FailStart(string reason, Func<CancellationToken, Task<TodayCost?>> todayCost) =>
+    private void FailStart(string reason, Func<CancellationToken, Task<TodayCost?>> todayCost)
+    {
+        // A call that could not reach the server hands over to the offline commands.
+        if (CallEngine.Unreached(reason))
+            CallStartedOffline?.Invoke();
         _ = Task.Run(async () =>
         {
             TodayCost? today = null;
@@ -355,7 +359,7 @@ public sealed partial class AppServices
             {
                 today = await todayCost(CancellationToken.None).ConfigureAwait(false);
             }
-            catch (HttpRequestException exception)
+            catch (Exception exception) when (exception is not OutOfMemoryException)
             {
                 _log($"[call] today's cost unread error={exception.GetType().Name}");
             }
@@ -363,6 +367,7 @@ public sealed partial class AppServices
             _log($"[call] start failed quota_reached={(alert.QuotaReached ? "yes" : "no")}");
             CallStartAlerted?.Invoke(alert);
         });
+    }
 
     /// <summary>
     /// What answers the call on this PC once the edge does: the desktop run here, stopped the way

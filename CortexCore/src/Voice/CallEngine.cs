@@ -132,6 +132,11 @@ public sealed class CallEngine : IAsyncDisposable
     }
 
     private const string MicPrefix = "Couldn't open the microphone";
+    private const string NotAnswered = "Couldn't start the call: the voice service didn't answer.";
+    private const string NotReached = "Couldn't reach the voice service. Check your connection and call again.";
+
+    /// <summary>True for a start that failed because the voice service could not be reached.</summary>
+    public static bool Unreached(string failed) => failed is NotAnswered or NotReached;
 
     /// <summary>Mints, opens the socket, starts the session and the microphone; the failure's words, or null.</summary>
     private async Task<string?> ConnectAsync(int call, string? resumeMeeting, CancellationToken ct)
@@ -155,7 +160,7 @@ public sealed class CallEngine : IAsyncDisposable
         catch (Exception ex) when (ex is not OperationCanceledException)
         {
             Log("[call] mint failed: " + ex.Message);
-            return "Couldn't start the call: the voice service didn't answer.";
+            return NotAnswered;
         }
 
         var socket = _sockets();
@@ -169,7 +174,7 @@ public sealed class CallEngine : IAsyncDisposable
             Log("[call] connect failed: " + ex.Message);
             await socket.DisposeAsync().ConfigureAwait(false);
             if (ex is OperationCanceledException) throw;
-            return "Couldn't reach the voice service. Check your connection and call again.";
+            return NotReached;
         }
 
         lock (_gate)

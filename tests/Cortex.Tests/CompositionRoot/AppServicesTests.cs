@@ -228,6 +228,19 @@ public sealed class AppServicesTests : IDisposable
     }
 
     [Fact]
+    public async Task A_call_that_cannot_reach_the_server_hands_over_to_the_offline_commands()
+    {
+        var nowhere = new Uri($"http://127.0.0.1:{FreePort()}/");
+        await using var services = Build(SettingsAt(nowhere, new Uri($"ws://{nowhere.Authority}/agent"), new Uri(nowhere, "cognito/")), new Microphone());
+        var handedOver = 0;
+        services.CallStartedOffline += () => Interlocked.Increment(ref handedOver);
+
+        await services.CreateEngine().StartAsync().WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.Equal(1, handedOver);
+    }
+
+    [Fact]
     public async Task The_next_launch_asks_for_the_same_installs_flags_and_keeps_the_persons_switches()
     {
         await using var server = new AssistantServer();

@@ -101,24 +101,34 @@ sealed class FluxServer : IAsyncDisposable
 }
 
 /// <summary>A local model's llama.cpp process, stood in by an HTTP listener on the port it is started on:
-/// a clip to write down gets the next line of <see cref="Lines"/>; a notes request gets <see cref="Notes"/>.</summary>
+/// a clip to write down gets the next line of <see cref="Lines"/>; a notes request gets <see cref="Notes"/>.
+/// The first <see cref="LateClips"/> clips, and the notes when <see cref="LateNotes"/>, are answered only after
+/// <see cref="LateBy"/>.</summary>
 sealed class FakeLlama : ILlamaLauncher
 {
     public Queue<string> Lines { get; } = new();
     public string Notes { get; set; } = "{}";
     public int Clips;
     public int NotesAsked;
+    public int LateClips;
+    public bool LateNotes;
+    public TimeSpan LateBy { get; set; } = TimeSpan.FromSeconds(3);
 
     public ILlamaProcess Start(LlamaFiles files, int port) => new Process(this, port);
 
-    string Answer(JsonNode request)
+    async Task<string> Answer(JsonNode request)
     {
         if (request["response_format"] is not null)
         {
             Interlocked.Increment(ref NotesAsked);
+            if (LateNotes) await Task.Delay(LateBy);
             return Notes;
         }
-        Interlocked.Increment(ref Clips);
+        if (Interlocked.Increment(ref Clips) <= LateClips)
+        {
+            await Task.Delay(LateBy);
+            return "too late";
+        }
         lock (Lines) return Lines.Count > 0 ? Lines.Dequeue() : "";
     }
 
@@ -145,11 +155,19 @@ sealed class FakeLlama : ILlamaLauncher
                 HttpListenerContext context;
                 try { context = await listener.GetContextAsync(); }
                 catch (Exception) { return; }
-                var response = context.Response;
+                _ = Task.Run(() => ServeAsync(context));
+            }
+        }
+
+        async Task ServeAsync(HttpListenerContext context)
+        {
+            var response = context.Response;
+            try
+            {
                 if (context.Request.Url!.AbsolutePath == "/v1/chat/completions")
                 {
                     using var reader = new StreamReader(context.Request.InputStream);
-                    var answer = model.Answer(JsonNode.Parse(await reader.ReadToEndAsync())!);
+                    var answer = await model.Answer(JsonNode.Parse(await reader.ReadToEndAsync())!);
                     var body = new JsonObject
                     {
                         ["choices"] = new JsonArray(new JsonObject { ["message"] = new JsonObject { ["content"] = answer } }),
@@ -159,6 +177,10 @@ sealed class FakeLlama : ILlamaLauncher
                     await response.OutputStream.WriteAsync(bytes);
                 }
                 response.Close();
+            }
+            catch (Exception e) when (e is HttpListenerException or ObjectDisposedException or InvalidOperationException)
+            {
+                // The request gave up waiting, or the process ended.
             }
         }
 

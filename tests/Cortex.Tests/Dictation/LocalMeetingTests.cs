@@ -23,13 +23,14 @@ public sealed class LocalMeetingTests : IAsyncLifetime
         store = new LocalMeetingStore(folder);
     }
 
-    LocalMeetingSession Meeting(FakeMeetingMic mic, FakeSystemAudio system)
+    LocalMeetingSession Meeting(FakeMeetingMic mic, FakeSystemAudio system, LlamaServer? on = null)
     {
         var profile = LocalMeetingProfile.Baked;
+        var used = on ?? model;
         LocalMeetingEngine Side(Cortex.Core.Audio.IAudioCaptureSource side) =>
-            new(model, model, profile, recognizerFor: engine => new LocalMeetingRecognizer(side, engine, [], ""));
+            new(used, used, profile, recognizerFor: engine => new LocalMeetingRecognizer(side, engine, [], ""));
         return new LocalMeetingSession(mic, system, null, Side, Side,
-            new LocalMeetingNotes(model, profile, profile.Budget(16), _ => { }), store, noteFiles,
+            new LocalMeetingNotes(used, profile, profile.Budget(16), _ => { }), store, noteFiles,
             new LocalMeetingOptions("person-1") { Saved = saved.Add }, profile);
     }
 
@@ -89,6 +90,36 @@ public sealed class LocalMeetingTests : IAsyncLifetime
         Assert.Empty(noteFiles.Saved);
         Assert.Empty(saved);
         Assert.Equal(0, llama.NotesAsked);
+    }
+
+    [Fact]
+    public async Task A_line_or_notes_the_model_answers_too_late_are_left_out_and_the_meeting_is_still_kept()
+    {
+        // The model's requests give up after a second (AppServices gives the notes model's ten minutes).
+        using var http = new HttpClient { Timeout = TimeSpan.FromSeconds(1) };
+        await using var slow = new LlamaServer(() => new LlamaFiles("llama-server", "notes.gguf", "tiny-notes", 4096), llama, http);
+        llama.LateClips = 1;
+        llama.LateNotes = true;
+        llama.Lines.Enqueue("Friday works for us.");
+        var mic = new FakeMeetingMic();
+        await using var meeting = Meeting(mic, new FakeSystemAudio(), slow);
+
+        Assert.True(await meeting.StartAsync());
+        var id = meeting.MeetingId!;
+        // Two lines: the model gives up on the first; the second is still written down.
+        mic.Say(3200, 0.5);
+        mic.Say(32000, 0.0);
+        mic.Say(3200, 0.5);
+        mic.Say(32000, 0.0);
+        await Wait.Until(() => store.Load(id)?.Segments.Count == 1);
+        await meeting.StopAndDrainAsync(finalize: true);
+
+        var kept = store.Load(id)!;
+        Assert.Equal(LocalMeetingStatus.Kept, kept.Status);
+        Assert.Equal("Friday works for us.", Assert.Single(kept.Segments).Text);
+        Assert.Null(kept.Notes);
+        Assert.Single(noteFiles.Saved);
+        Assert.Equal(id, Assert.Single(saved).Id);
     }
 
     public Task InitializeAsync() => Task.CompletedTask;

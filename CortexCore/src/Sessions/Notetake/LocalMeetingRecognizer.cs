@@ -105,7 +105,7 @@ public sealed class LocalMeetingRecognizer : IAsyncDisposable
                 {
                     words = (await model.CompleteAsync(Request(pcm), ct).ConfigureAwait(false))?.Trim();
                 }
-                catch (Exception e) when (e is not OperationCanceledException)
+                catch (Exception e) when (e is not OperationCanceledException || !ct.IsCancellationRequested)
                 {
                     log?.Invoke($"[meeting-local] utterance not heard ms={pcm.Length * 1000L / BytesPerSecond} reason={e.GetType().Name}");
                     continue;

@@ -27,6 +27,7 @@ public sealed class LocalMeetingSession : INotetakeSession
     readonly LocalMeetingProfile profile;
     readonly TimeProvider time;
     readonly object gate = new();
+    readonly object keeping = new();
     readonly LocalMeetingFeed micFeed = new();
     readonly LocalMeetingFeed systemFeed = new();
     readonly CancellationTokenSource closing = new();
@@ -206,7 +207,7 @@ public sealed class LocalMeetingSession : INotetakeSession
                 var notesNow = await notes.WriteAsync(heard.Segments, heard.SpeakerLabel, CancellationToken.None).ConfigureAwait(false);
                 lock (gate) written = notesNow ?? written;
             }
-            catch (Exception e) when (e is not OperationCanceledException)
+            catch (Exception e)
             {
                 Log("[meeting-local] notes outcome=failed reason=" + e.GetType().Name);
             }
@@ -251,7 +252,7 @@ public sealed class LocalMeetingSession : INotetakeSession
             {
                 answer = await notes.AnswerAsync(asked.Segments, asked.SpeakerLabel, text, closing.Token).ConfigureAwait(false);
             }
-            catch (Exception e) when (e is not OperationCanceledException)
+            catch (Exception e) when (e is not OperationCanceledException || !closing.IsCancellationRequested)
             {
                 Log("[meeting-local] ask outcome=failed reason=" + e.GetType().Name);
             }
@@ -425,29 +426,33 @@ public sealed class LocalMeetingSession : INotetakeSession
     /// <summary>Saves the meeting as it stands now and hands it back.</summary>
     LocalMeeting Keep()
     {
-        LocalMeeting meeting;
-        lock (gate)
+        // One save at a time, each of the state as it then stands, so an older one never lands after a newer.
+        lock (keeping)
         {
-            keptOnce = true;
-            meeting = new LocalMeeting(meetingId!, options.UserId.Length == 0 ? null : options.UserId,
-                state.StartedAt ?? time.GetUtcNow(), Notes: written?.Reading)
+            LocalMeeting meeting;
+            lock (gate)
             {
-                Status = status,
-                EndedAt = endedAt,
-                Segments = state.Segments,
-                SpeakerNames = state.SpeakerNames,
-                NotesSmall = written?.Small ?? false,
-            };
+                keptOnce = true;
+                meeting = new LocalMeeting(meetingId!, options.UserId.Length == 0 ? null : options.UserId,
+                    state.StartedAt ?? time.GetUtcNow(), Notes: written?.Reading)
+                {
+                    Status = status,
+                    EndedAt = endedAt,
+                    Segments = state.Segments,
+                    SpeakerNames = state.SpeakerNames,
+                    NotesSmall = written?.Small ?? false,
+                };
+            }
+            try
+            {
+                store.Save(meeting);
+            }
+            catch (Exception e) when (e is IOException or UnauthorizedAccessException)
+            {
+                Log("[meeting-local] keep outcome=failed reason=" + e.GetType().Name);
+            }
+            return meeting;
         }
-        try
-        {
-            store.Save(meeting);
-        }
-        catch (Exception e) when (e is IOException or UnauthorizedAccessException)
-        {
-            Log("[meeting-local] keep outcome=failed reason=" + e.GetType().Name);
-        }
-        return meeting;
     }
 
     /// <summary>The meeting as its note file reads: title, notes, then what was said.</summary>
