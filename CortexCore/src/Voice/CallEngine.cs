@@ -433,7 +433,7 @@ public sealed class CallEngine : IAsyncDisposable
                     var held = hold();
                     lock (_gate)
                     {
-                        if (_localThinkHold is null && call == _call) { _localThinkHold = held; held = null; }
+                        if (_localThinkHold is null && call == _call && _state.Phase is not (CallPhase.Idle or CallPhase.Ended)) { _localThinkHold = held; held = null; }
                     }
                     held?.Dispose();
                 }

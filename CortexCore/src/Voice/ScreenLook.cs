@@ -101,11 +101,14 @@ public sealed class ScreenLook(
         }
         finally
         {
+            bool ours;
             lock (_gate)
             {
-                if (_broadcast == running) _broadcast = null;
+                ours = _broadcast == running;
+                if (ours) _broadcast = null;
             }
-            running.Dispose();
+            // One StopBroadcast took is cancelled there, maybe after this ends, so it is left undisposed.
+            if (ours) running.Dispose();
         }
     }
 

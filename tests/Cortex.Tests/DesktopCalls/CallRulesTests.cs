@@ -1,6 +1,8 @@
 using Cortex.Core.Desktop.BrowserAgent;
+using Cortex.Core.Desktop.Capture;
 using Cortex.Core.Desktop.Offline;
 using Cortex.Core.Desktop.Relay;
+using Cortex.Core.Desktop.Rung0;
 using Cortex.Core.Desktop.Safety;
 using Cortex.Core.Features.CallHistory;
 using Cortex.Core.Features.CallHistory.Recovery;
@@ -48,7 +50,7 @@ public class CallRulesTests
     }
 
     [Fact]
-    public void An_offline_command_counts_only_after_the_wake_phrase_opening_the_utterance()
+    public async Task An_offline_command_counts_only_after_the_wake_phrase_opening_the_utterance()
     {
         var wake = OfflineWakePhrase.Alone("Hey Cortex", 0.2);
 
@@ -60,6 +62,65 @@ public class CallRulesTests
         Assert.Null(wake.CommandAfter("open notepad hey cortex"));
         Assert.Null(wake.CommandAfter("hey cortana open notepad"));
         Assert.Null(wake.CommandAfter("hey"));
+
+        // In a session the wake starts dictation, which goes on without one until it is stopped.
+        var heard = new Heard("hey cortex start dictating", "dear sam", "stop dictating", "copy that");
+        var mouth = new Mouth();
+        var field = new Field();
+        var steps = new List<FastIntent>();
+        await using var session = new OfflineCommandSession(
+            OfflineCommands.Shared, heard, mouth,
+            (intent, _, _) =>
+            {
+                steps.Add(intent);
+                return Task.FromResult<FastPathResult>(new FastPathResult.Miss("unsupported"));
+            },
+            DesktopPlatform.Windows, commandAfterWake: wake, dictation: field)
+        {
+            // Only the first utterance follows a fresh wake.
+            ExpectsAddress = () => heard.Taken == 1,
+        };
+        await session.StartAsync().WaitAsync(TimeSpan.FromSeconds(10));
+
+        Assert.Equal(["dear sam"], field.Written);
+        Assert.Equal(["Dictating.", "Stopped dictating."], mouth.Said);
+        Assert.Empty(steps);
+    }
+
+    /// <summary>What the microphone and recognizer hear: a fixed list of utterances, then nothing.</summary>
+    sealed class Heard(params string[] lines) : IOfflineHearing
+    {
+        readonly Queue<string> left = new(lines);
+        public int Taken { get; private set; }
+        public Task<string?> NextAsync(CancellationToken ct)
+        {
+            if (left.Count == 0) return Task.FromResult<string?>(null);
+            Taken++;
+            return Task.FromResult<string?>(left.Dequeue());
+        }
+        public ValueTask DisposeAsync() => ValueTask.CompletedTask;
+    }
+
+    sealed class Mouth : IOfflineSpeaker
+    {
+        public List<string> Said { get; } = [];
+        public Task SpeakAsync(string text, string? voice, CancellationToken ct)
+        {
+            Said.Add(text);
+            return Task.CompletedTask;
+        }
+    }
+
+    /// <summary>The text field in front that dictation types into.</summary>
+    sealed class Field : IDictationField
+    {
+        public List<string> Written { get; } = [];
+        public string? Target() => "Notepad";
+        public Task<bool> WriteAsync(string text, CancellationToken ct)
+        {
+            Written.Add(text);
+            return Task.FromResult(true);
+        }
     }
 
     [Fact]

@@ -183,8 +183,8 @@ public sealed class OfflineCommandSession : IAsyncDisposable
 
     async Task HandleAsync(string heard, CancellationToken ct)
     {
-        // When a fresh wake is required, words not following one are not answered.
-        if (ExpectsAddress is { } addressed && !addressed()) return;
+        // When a fresh wake is required, words not following one are not answered; dictation goes on without one.
+        if (!State.Dictating && ExpectsAddress is { } addressed && !addressed()) return;
         // Under a wake phrase, only what follows it is a command; the phrase alone makes the
         // next utterance the command. Dictation goes on without it.
         if (commandAfterWake is not null && !State.Dictating)
