@@ -20,30 +20,7 @@ public sealed class LocalModelDownloads(LocalModelStore store, IReadOnlyDictiona
         var path = PathOf(model);
         Directory.CreateDirectory(Path.GetDirectoryName(path)!);
         var part = path + ".part";
-        long have = File.Exists(part) ? new FileInfo(part).Length : 0;
-
-        using var request = new HttpRequestMessage(HttpMethod.Get, source);
-        if (have > 0)
-            request.Headers.Range = new System.Net.Http.Headers.RangeHeaderValue(have, null);
-        using var response = await http.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, ct).ConfigureAwait(false);
-        response.EnsureSuccessStatusCode();
-        // A server that ignores the range sends the whole file again.
-        if (response.StatusCode != System.Net.HttpStatusCode.PartialContent)
-            have = 0;
-
-        await using (var body = await response.Content.ReadAsStreamAsync(ct).ConfigureAwait(false))
-        await using (var file = new FileStream(part, have > 0 ? FileMode.Append : FileMode.Create, FileAccess.Write, FileShare.None, 1 << 16, true))
-        {
-            var buffer = new byte[1 << 16];
-            done.Report(have);
-            int read;
-            while ((read = await body.ReadAsync(buffer, ct).ConfigureAwait(false)) > 0)
-            {
-                await file.WriteAsync(buffer.AsMemory(0, read), ct).ConfigureAwait(false);
-                have += read;
-                done.Report(have);
-            }
-        }
+        await PartFileDownload.FetchAsync(http, source, part, done.Report, ct).ConfigureAwait(false);
         File.Move(part, path, overwrite: true);
     }
 

@@ -1,6 +1,3 @@
-using System.Net;
-using System.Net.Http.Headers;
-
 namespace Cortex.Core.Desktop.Offline.PhotoBooth;
 
 /// <summary>
@@ -233,33 +230,10 @@ public sealed class PhotoBoothDownloads : IPhotoBoothDownloads
     {
         Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(file.Path))!);
         var part = file.Path + ".part";
-        long have = File.Exists(part) ? new FileInfo(part).Length : 0;
-        if (have > file.Bytes)
-        {
+        if (File.Exists(part) && new FileInfo(part).Length > file.Bytes)
             File.Delete(part);
-            have = 0;
-        }
 
-        using var request = new HttpRequestMessage(HttpMethod.Get, file.Url);
-        if (have > 0) { request.Headers.Range = new RangeHeaderValue(have, null); }
-        using var response = await http.SendAsync(request, HttpCompletionOption.ResponseHeadersRead, stop).ConfigureAwait(false);
-        response.EnsureSuccessStatusCode();
-        // A server that ignores the range sends the whole file again.
-        if (have > 0 && response.StatusCode != HttpStatusCode.PartialContent) { have = 0; }
-        progressed(have);
-
-        await using (var body = await response.Content.ReadAsStreamAsync(stop).ConfigureAwait(false))
-        await using (var output = new FileStream(part, have > 0 ? FileMode.Append : FileMode.Create, FileAccess.Write))
-        {
-            var buffer = new byte[81920];
-            int read;
-            while ((read = await body.ReadAsync(buffer, stop).ConfigureAwait(false)) > 0)
-            {
-                await output.WriteAsync(buffer.AsMemory(0, read), stop).ConfigureAwait(false);
-                have += read;
-                progressed(have);
-            }
-        }
+        var have = await PartFileDownload.FetchAsync(http, file.Url, part, progressed, stop).ConfigureAwait(false);
 
         if (have != file.Bytes)
         {
