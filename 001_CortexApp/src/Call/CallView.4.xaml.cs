@@ -2,7 +2,6 @@ using Cortex.App.Call.Coding;
 using Cortex.App.Call.McpApproval;
 using Cortex.App.Call.TicketForm;
 using Cortex.App.Modes;
-using Cortex.App.Permissions;
 using Cortex.App.ViewModels;
 using Cortex.Core;
 using Windows.Foundation;

@@ -411,7 +411,6 @@ namespace Cortex.App.Call
         /// </summary>
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::WinRT.WinRTExposedTypeAttribute(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Call_CallView_CallView_obj61_BindingsWinRTTypeDetails))]
         [global::WinRT.WinRTRuntimeClassNameAttribute("Microsoft.UI.Xaml.IDataTemplateExtension")]
         private class CallView_obj61_Bindings :
             global::Microsoft.UI.Xaml.IDataTemplateExtension,
@@ -797,7 +796,6 @@ namespace Cortex.App.Call
 
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::WinRT.WinRTExposedType(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Call_CallView_CallView_obj61_BindingsWinRTTypeDetails))]
         [global::WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.IDataTemplateExtension")]
         private partial class CallView_obj68_Bindings :
             global::Microsoft.UI.Xaml.IDataTemplateExtension,

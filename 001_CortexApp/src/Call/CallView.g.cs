@@ -176,7 +176,7 @@ namespace Cortex.App.Call
                 this.TopCard = target.As<Microsoft.UI.Xaml.Controls.Border>();
                 break;
             case 168:
-                this.TranslateCaptions = target.As<global::Cortex.App.Shell.TranslateCaptionsPanel>();
+                this.TranslateCaptions = target.As<global::Cortex.App.Call.TranslateCaptionsPanel>();
                 break;
             case 170:
                 {

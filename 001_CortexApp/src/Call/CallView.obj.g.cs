@@ -277,7 +277,6 @@ namespace Cortex.App.Call
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::WinRT.WinRTRuntimeClassNameAttribute("Microsoft.UI.Xaml.IDataTemplateExtension")]
-        [global::WinRT.WinRTExposedTypeAttribute(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Call_CallView_CallView_obj61_BindingsWinRTTypeDetails))]
         private class CallView_obj165_Bindings : global::Microsoft.UI.Xaml.IDataTemplateExtension, global::Microsoft.UI.Xaml.Markup.IDataTemplateComponent, global::Microsoft.UI.Xaml.Markup.IComponentConnector, global::Cortex.App.Call.CallView.ICallView_Bindings
         {
             private global::Cortex.App.ViewModels.InFlightLine dataRoot;
@@ -488,7 +487,6 @@ namespace Cortex.App.Call
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::WinRT.WinRTRuntimeClassNameAttribute("Microsoft.UI.Xaml.Markup.IComponentConnector")]
-        [global::WinRT.WinRTExposedTypeAttribute(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Pages_Personalize_Mcp_McpConnectionsView_McpConnectionsView_obj1_BindingsWinRTTypeDetails))]
         private partial class CallView_obj1_Bindings : global::Microsoft.UI.Xaml.Markup.IComponentConnector, global::Cortex.App.Call.CallView.ICallView_Bindings
         {
             private global::Cortex.App.Call.CallView dataRoot;

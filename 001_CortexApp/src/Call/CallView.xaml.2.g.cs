@@ -6,14 +6,9 @@ namespace Cortex.App.Call
     /// CallView
     /// </summary>
     [global::WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.IUIElementOverrides")]
-    [global::WinRT.WinRTExposedType(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Shell_UpdateBannerWinRTTypeDetails))]
     public sealed partial class CallView : global::Microsoft.UI.Xaml.Controls.UserControl, 
         global::Microsoft.UI.Xaml.Markup.IComponentConnector
     {
-        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [global::WinRT.WinRTRuntimeClassNameAttribute("Microsoft.UI.Xaml.Markup.IComponentConnector")]
-        [global::WinRT.WinRTExposedTypeAttribute(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Pages_Personalize_Mcp_McpConnectionsView_McpConnectionsView_obj1_BindingsWinRTTypeDetails))]
         private partial class CallView_obj1_Bindings : 
             global::Microsoft.UI.Xaml.Markup.IComponentConnector,
             global::Cortex.App.Call.CallView.ICallView_Bindings
@@ -32,8 +27,8 @@ namespace Cortex.App.Call
             {
                 if ((phase & ((1 << 31) | (1 << 30) | (1 << 0))) != 0)
                 {
-                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_UIElement_Visibility((global::Microsoft.UI.Xaml.Controls.Border)this.obj114, obj);
-                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_UIElement_Visibility((global::Microsoft.UI.Xaml.Controls.TextBlock)this.obj118, obj);
+                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_UIElement_Visibility(this.obj114, obj);
+                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_UIElement_Visibility(this.obj118, obj);
                 }
             }
             private void Update_ViewModel_PhotoAvailable(bool obj, int phase)
@@ -231,7 +226,7 @@ namespace Cortex.App.Call
             {
                 if ((phase & ((1 << 31) | (1 << 30) | (1 << 0))) != 0)
                 {
-                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_UIElement_Visibility((global::Microsoft.UI.Xaml.Controls.ContentControl)this.obj125, obj);
+                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_UIElement_Visibility(this.obj125, obj);
                 }
             }
             private void Update_ViewModel_PinnedEntry(global::Cortex.App.ViewModels.TranscriptEntry obj, int phase)
@@ -293,7 +288,7 @@ namespace Cortex.App.Call
             {
                 if ((phase & ((1 << 31) | (1 << 30) | (1 << 0))) != 0)
                 {
-                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_UIElement_Visibility((global::Microsoft.UI.Xaml.Controls.StackPanel)this.obj129, obj);
+                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_UIElement_Visibility(this.obj129, obj);
                 }
             }
             private void Update_ViewModel_StatusLine(string obj, int phase)
@@ -562,7 +557,7 @@ namespace Cortex.App.Call
             {
                 if ((phase & ((1 << 31) | (1 << 30) | (1 << 0))) != 0)
                 {
-                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_UIElement_Visibility((global::Microsoft.UI.Xaml.Controls.Border)this.obj161, obj);
+                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_UIElement_Visibility(this.obj161, obj);
                 }
             }
             private void Update_ViewModel_Notice(string obj, int phase)
@@ -608,7 +603,7 @@ namespace Cortex.App.Call
             {
                 if ((phase & ((1 << 31) | (1 << 30) | (1 << 0))) != 0)
                 {
-                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_UIElement_Visibility((global::Microsoft.UI.Xaml.Controls.Primitives.ToggleButton)this.obj166, obj);
+                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_UIElement_Visibility(this.obj166, obj);
                 }
             }
             private void Update_ViewModel_TranslationCaptionsShown(bool obj, int phase)
@@ -624,7 +619,7 @@ namespace Cortex.App.Call
             {
                 if ((phase & ((1 << 31) | (1 << 30) | (1 << 0))) != 0)
                 {
-                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_UIElement_Visibility((global::Microsoft.UI.Xaml.Controls.Primitives.ToggleButton)this.obj168, obj);
+                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_UIElement_Visibility(this.obj168, obj);
                 }
             }
             private void Update_ViewModel_NotesEntry(global::Cortex.App.ViewModels.TranscriptEntry obj, int phase)
@@ -661,7 +656,7 @@ namespace Cortex.App.Call
             {
                 if ((phase & ((1 << 31) | (1 << 30) | (1 << 0))) != 0)
                 {
-                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_Automation_AutomationProperties_Name((global::Microsoft.UI.Xaml.Controls.Button)this.obj171, obj, null);
+                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_Automation_AutomationProperties_Name(this.obj171, obj, null);
                     global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_Controls_TextBlock_Text((global::Microsoft.UI.Xaml.Controls.TextBlock)this.obj220, obj, null);
                 }
             }
@@ -669,7 +664,7 @@ namespace Cortex.App.Call
             {
                 if ((phase & ((1 << 31) | (1 << 30) | (1 << 0))) != 0)
                 {
-                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_Automation_AutomationProperties_HelpText((global::Microsoft.UI.Xaml.Controls.Button)this.obj171, obj, null);
+                    global::Cortex.App.Call.CallView.XamlBindingSetters.Set_Microsoft_UI_Xaml_Automation_AutomationProperties_HelpText(this.obj171, obj, null);
                 }
             }
             private void Update_ViewModel_TalkPillShown(bool obj, int phase)

@@ -4,7 +4,6 @@ using Cortex.App.Modes;
 using Cortex.App.Pages.Notes;
 using Cortex.App.Shared;
 using Cortex.App.Theme;
-using Cortex.App.Tray;
 using Cortex.App.ViewModels;
 using Cortex.Core.Appearance.Orb;
 using Microsoft.UI;
@@ -36,7 +35,7 @@ public sealed partial class CallView : UserControl
         Orb.LevelReadingGap = Cortex.Core.Voice.CallEngine.AmplitudeReadingGap;
         follow = new TranscriptViewport(TranscriptScroll, TranscriptStack, TranscriptRows,
             TranscriptFade, CatchUpChip, viewModel).Follow;
-        SizeChanged += OnSizeChanged;
+        SizeChanged += OnViewSizeChanged;
         // Proportions follow the stage's size, not this control's.
         RebrandStage.SizeChanged += (_, e) => Proportion(e.NewSize.Width, e.NewSize.Height);
         TranscriptArea.SizeChanged += (_, _) => FitHeldAbove();
@@ -209,7 +208,7 @@ public sealed partial class CallView : UserControl
             pill.Width = pill.Height = compact ? 36 : 48;
             if (pill is ContentControl { Content: TextBlock pillText })
             {
-                pillText.FontSize = ResourceSize(smaller);
+                pillText.FontSize = Metric(smaller);
             }
         }
 
@@ -220,10 +219,10 @@ public sealed partial class CallView : UserControl
         }
 
         // The first line is the label, and every later line is an action sized one step larger.
-        lines[0].FontSize = ResourceSize(compact ? "SagaFootnoteSize" : "SagaSubheadlineSize");
+        lines[0].FontSize = Metric(compact ? "SagaFootnoteSize" : "SagaSubheadlineSize");
         foreach (var action in lines.Skip(1))
         {
-            action.FontSize = ResourceSize(compact ? "SagaSubheadlineSize" : "SagaHeadlineSize");
+            action.FontSize = Metric(compact ? "SagaSubheadlineSize" : "SagaHeadlineSize");
             action.FontWeight = compact ? FontWeights.Medium : (global::Windows.UI.Text.FontWeight)Application.Current.Resources["SagaHeadlineWeight"];
         }
     }

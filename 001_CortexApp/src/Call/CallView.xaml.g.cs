@@ -472,7 +472,6 @@ namespace Cortex.App.Call
         };
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
-        [global::WinRT.WinRTExposedType(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Call_CallView_CallView_obj61_BindingsWinRTTypeDetails))]
         private partial class CallView_obj81_Bindings : global::Microsoft.UI.Xaml.IDataTemplateExtension, global::Microsoft.UI.Xaml.Markup.IDataTemplateComponent, global::Microsoft.UI.Xaml.Markup.IComponentConnector, ICallView_Bindings
         {
             private global::Cortex.App.ViewModels.TranscriptEntry dataRoot;

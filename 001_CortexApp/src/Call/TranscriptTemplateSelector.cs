@@ -1,6 +1,7 @@
 using Cortex.App.Pages.Notes;
 using Cortex.App.ViewModels;
 using Cortex.Core.Voice;
+using TranscriptEntry = Cortex.App.ViewModels.TranscriptEntry;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 

@@ -593,6 +593,8 @@ public sealed class CallViewModel : ObservableObject
 
     public string? NotesRunsOn => _snapshot.Notes?.RunsOn is { } on ? MeetingActivities.Label(on) : null;
 
+    public bool HasNotesRunsOn => NotesRunsOn is not null;
+
     public string? NotesRunsOnHint => _snapshot.Notes?.RunsOn is { } on ? MeetingActivities.Hint(on) : null;
 
     public bool TranslateModeOn => _snapshot.Translation is not null;
@@ -1810,6 +1812,7 @@ public sealed class CallViewModel : ObservableObject
         Raise(nameof(NotesIcon));
         Raise(nameof(NotesWhere));
         Raise(nameof(NotesRunsOn));
+        Raise(nameof(HasNotesRunsOn));
         Raise(nameof(NotesRunsOnHint));
         Raise("HasNotesRunsOn");
         Raise(nameof(ErrorMessage));

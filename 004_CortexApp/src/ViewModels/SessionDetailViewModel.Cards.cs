@@ -101,6 +101,9 @@ public sealed partial record TranscriptEntry(
     /// one person.</summary>
     public bool ShowsSpeaker => HasSpeaker && !ContinuesRun;
 
+    /// <summary>A run's name heads its first line only.</summary>
+    public bool ShowsRunHeader => RunName is not null && !ContinuesRun;
+
     /// <summary>Who a line is attributed to, or null when it carries no one.
     /// The technician's own words read as "You"; a named speaker reads as
     /// that speaker; cards and heard turns carry no name; anything else is

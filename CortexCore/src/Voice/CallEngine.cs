@@ -131,6 +131,12 @@ public sealed class CallEngine : IAsyncDisposable
         StartFailed?.Invoke(failed);
     }
 
+    /// <summary>
+    /// How long apart the engine's amplitude readings come: one with each captured buffer, and the
+    /// call's microphone delivers a buffer every 100 ms.
+    /// </summary>
+    public static readonly TimeSpan AmplitudeReadingGap = TimeSpan.FromMilliseconds(100);
+
     private const string MicPrefix = "Couldn't open the microphone";
     private const string NotAnswered = "Couldn't start the call: the voice service didn't answer.";
     private const string NotReached = "Couldn't reach the voice service. Check your connection and call again.";

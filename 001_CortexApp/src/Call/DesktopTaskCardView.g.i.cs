@@ -1,0 +1,42 @@
+#pragma warning disable 1591
+
+namespace Cortex.App.Call
+{
+    partial class DesktopTaskCardView : global::Microsoft.UI.Xaml.Controls.UserControl
+    {
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
+        private bool _contentLoaded;
+
+        /// <summary>
+        /// InitializeComponent()
+        /// </summary>
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public void InitializeComponent()
+        {
+            if (_contentLoaded)
+                return;
+
+            _contentLoaded = true;
+
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///src/Call/DesktopTaskCardView.xaml");
+            global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Application);
+        }
+
+        private interface IDesktopTaskCardView_Bindings
+        {
+            void Initialize();
+            void Update();
+            void StopTracking();
+            void DisconnectUnloadedObject(int connectionId);
+        }
+
+#pragma warning disable 0169    //  Proactively suppress unused field warning in case Bindings is not used.
+#pragma warning disable 0649
+        private IDesktopTaskCardView_Bindings Bindings;
+#pragma warning restore 0649
+#pragma warning restore 0169
+    }
+}
+
+#pragma warning restore 1591
