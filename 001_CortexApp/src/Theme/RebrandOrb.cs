@@ -14,7 +14,7 @@ using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Hosting;
 using Microsoft.UI.Xaml.Media;
 using Color = Windows.UI.Color;
-using Colors = Windows.UI.Colors;
+using Colors = Microsoft.UI.Colors;
 using Rect = Windows.Foundation.Rect;
 
 namespace Cortex.App.Theme;

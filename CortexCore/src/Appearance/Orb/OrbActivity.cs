@@ -1,6 +1,9 @@
 namespace Cortex.Core.Appearance.Orb;
 
-/// <summary>What the orb is doing: idle, listening, thinking, speaking, taking dictation, resting or working.</summary>
+/// <summary>
+/// What the orb is doing: idle (the rebrand mark calls it awake), listening, thinking, speaking,
+/// taking dictation, resting or working; or, for the rebrand mark, ready, lifting off or saturated.
+/// </summary>
 public enum OrbActivity
 {
     Idle,
@@ -10,4 +13,8 @@ public enum OrbActivity
     Dictating,
     Resting,
     Working,
+    Ready,
+    LiftOff,
+    Saturated,
+    Awake = Idle,
 }
