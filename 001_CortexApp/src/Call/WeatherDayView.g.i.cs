@@ -27,7 +27,7 @@ namespace Cortex.App.Call
 
             _contentLoaded = true;
 
-            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///src/Call/WeatherDayView.xaml");
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Call/WeatherDayView.xaml");
             global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Application);
         }
     }

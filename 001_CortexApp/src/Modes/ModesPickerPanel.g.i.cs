@@ -23,7 +23,7 @@ namespace Cortex.App.Modes
 
             _contentLoaded = true;
 
-            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///src/Modes/ModesPickerPanel.xaml");
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Modes/ModesPickerPanel.xaml");
             global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Application);
         }
     }
