@@ -3,6 +3,13 @@ namespace Cortex.Core.Sessions.Translate;
 /// <summary>The words a translation call is described in.</summary>
 public static class TranslateCopy
 {
+    public const string PillTitle = "Translating";
+    public const string ChangeLanguages = "Change languages";
+    public const string Repeat = "Repeat";
+    public const string RepeatHint = "Say the last translation again";
+    public const string Stop = "Stop";
+    public const string StopA11y = "Stop translating";
+
     /// <summary>
     /// The pair, placed after "Translating": " · English ↔ Spanish". A side still detecting reads
     /// "any language"; one detected reads its language, marked "(detected)".
