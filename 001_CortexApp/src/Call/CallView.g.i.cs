@@ -635,7 +635,7 @@ namespace Cortex.App.Call
         {
             public bool ProcessBinding(uint phase)
             {
-                throw new global::System.NotImplementedException();
+                throw new global::System.NotSupportedException();
             }
         }
     }
