@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using Cortex.App.Island;
 using Cortex.App.TaskSheet;
 using Cortex.Core.Appearance.Orb;
+using Cortex.Core.Desktop.Plan;
 using Cortex.Core.Desktop.Rung0;
 
 namespace Cortex.App.Screens;

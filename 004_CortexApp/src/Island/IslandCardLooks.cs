@@ -4,6 +4,7 @@ namespace Cortex.App.Island;
 public enum IslandCardSkin
 {
     Cortex,
+    Gmail,
 }
 
 /// <summary>The mark at the head of a card's bar.</summary>

@@ -1,8 +1,12 @@
 namespace Cortex.App.Island;
 
-/// <summary>A line the island shows once something is done: its mark, its text and an optional brand.</summary>
-public sealed record IslandDoneLine(IslandDoneMark Mark, string Text, string? Brand = null)
+/// <summary>A line the island shows once something is done: its mark, its text, an optional brand and
+///   what it can reopen for editing.</summary>
+public sealed record IslandDoneLine(IslandDoneMark Mark, string Text, string? Brand = null, IslandCardEditing? Editing = null)
 {
+    /// <summary>The line once the assistant has looked at the screen.</summary>
+    public static IslandDoneLine Looked { get; } = new(IslandDoneMark.None, IslandCardText.Looked);
+
     /// <summary>How long a done line stays on screen.</summary>
     public static readonly TimeSpan Shown = TimeSpan.FromSeconds(4);
 
@@ -13,5 +17,5 @@ public sealed record IslandDoneLine(IslandDoneMark Mark, string Text, string? Br
     public bool Folds => Text.Length > PillChars;
 
     /// <summary>The line once an app the call asked for is connected: "Slack connected".</summary>
-    public static IslandDoneLine Connected(IslandConnectRequest request) => new(IslandDoneMark.None, request.Label + " connected");
+    public static IslandDoneLine Connected(IslandConnectRequest request) => new(IslandDoneMark.None, IslandConnectText.Connected(request.Label));
 }

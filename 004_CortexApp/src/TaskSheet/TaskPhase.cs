@@ -9,4 +9,10 @@ public enum TaskPhase
     Running,
     AwaitingStep,
     Finished,
+
+    /// <summary>The screens' name of <see cref="AwaitingApproval"/>.</summary>
+    AwaitingPlanApproval = AwaitingApproval,
+
+    /// <summary>The screens' name of <see cref="AwaitingStep"/>.</summary>
+    AwaitingStepApproval = AwaitingStep,
 }

@@ -1,3 +1,5 @@
+using Cortex.Core.Desktop.Plan;
+
 namespace Cortex.App.TaskSheet;
 
 /// <summary>One picture of the task sheet: the task's phase, its goal and how it is going.</summary>
@@ -9,6 +11,12 @@ public sealed record TaskSheetSnapshot
     public TaskPhase Phase { get; init; } = TaskPhase.Idle;
 
     public string? Goal { get; init; }
+
+    /// <summary>The plan, once there is one.</summary>
+    public TaskPlan? Plan { get; init; }
+
+    /// <summary>What each step that has run did, in plan order.</summary>
+    public IReadOnlyList<TaskStepRecord> Records { get; init; } = [];
 
     /// <summary>What the task is doing right now.</summary>
     public string? Activity { get; init; }
