@@ -10,4 +10,5 @@ public enum AnalyticsEvent
     DesktopLink,
     AppLaunched,
     SignedUp,
+    ScreenViewed,
 }

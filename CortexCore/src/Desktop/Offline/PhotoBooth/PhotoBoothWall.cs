@@ -76,6 +76,40 @@ public sealed class PhotoBoothWall
         }
     }
 
+    /// <summary>
+    /// Puts a sheet on the wall as <c>&lt;time&gt;.png</c>, stamped by the clock, and takes the oldest
+    /// sheets off (with the files beside them) beyond the number the wall keeps. Returns the sheet's path.
+    /// </summary>
+    public string Add(byte[] png)
+    {
+        Directory.CreateDirectory(Folder);
+        var stem = clock.GetUtcNow().ToString("yyyyMMdd-HHmmss-fff", System.Globalization.CultureInfo.InvariantCulture);
+        var sheet = Path.Combine(Folder, stem + ".png");
+        for (var n = 1; File.Exists(sheet); n++)
+            sheet = Path.Combine(Folder, $"{stem}-{n}.png");
+        File.WriteAllBytes(sheet, png);
+        foreach (var old in Directory.GetFiles(Folder, "*.png").Order(StringComparer.Ordinal).SkipLast(keep))
+            foreach (var file in Directory.GetFiles(Folder, Path.GetFileNameWithoutExtension(old) + ".*"))
+                File.Delete(file);
+        log?.Invoke("[photo-booth] sheet added");
+        Changed?.Invoke();
+        return sheet;
+    }
+
+    /// <summary>Gives a sheet its caption, kept beside it as <c>&lt;sheet&gt;.txt</c>.</summary>
+    public void Caption(string sheet, string caption)
+    {
+        File.WriteAllText(Path.ChangeExtension(sheet, ".txt"), caption);
+        Changed?.Invoke();
+    }
+
+    /// <summary>Marks a sheet shared to the wall, with <c>&lt;sheet&gt;.shared</c> beside it.</summary>
+    public void Share(string sheet)
+    {
+        File.WriteAllText(Path.ChangeExtension(sheet, ".shared"), "");
+        Changed?.Invoke();
+    }
+
     /// <summary>Deletes every file on the wall; a file that can't be deleted is counted and logged.</summary>
     public (int Cleared, int Failed) Clear()
     {
