@@ -294,9 +294,9 @@ public sealed partial class DockedOrbCard : UserControl
         // The meeting's cap must be set before Measured() runs, so that the height passed to For
         // is measured under it.
         IslandMeeting.MaxHeight = DockedOrbCardSize.MeetingBody(
-            BoundsHeight, Tuning, _footer, clip: ClipShown);
+            BoundsHeight, Tuning, _footer, pane: ClipShown);
         return DockedOrbCardSize.For(_content, _full, Measured(), BoundsHeight, Tuning,
-            _footer, ShowsTiles, clip: ClipShown);
+            _footer, ShowsTiles, pane: ClipShown);
     }
 
     private double Measured()

@@ -21,7 +21,7 @@ namespace Cortex.App.Island;
 /// or a tinted album cover, painted to a pixel buffer once per size, plus the torn-paper edge
 /// beneath the card.
 /// </summary>
-public sealed class DockedOrbCardSurface : Grid
+public sealed partial class DockedOrbCardSurface : Grid
 {
     private const string PaperFile = "IslandPaper.jpg";
     private const string VinylFile = "IslandVinyl.png";

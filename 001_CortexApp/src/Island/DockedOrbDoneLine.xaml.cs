@@ -9,7 +9,6 @@ using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml.Markup;
 using Microsoft.UI.Xaml.Media;
-using Cortex.App.Orbs.Waiting;
 using Cortex.Core.Screens;
 using Windows.Foundation;
 
@@ -156,7 +155,7 @@ public sealed partial class DockedOrbDoneLine : UserControl
         };
         // The app resource under this key must be a Windows.UI.Color, or the cast throws.
         Mark.Foreground = ok
-            ? new SolidColorBrush((Windows.UI.Color)Application.Current.Resources["RebrandDarkSuccessColor"])
+            ? new SolidColorBrush((global::Windows.UI.Color)Application.Current.Resources["RebrandDarkSuccessColor"])
             : (Brush)Resources["IslandRowInkBrush"];
         Mark.Opacity = ok ? 1 : QuietMark;
         Words.Text = line.Text;

@@ -9,7 +9,6 @@ using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml.Markup;
 using Microsoft.UI.Xaml.Media;
-using Cortex.App.Orbs.Waiting;
 using Windows.Foundation;
 
 namespace Cortex.App.Island;

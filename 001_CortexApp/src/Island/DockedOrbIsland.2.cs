@@ -65,7 +65,7 @@ public sealed partial class DockedOrbIsland
     if (!CardUp)
       return;
     /* One-shot: the full call screen is wanted for this showing only. */
-    _card.Show(content, fullCall: content == IslandPanelContent.Call && (_wantsFullCall || _card.IsFullCall));
+    _card.Show(content, full: content == IslandPanelContent.Call && (_wantsFullCall || _card.IsFullCall));
     _wantsFullCall = false;
   }
 

@@ -275,7 +275,7 @@ public sealed partial class DockedOrbIsland : IIslandWindow
   {
     if (_orb.IsShowing)
       return;
-    _orb.Show(fresh: true);
+    _orb.Show(roam: true);
     StartWatch();
     ApplyLook();
   }
@@ -465,7 +465,7 @@ public sealed partial class DockedOrbIsland : IIslandWindow
     _card.BoundsHeight = _orb.Room.Height;
     _card.BoundsWidth = _orb.Room.Width;
     // The full call screen is granted only to Call content, and only for this showing.
-    _card.Show(content, fullCall: _wantsFullCall && content == IslandPanelContent.Call);
+    _card.Show(content, full: _wantsFullCall && content == IslandPanelContent.Call);
     _wantsFullCall = false;
     var opening = _orb.OpenCard(_card.MeasureCard(), _card.FooterHeight);
     // A card opened for Cortex starts unarmed, passing clicks through, unless the pointer is
@@ -555,7 +555,7 @@ public sealed partial class DockedOrbIsland : IIslandWindow
     if (_arc.IsOpen)
     {
       _arc.Close();
-      _orb.HideArc(seconds: 0);
+      _orb.HideArc(foldSeconds: 0);
       _orb.ArcFolded();
     }
     if (_card.IsOpen)
@@ -630,14 +630,14 @@ public sealed partial class DockedOrbIsland : IIslandWindow
     /* Keys the menu found elsewhere are the ones to hand back later. */
     if (_menuKeysWith != 0)
     {
-      _keyboardReturn.Took((long)_menuKeysWith, handedBack: false);
+      _keyboardReturn.Took((long)_menuKeysWith, ours: false);
       _menuKeysWith = 0;
     }
     nint hwnd = _orb.Hwnd;
     // When the orb already has the keys, only the hold and the menu's hand-back target change.
     if (TopNative.OwnsForeground(hwnd))
       return;
-    _keyboardReturn.Took(TopNative.Foreground(), handedBack: false);
+    _keyboardReturn.Took(TopNative.Foreground(), ours: false);
     _handedBackTo = 0;
     _orb.Floating.SetNoActivate(false);
     _orb.Window.Activate();

@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Numerics;
 
-using H.NotifyIcon;
-
 using Microsoft.UI;
 using Microsoft.UI.Composition;
 using Microsoft.UI.Dispatching;
@@ -361,13 +359,13 @@ public sealed class DockedOrbModeArcView : Canvas
             visual.Scale = new Vector3(start, start, 1);
             visual.Properties.InsertVector3("Translation", home);
             visual.StartAnimation("Translation", DockedOrbCardAnimations.Sampled(compositor,
-                frames.Select(frame => (frame.Elapsed, home * (float)(1 - frame.Travelled))).ToList(),
+                frames.Select(frame => (frame.Travel, home * (float)(1 - frame.Position))).ToList(),
                 0.42, at));
             visual.StartAnimation("Scale", DockedOrbCardAnimations.Sampled(compositor,
                 frames.Select(frame =>
                 {
-                    float scale = (float)DockedOrbModeArcTravel.Scale(frame.Travelled, motion);
-                    return (frame.Elapsed, new Vector3(scale, scale, 1));
+                    float scale = (float)DockedOrbModeArcTravel.Scale(frame.Position, motion);
+                    return (frame.Travel, new Vector3(scale, scale, 1));
                 }).ToList(),
                 0.42, at));
             visual.StartAnimation("Opacity", DockedOrbCardAnimations.Scalar(
@@ -586,9 +584,9 @@ public sealed class DockedOrbModeArcView : Canvas
         _keysWereWith = 0;
         // The earlier holder is restored only if this island still owns the foreground. If the
         // user has moved to another window meanwhile, focus is not pulled away from it.
-        if (held != 0 && OwnWindow() is not 0 and var own && DockedOrbModeArcNative.OwnsForeground(own))
+        if (held != 0 && OwnWindow() is not 0 and var own && TopNative.OwnsForeground(own))
         {
-            DockedOrbModeArcNative.Restore(held);
+            TopNative.Restore(held);
         }
     }
 
@@ -601,11 +599,11 @@ public sealed class DockedOrbModeArcView : Canvas
             return false;
         }
         /// A window already holding the keyboard hands nothing over: taking it again must not make that window the one given back to.
-        if (!DockedOrbModeArcNative.OwnsForeground(own) && DockedOrbModeArcNative.Foreground() is not 0 and var held)
+        if (!TopNative.OwnsForeground(own) && TopNative.Foreground() is not 0 and var held)
         {
             _keysWereWith = held;
         }
-        DockedOrbModeArcNative.Restore(own);
+        TopNative.Restore(own);
         return true;
     }
 
@@ -784,11 +782,11 @@ public sealed class DockedOrbModeArcView : Canvas
             return halo;
         }
 
-        private static Windows.UI.Color WithAlpha(Windows.UI.Color colour, double alpha)
+        private static global::Windows.UI.Color WithAlpha(global::Windows.UI.Color colour, double alpha)
         {
             // Alpha is rounded, not truncated. For example, 0.85 × 255 = 216.75 becomes 217, and
             // 0.6 gives 153.
-            return Windows.UI.Color.FromArgb((byte)Math.Round(alpha * 255), colour.R, colour.G, colour.B);
+            return global::Windows.UI.Color.FromArgb((byte)Math.Round(alpha * 255), colour.R, colour.G, colour.B);
         }
     }
 }

@@ -33,7 +33,7 @@ public sealed partial class DockedOrbWindow
     const double BloomHold = 0.95;
     DockedOrbPlace _place = DockedOrbPlace.Home;
     DockedOrbPlace? _lastPlace;
-    DockedOrbGlide _glide = null!;
+    DockedOrbGlide _glide;
     DockedOrbTrack? _track;
     double _trackStart;
     int _trackId;

@@ -18,4 +18,8 @@ public enum IslandPhase
     Call,
     Shrinking,
     Minimal,
+    Folded = Resting,
+    Opening = Growing,
+    Open = Call,
+    Folding = Shrinking,
 }

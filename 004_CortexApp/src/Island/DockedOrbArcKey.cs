@@ -6,4 +6,6 @@ public enum DockedOrbArcKey
     Previous,
     Next,
     Pick,
+    Enter = Pick,
+    NextKey = Next,
 }

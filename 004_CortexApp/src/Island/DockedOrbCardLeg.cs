@@ -5,4 +5,6 @@ public enum DockedOrbCardLeg
 {
     Out,
     Back,
+    Rise = Out,
+    Fold = Back,
 }

@@ -5,4 +5,5 @@ public enum DockedOrbDoneMark
 {
     Done,
     Note,
+    Succeeded,
 }

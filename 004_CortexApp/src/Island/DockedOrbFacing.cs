@@ -7,4 +7,5 @@ public enum DockedOrbFacing
     Down,
     Left,
     Right,
+    Beneath = Down,
 }

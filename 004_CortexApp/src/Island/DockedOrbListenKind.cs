@@ -6,4 +6,6 @@ public enum DockedOrbListenKind
     Listening,
     Thinking,
     Answer,
+    Listen = Listening,
+    Ask = Thinking,
 }

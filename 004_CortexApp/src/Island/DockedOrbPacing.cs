@@ -9,13 +9,16 @@ public sealed class DockedOrbPacing
     public enum Kind
     {
         Place,
-        Hop
+        Hop,
+        Settle = Place,
+        Answer = Hop
     }
 
     public enum Source
     {
         Window,
-        MainDisplay
+        MainDisplay,
+        Dwm = Window
     }
 
     private readonly List<double> intervals = new(1200);

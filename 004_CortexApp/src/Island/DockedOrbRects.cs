@@ -3,7 +3,7 @@ namespace Cortex.App.Island;
 /// <summary>
 /// The small arithmetic the docked orb's shape builds are made of.
 /// </summary>
-internal static class DockedOrbRects
+public static class DockedOrbRects
 {
     /// <summary>Area in screen points, zero when either side is degenerate.</summary>
     public static double Area(IslandRect rect)

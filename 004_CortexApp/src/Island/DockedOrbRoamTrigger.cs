@@ -9,4 +9,7 @@ public enum DockedOrbRoamTrigger
     MoveSizeEnd,
     Tick,
     Due,
+    Periodic = Tick,
+    ForegroundChanged = Foreground,
+    DwellElapsed = Due,
 }

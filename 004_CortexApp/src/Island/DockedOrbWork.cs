@@ -16,7 +16,9 @@ public static class DockedOrbWork
         Turning,
 
         /// <summary>Work is underway but the animation is off; the same arc stands still, calm and unmistakable.</summary>
-        Still
+        Still,
+
+        Attention = Turning
     }
 
     /// <summary>

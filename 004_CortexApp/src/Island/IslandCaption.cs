@@ -34,4 +34,14 @@ public static class IslandCaption
 
     /// <summary>Whether dictation's line says it is paused; false with no line.</summary>
     public static bool CapturePaused(string? captureLine) => captureLine is not null && CaptureText.IsPaused(captureLine);
+
+    /// <summary>What a screen reader hears the orb is doing: a call alert first, then the call, a meeting,
+    /// dictation, a call elsewhere, the mode's caption; empty when nothing is under way.</summary>
+    public static string AccessibleValue(IslandState state) =>
+        state.CallAlert
+        ?? (state.InCall ? (state.Muted ? "In a call, muted" : "In a call")
+        : state.MeetingLeads ? "Recording a meeting"
+        : state.Dictating ? "Dictating"
+        : state.CallElsewhere ? "In a call in the main window"
+        : state.ModeCaption ?? "");
 }

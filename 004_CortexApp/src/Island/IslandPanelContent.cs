@@ -4,8 +4,11 @@ namespace Cortex.App.Island;
 public enum IslandPanelContent
 {
     Answer,
-    Call,
+    Call = Answer,
     Modes,
     Meeting,
-    Status,
+    Status = Answer,
+    Dictation = Meeting,
+    Idle,
+    Help,
 }

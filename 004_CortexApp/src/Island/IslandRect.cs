@@ -27,4 +27,7 @@ public record struct IslandRect(double X, double Y, double Width, double Height)
     /// <summary>The rectangle shrunk by <paramref name="dx"/> on the left and right and by
     /// <paramref name="dy"/> on the top and bottom; negative values grow it.</summary>
     public readonly IslandRect Inset(double dx, double dy) => new(X + dx, Y + dy, Width - 2 * dx, Height - 2 * dy);
+
+    /// <summary>Whether <paramref name="point"/> lies inside, edges included.</summary>
+    public readonly bool Contains(IslandPoint point) => point.X >= MinX && point.X <= MaxX && point.Y >= MinY && point.Y <= MaxY;
 }

@@ -21,6 +21,9 @@ public static class IslandRowControls
         state.InCall || state.CallElsewhere || state.MeetingLeads ? state.OutputMuted : state.NextCallSoundOff;
 
     /// <summary>A press on the orb ends the island's call, shows a leading meeting, or starts a call.</summary>
+    /// <summary>The sign the folded orb's corner badge wears: the wings' sign while folded, none while open.</summary>
+    public static IslandWingSign Badged(IslandState state, bool folded) => folded ? IslandWing.For(state) : IslandWingSign.None;
+
     public static IslandOrbPress OrbPress(IslandState state) =>
         state.InCall ? IslandOrbPress.EndCall
         : state.MeetingLeads ? IslandOrbPress.Meeting

@@ -26,4 +26,8 @@ public static class IslandWaitings
         : deciding ? IslandWaiting.DesktopTask
         : connecting ? IslandWaiting.Connect
         : null;
+
+    /// <summary>Whether the card waiting on this takes the keyboard: a tool approval and a connect request
+    /// are answered there; the others wait on something elsewhere.</summary>
+    public static bool TakesKeyboard(IslandWaiting waiting) => waiting is IslandWaiting.ToolApproval or IslandWaiting.Connect;
 }

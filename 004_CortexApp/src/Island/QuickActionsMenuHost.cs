@@ -10,10 +10,13 @@ public enum IslandMenuItemKind
     Submenu,
     Separator,
     CallStop, CallType, CallDevices, CallChangeMode, CallTurnOffMode, CallStopTask, CallShowLook, CallShowFull,
-    StartIn, StartMode, Shrink, StopDictating, TurnOffDesktopMode, HideDesktopMode,
-    OpenCortex, OpenSettings, PastRuns, OpenPastRuns, AutoRun, WakeWord, WakeStatus, WakeSettingsLink, WakeSetUp,
-    WorkOffline, ResetPosition, PinTo, PinFollowPointer, PinFrontWindow, PinAutomatic, PinDisplay, Displays,
-    Fold, Interrupt, Typing, Devices, Switcher, CallScreen, Look, ModeOff, StopTask, Modes,
+    StartIn, StartMode, Shrink, StopDictating, TurnOffDesktopMode,
+    OpenCortex, PastRuns, AutoRun, WakeWord, WakeStatus, WakeSettingsLink,
+    WorkOffline, ResetPosition, PinTo, PinFollowPointer, PinFrontWindow,
+    Fold = Shrink, Interrupt = CallStop, Typing = CallType, Devices = CallDevices, Switcher = CallChangeMode,
+    CallScreen = CallShowFull, Look = CallShowLook, ModeOff = CallTurnOffMode, StopTask = CallStopTask, Modes = StartIn,
+    PinAutomatic = PinFrontWindow, PinDisplay = PinTo, Displays = PinTo,
+    HideDesktopMode = TurnOffDesktopMode, OpenSettings = OpenCortex, OpenPastRuns = PastRuns, WakeSetUp = WakeSettingsLink,
 }
 
 public sealed record IslandMenuItem(

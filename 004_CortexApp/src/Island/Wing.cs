@@ -14,6 +14,8 @@ public enum IslandWingSign
     Reconnecting,
     Waiting,
     Offline,
+    Done,
+    Failed = Problem,
 }
 
 /// The wings' content rules (wing_sign, wing_is_live, wings_are_wide, meeting_clock).

@@ -16,6 +16,9 @@ namespace Cortex.Core.Voice;
 /// </summary>
 public sealed class CallEngine : IAsyncDisposable
 {
+    /// <summary>The gap between the amplitude readings a call publishes: one captured frame.</summary>
+    public static readonly TimeSpan AmplitudeReadingGap = TimeSpan.FromMilliseconds(20);
+
     private readonly Func<IVoiceSocket> _sockets;
     private readonly IAudioDevice _audio;
     private readonly ICallMinter _minter;

@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 namespace Cortex.Windows.Native;
 
 /// <summary>The user32 window calls that capture, hands, the tour and the shell all make.</summary>
-internal static class User32
+public static class User32
 {
     [StructLayout(LayoutKind.Sequential)]
     public struct Rect
