@@ -78,7 +78,7 @@ public sealed class IslandCallView : UserControl
 
     public bool CanType => _call is { IsActive: true, TranslateModeOn: false };
 
-    public bool CanChangeMode => _call?.ModesPicker.OpenCommand.CanExecute(null) == true;
+    public bool CanChangeMode => Modes is not null;
 
     public IslandModeOff? ModeOff => _call is null ? null : IslandModeOff.For(_call);
 
@@ -107,17 +107,15 @@ public sealed class IslandCallView : UserControl
     {
         Page = page;
         _switcher.Children.Clear();
-        if (page != IslandCallPage.Live && _call is { } call)
+        if (page != IslandCallPage.Live && Modes is { } modes)
         {
-            var picker = call.ModesPicker;
-            picker.IsOpen = true;
-            foreach (var row in picker.Rows)
+            foreach (var row in modes.Rows.Select(row => new ModePickerRow(row)))
             {
                 var pick = new Button { Content = row.Name, IsEnabled = row.CanBePicked, HorizontalAlignment = HorizontalAlignment.Stretch };
                 Microsoft.UI.Xaml.Automation.AutomationProperties.SetName(pick, row.AccessibleName);
                 pick.Click += (_, _) =>
                 {
-                    picker.ChooseCommand.Execute(row);
+                    modes.Choose(row.Mode);
                     Mode = row.Mode;
                     ShowPage(IslandCallPage.Live);
                     ModePicked?.Invoke(row.Mode);
@@ -134,7 +132,6 @@ public sealed class IslandCallView : UserControl
     {
         if (Page != IslandCallPage.Live)
         {
-            _call?.ModesPicker.CloseCommand.Execute(null);
             ShowPage(IslandCallPage.Live);
             SwitchFinished?.Invoke();
             return true;
@@ -159,6 +156,9 @@ public sealed class IslandCallView : UserControl
         if (_typing.Visibility == Visibility.Visible) _typing.Focus(FocusState.Programmatic);
         else Focus(FocusState.Programmatic);
     }
+
+    /// <summary>The modes the call can switch to from the island, else from anywhere.</summary>
+    ModesMenuSource? Modes => _call?.IslandModes ?? _call?.Modes;
 
     DesktopTaskLineViewModel? RunningTask() =>
         _call?.Transcript.Select(entry => entry.Payload).OfType<DesktopTaskLineViewModel>().LastOrDefault(task => task.ShowsStop);
