@@ -1,26 +1,21 @@
-// The XAML compiler's InitializeComponent half of DockedOrbBadge (it does not run off Windows).
-
-namespace Cortex.App.Island;
-
-partial class DockedOrbBadge
+// The XAML compiler's .g.i.cs half for Island/DockedOrbBadge.xaml: its named elements and InitializeComponent.
+namespace Cortex.App.Island
 {
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Border Ring;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Shapes.Ellipse Dot;
-
-    private bool _contentLoaded;
-
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    [global::System.Diagnostics.DebuggerNonUserCode()]
-    public void InitializeComponent()
+    partial class DockedOrbBadge : global::Microsoft.UI.Xaml.Controls.UserControl
     {
-        if (_contentLoaded)
-            return;
+        internal global::Microsoft.UI.Xaml.Controls.Border Ring;
+        internal global::Microsoft.UI.Xaml.Shapes.Ellipse Dot;
+        private bool _contentLoaded;
 
-        _contentLoaded = true;
+        public void InitializeComponent()
+        {
+            if (_contentLoaded)
+                return;
 
-        global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Island/DockedOrbBadge.xaml");
-        global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Application);
+            _contentLoaded = true;
+
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Island/DockedOrbBadge.xaml");
+            global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Application);
+        }
     }
 }

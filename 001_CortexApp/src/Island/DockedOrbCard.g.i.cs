@@ -1,64 +1,40 @@
-// The XAML compiler's InitializeComponent half of DockedOrbCard (it does not run off Windows).
-
-namespace Cortex.App.Island;
-
-partial class DockedOrbCard
+// The XAML compiler's .g.i.cs half for Island/DockedOrbCard.xaml: its named elements and InitializeComponent.
+namespace Cortex.App.Island
 {
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Grid Card;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Cortex.App.Island.DockedOrbCardSurface Surface;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Grid Words;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Grid Row;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Canvas Body;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Border Footer;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Grid FullCall;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.ContentPresenter CallHost;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Border BackToIslandPlate;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Button BackToIsland;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Cortex.App.Island.IslandCallView IslandCall;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Cortex.App.Island.MeetingParticipantsPane ParticipantsPane;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Cortex.App.Island.TourClipPane ClipPane;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Cortex.App.Island.DockedOrbMeetingView IslandMeeting;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Button RowTilesButton;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Button RowMoreButton;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Button RowExpandButton;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Button RowEndButton;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Button RowFoldButton;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Button RowMicButton;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Button RowVoiceButton;
-
-    private bool _contentLoaded;
-
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    [global::System.Diagnostics.DebuggerNonUserCode()]
-    public void InitializeComponent()
+    partial class DockedOrbCard : global::Microsoft.UI.Xaml.Controls.UserControl
     {
-        if (_contentLoaded)
-            return;
+        internal global::Microsoft.UI.Xaml.Controls.Grid Card;
+        internal global::Cortex.App.Island.DockedOrbCardSurface Surface;
+        internal global::Microsoft.UI.Xaml.Controls.Grid Words;
+        internal global::Microsoft.UI.Xaml.Controls.Grid Row;
+        internal global::Microsoft.UI.Xaml.Controls.Canvas Body;
+        internal global::Microsoft.UI.Xaml.Controls.Border Footer;
+        internal global::Microsoft.UI.Xaml.Controls.Grid FullCall;
+        internal global::Microsoft.UI.Xaml.Controls.ContentPresenter CallHost;
+        internal global::Microsoft.UI.Xaml.Controls.Border BackToIslandPlate;
+        internal global::Microsoft.UI.Xaml.Controls.Button BackToIsland;
+        internal global::Cortex.App.Island.IslandCallView IslandCall;
+        internal global::Cortex.App.Island.MeetingParticipantsPane ParticipantsPane;
+        internal global::Cortex.App.Island.TourClipPane ClipPane;
+        internal global::Cortex.App.Island.DockedOrbMeetingView IslandMeeting;
+        internal global::Microsoft.UI.Xaml.Controls.Button RowTilesButton;
+        internal global::Microsoft.UI.Xaml.Controls.Button RowMoreButton;
+        internal global::Microsoft.UI.Xaml.Controls.Button RowExpandButton;
+        internal global::Microsoft.UI.Xaml.Controls.Button RowEndButton;
+        internal global::Microsoft.UI.Xaml.Controls.Button RowFoldButton;
+        internal global::Microsoft.UI.Xaml.Controls.Button RowMicButton;
+        internal global::Microsoft.UI.Xaml.Controls.Button RowVoiceButton;
+        private bool _contentLoaded;
 
-        _contentLoaded = true;
+        public void InitializeComponent()
+        {
+            if (_contentLoaded)
+                return;
 
-        global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Island/DockedOrbCard.xaml");
-        global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Application);
+            _contentLoaded = true;
+
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Island/DockedOrbCard.xaml");
+            global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Application);
+        }
     }
 }

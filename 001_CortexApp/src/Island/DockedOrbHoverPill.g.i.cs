@@ -1,30 +1,23 @@
-// The XAML compiler's InitializeComponent half of DockedOrbHoverPill (it does not run off Windows).
-
-namespace Cortex.App.Island;
-
-partial class DockedOrbHoverPill
+// The XAML compiler's .g.i.cs half for Island/DockedOrbHoverPill.xaml: its named elements and InitializeComponent.
+namespace Cortex.App.Island
 {
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Border PillHit;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Button PillMicButton;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Button PillVoiceButton;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Button PillEndButton;
-
-    private bool _contentLoaded;
-
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    [global::System.Diagnostics.DebuggerNonUserCode()]
-    public void InitializeComponent()
+    partial class DockedOrbHoverPill : global::Microsoft.UI.Xaml.Controls.UserControl
     {
-        if (_contentLoaded)
-            return;
+        internal global::Microsoft.UI.Xaml.Controls.Border PillHit;
+        internal global::Microsoft.UI.Xaml.Controls.Button PillMicButton;
+        internal global::Microsoft.UI.Xaml.Controls.Button PillVoiceButton;
+        internal global::Microsoft.UI.Xaml.Controls.Button PillEndButton;
+        private bool _contentLoaded;
 
-        _contentLoaded = true;
+        public void InitializeComponent()
+        {
+            if (_contentLoaded)
+                return;
 
-        global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Island/DockedOrbHoverPill.xaml");
-        global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Application);
+            _contentLoaded = true;
+
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Island/DockedOrbHoverPill.xaml");
+            global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Application);
+        }
     }
 }

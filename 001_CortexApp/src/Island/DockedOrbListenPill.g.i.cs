@@ -1,48 +1,32 @@
-// The XAML compiler's InitializeComponent half of DockedOrbListenPill (it does not run off Windows).
-
-namespace Cortex.App.Island;
-
-partial class DockedOrbListenPill
+// The XAML compiler's .g.i.cs half for Island/DockedOrbListenPill.xaml: its named elements and InitializeComponent.
+namespace Cortex.App.Island
 {
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Border Surface;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Border Tint;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.TextBlock Question;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.TextBlock Words;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Grid Bar;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Border Track;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Border Run;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.StackPanel Actions;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Button OpenButton;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Button DismissBottom;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Cortex.App.Theme.KernedTextBlock TagText;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Cortex.App.Theme.KernedTextBlock Count;
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    private global::Microsoft.UI.Xaml.Controls.Button DismissTop;
-
-    private bool _contentLoaded;
-
-    [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.2508")]
-    [global::System.Diagnostics.DebuggerNonUserCode()]
-    public void InitializeComponent()
+    partial class DockedOrbListenPill : global::Microsoft.UI.Xaml.Controls.UserControl
     {
-        if (_contentLoaded)
-            return;
+        internal global::Microsoft.UI.Xaml.Controls.Border Surface;
+        internal global::Microsoft.UI.Xaml.Controls.Border Tint;
+        internal global::Microsoft.UI.Xaml.Controls.TextBlock Question;
+        internal global::Microsoft.UI.Xaml.Controls.TextBlock Words;
+        internal global::Microsoft.UI.Xaml.Controls.Grid Bar;
+        internal global::Microsoft.UI.Xaml.Controls.Border Track;
+        internal global::Microsoft.UI.Xaml.Controls.Border Run;
+        internal global::Microsoft.UI.Xaml.Controls.StackPanel Actions;
+        internal global::Microsoft.UI.Xaml.Controls.Button OpenButton;
+        internal global::Microsoft.UI.Xaml.Controls.Button DismissBottom;
+        internal global::Cortex.App.Theme.KernedTextBlock TagText;
+        internal global::Cortex.App.Theme.KernedTextBlock Count;
+        internal global::Microsoft.UI.Xaml.Controls.Button DismissTop;
+        private bool _contentLoaded;
 
-        _contentLoaded = true;
+        public void InitializeComponent()
+        {
+            if (_contentLoaded)
+                return;
 
-        global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Island/DockedOrbListenPill.xaml");
-        global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Application);
+            _contentLoaded = true;
+
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Island/DockedOrbListenPill.xaml");
+            global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Application);
+        }
     }
 }
