@@ -1,7 +1,6 @@
 namespace Cortex.App.Island;
 
-/// <summary>Which switcher a call's own buttons ask the island's card to open in place: the call's languages,
-/// the translation's, or the model's.</summary>
+/// <summary>Where the island's call card switches to when the call view asks for a change.</summary>
 public enum IslandSwitchTarget
 {
     Languages,

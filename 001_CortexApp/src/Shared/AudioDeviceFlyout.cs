@@ -5,48 +5,34 @@ using Microsoft.UI.Xaml.Controls;
 
 namespace Cortex.App.Shared;
 
-/// <summary>The menu that picks the microphone and the speaker, opened from a button.</summary>
+/// <summary>The microphone and speaker menu: each device a check item, the pick saved through the picker.</summary>
 public static class AudioDeviceFlyout
 {
-    /// <summary>Opens the menu at <paramref name="anchor"/>: each flow's devices, the one in use ticked; a
-    /// pick is saved through <paramref name="picker"/>. Ends, and calls <paramref name="closed"/>, once the
-    /// menu has closed.</summary>
     public static Task ShowAtAsync(FrameworkElement anchor, AudioDevicePicker picker, Action? closed)
     {
-        var menu = WpfMenu.Create();
-        Add(menu, picker, AudioFlow.Capture, "Microphone");
-        menu.Items.Add(WpfMenu.Separator());
-        Add(menu, picker, AudioFlow.Render, "Speaker");
         var done = new TaskCompletionSource();
-        menu.Closed += (_, _) =>
+        var flyout = new MenuFlyout();
+        AddSection(flyout, picker, AudioFlow.Capture, "Microphone");
+        flyout.Items.Add(new MenuFlyoutSeparator());
+        AddSection(flyout, picker, AudioFlow.Render, "Speaker");
+        flyout.Closed += (_, _) =>
         {
             closed?.Invoke();
             done.TrySetResult();
         };
-        menu.ShowAt(anchor);
+        flyout.ShowAt(anchor);
         return done.Task;
     }
 
-    static void Add(MenuFlyout menu, AudioDevicePicker picker, AudioFlow flow, string heading)
+    private static void AddSection(MenuFlyout flyout, AudioDevicePicker picker, AudioFlow flow, string heading)
     {
-        var read = picker.Read(flow);
-        menu.Items.Add(new MenuFlyoutItem { Text = heading, IsEnabled = false });
-        if (!read.HasDevices)
+        flyout.Items.Add(new MenuFlyoutItem { Text = heading, IsEnabled = false });
+        var menu = picker.Read(flow);
+        foreach (var option in menu.Options)
         {
-            menu.Items.Add(new MenuFlyoutItem
-            {
-                Text = flow == AudioFlow.Capture ? AudioDevicesViewModel.NoMicrophone : AudioDevicesViewModel.NoSpeaker,
-                IsEnabled = false,
-            });
-            return;
-        }
-        foreach (var option in read.Options)
-        {
-            var row = WpfMenu.Toggle(option.Title, null);
-            row.IsChecked = option == read.Selected;
-            var id = option.Id;
-            row.Click += (_, _) => picker.Pick(flow, id, "menu");
-            menu.Items.Add(row);
+            var item = new ToggleMenuFlyoutItem { Text = option.Title, IsChecked = option == menu.Selected };
+            item.Click += (_, _) => picker.Pick(flow, option.Id, "menu");
+            flyout.Items.Add(item);
         }
     }
 }

@@ -8,4 +8,6 @@ public static class Show
     public static Visibility IfNot(bool value) => value ? Visibility.Collapsed : Visibility.Visible;
 
     public static Visibility IfText(string? value) => string.IsNullOrEmpty(value) ? Visibility.Collapsed : Visibility.Visible;
+
+    public static Visibility IfEmpty(string? value) => string.IsNullOrEmpty(value) ? Visibility.Visible : Visibility.Collapsed;
 }

@@ -16,9 +16,6 @@ namespace Cortex.Core.Voice;
 /// </summary>
 public sealed class CallEngine : IAsyncDisposable
 {
-    /// <summary>The gap between the amplitude readings a call publishes: one captured frame.</summary>
-    public static readonly TimeSpan AmplitudeReadingGap = TimeSpan.FromMilliseconds(20);
-
     private readonly Func<IVoiceSocket> _sockets;
     private readonly IAudioDevice _audio;
     private readonly ICallMinter _minter;
@@ -133,6 +130,12 @@ public sealed class CallEngine : IAsyncDisposable
         await EndAsync(call, failed, micDenied: failed.StartsWith(MicPrefix, StringComparison.Ordinal)).ConfigureAwait(false);
         StartFailed?.Invoke(failed);
     }
+
+    /// <summary>
+    /// How long apart the engine's amplitude readings come: one with each captured buffer, and the
+    /// call's microphone delivers a buffer every 100 ms.
+    /// </summary>
+    public static readonly TimeSpan AmplitudeReadingGap = TimeSpan.FromMilliseconds(100);
 
     private const string MicPrefix = "Couldn't open the microphone";
     private const string NotAnswered = "Couldn't start the call: the voice service didn't answer.";
