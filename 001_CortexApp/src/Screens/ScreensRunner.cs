@@ -143,7 +143,7 @@ public sealed partial class ScreensRunner
         // Screens run their own uncapped handler, so a shot may be larger than the screen allows a
         // shipped window to be. Disposed when the pass ends.
         using var uncapped = sizes.Count != 0 || plan.Shots.Any(shot => shot.Height.HasValue)
-            ? new Cortex.App.Shared.WindowMessages(WindowNative.GetWindowHandle(this.window), Uncapped)
+            ? new Cortex.Windows.Shell.WindowMessages(WindowNative.GetWindowHandle(this.window), Uncapped)
             : null;
         // Every theme this pass draws in is undone at the end.
         var themeBefore = AppearanceManager.Store.Selected;

@@ -39,7 +39,7 @@ internal static class TourCardScreens
 
     /// <summary>Ingredients the running app supplies for real.</summary>
     private static readonly ModeTourContext Context = new(
-        MicOn: true, VoiceReady: true, ParticipantActive: true, MeetingHasNotes: false)
+        SignedIn: true, DictationKeyOn: true, LocalSpeechAnswers: true, MeetingRecording: false)
         { TalkOnThisPc = true, TalkAgentReady = true, DesktopControlOn = true };
 
     /// The notes beats' context: offline work on and a notes model loaded.
@@ -59,7 +59,7 @@ internal static class TourCardScreens
                 store = new ModeTourStore(_ => { }, _ => { }, clock, null, null, () => true);
                 store.Start(ModeTours.Dictation(Context));
                 store.PressShows(ModeTourPress.Hold);
-                store.Hearing(1, "So all of this runs right here", accepted: true);
+                store.Hearing(1, "So all of this runs right here", pressing: true);
                 return store;
             case "dictation-typed": // cleaned: the second line typed with its cleanup drop
                 store = new ModeTourStore(_ => { }, _ => { }, clock, null, null, () => true);

@@ -11,4 +11,6 @@ public enum IslandPanelContent
     Dictation = Meeting,
     Idle,
     Help,
+    ModeMenu = Modes,
+    Assistant = Answer,
 }

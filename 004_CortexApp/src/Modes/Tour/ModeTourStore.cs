@@ -261,7 +261,7 @@ public sealed class ModeTourStore : ObservableObject {
     }
 
     /// <summary>It arrived - [dropped] is every word, with those the editing took out marked, when it took any out at all.</summary>
-    public void Typed(int turn, TimeSpan after, string typed, IReadOnlyList<ModeTourWord>? dropped)
+    public void Typed(int turn, TimeSpan after, string typed, IReadOnlyList<ModeTourWord>? dropped = null)
     {
         if (!IsRunning) return;
         // A null separator array splits on whitespace; runs of spaces give no empty words.
