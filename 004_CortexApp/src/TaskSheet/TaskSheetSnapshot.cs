@@ -24,4 +24,7 @@ public sealed record TaskSheetSnapshot
 
     /// <summary>Counts the runs, so a new run reads apart from the last.</summary>
     public int RunSerial { get; init; }
+
+    /// <summary>Whether the task waits on the person: a plan or a step to answer.</summary>
+    public bool WaitsOnPerson => Phase is TaskPhase.AwaitingApproval or TaskPhase.AwaitingStep;
 }

@@ -1,0 +1,163 @@
+using System.Text;
+using Cortex.Core.Desktop.Runner;
+using Cortex.Core.Work;
+
+namespace Cortex.App.TaskSheet;
+
+/// <summary>
+/// The task sheet the runner reports to: it turns each run phase into the sheet's snapshot, keeps
+/// the run's log text and the finished run's screenshot, and asks for the sheet to open when a run
+/// starts or waits on the person.
+/// </summary>
+public sealed class RunnerTaskSheet : IRunnerSheet, ITaskSheet
+{
+    private readonly object gate = new();
+    private readonly StringBuilder log = new();
+    private TaskSheetSnapshot snapshot = TaskSheetSnapshot.Idle;
+    private int serial;
+    private string? screenshot;
+
+    public TaskSheetSnapshot Snapshot
+    {
+        get { lock (gate) return snapshot; }
+    }
+
+    /// <summary>The finished run's screenshot on disk; null before one is attached.</summary>
+    public string? ScreenshotPath
+    {
+        get { lock (gate) return screenshot; }
+    }
+
+    public event Action? Changed;
+
+    /// <summary>Raised when a run starts or waits on the person, so the sheet comes up.</summary>
+    public event Action? OpenRequested;
+
+    /// <summary>Raised with the run's serial when a run finishes.</summary>
+    public event Action<int>? RunFinished;
+
+    public void Report(RunProgress progress)
+    {
+        var open = false;
+        int? finished = null;
+        lock (gate)
+        {
+            var was = snapshot;
+            switch (progress.Phase)
+            {
+                case RunPhase.Running:
+                    // A run that was not already going is a new run.
+                    if (was.Phase is not (TaskPhase.Running or TaskPhase.AwaitingStep or TaskPhase.AwaitingApproval))
+                    {
+                        serial++;
+                        screenshot = null;
+                        log.Clear();
+                        open = true;
+                    }
+                    snapshot = was with { Phase = TaskPhase.Running, StepPrompt = null, RunSerial = serial, ErrorMessage = null };
+                    log.AppendLine("running");
+                    break;
+                case RunPhase.AwaitingPerson:
+                    snapshot = was with { Phase = TaskPhase.AwaitingStep, RunSerial = serial };
+                    log.AppendLine("waiting on you");
+                    open = true;
+                    break;
+                case RunPhase.Finished done:
+                    snapshot = was with
+                    {
+                        Phase = TaskPhase.Finished,
+                        StepPrompt = null,
+                        Summary = done.Summary,
+                        Succeeded = done.Succeeded,
+                        ErrorMessage = done.Succeeded ? null : done.Summary,
+                        RunSerial = serial,
+                    };
+                    log.AppendLine($"finished ({(done.Succeeded ? "ok" : "failed")}): {done.Summary}");
+                    finished = serial;
+                    break;
+                default:
+                    snapshot = TaskSheetSnapshot.Idle with { RunSerial = serial };
+                    break;
+            }
+        }
+        Changed?.Invoke();
+        if (open)
+        {
+            OpenRequested?.Invoke();
+        }
+        if (finished is { } run)
+        {
+            RunFinished?.Invoke(run);
+        }
+    }
+
+    /// <summary>Keeps the screenshot of run <paramref name="run"/>, unless a newer run has started since.</summary>
+    public void AttachScreenshot(int run, string? path)
+    {
+        lock (gate)
+        {
+            if (run != serial) return;
+            screenshot = path;
+        }
+        Changed?.Invoke();
+    }
+
+    public void ApprovePlan() => Move(TaskPhase.AwaitingApproval, s => s with { Phase = TaskPhase.Running }, "plan approved");
+
+    public void DeclinePlan() => Move(TaskPhase.AwaitingApproval, Declined, "plan declined");
+
+    public void ApproveStep() => Move(TaskPhase.AwaitingStep, s => s with { Phase = TaskPhase.Running, StepPrompt = null }, "step approved");
+
+    public void DeclineStep() => Move(TaskPhase.AwaitingStep, Declined, "step declined");
+
+    public void Stop()
+    {
+        lock (gate)
+        {
+            if (snapshot.Phase is TaskPhase.Idle or TaskPhase.Finished) return;
+            snapshot = Declined(snapshot) with { Summary = "Stopped", ErrorMessage = null };
+            log.AppendLine("stopped");
+        }
+        Changed?.Invoke();
+    }
+
+    public void KeepCurrentTask() => Changed?.Invoke();
+
+    public void AcceptReplacement()
+    {
+        lock (gate)
+        {
+            snapshot = TaskSheetSnapshot.Idle with { RunSerial = serial };
+        }
+        Changed?.Invoke();
+    }
+
+    public void Dismiss()
+    {
+        lock (gate)
+        {
+            if (snapshot.Phase is not (TaskPhase.Finished or TaskPhase.Idle)) return;
+            snapshot = TaskSheetSnapshot.Idle with { RunSerial = serial };
+        }
+        Changed?.Invoke();
+    }
+
+    public string RunLogText()
+    {
+        lock (gate) return log.ToString().TrimEnd();
+    }
+
+    private static TaskSheetSnapshot Declined(TaskSheetSnapshot s) =>
+        s with { Phase = TaskPhase.Finished, StepPrompt = null, Succeeded = false, Summary = "Declined" };
+
+    private void Move(TaskPhase from, Func<TaskSheetSnapshot, TaskSheetSnapshot> to, string line)
+    {
+        lock (gate)
+        {
+            if (snapshot.Phase != from) return;
+            snapshot = to(snapshot);
+            log.AppendLine(line);
+        }
+        Changed?.Invoke();
+    }
+}
