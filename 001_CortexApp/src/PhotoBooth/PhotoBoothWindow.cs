@@ -72,6 +72,8 @@ public sealed class PhotoBoothWindow : Window, IPhotoBoothWindow
     private int counting;
     private PhotoBoothShot? shot;
     private bool open;
+    /// <summary>Kept beside the wall's visibility, so Listening can be read from any thread.</summary>
+    private volatile bool wallShown;
     private bool closing;
     private string previewPath = "";
 
@@ -151,7 +153,7 @@ public sealed class PhotoBoothWindow : Window, IPhotoBoothWindow
 
     public PhotoBoothCameraState Camera { get; private set; } = PhotoBoothCameraState.Opening;
 
-    public bool Listening => Volatile.Read(ref counting) == 0 && shot is null && wallView.Visibility != Visibility.Visible;
+    public bool Listening => Volatile.Read(ref counting) == 0 && shot is null && !wallShown;
 
     public string PreviewPath => previewPath;
 
@@ -315,6 +317,7 @@ public sealed class PhotoBoothWindow : Window, IPhotoBoothWindow
             Stretch = Stretch.UniformToFill,
         }).ToList();
         var was = Listening;
+        wallShown = true;
         wallView.Visibility = Visibility.Visible;
         if (was != Listening)
         {
@@ -677,6 +680,7 @@ public sealed class PhotoBoothWindow : Window, IPhotoBoothWindow
         photo.Source = null;
         photo.Visibility = Visibility.Collapsed;
         preview.Visibility = Visibility.Visible;
+        wallShown = false;
         wallView.Visibility = Visibility.Collapsed;
         shoot.Visibility = Visibility.Visible;
         share.Visibility = again.Visibility = Visibility.Collapsed;
