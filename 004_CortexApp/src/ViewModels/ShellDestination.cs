@@ -11,7 +11,10 @@ public enum ShellDestination
     CortexComputer,
     DesktopControl,
     PastRuns,
-    Desktop,
-    History,
-    Settings,
+    /// <summary>Same as <see cref="DesktopControl"/>: the head's spelling.</summary>
+    Desktop = DesktopControl,
+    /// <summary>Same as <see cref="PastRuns"/>: the head's spelling.</summary>
+    History = PastRuns,
+    /// <summary>Same as <see cref="Personalize"/>: the head's spelling.</summary>
+    Settings = Personalize,
 }
