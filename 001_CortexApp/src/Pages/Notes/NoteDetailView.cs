@@ -10,8 +10,8 @@ using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml.Media;
 using Microsoft.Windows.Storage.Pickers;
-using Windows.Storage;
-using Windows.System;
+using global::Windows.Storage;
+using VirtualKey = global::Windows.System.VirtualKey;
 
 /// The note's record: a notepad and a transcript.
 public sealed partial class NoteDetailView : UserControl
@@ -58,8 +58,8 @@ public sealed partial class NoteDetailView : UserControl
     public static Brush ItemInk(bool done) =>
         Ink.Resource(done ? "TextSecondaryBrush" : "TextPrimaryBrush");
 
-    public static Windows.UI.Text.TextDecorations Struck(bool done) =>
-        done ? Windows.UI.Text.TextDecorations.Strikethrough : Windows.UI.Text.TextDecorations.None;
+    public static global::Windows.UI.Text.TextDecorations Struck(bool done) =>
+        done ? global::Windows.UI.Text.TextDecorations.Strikethrough : global::Windows.UI.Text.TextDecorations.None;
 
     public static Brush TurnFill(bool highlighted) =>
         highlighted ? Ink.Resource("SurfaceBrush") : new SolidColorBrush(Microsoft.UI.Colors.Transparent);
