@@ -162,7 +162,7 @@ public sealed partial class NoteDetailView : UserControl
 
     private async void OnOpenLink(object sender, RoutedEventArgs e)
     {
-        if (sender is Button { DataContext: NoteActionRow { Link.Url: { Length: > 0 } url } })
+        if (sender is Button { DataContext: NoteActionRow { Link.AbsoluteUri: { Length: > 0 } url } })
         {
             AppToast.Open(url);
         }

@@ -1,6 +1,6 @@
 // The XAML compiler's .g.i.cs half of NoteDetailView (absent from the first commit), with the members of its
 // .g.cs half that no committed piece holds: the view's Connect/GetBindingConnector, the binding setters and the
-// rest of the steps template's bindings.
+// rest of the steps template's bindings, and the root bindings' fields, constructor and view-model listener.
 #pragma warning disable 1591
 
 namespace Cortex.App.Pages.Notes
@@ -85,10 +85,8 @@ namespace Cortex.App.Pages.Notes
                     NoteDetailView_obj1_Bindings bindings = new NoteDetailView_obj1_Bindings();
                     returnValue = bindings;
                     bindings.SetDataRoot(this);
-                    bindings.SetConverterLookupRoot(this);
                     this.Bindings = bindings;
                     element1.Loading += bindings.Loading;
-                    global::Microsoft.UI.Xaml.Markup.XamlBindingHelper.SetDataTemplateComponent(element1, bindings);
                 }
                 break;
             case 62: // Pages\Notes\NoteDetailView.xaml
@@ -211,6 +209,944 @@ namespace Cortex.App.Pages.Notes
                 if ((phase & (NOT_PHASED | (1 << 0))) != 0)
                 {
                     XamlBindingSetters.Set_Microsoft_UI_Xaml_Controls_TextBlock_Text(obj92, obj, null);
+                }
+            }
+        }
+
+        private partial class NoteDetailView_obj1_Bindings
+        {
+            private global::Cortex.App.Pages.Notes.NoteDetailView dataRoot;
+            private bool initialized = false;
+            private const int NOT_PHASED = (1 << 31);
+            private const int DATA_CHANGED = (1 << 30);
+            private global::Microsoft.UI.Xaml.Controls.Button obj16;
+            private global::Microsoft.UI.Xaml.Controls.Border obj17;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj18;
+            private global::Microsoft.UI.Xaml.Shapes.Ellipse obj19;
+            private global::Microsoft.UI.Xaml.Controls.StackPanel obj20;
+            private global::Microsoft.UI.Xaml.Controls.StackPanel obj21;
+            private global::Microsoft.UI.Xaml.Controls.StackPanel obj22;
+            private global::Microsoft.UI.Xaml.Controls.StackPanel obj23;
+            private global::Microsoft.UI.Xaml.Controls.Grid obj24;
+            private global::Microsoft.UI.Xaml.Controls.Border obj25;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj26;
+            private global::Microsoft.UI.Xaml.Controls.ItemsControl obj27;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj33;
+            private global::Microsoft.UI.Xaml.Controls.TextBox obj34;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj35;
+            private global::Microsoft.UI.Xaml.Controls.ItemsControl obj36;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj37;
+            private global::Microsoft.UI.Xaml.Controls.Grid obj42;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj43;
+            private global::Microsoft.UI.Xaml.Controls.StackPanel obj44;
+            private global::Microsoft.UI.Xaml.Controls.StackPanel obj45;
+            private global::Microsoft.UI.Xaml.Controls.StackPanel obj46;
+            private global::Microsoft.UI.Xaml.Controls.StackPanel obj47;
+            private global::Microsoft.UI.Xaml.Controls.StackPanel obj48;
+            private global::Microsoft.UI.Xaml.Controls.Grid obj49;
+            private global::Microsoft.UI.Xaml.Controls.StackPanel obj50;
+            private global::Microsoft.UI.Xaml.Controls.StackPanel obj51;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj52;
+            private global::Microsoft.UI.Xaml.Controls.ItemsControl obj53;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj59;
+            private global::Microsoft.UI.Xaml.Controls.ItemsControl obj60;
+            private global::Microsoft.UI.Xaml.Controls.ItemsControl obj66;
+            private global::Microsoft.UI.Xaml.Controls.ColumnDefinition obj79;
+            private global::Microsoft.UI.Xaml.Controls.ColumnDefinition obj80;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj81;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj82;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj83;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj84;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj85;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj86;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj87;
+            private global::Microsoft.UI.Xaml.Controls.ItemsControl obj88;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj93;
+            private global::Microsoft.UI.Xaml.Controls.ItemsControl obj94;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj98;
+            private global::Microsoft.UI.Xaml.Controls.ItemsControl obj99;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj104;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj105;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj106;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj107;
+            private global::Microsoft.UI.Xaml.Controls.RadioButton obj108;
+            private global::Microsoft.UI.Xaml.Controls.RadioButton obj109;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj110;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj111;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj112;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj113;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj114;
+            private global::Microsoft.UI.Xaml.Controls.Button obj115;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj116;
+            private global::Microsoft.UI.Xaml.Controls.Button obj117;
+            private global::Microsoft.UI.Xaml.Controls.Button obj118;
+            private global::Microsoft.UI.Xaml.Controls.TextBox obj119;
+            private global::Microsoft.UI.Xaml.Controls.Button obj120;
+            private global::Microsoft.UI.Xaml.Controls.Button obj121;
+            private global::Microsoft.UI.Xaml.Controls.Button obj122;
+            private global::Microsoft.UI.Xaml.Controls.Button obj123;
+            private global::Microsoft.UI.Xaml.Controls.Button obj124;
+            private global::Microsoft.UI.Xaml.Controls.Button obj125;
+            private global::Microsoft.UI.Xaml.Controls.MenuFlyoutItem obj126;
+            private global::Microsoft.UI.Xaml.Controls.MenuFlyoutItem obj127;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj128;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj129;
+            private global::Microsoft.UI.Xaml.Controls.TextBlock obj130;
+
+            private global::System.Collections.Generic.Dictionary<string, InvokeFunctionDelegate> PendingFunctionBindings = new global::System.Collections.Generic.Dictionary<string, InvokeFunctionDelegate>();
+
+            private NoteDetailView_obj1_BindingsTracking bindingsTracking;
+
+            public NoteDetailView_obj1_Bindings()
+            {
+                this.bindingsTracking = new NoteDetailView_obj1_BindingsTracking(this);
+            }
+
+            private delegate void InvokeFunctionDelegate(int phase);
+
+            private partial class NoteDetailView_obj1_BindingsTracking
+            {
+                public void PropertyChanged_ViewModel(object sender, global::System.ComponentModel.PropertyChangedEventArgs e)
+                {
+                    NoteDetailView_obj1_Bindings bindings = TryGetBindingObject();
+                    if (bindings != null)
+                    {
+                        string propName = e.PropertyName;
+                        global::Cortex.App.Pages.Notes.NoteDetailViewModel obj = sender as global::Cortex.App.Pages.Notes.NoteDetailViewModel;
+                        if (global::System.String.IsNullOrEmpty(propName))
+                        {
+                            if (obj != null)
+                            {
+                                bindings.Update_ViewModel_ActionError(obj.ActionError, DATA_CHANGED);
+                                bindings.Update_ViewModel_ActionItemsCount(obj.ActionItemsCount, DATA_CHANGED);
+                                bindings.Update_ViewModel_ActionItemsLabel(obj.ActionItemsLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_ActionRows(obj.ActionRows, DATA_CHANGED);
+                                bindings.Update_ViewModel_BackCommand(obj.BackCommand, DATA_CHANGED);
+                                bindings.Update_ViewModel_BackLabel(obj.BackLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_BackToCortexCommand(obj.BackToCortexCommand, DATA_CHANGED);
+                                bindings.Update_ViewModel_BackToCortexLabel(obj.BackToCortexLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_CanGoBackToCortex(obj.CanGoBackToCortex, DATA_CHANGED);
+                                bindings.Update_ViewModel_CanShowInFolder(obj.CanShowInFolder, DATA_CHANGED);
+                                bindings.Update_ViewModel_CancelEditCommand(obj.CancelEditCommand, DATA_CHANGED);
+                                bindings.Update_ViewModel_CancelLabel(obj.CancelLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_Cast(obj.Cast, DATA_CHANGED);
+                                bindings.Update_ViewModel_CastHeader(obj.CastHeader, DATA_CHANGED);
+                                bindings.Update_ViewModel_CopyLabel(obj.CopyLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_Decisions(obj.Decisions, DATA_CHANGED);
+                                bindings.Update_ViewModel_DecisionsHeader(obj.DecisionsHeader, DATA_CHANGED);
+                                bindings.Update_ViewModel_DeleteCommand(obj.DeleteCommand, DATA_CHANGED);
+                                bindings.Update_ViewModel_DeleteLabel(obj.DeleteLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_Draft(obj.Draft, DATA_CHANGED);
+                                bindings.Update_ViewModel_DueLabel(obj.DueLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_EditPrompt(obj.EditPrompt, DATA_CHANGED);
+                                bindings.Update_ViewModel_ExportLabel(obj.ExportLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_Eyebrow(obj.Eyebrow, DATA_CHANGED);
+                                bindings.Update_ViewModel_FinishingLine(obj.FinishingLine, DATA_CHANGED);
+                                bindings.Update_ViewModel_HasActionError(obj.HasActionError, DATA_CHANGED);
+                                bindings.Update_ViewModel_HasActionItems(obj.HasActionItems, DATA_CHANGED);
+                                bindings.Update_ViewModel_HasCast(obj.HasCast, DATA_CHANGED);
+                                bindings.Update_ViewModel_HasDecisions(obj.HasDecisions, DATA_CHANGED);
+                                bindings.Update_ViewModel_HasDecisionsOrQuestions(obj.HasDecisionsOrQuestions, DATA_CHANGED);
+                                bindings.Update_ViewModel_HasDetail(obj.HasDetail, DATA_CHANGED);
+                                bindings.Update_ViewModel_HasError(obj.HasError, DATA_CHANGED);
+                                bindings.Update_ViewModel_HasKeyPoints(obj.HasKeyPoints, DATA_CHANGED);
+                                bindings.Update_ViewModel_HasLocalNotice(obj.HasLocalNotice, DATA_CHANGED);
+                                bindings.Update_ViewModel_HasOpenQuestions(obj.HasOpenQuestions, DATA_CHANGED);
+                                bindings.Update_ViewModel_HasPeople(obj.HasPeople, DATA_CHANGED);
+                                bindings.Update_ViewModel_HasSteps(obj.HasSteps, DATA_CHANGED);
+                                bindings.Update_ViewModel_HasSummary(obj.HasSummary, DATA_CHANGED);
+                                bindings.Update_ViewModel_HasTranscript(obj.HasTranscript, DATA_CHANGED);
+                                bindings.Update_ViewModel_IsEditing(obj.IsEditing, DATA_CHANGED);
+                                bindings.Update_ViewModel_IsFinishing(obj.IsFinishing, DATA_CHANGED);
+                                bindings.Update_ViewModel_IsLoading(obj.IsLoading, DATA_CHANGED);
+                                bindings.Update_ViewModel_IsLocal(obj.IsLocal, DATA_CHANGED);
+                                bindings.Update_ViewModel_IsNotesTab(obj.IsNotesTab, DATA_CHANGED);
+                                bindings.Update_ViewModel_IsTranscriptTab(obj.IsTranscriptTab, DATA_CHANGED);
+                                bindings.Update_ViewModel_ItemLabel(obj.ItemLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_KeyPoints(obj.KeyPoints, DATA_CHANGED);
+                                bindings.Update_ViewModel_KeyPointsHeader(obj.KeyPointsHeader, DATA_CHANGED);
+                                bindings.Update_ViewModel_LoadError(obj.LoadError, DATA_CHANGED);
+                                bindings.Update_ViewModel_LocalNotice(obj.LocalNotice, DATA_CHANGED);
+                                bindings.Update_ViewModel_MoreLabel(obj.MoreLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_NoTurnMatches(obj.NoTurnMatches, DATA_CHANGED);
+                                bindings.Update_ViewModel_NoTurnMatchesLine(obj.NoTurnMatchesLine, DATA_CHANGED);
+                                bindings.Update_ViewModel_NotesTabDetail(obj.NotesTabDetail, DATA_CHANGED);
+                                bindings.Update_ViewModel_NotesTabLabel(obj.NotesTabLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_OpenQuestions(obj.OpenQuestions, DATA_CHANGED);
+                                bindings.Update_ViewModel_OpenQuestionsHeader(obj.OpenQuestionsHeader, DATA_CHANGED);
+                                bindings.Update_ViewModel_OwnerLabel(obj.OwnerLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_People(obj.People, DATA_CHANGED);
+                                bindings.Update_ViewModel_RenameCommand(obj.RenameCommand, DATA_CHANGED);
+                                bindings.Update_ViewModel_RenameLabel(obj.RenameLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_RetryCommand(obj.RetryCommand, DATA_CHANGED);
+                                bindings.Update_ViewModel_SaidAtLabel(obj.SaidAtLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_SaveEditCommand(obj.SaveEditCommand, DATA_CHANGED);
+                                bindings.Update_ViewModel_SaveLabel(obj.SaveLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_SearchTranscriptLabel(obj.SearchTranscriptLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_ShowInFolderCommand(obj.ShowInFolderCommand, DATA_CHANGED);
+                                bindings.Update_ViewModel_ShowInFolderLabel(obj.ShowInFolderLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_ShowsDue(obj.ShowsDue, DATA_CHANGED);
+                                bindings.Update_ViewModel_ShowsOutlineCopy(obj.ShowsOutlineCopy, DATA_CHANGED);
+                                bindings.Update_ViewModel_ShowsPrimaryCopy(obj.ShowsPrimaryCopy, DATA_CHANGED);
+                                bindings.Update_ViewModel_ShowsSaidAt(obj.ShowsSaidAt, DATA_CHANGED);
+                                bindings.Update_ViewModel_Speakers(obj.Speakers, DATA_CHANGED);
+                                bindings.Update_ViewModel_SpeakersLabel(obj.SpeakersLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_Steps(obj.Steps, DATA_CHANGED);
+                                bindings.Update_ViewModel_StepsHeader(obj.StepsHeader, DATA_CHANGED);
+                                bindings.Update_ViewModel_Summary(obj.Summary, DATA_CHANGED);
+                                bindings.Update_ViewModel_SummaryHeader(obj.SummaryHeader, DATA_CHANGED);
+                                bindings.Update_ViewModel_Title(obj.Title, DATA_CHANGED);
+                                bindings.Update_ViewModel_TranscriptQuery(obj.TranscriptQuery, DATA_CHANGED);
+                                bindings.Update_ViewModel_TranscriptTabDetail(obj.TranscriptTabDetail, DATA_CHANGED);
+                                bindings.Update_ViewModel_TranscriptTabLabel(obj.TranscriptTabLabel, DATA_CHANGED);
+                                bindings.Update_ViewModel_UsesServer(obj.UsesServer, DATA_CHANGED);
+                                bindings.Update_ViewModel_VisibleTurns(obj.VisibleTurns, DATA_CHANGED);
+                            }
+                        }
+                        else
+                        {
+                            switch (propName)
+                            {
+                                case "ActionError":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_ActionError(obj.ActionError, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "ActionItemsCount":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_ActionItemsCount(obj.ActionItemsCount, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "ActionItemsLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_ActionItemsLabel(obj.ActionItemsLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "ActionRows":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_ActionRows(obj.ActionRows, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "BackCommand":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_BackCommand(obj.BackCommand, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "BackLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_BackLabel(obj.BackLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "BackToCortexCommand":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_BackToCortexCommand(obj.BackToCortexCommand, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "BackToCortexLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_BackToCortexLabel(obj.BackToCortexLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "CanGoBackToCortex":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_CanGoBackToCortex(obj.CanGoBackToCortex, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "CanShowInFolder":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_CanShowInFolder(obj.CanShowInFolder, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "CancelEditCommand":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_CancelEditCommand(obj.CancelEditCommand, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "CancelLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_CancelLabel(obj.CancelLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "Cast":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_Cast(obj.Cast, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "CastHeader":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_CastHeader(obj.CastHeader, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "CopyLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_CopyLabel(obj.CopyLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "Decisions":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_Decisions(obj.Decisions, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "DecisionsHeader":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_DecisionsHeader(obj.DecisionsHeader, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "DeleteCommand":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_DeleteCommand(obj.DeleteCommand, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "DeleteLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_DeleteLabel(obj.DeleteLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "Draft":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_Draft(obj.Draft, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "DueLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_DueLabel(obj.DueLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "EditPrompt":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_EditPrompt(obj.EditPrompt, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "ExportLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_ExportLabel(obj.ExportLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "Eyebrow":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_Eyebrow(obj.Eyebrow, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "FinishingLine":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_FinishingLine(obj.FinishingLine, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "HasActionError":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_HasActionError(obj.HasActionError, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "HasActionItems":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_HasActionItems(obj.HasActionItems, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "HasCast":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_HasCast(obj.HasCast, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "HasDecisions":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_HasDecisions(obj.HasDecisions, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "HasDecisionsOrQuestions":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_HasDecisionsOrQuestions(obj.HasDecisionsOrQuestions, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "HasDetail":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_HasDetail(obj.HasDetail, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "HasError":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_HasError(obj.HasError, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "HasKeyPoints":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_HasKeyPoints(obj.HasKeyPoints, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "HasLocalNotice":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_HasLocalNotice(obj.HasLocalNotice, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "HasOpenQuestions":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_HasOpenQuestions(obj.HasOpenQuestions, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "HasPeople":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_HasPeople(obj.HasPeople, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "HasSteps":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_HasSteps(obj.HasSteps, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "HasSummary":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_HasSummary(obj.HasSummary, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "HasTranscript":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_HasTranscript(obj.HasTranscript, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "IsEditing":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_IsEditing(obj.IsEditing, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "IsFinishing":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_IsFinishing(obj.IsFinishing, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "IsLoading":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_IsLoading(obj.IsLoading, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "IsLocal":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_IsLocal(obj.IsLocal, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "IsNotesTab":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_IsNotesTab(obj.IsNotesTab, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "IsTranscriptTab":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_IsTranscriptTab(obj.IsTranscriptTab, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "ItemLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_ItemLabel(obj.ItemLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "KeyPoints":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_KeyPoints(obj.KeyPoints, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "KeyPointsHeader":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_KeyPointsHeader(obj.KeyPointsHeader, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "LoadError":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_LoadError(obj.LoadError, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "LocalNotice":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_LocalNotice(obj.LocalNotice, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "MoreLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_MoreLabel(obj.MoreLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "NoTurnMatches":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_NoTurnMatches(obj.NoTurnMatches, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "NoTurnMatchesLine":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_NoTurnMatchesLine(obj.NoTurnMatchesLine, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "NotesTabDetail":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_NotesTabDetail(obj.NotesTabDetail, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "NotesTabLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_NotesTabLabel(obj.NotesTabLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "OpenQuestions":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_OpenQuestions(obj.OpenQuestions, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "OpenQuestionsHeader":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_OpenQuestionsHeader(obj.OpenQuestionsHeader, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "OwnerLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_OwnerLabel(obj.OwnerLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "People":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_People(obj.People, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "RenameCommand":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_RenameCommand(obj.RenameCommand, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "RenameLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_RenameLabel(obj.RenameLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "RetryCommand":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_RetryCommand(obj.RetryCommand, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "SaidAtLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_SaidAtLabel(obj.SaidAtLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "SaveEditCommand":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_SaveEditCommand(obj.SaveEditCommand, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "SaveLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_SaveLabel(obj.SaveLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "SearchTranscriptLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_SearchTranscriptLabel(obj.SearchTranscriptLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "ShowInFolderCommand":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_ShowInFolderCommand(obj.ShowInFolderCommand, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "ShowInFolderLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_ShowInFolderLabel(obj.ShowInFolderLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "ShowsDue":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_ShowsDue(obj.ShowsDue, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "ShowsOutlineCopy":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_ShowsOutlineCopy(obj.ShowsOutlineCopy, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "ShowsPrimaryCopy":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_ShowsPrimaryCopy(obj.ShowsPrimaryCopy, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "ShowsSaidAt":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_ShowsSaidAt(obj.ShowsSaidAt, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "Speakers":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_Speakers(obj.Speakers, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "SpeakersLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_SpeakersLabel(obj.SpeakersLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "Steps":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_Steps(obj.Steps, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "StepsHeader":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_StepsHeader(obj.StepsHeader, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "Summary":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_Summary(obj.Summary, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "SummaryHeader":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_SummaryHeader(obj.SummaryHeader, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "Title":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_Title(obj.Title, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "TranscriptQuery":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_TranscriptQuery(obj.TranscriptQuery, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "TranscriptTabDetail":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_TranscriptTabDetail(obj.TranscriptTabDetail, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "TranscriptTabLabel":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_TranscriptTabLabel(obj.TranscriptTabLabel, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "UsesServer":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_UsesServer(obj.UsesServer, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                case "VisibleTurns":
+                                {
+                                    if (obj != null)
+                                    {
+                                        bindings.Update_ViewModel_VisibleTurns(obj.VisibleTurns, DATA_CHANGED);
+                                    }
+                                    break;
+                                }
+                                default:
+                                    break;
+                            }
+                        }
+                        bindings.CompleteUpdate(DATA_CHANGED);
+                    }
+                }
+
+                public void RegisterTwoWayListener_34(global::Microsoft.UI.Xaml.Controls.TextBox sourceObject)
+                {
+                    sourceObject.RegisterPropertyChangedCallback(global::Microsoft.UI.Xaml.Controls.TextBox.TextProperty, (sender, prop) =>
+                    {
+                        var bindingObj = this.TryGetBindingObject();
+                        if (bindingObj != null)
+                        {
+                            bindingObj.UpdateTwoWay_34_Text();
+                        }
+                    });
+                }
+                public void RegisterTwoWayListener_108(global::Microsoft.UI.Xaml.Controls.Primitives.ToggleButton sourceObject)
+                {
+                    sourceObject.RegisterPropertyChangedCallback(global::Microsoft.UI.Xaml.Controls.Primitives.ToggleButton.IsCheckedProperty, (sender, prop) =>
+                    {
+                        var bindingObj = this.TryGetBindingObject();
+                        if (bindingObj != null)
+                        {
+                            bindingObj.UpdateTwoWay_108_IsChecked();
+                        }
+                    });
+                }
+                public void RegisterTwoWayListener_109(global::Microsoft.UI.Xaml.Controls.Primitives.ToggleButton sourceObject)
+                {
+                    sourceObject.RegisterPropertyChangedCallback(global::Microsoft.UI.Xaml.Controls.Primitives.ToggleButton.IsCheckedProperty, (sender, prop) =>
+                    {
+                        var bindingObj = this.TryGetBindingObject();
+                        if (bindingObj != null)
+                        {
+                            bindingObj.UpdateTwoWay_109_IsChecked();
+                        }
+                    });
+                }
+                public void RegisterTwoWayListener_119(global::Microsoft.UI.Xaml.Controls.TextBox sourceObject)
+                {
+                    sourceObject.RegisterPropertyChangedCallback(global::Microsoft.UI.Xaml.Controls.TextBox.TextProperty, (sender, prop) =>
+                    {
+                        var bindingObj = this.TryGetBindingObject();
+                        if (bindingObj != null)
+                        {
+                            bindingObj.UpdateTwoWay_119_Text();
+                        }
+                    });
+                }
+
+                public void UpdateChildListeners_ViewModel(global::Cortex.App.Pages.Notes.NoteDetailViewModel obj)
+                {
+                    if (obj != cache_ViewModel)
+                    {
+                        if (cache_ViewModel != null)
+                        {
+                            ((global::System.ComponentModel.INotifyPropertyChanged)cache_ViewModel).PropertyChanged -= PropertyChanged_ViewModel;
+                            cache_ViewModel = null;
+                        }
+                        if (obj != null)
+                        {
+                            cache_ViewModel = obj;
+                            ((global::System.ComponentModel.INotifyPropertyChanged)obj).PropertyChanged += PropertyChanged_ViewModel;
+                        }
+                    }
                 }
             }
         }

@@ -1,5 +1,4 @@
 using Cortex.Core.Models;
-using Cortex.Core.Models.Actions;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 

@@ -1,4 +1,4 @@
-using Cortex.Connectivity.Wire;
+using Cortex.Core.Features.Mcp;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 
@@ -14,7 +14,7 @@ public sealed class ConnectAppTemplates : DataTemplateSelector
     /// Null or unrecognized items get Vault.
     /// </summary>
     protected override DataTemplate SelectTemplateCore(object item)
-        => item is McpCatalogRow ? Server : Vault;
+        => item is McpCatalogServer ? Server : Vault;
 
     /// <summary>
     /// Forwards so both overloads pick identically, whichever one the hosting control calls.
