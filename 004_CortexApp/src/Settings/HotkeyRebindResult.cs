@@ -5,6 +5,9 @@ public enum HotkeyRebindResult
 {
     Rebound,
 
+    /// <summary>The name the demo settings page reads for <see cref="Rebound"/>.</summary>
+    Changed = Rebound,
+
     /// <summary>The chord has none of Ctrl, Alt or Win, or no key.</summary>
     Invalid,
     UnsupportedKey,

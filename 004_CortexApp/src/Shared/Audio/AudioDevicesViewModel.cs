@@ -29,6 +29,35 @@ public sealed class AudioDevicesViewModel : ObservableObject
     /// <summary>The speaker's warning; null while there is one, or while the panel is not started.</summary>
     public string? OutputNote => started && !speakers.HasDevices ? NoSpeaker : null;
 
+    /// <summary>The microphones the picker lists, the default's own row first.</summary>
+    public IReadOnlyList<AudioDeviceOption> InputOptions => microphones.Options;
+
+    /// <summary>The microphone row the picker marks as chosen.</summary>
+    public AudioDeviceOption? InputShown => microphones.Selected;
+
+    public bool HasInputs => microphones.HasDevices;
+
+    /// <summary>Picking a row saves it for the microphone; the default's row (no id) follows the platform's default.</summary>
+    public AudioDeviceOption? SelectedInput
+    {
+        get => microphones.Selected;
+        set { if (value is not null) picker.Pick(AudioFlow.Microphone, value.Id, "menu"); }
+    }
+
+    /// <summary>The speakers the picker lists, the default's own row first.</summary>
+    public IReadOnlyList<AudioDeviceOption> OutputOptions => speakers.Options;
+
+    /// <summary>The speaker row the picker marks as chosen.</summary>
+    public AudioDeviceOption? OutputShown => speakers.Selected;
+
+    public bool HasOutputs => speakers.HasDevices;
+
+    public AudioDeviceOption? SelectedOutput
+    {
+        get => speakers.Selected;
+        set { if (value is not null) picker.Pick(AudioFlow.Render, value.Id, "menu"); }
+    }
+
     /// <summary>Reads the devices now and follows every change until Stop.</summary>
     public void Start()
     {
