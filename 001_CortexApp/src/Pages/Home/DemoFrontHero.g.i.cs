@@ -78,7 +78,7 @@ namespace Cortex.App.Pages.Home
 
             _contentLoaded = true;
 
-            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///src/Pages/Home/DemoFrontHero.xaml");
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Pages/Home/DemoFrontHero.xaml");
             global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Nested);
         }
     }

@@ -26,7 +26,7 @@ namespace Cortex.App.Pages.Notes
 
             _contentLoaded = true;
 
-            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///src/Pages/Notes/NoteDetailView.xaml");
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Pages/Notes/NoteDetailView.xaml");
             global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Nested);
         }
 

@@ -2,13 +2,14 @@ using Microsoft.UI.Xaml;
 
 namespace Cortex.App.Pages.Personalize;
 
-/// The Personalize screens' shared wiring: a screen's view model follows its store only while the screen is shown.
-public static class PersonalizeScreens
+/// <summary>The Personalize views' tie to their view models.</summary>
+public static partial class PersonalizeScreens
 {
-    /// Starts the view model when the view is loaded and lets it go when the view is unloaded.
+    /// <summary>The view model follows its store while the view is on screen, and lets go when it leaves.</summary>
     public static void HoldWhileShown(FrameworkElement view, PersonalizeViewModel viewModel)
     {
         view.Loaded += (_, _) => viewModel.Start();
         view.Unloaded += (_, _) => viewModel.Dispose();
+        if (view.IsLoaded) viewModel.Start();
     }
 }

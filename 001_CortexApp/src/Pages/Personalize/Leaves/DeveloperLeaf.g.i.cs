@@ -20,7 +20,7 @@ namespace Cortex.App.Pages.Personalize.Leaves
 
             _contentLoaded = true;
 
-            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///src/Pages/Personalize/Leaves/DeveloperLeaf.xaml");
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Pages/Personalize/Leaves/DeveloperLeaf.xaml");
             global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Nested);
         }
     }

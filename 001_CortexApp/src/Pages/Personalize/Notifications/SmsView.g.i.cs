@@ -22,7 +22,7 @@ namespace Cortex.App.Pages.Personalize.Notifications
 
             _contentLoaded = true;
 
-            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///src/Pages/Personalize/Notifications/SmsView.xaml");
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Pages/Personalize/Notifications/SmsView.xaml");
             global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Nested);
         }
     }
