@@ -5,6 +5,9 @@ public enum StudioHeroWheelMove
 {
     None,
     Page,
+
+    /// <summary>The name the Studio card reads for <see cref="Page"/>: the wheel is handed back to the page.</summary>
+    Ignore = Page,
     Pull,
     Next,
     Previous,
