@@ -15,6 +15,10 @@ public static class PersonalizeTree
         _ => leaf.ToString().ToLowerInvariant(),
     };
 
+    /// <summary>The hub keys of the pages a leaf shows beside its own: the You leaf's preferences and notifications.</summary>
+    public static (string? Second, string? Third) Beside(PersonalizeLeaf leaf) =>
+        leaf == PersonalizeLeaf.You ? ("preferences", "notifications") : (null, null);
+
     /// <summary>The leaf a hub key opens; null for a key that is no leaf.</summary>
     public static PersonalizeLeaf? LeafFor(string? key) =>
         key is null ? null : Enum.GetValues<PersonalizeLeaf>().Where(leaf => LeafKey(leaf) == key).Cast<PersonalizeLeaf?>().FirstOrDefault();

@@ -4,18 +4,25 @@ using Cortex.App.Shared;
 namespace Cortex.App.Pages.Personalize.Tree;
 
 /// <summary>
-/// Personalize as a tree of leaves over the hub: the page the hub has open, read as a leaf, and
-/// whether the tree is showing one.
+/// Personalize as a tree of leaves over the hub: the page the hub has open, read as a leaf (or as a screen the tree
+/// opened from a leaf), and whether the tree is showing one.
 /// </summary>
 public sealed class PersonalizeTreeViewModel : ObservableObject
 {
     private readonly PersonalizeHubViewModel hub;
-    private PersonalizeTreePage page = new(null);
+    private PersonalizeLeafPageViewModel page;
+    private PersonalizeTreeAccountRow? account;
+    private string? screenKey;
 
     public PersonalizeTreeViewModel(PersonalizeHubViewModel hub, PersonalizeTreeGates gates)
     {
         this.hub = hub;
         Gates = gates;
+        page = new PersonalizeLeafPageViewModel(this, null, null);
+        OpenScreenCommand = new RelayCommand<string>(key =>
+        {
+            if (key is not null) OpenScreen(key);
+        });
         hub.PropertyChanged += OnHubChanged;
         Follow();
     }
@@ -23,13 +30,46 @@ public sealed class PersonalizeTreeViewModel : ObservableObject
     public PersonalizeTreeGates Gates { get; }
 
     /// <summary>The page showing now; the last one stays while the tree is inactive.</summary>
-    public PersonalizeTreePage Page { get => page; private set => Set(ref page, value); }
+    public PersonalizeLeafPageViewModel Page { get => page; private set => Set(ref page, value); }
 
     /// <summary>The leaf chosen in the tree, null while none is.</summary>
     public PersonalizeLeaf? Selection => IsActive ? page.Leaf : null;
 
-    /// <summary>Whether the hub has a leaf of the tree open.</summary>
-    public bool IsActive => PersonalizeTree.LeafFor(hub.OpenKey) is { } leaf && Gates.Shows(leaf);
+    /// <summary>Whether the hub has a leaf of the tree open, or a screen the tree opened from one.</summary>
+    public bool IsActive =>
+        (PersonalizeTree.LeafFor(hub.OpenKey) is { } leaf && Gates.Shows(leaf))
+        || (screenKey is not null && hub.OpenKey == screenKey);
+
+    /// <summary>The signed-in account the You leaf leads with; null while none is known.</summary>
+    public PersonalizeTreeAccountRow? Account { get => account; set => Set(ref account, value); }
+
+    /// <summary>Opens one of the hub's screens (by its key) from the leaf showing now.</summary>
+    public RelayCommand<string> OpenScreenCommand { get; }
+
+    /// <summary>The page a leaf shows, with the hub's view models for it.</summary>
+    public PersonalizeLeafPageViewModel PageFor(PersonalizeLeaf leaf)
+    {
+        var (second, third) = PersonalizeTree.Beside(leaf);
+        return new PersonalizeLeafPageViewModel(
+            this,
+            leaf,
+            hub.PageFor(PersonalizeTree.LeafKey(leaf)),
+            second is null ? null : hub.PageFor(second),
+            third is null ? null : hub.PageFor(third));
+    }
+
+    /// <summary>The tree came on screen: the page follows what the hub has open now.</summary>
+    public void Shown() => Follow();
+
+    private void OpenScreen(string key)
+    {
+        var from = page.Leaf;
+        if (!hub.Open(key)) return;
+        screenKey = key;
+        Page = new PersonalizeLeafPageViewModel(this, from, hub.Current, hostsScreen: true);
+        Raise(nameof(Selection));
+        Raise(nameof(IsActive));
+    }
 
     private void OnHubChanged(object? sender, PropertyChangedEventArgs e)
     {
@@ -38,7 +78,10 @@ public sealed class PersonalizeTreeViewModel : ObservableObject
 
     private void Follow()
     {
-        if (IsActive) Page = new PersonalizeTreePage(PersonalizeTree.LeafFor(hub.OpenKey));
+        if (hub.OpenKey != screenKey) screenKey = null;
+        if (screenKey is null && PersonalizeTree.LeafFor(hub.OpenKey) is { } leaf && Gates.Shows(leaf)
+            && (page.Leaf != leaf || page.HostsScreen))
+            Page = PageFor(leaf);
         Raise(nameof(Selection));
         Raise(nameof(IsActive));
     }
