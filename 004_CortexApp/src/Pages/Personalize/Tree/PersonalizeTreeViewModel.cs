@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using Cortex.App.Pages.Personalize.NextStep;
 using Cortex.App.Shared;
 
 namespace Cortex.App.Pages.Personalize.Tree;
@@ -42,6 +43,9 @@ public sealed class PersonalizeTreeViewModel : ObservableObject
 
     /// <summary>The signed-in account the You leaf leads with; null while none is known.</summary>
     public PersonalizeTreeAccountRow? Account { get => account; set => Set(ref account, value); }
+
+    /// <summary>What is left to set up, which the leaf it belongs to shows at its head; null while this run has none.</summary>
+    public PersonalizeNextStepViewModel? NextStep { get; set; }
 
     /// <summary>Opens one of the hub's screens (by its key) from the leaf showing now.</summary>
     public RelayCommand<string> OpenScreenCommand { get; }
