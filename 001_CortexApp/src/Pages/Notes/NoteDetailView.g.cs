@@ -6,13 +6,11 @@ namespace Cortex.App.Pages.Notes
     /// NoteDetailView.
     /// </summary>
     [global::WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.IUIElementOverrides")]
-    [global::WinRT.WinRTExposedTypeAttribute(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Shell_UpdateBannerWinRTTypeDetails))]
     public sealed partial class NoteDetailView : global::Microsoft.UI.Xaml.Controls.UserControl, global::Microsoft.UI.Xaml.Markup.IComponentConnector
     {
         [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
         [global::System.Diagnostics.DebuggerNonUserCode]
         [global::WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.Markup.IComponentConnector")]
-        [global::WinRT.WinRTExposedType(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Pages_Personalize_Mcp_McpConnectionsView_McpConnectionsView_obj1_BindingsWinRTTypeDetails))]
         private partial class NoteDetailView_obj1_Bindings :
             global::Microsoft.UI.Xaml.Markup.IComponentConnector,
             INoteDetailView_Bindings

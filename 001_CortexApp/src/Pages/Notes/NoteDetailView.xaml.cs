@@ -16,7 +16,6 @@ public sealed partial class NoteDetailView : UserControl, global::Microsoft.UI.X
     [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCode]
     [global::WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.IDataTemplateExtension")]
-    [global::WinRT.WinRTExposedType(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Call_CallView_CallView_obj61_BindingsWinRTTypeDetails))]
     private sealed class NoteDetailView_obj62_Bindings : global::Microsoft.UI.Xaml.IDataTemplateExtension, global::Microsoft.UI.Xaml.Markup.IDataTemplateComponent, global::Microsoft.UI.Xaml.Markup.IComponentConnector, INoteDetailView_Bindings
     {
         private global::Cortex.App.Pages.Notes.NoteLine dataRoot;
@@ -290,7 +289,6 @@ public sealed partial class NoteDetailView : UserControl, global::Microsoft.UI.X
     [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCode]
     [global::WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.IDataTemplateExtension")]
-    [global::WinRT.WinRTExposedType(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Call_CallView_CallView_obj61_BindingsWinRTTypeDetails))]
     private sealed class NoteDetailView_obj68_Bindings : global::Microsoft.UI.Xaml.IDataTemplateExtension, global::Microsoft.UI.Xaml.Markup.IDataTemplateComponent, global::Microsoft.UI.Xaml.Markup.IComponentConnector, INoteDetailView_Bindings
     {
         private global::Cortex.App.Pages.Notes.NoteActionRow dataRoot;
@@ -898,7 +896,6 @@ public sealed partial class NoteDetailView : UserControl, global::Microsoft.UI.X
     [global::System.CodeDom.Compiler.GeneratedCode("Microsoft.UI.Xaml.Markup.Compiler", " 3.0.0.0")]
     [global::System.Diagnostics.DebuggerNonUserCode]
     [global::WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.IDataTemplateExtension")]
-    [global::WinRT.WinRTExposedType(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Call_CallView_CallView_obj61_BindingsWinRTTypeDetails))]
     private sealed partial class NoteDetailView_obj90_Bindings : global::Microsoft.UI.Xaml.IDataTemplateExtension, global::Microsoft.UI.Xaml.Markup.IDataTemplateComponent, global::Microsoft.UI.Xaml.Markup.IComponentConnector, INoteDetailView_Bindings
     {
         /// <summary>
