@@ -34,6 +34,8 @@ public sealed class HomeViewModel : ObservableObject
     /// <param name="openNeedsYou">What the Today card's Needs-you action opens.</param>
     /// <param name="briefingOn">Whether the briefing feature is on for this user.</param>
     /// <param name="marshal">Runs a continuation on the UI thread; the briefing store may report off it.</param>
+    /// <param name="connectApps">What the nudge to connect accounts opens.</param>
+    /// <param name="openBriefing">What the Today card's briefing opens.</param>
     public HomeViewModel(
         BriefingStore briefings,
         IUserSettings settings,
@@ -44,7 +46,9 @@ public sealed class HomeViewModel : ObservableObject
         Func<bool> briefingOn,
         TimeProvider? clock = null,
         TimeZoneInfo? zone = null,
-        Action<Action>? marshal = null)
+        Action<Action>? marshal = null,
+        Action? connectApps = null,
+        Action? openBriefing = null)
     {
         this.briefings = briefings;
         this.settings = settings;
@@ -58,6 +62,14 @@ public sealed class HomeViewModel : ObservableObject
         SuggestCommand = new RelayCommand<SuggestionRow>(row =>
         {
             if (row is not null) suggest(row);
+        });
+        ConnectAppsCommand = new RelayCommand(() => connectApps?.Invoke(), () => connectApps is not null);
+        OpenBriefingCommand = new RelayCommand(() => openBriefing?.Invoke(), () => openBriefing is not null);
+        // Not now is remembered, so the nudge stays away on later launches too.
+        DismissConnectNudgeCommand = new RelayCommand(() =>
+        {
+            settings.Set(ConnectDismissedKey, "true");
+            Refresh();
         });
         var onUi = marshal ?? (action => action());
         briefings.Changed += _ => onUi(Refresh);
@@ -97,11 +109,21 @@ public sealed class HomeViewModel : ObservableObject
         get => heroSlot;
         private set
         {
-            if (Set(ref heroSlot, value)) Raise(nameof(ShowsToday));
+            if (!Set(ref heroSlot, value)) return;
+            Raise(nameof(ShowsToday));
+            Raise(nameof(ShowsConnectNudge));
         }
     }
 
     public bool ShowsToday => heroSlot == HomeHeroSlot.Today;
+
+    public bool ShowsConnectNudge => heroSlot == HomeHeroSlot.ConnectNudge;
+
+    public RelayCommand ConnectAppsCommand { get; }
+
+    public RelayCommand DismissConnectNudgeCommand { get; }
+
+    public RelayCommand OpenBriefingCommand { get; }
 
     /// <summary>The latest briefing the store holds, fresh or not.</summary>
     public Briefing? LatestBriefing

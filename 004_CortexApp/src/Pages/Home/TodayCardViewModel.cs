@@ -10,16 +10,28 @@ namespace Cortex.App.Pages.Home;
 public sealed class TodayCardViewModel : ObservableObject
 {
     public const string NeedsYouTitle = "Needs you";
+    public const string NextTitle = "Next";
 
     private TodayBriefing? briefing;
+    private TodayResponse? day;
 
     /// <param name="openNeedsYou">What the Needs-you section's action opens.</param>
     public TodayCardViewModel(Action openNeedsYou)
     {
         NeedsYou = new TodaySection<TodayActionRow>(NeedsYouTitle, openNeedsYou);
+        Next = new TodaySection<TodayNextRow>(NextTitle, () => { });
     }
 
     public TodaySection<TodayActionRow> NeedsYou { get; }
+
+    /// <summary>What is next on the calendar, with its preparation.</summary>
+    public TodaySection<TodayNextRow> Next { get; }
+
+    /// <summary>Whether a day has loaded.</summary>
+    public bool HasDay => day is not null;
+
+    /// <summary>The day in a line, as the service summed it up; empty before a day has loaded or without one.</summary>
+    public string Summary => day?.Summary ?? string.Empty;
 
     /// <summary>Today's briefing as the card shows it; null when there is none to show.</summary>
     public TodayBriefing? Briefing
@@ -42,6 +54,11 @@ public sealed class TodayCardViewModel : ObservableObject
     public void Show(TodayResponse? day, TodayBriefing? shown)
     {
         NeedsYou.Apply(day?.Actions.Select(TodayActionRow.From).ToList() ?? [], "", "");
+        Next.Apply(day?.Next is { } next ? [new TodayNextRow(next.Title, next.Prep)] : [], "", "");
         Briefing = shown;
+        if (Equals(this.day, day)) return;
+        this.day = day;
+        Raise(nameof(HasDay));
+        Raise(nameof(Summary));
     }
 }

@@ -10,6 +10,9 @@ namespace Cortex.App.Pages.Personalize.Tree;
 /// </summary>
 public sealed class PersonalizeTreeViewModel : ObservableObject
 {
+    /// <summary>The hub key of the places screen the You leaf opens.</summary>
+    public const string PlacesKey = "places";
+
     private readonly PersonalizeHubViewModel hub;
     private PersonalizeLeafPageViewModel page;
     private PersonalizeTreeAccountRow? account;
@@ -43,6 +46,9 @@ public sealed class PersonalizeTreeViewModel : ObservableObject
 
     /// <summary>The signed-in account the You leaf leads with; null while none is known.</summary>
     public PersonalizeTreeAccountRow? Account { get => account; set => Set(ref account, value); }
+
+    /// <summary>Whether the You leaf offers the places screen: the hub has one.</summary>
+    public bool ShowsPlaces => hub.PageFor(PlacesKey) is not null;
 
     /// <summary>What is left to set up, which the leaf it belongs to shows at its head; null while this run has none.</summary>
     public PersonalizeNextStepViewModel? NextStep { get; set; }
