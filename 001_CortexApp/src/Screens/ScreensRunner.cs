@@ -86,8 +86,8 @@ public sealed partial class ScreensRunner
         Func<FrameworkElement?> currentRoot,
         Func<ShellDestination, FrameworkElement?> page,
         Action<string> log,
-        ScriptedCallSession? calls = null,
-        ScriptedNotetakeSession? notes = null,
+        ScriptedCallSession? scriptedCall = null,
+        ScriptedNotetakeSession? scriptedNotetake = null,
         ShellPages? pages = null)
     {
         this.options = options;
@@ -97,8 +97,8 @@ public sealed partial class ScreensRunner
         this.currentRoot = currentRoot;
         this.page = page;
         this.log = log;
-        this.calls = calls;
-        this.notes = notes;
+        this.calls = scriptedCall;
+        this.notes = scriptedNotetake;
         this.pages = pages;
     }
 
