@@ -12,4 +12,15 @@ public static partial class PersonalizeScreens
         view.Unloaded += (_, _) => viewModel.Dispose();
         if (view.IsLoaded) viewModel.Start();
     }
+
+    /// <summary>The view of a Personalize screen's view model, or null for one that has no view here.</summary>
+    public static FrameworkElement? For(object? screen, bool inTree) => screen switch
+    {
+        Modes.ModesViewModel modes => new Modes.ModesView(modes, inTree),
+        Settings.OfflineSettingsViewModel offline => new Settings.OfflineSettingsView(offline, inTree),
+        AboutYou.AboutYouViewModel about => new AboutYou.AboutYouView(about, inTree),
+        AboutYou.RolesViewModel roles => new AboutYou.RolesView(roles),
+        Notifications.SmsViewModel sms => new Notifications.SmsView(sms),
+        _ => null,
+    };
 }

@@ -100,5 +100,10 @@ public sealed class PersonalizeView : UserControl
         index.Visibility = current is null ? Visibility.Visible : Visibility.Collapsed;
         open.Visibility = current is null ? Visibility.Collapsed : Visibility.Visible;
         openTitle.Text = Hub.OpenKey ?? "";
+        if (!ReferenceEquals(page.Tag, current))
+        {
+            page.Tag = current;
+            page.Content = PersonalizeScreens.For(current, false);
+        }
     }
 }

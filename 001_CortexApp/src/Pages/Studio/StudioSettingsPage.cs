@@ -81,10 +81,10 @@ public sealed class StudioSettingsPage : ContentControl
     private StudioLeaf Dress(PersonalizeLeaf leaf) => leaf switch
     {
         PersonalizeLeaf.Visual =>
-            new StudioLeaf(Shell.Studio.StudioPage.Theme, [tree.PageFor(PersonalizeLeaf.WindowMaterial)], []),
+            new StudioLeaf(Shell.Studio.StudioPage.Account, [tree.PageFor(PersonalizeLeaf.WindowMaterial)], []),
         PersonalizeLeaf.Sound =>
             new StudioLeaf(
-                Shell.Studio.StudioPage.Audio, [],
+                Shell.Studio.StudioPage.Voice, [],
                 tree.Gates.Shows(PersonalizeLeaf.SoundMode) ? [tree.PageFor(PersonalizeLeaf.SoundMode)] : []),
         _ => new StudioLeaf(Shell.Studio.StudioPages.From(leaf), [], []),
     };
