@@ -7,4 +7,7 @@ public enum NotificationKind
     Approvals,
     Briefing,
     Threads,
+
+    /// <summary>Alerts from this PC itself (a sound device gone, a desktop task or meeting notes done, a meeting offer); only the master switch governs them.</summary>
+    Desktop,
 }

@@ -28,6 +28,7 @@ public sealed class NotificationPreferences
         NotificationKind.Research => Research,
         NotificationKind.Approvals => Approvals,
         NotificationKind.Briefing => Briefing,
+        NotificationKind.Desktop => true,
         _ => Threads,
     };
 
