@@ -11,4 +11,10 @@ public enum TapKey
 
     /// <summary>Starts and stops desktop mode.</summary>
     Send,
+
+    /// <summary>The call key, as the WinUI head names <see cref="Listen"/>.</summary>
+    Call = Listen,
+
+    /// <summary>The desktop-mode key, as the WinUI head names <see cref="Send"/>.</summary>
+    Desktop = Send,
 }

@@ -13,7 +13,8 @@ public static class TapKeyWarnings
     public static IReadOnlyList<string> For(BoundKey key, TapKey role, TapKeyBinding binding, ITapKeySystemUse system)
     {
         var warnings = new List<string>();
-        foreach (var other in Enum.GetValues<TapKey>())
+        // Distinct: Call and Desktop are other names of Listen and Send.
+        foreach (var other in Enum.GetValues<TapKey>().Distinct())
         {
             if (other != role && binding.KeyOf(other).IsSameKey(key))
                 warnings.Add($"{key.Label} is already the {RoleName(other)} key.");
