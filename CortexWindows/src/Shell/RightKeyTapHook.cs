@@ -253,17 +253,15 @@ public sealed class RightKeyTapHook : IDisposable
             dictationAlone = false;
         }
 
-        if (vk == keys.Listen.Code || vk == keys.Send.Code)
+        if (pressed == 0 && (vk == keys.Listen.Code || vk == keys.Send.Code))
         {
-            if (pressed != vk)
-            {
-                pressed = vk;
-                pressedAt = Environment.TickCount64;
-                spoiled = null;
-            }
+            pressed = vk;
+            pressedAt = Environment.TickCount64;
+            spoiled = null;
         }
-        else if (pressed != 0)
+        else if (pressed != 0 && vk != pressed)
         {
+            // The tap key's own repeats change nothing; any other key means it was a chord.
             spoiled ??= "another key came while it was down";
         }
 
