@@ -68,10 +68,6 @@ public sealed class AppDesktopControlSettings : IDesktopControlSettings, IDispos
     public void AttachWakeWord(WakeWordListener listener, SherpaKeywordSpotter spotter)
     {
         wakeWord = listener;
-        if (!WakeWordEnabled)
-        {
-            listener.Deactivate();
-        }
         Raise();
     }
 
