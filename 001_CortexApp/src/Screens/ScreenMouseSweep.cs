@@ -23,7 +23,7 @@ public sealed class ScreenMouseSweep(Window window, Action<string> log, string p
     public async Task<string?> RunAsync(FrameworkElement root, string shot, string theme)
     {
         var targets = new List<FrameworkElement>();
-        Collect(root, root, targets);
+        Collect(root, targets);
         if (targets.Count == 0) return "nothing on the page for the mouse to move across";
         var scale = root.XamlRoot?.RasterizationScale ?? 1.0;
         var origin = new NativePoint();
@@ -46,14 +46,14 @@ public sealed class ScreenMouseSweep(Window window, Action<string> log, string p
     }
 
     /// <summary>The enabled, shown controls a person can point at, in tree order.</summary>
-    private static void Collect(DependencyObject node, FrameworkElement root, List<FrameworkElement> into)
+    private static void Collect(DependencyObject node, List<FrameworkElement> into)
     {
         if (node is UIElement { Visibility: Visibility.Collapsed }) return;
         if (node is Control { IsEnabled: true, ActualWidth: > 0, ActualHeight: > 0 } control
             && control is Primitives.ButtonBase or Primitives.SelectorItem or ToggleSwitch or TextBox or ComboBox or Slider)
             into.Add(control);
         for (var index = 0; index < VisualTreeHelper.GetChildrenCount(node); index++)
-            Collect(VisualTreeHelper.GetChild(node, index), root, into);
+            Collect(VisualTreeHelper.GetChild(node, index), into);
     }
 
     [StructLayout(LayoutKind.Sequential)]
