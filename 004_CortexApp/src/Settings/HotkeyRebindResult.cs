@@ -9,4 +9,8 @@ public enum HotkeyRebindResult
     Invalid,
     UnsupportedKey,
     ChordTaken,
+
+    /// <summary>The head's names for <see cref="Rebound"/>.</summary>
+    Applied = Rebound,
+    Changed = Rebound,
 }

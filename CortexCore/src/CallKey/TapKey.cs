@@ -11,4 +11,10 @@ public enum TapKey
 
     /// <summary>Starts and stops desktop mode.</summary>
     Send,
+
+    /// <summary>The head's name for <see cref="Listen"/>.</summary>
+    Call = Listen,
+
+    /// <summary>The head's name for <see cref="Send"/>.</summary>
+    Desktop = Send,
 }

@@ -13,7 +13,7 @@ public static class TapKeyWarnings
     public static IReadOnlyList<string> For(BoundKey key, TapKey role, TapKeyBinding binding, ITapKeySystemUse system)
     {
         var warnings = new List<string>();
-        foreach (var other in Enum.GetValues<TapKey>())
+        foreach (var other in Enum.GetValues<TapKey>().Distinct())
         {
             if (other != role && binding.KeyOf(other).IsSameKey(key))
                 warnings.Add($"{key.Label} is already the {RoleName(other)} key.");
