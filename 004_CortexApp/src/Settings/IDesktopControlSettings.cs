@@ -56,6 +56,9 @@ public interface IDesktopControlSettings
 
     bool DictationKeyEnabled { get; set; }
 
+    /// <summary>Whether a quick tap of the dictation key keeps the microphone open.</summary>
+    bool HandsFreeEnabled { get; set; }
+
     bool DesktopModeKeyEnabled { get; set; }
 
     /// <summary>The keys bound now; null until the control has started and taken them on.</summary>

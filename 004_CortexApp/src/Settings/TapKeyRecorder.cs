@@ -36,6 +36,9 @@ public sealed class TapKeyRecorder : ObservableObject
 
     public TapKey? Recording => _recording;
 
+    /// <summary>True from a Change command until the key is taken, cancelled or reset.</summary>
+    public bool IsRecording => _recording != null;
+
     /// <summary>True while a warning is waiting on <see cref="UseAnyway"/>.</summary>
     public bool HasWarnings => _pending != null;
 
