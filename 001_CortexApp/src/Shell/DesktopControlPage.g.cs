@@ -6,13 +6,11 @@ namespace Cortex.App.Shell
     /// DesktopControlPage.
     /// </summary>
     [global::WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.IUIElementOverrides")]
-    [global::WinRT.WinRTExposedType(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Shell_UpdateBannerWinRTTypeDetails))]
     public sealed partial class DesktopControlPage : global::Microsoft.UI.Xaml.Controls.UserControl, global::Microsoft.UI.Xaml.Markup.IComponentConnector
     {
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         [global::WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.Markup.IComponentConnector")]
-        [global::WinRT.WinRTExposedType(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Pages_Personalize_Mcp_McpConnectionsView_McpConnectionsView_obj1_BindingsWinRTTypeDetails))]
         private partial class DesktopControlPage_obj1_Bindings : global::Microsoft.UI.Xaml.Markup.IComponentConnector, IDesktopControlPage_Bindings
         {
             /// <summary>

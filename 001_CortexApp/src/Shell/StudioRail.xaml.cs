@@ -168,7 +168,7 @@ namespace Cortex.App.Shell {
 			RailMoved?.Invoke();
 		}
 
-		void OnWordmark(object sender, RoutedEventArgs e) => Rail.Open(StudioPage.Overview);
+		void OnWordmark(object sender, RoutedEventArgs e) => Rail.Open(StudioPage.Home);
 
 		void OnToggle(object sender, RoutedEventArgs e) => Shell.ToggleSidebarCommand.Execute(null);
 

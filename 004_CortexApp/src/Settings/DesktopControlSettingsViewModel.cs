@@ -661,6 +661,8 @@ public sealed class DesktopControlSettingsViewModel : ObservableObject
     /// <summary>The settings link's title — withheld while there is no link, so the link does not appear where there is nothing to follow.</summary>
     public string? WakeWordSettingsLinkTitle => _settings.WakeWordSettingsLink?.Item2;
 
+    public bool HasWakeWordSettingsLink => _settings.WakeWordSettingsLink is not null;
+
     /// <summary>The wake word model's status, where there is one.</summary>
     public string? WakeWordModelStatus => _settings.WakeWordModelStatus;
 
