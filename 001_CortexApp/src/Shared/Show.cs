@@ -2,14 +2,10 @@ using Microsoft.UI.Xaml;
 
 namespace Cortex.App.Shared;
 
-/// <summary>Visibility from a flag or a text, for bindings.</summary>
+/// <summary>Visibility from a value, for the views' function bindings.</summary>
 public static class Show
 {
-    public static Visibility If(bool shown) => shown ? Visibility.Visible : Visibility.Collapsed;
+    public static Visibility IfNot(bool value) => value ? Visibility.Collapsed : Visibility.Visible;
 
-    public static Visibility IfNot(bool hidden) => If(!hidden);
-
-    public static Visibility IfText(string? text) => If(!string.IsNullOrEmpty(text));
-
-    public static Visibility IfEmpty(string? text) => If(string.IsNullOrEmpty(text));
+    public static Visibility IfText(string? value) => string.IsNullOrEmpty(value) ? Visibility.Collapsed : Visibility.Visible;
 }

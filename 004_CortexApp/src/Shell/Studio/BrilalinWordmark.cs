@@ -1,7 +1,8 @@
 namespace Cortex.App.Shell.Studio;
 
 /// <summary>
-/// The Brilalin wordmark as path data. The art is not in the repository: a blank placeholder.
+/// The wordmark's path geometry, in path markup. Placeholder: the art is not in this repository,
+/// so the mark is blank.
 /// </summary>
 public static class BrilalinWordmark
 {
