@@ -6,11 +6,11 @@ namespace Cortex.App.Shell
     partial class DesktopControlPage : global::Microsoft.UI.Xaml.Controls.UserControl
     {
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Controls.Grid Root; 
+        internal global::Microsoft.UI.Xaml.Controls.Grid Root;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Controls.TextBox PrimaryProjectBox; 
+        internal global::Microsoft.UI.Xaml.Controls.TextBox PrimaryProjectBox;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Controls.ContentControl ChordCapture; 
+        internal global::Microsoft.UI.Xaml.Controls.ContentControl ChordCapture;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
         private bool _contentLoaded;
 
@@ -26,7 +26,7 @@ namespace Cortex.App.Shell
 
             _contentLoaded = true;
 
-            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///src/Shell/DesktopControlPage.xaml");
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Shell/DesktopControlPage.xaml");
             global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Application);
         }
 

@@ -6,7 +6,7 @@ namespace Cortex.App.Shell
     partial class DictationSettingsPage : global::Microsoft.UI.Xaml.Controls.UserControl
     {
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Controls.Grid Root; 
+        internal global::Microsoft.UI.Xaml.Controls.Grid Root;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
         private bool _contentLoaded;
 
@@ -22,7 +22,7 @@ namespace Cortex.App.Shell
 
             _contentLoaded = true;
 
-            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///src/Shell/DictationSettingsPage.xaml");
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Shell/DictationSettingsPage.xaml");
             global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Application);
         }
 

@@ -6,33 +6,33 @@ namespace Cortex.App.Shell
     partial class StudioRail : global::Microsoft.UI.Xaml.Controls.UserControl
     {
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Controls.Grid Panel; 
+        internal global::Microsoft.UI.Xaml.Controls.Grid Panel;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Controls.StackPanel Lockup; 
+        internal global::Microsoft.UI.Xaml.Controls.StackPanel Lockup;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Controls.Button Wordmark; 
+        internal global::Microsoft.UI.Xaml.Controls.Button Wordmark;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Controls.StackPanel Byline; 
+        internal global::Microsoft.UI.Xaml.Controls.StackPanel Byline;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Shapes.Path Logo; 
+        internal global::Microsoft.UI.Xaml.Shapes.Path Logo;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Controls.Button Toggle; 
+        internal global::Microsoft.UI.Xaml.Controls.Button Toggle;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Controls.Button SearchButton; 
+        internal global::Microsoft.UI.Xaml.Controls.Button SearchButton;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Controls.TextBox SearchBox; 
+        internal global::Microsoft.UI.Xaml.Controls.TextBox SearchBox;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Controls.Button DemoExit; 
+        internal global::Microsoft.UI.Xaml.Controls.Button DemoExit;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Controls.Border DemoExitFill; 
+        internal global::Microsoft.UI.Xaml.Controls.Border DemoExitFill;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Media.RectangleGeometry DemoExitWipeArea; 
+        internal global::Microsoft.UI.Xaml.Media.RectangleGeometry DemoExitWipeArea;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Media.ScaleTransform DemoExitWipe; 
+        internal global::Microsoft.UI.Xaml.Media.ScaleTransform DemoExitWipe;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Controls.Button AccountButton; 
+        internal global::Microsoft.UI.Xaml.Controls.Button AccountButton;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
-        private global::Microsoft.UI.Xaml.Controls.TextBlock AccountGlyph; 
+        internal global::Microsoft.UI.Xaml.Controls.TextBlock AccountGlyph;
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
         private bool _contentLoaded;
 
@@ -48,7 +48,7 @@ namespace Cortex.App.Shell
 
             _contentLoaded = true;
 
-            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///src/Shell/StudioRail.xaml");
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Shell/StudioRail.xaml");
             global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Application);
         }
 

@@ -20,7 +20,7 @@ namespace Cortex.App.Shell
 
             _contentLoaded = true;
 
-            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///src/Shell/StudioTopBar.xaml");
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Shell/StudioTopBar.xaml");
             global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Application);
         }
 
