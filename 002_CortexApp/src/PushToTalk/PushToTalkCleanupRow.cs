@@ -60,6 +60,27 @@ public sealed class PushToTalkCleanupRow : IPushToTalkCleanupRow
         log($"[ptt] cleanup chosen={Format(choice)}");
     }
 
+    /// <summary>Off, then each local model that is downloaded and can run on the graphics card, then each installed
+    /// NPU build for dictation where the NPU may carry cleanup.</summary>
+    public IReadOnlyList<(PushToTalkCleanupChoice Choice, string Label)> Offered
+    {
+        get
+        {
+            var offered = new List<(PushToTalkCleanupChoice, string)> { (PushToTalkCleanupChoice.Off, "Off") };
+            foreach (var offer in LocalModelCatalog.Offers)
+            {
+                var gpu = new PushToTalkCleanupChoice(PushToTalkCleanupDevice.Gpu, offer.Model.Id);
+                if (Usable(gpu)) offered.Add((gpu, offer.Model.Name + " on the graphics card"));
+            }
+            foreach (var variant in onnx.Installed())
+            {
+                var on = new PushToTalkCleanupChoice(PushToTalkCleanupDevice.Npu, variant.Id);
+                if (Usable(on)) offered.Add((on, variant.Id + " on the NPU"));
+            }
+            return offered;
+        }
+    }
+
     /// <summary>Whether the NPU may carry cleanup: the accelerator already settled on an NPU build, or the
     /// NPU's own check said yes.</summary>
     public bool NpuUsable =>

@@ -59,6 +59,9 @@ public interface IDesktopControlSettings
     /// <summary>Whether a quick tap of the dictation key keeps the microphone open.</summary>
     bool HandsFreeEnabled { get; set; }
 
+    /// <summary>The dictation transcript's cleanup row; null where this build has none.</summary>
+    IPushToTalkCleanupRow? PushToTalkCleanup { get; }
+
     bool DesktopModeKeyEnabled { get; set; }
 
     /// <summary>The keys bound now; null until the control has started and taken them on.</summary>
