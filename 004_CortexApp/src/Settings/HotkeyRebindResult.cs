@@ -10,7 +10,6 @@ public enum HotkeyRebindResult
     UnsupportedKey,
     ChordTaken,
 
-    /// <summary>The head's names for <see cref="Rebound"/>.</summary>
+    /// <summary>The name the Desktop Control page reads for <see cref="Rebound"/>.</summary>
     Applied = Rebound,
-    Changed = Rebound,
 }
