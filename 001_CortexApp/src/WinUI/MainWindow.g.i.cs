@@ -1,4 +1,4 @@
-// The XAML compiler's .g.i.cs half for WinUI/MainWindow.xaml (brought in for Win32Dpi, which the tray uses): InitializeComponent.
+// The XAML compiler's .g.i.cs half for WinUI/MainWindow.xaml: InitializeComponent.
 namespace Cortex.App.WinUI
 {
     partial class MainWindow : global::Microsoft.UI.Xaml.Window
