@@ -12,9 +12,9 @@ public enum TapKey
     /// <summary>Starts and stops desktop mode.</summary>
     Send,
 
-    /// <summary>The head's name for <see cref="Listen"/>.</summary>
+    /// <summary>The call key, as the WinUI head names <see cref="Listen"/>.</summary>
     Call = Listen,
 
-    /// <summary>The head's name for <see cref="Send"/>.</summary>
+    /// <summary>The desktop-mode key, as the WinUI head names <see cref="Send"/>.</summary>
     Desktop = Send,
 }
