@@ -6,6 +6,7 @@ using Cortex.Core.Desktop.Hands;
 using Cortex.Core.Desktop.Method;
 using Cortex.Core.Desktop.Music;
 using Cortex.Core.Desktop.Offline;
+using Cortex.Core.Desktop.PushToTalk;
 using Cortex.Core.WakeWord;
 using Cortex.Windows.Shell;
 using Cortex.Windows.WakeWord;
@@ -154,6 +155,13 @@ public sealed class AppDesktopControlSettings : IDesktopControlSettings, IDispos
     {
         get => new DictationKeyPreference(services.KeyValues).Enabled;
         set => SetKey(() => new DictationKeyPreference(services.KeyValues).Enabled = value, DictationKeyEnabled != value);
+    }
+
+    /// <summary>Kept where the push-to-talk controller reads it (<see cref="HandsFreePreference"/>).</summary>
+    public bool HandsFreeEnabled
+    {
+        get => new HandsFreePreference(services.KeyValues).Enabled;
+        set => Put(HandsFreePreference.Key, value ? "true" : "false");
     }
 
     public bool DesktopModeKeyEnabled
