@@ -12,4 +12,7 @@ public enum HotkeyRebindResult
     Invalid,
     UnsupportedKey,
     ChordTaken,
+
+    /// <summary>The name the Desktop Control page reads for <see cref="Rebound"/>.</summary>
+    Applied = Rebound,
 }
