@@ -65,8 +65,14 @@ public sealed class ShellView : UserControl
         root.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
         root.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
         root.Children.Add(rail);
-        Grid.SetColumn(pageHost, 1);
-        root.Children.Add(pageHost);
+        var content = new Grid();
+        content.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+        content.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
+        content.Children.Add(UpdateBar);
+        Grid.SetRow(pageHost, 1);
+        content.Children.Add(pageHost);
+        Grid.SetColumn(content, 1);
+        root.Children.Add(content);
         Grid.SetColumnSpan(coverHost, 2);
         root.Children.Add(coverHost);
         Grid.SetColumnSpan(signIn, 2);
@@ -81,6 +87,9 @@ public sealed class ShellView : UserControl
     }
 
     public ShellViewModel Shell { get; }
+
+    /// <summary>The update banner above the page.</summary>
+    public UpdateBanner UpdateBar { get; } = new();
 
     /// <summary>
     /// Lets go of the shell and of the pages and cover it shows, so a new ShellView can take them.

@@ -271,7 +271,7 @@ public static class AppearanceManager
         return null;
     }
 
-    private static global::Windows.UI.Color ParseColor(string hex)
+    internal static global::Windows.UI.Color ParseColor(string hex)
     {
         var s = hex.TrimStart('#');
         // Six digits get opaque alpha, so "#336699" becomes FF336699. Eight digits are read as

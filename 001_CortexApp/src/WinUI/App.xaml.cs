@@ -325,8 +325,8 @@ public partial class App : Application
         ShellDestination.Detail when shell is not null => detail ??= new DetailPage(shell),
         ShellDestination.Desktop when shell is not null => desktopControl ??= new DesktopControlPage(
             shell,
-            navigate: true,
-            includeChrome: false),
+            railInset: true,
+            inTree: false),
         _ => null
     };
 
@@ -419,7 +419,7 @@ public partial class App : Application
             FinishedScreenshot.Jpeg, settings, serverSettings, quiet,
             null,
             BenchMode.Microphone ?? MockAudioMode.Microphone,
-            new WindowNumbersOverlay(DispatcherQueue.GetForCurrentThread()));
+            new WindowNumbersOverlay(Microsoft.UI.Dispatching.DispatcherQueue.GetForCurrentThread()));
     }
 
     /// <summary>

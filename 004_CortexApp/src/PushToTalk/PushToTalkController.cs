@@ -1,4 +1,5 @@
 using Cortex.Core.Audio;
+using Cortex.Core.CallKey;
 using Cortex.Core.Desktop.PushToTalk;
 
 namespace Cortex.App.PushToTalk;
@@ -89,6 +90,7 @@ public sealed class PushToTalkController : IDisposable
         this.route = route;
         this.time = time ?? TimeProvider.System;
         context = SynchronizationContext.Current;
+        Key = new DictationHoldKey(this.time);
         mic.Captured += OnCaptured;
     }
 
@@ -103,6 +105,9 @@ public sealed class PushToTalkController : IDisposable
 
     /// <summary>Raised at the moments of a press that get a sound.</summary>
     public event Action<PushToTalkCue>? Cue;
+
+    /// <summary>The dictation key as a hold, which the keyboard hook keeps in step with the key.</summary>
+    public DictationHoldKey Key { get; }
 
     /// <summary>While this says true, presses are heard on this PC whatever the route says.</summary>
     public Func<bool>? LocalOnly { get; set; }

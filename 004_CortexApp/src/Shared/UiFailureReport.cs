@@ -80,21 +80,21 @@ public static class UiFailureReport
     /// <summary>
     /// Describes <paramref name="reported"/> with the candidates recorded at
     /// first-chance throw on this thread and the recent notes.
-    /// <paramref name="source"/> names where the exception was caught so
+    /// <paramref name="where"/> names where the exception was caught so
     /// one fault's sketch can be told from a neighbour's.
     /// </summary>
     /// <param name="reported">The exception the platform routed to the app.</param>
     /// <param name="message">The thrown shape's own text; may be empty.</param>
     /// <param name="focus">Where input focus was when the fault landed.</param>
-    /// <param name="source">Where the exception was caught, to separate sketches.</param>
+    /// <param name="where">Where the exception was caught, to separate sketches.</param>
     /// <returns>Shaped report text for the log.</returns>
-    public static string Describe(Exception reported, string? message,
-        string? focus = null, string? source = null)
+    public static string Describe(Exception reported, string? message = null,
+        string? focus = null, string? where = null)
         => Describe(
             reported, message,
             (IReadOnlyList<(DateTime When, Exception Thrown)>?) throws?.ToArray() ?? [],
             notes?.ToArray() ?? [],
-            focus, source);
+            focus, where);
 
     /// <summary>
     /// Describes <paramref name="reported"/> with whatever thrown value is

@@ -9,6 +9,6 @@ public interface IUpdateSource
     /// <summary>Looks for a newer version and downloads it; its version, or null when there is none.</summary>
     Task<string?> DownloadNewerAsync(CancellationToken ct);
 
-    /// <summary>Applies the downloaded version and restarts into it.</summary>
+    /// <summary>Has the downloaded version applied, and the app started again, once this process has exited.</summary>
     void ApplyAndRestart();
 }

@@ -20,6 +20,9 @@ public sealed class UpdateService : IDisposable
 
     public event Action<UpdateState>? Changed;
 
+    /// <summary>Raised once the ready version has been handed to the installer: the app quits so it can be applied.</summary>
+    public event Action? RestartRequested;
+
     public bool IsEnabled => source.CanUpdate;
 
     public UpdateState State { get; private set; }
@@ -55,11 +58,13 @@ public sealed class UpdateService : IDisposable
         timer = null;
     }
 
-    /// <summary>Only a ready version restarts.</summary>
+    /// <summary>Only a ready version restarts: the installer is told to apply it, then the app is asked to quit.</summary>
     public void RestartToUpdate()
     {
-        if (State.CanRestart)
-            source.ApplyAndRestart();
+        if (!State.CanRestart)
+            return;
+        source.ApplyAndRestart();
+        RestartRequested?.Invoke();
     }
 
     private void Move(UpdateState state)

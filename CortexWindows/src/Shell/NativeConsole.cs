@@ -16,6 +16,9 @@ public static class NativeConsole
     /// </summary>
     public static bool AttachToParent()
     {
+        // Off Windows a process writes to the terminal it was started from already.
+        if (!OperatingSystem.IsWindows())
+            return true;
         if (!AttachConsole(ParentProcess))
             return false;
         if (!Console.IsOutputRedirected)

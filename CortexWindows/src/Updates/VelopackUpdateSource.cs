@@ -30,7 +30,8 @@ public sealed class VelopackUpdateSource(string feed) : IUpdateSource
 
     public void ApplyAndRestart()
     {
+        // The updater waits for this process to exit, so the app can close down in its own way first.
         if (downloaded is { } update)
-            Manager.ApplyUpdatesAndRestart(update.TargetFullRelease);
+            Manager.WaitExitThenApplyUpdates(update.TargetFullRelease, silent: false, restart: true);
     }
 }

@@ -6,7 +6,6 @@ namespace Cortex.App.Pages.Home
     /// HomeView
     /// </summary>
     [global::WinRT.WinRTRuntimeClassNameAttribute("Microsoft.UI.Xaml.IUIElementOverrides")]
-    [global::WinRT.WinRTExposedTypeAttribute(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Shell_UpdateBannerWinRTTypeDetails))]
     public sealed partial class HomeView : 
         global::Microsoft.UI.Xaml.Controls.UserControl, 
         global::Microsoft.UI.Xaml.Markup.IComponentConnector
@@ -14,7 +13,6 @@ namespace Cortex.App.Pages.Home
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         [global::WinRT.WinRTRuntimeClassNameAttribute("Microsoft.UI.Xaml.Markup.IComponentConnector")]
-        [global::WinRT.WinRTExposedTypeAttribute(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Pages_Personalize_Mcp_McpConnectionsView_McpConnectionsView_obj1_BindingsWinRTTypeDetails))]
         private partial class HomeView_obj1_Bindings  : global::Microsoft.UI.Xaml.Markup.IComponentConnector, IHomeView_Bindings
         {
             private global::Microsoft.UI.Xaml.Controls.Border obj73;

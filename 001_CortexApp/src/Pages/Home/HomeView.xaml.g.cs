@@ -31,7 +31,6 @@ namespace Cortex.App.Pages.Home
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         [global::WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.IDataTemplateExtension")]
-        [global::WinRT.WinRTExposedType(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Call_CallView_CallView_obj61_BindingsWinRTTypeDetails))]
         private class HomeView_obj5_Bindings: global::Microsoft.UI.Xaml.IDataTemplateExtension, global::Microsoft.UI.Xaml.Markup.IDataTemplateComponent, global::Microsoft.UI.Xaml.Markup.IComponentConnector, IHomeView_Bindings
         {
             private global::Cortex.App.Pages.Home.StudioNeedsYouCard dataRoot;
@@ -403,7 +402,6 @@ namespace Cortex.App.Pages.Home
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         [global::WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.IDataTemplateExtension")]
-        [global::WinRT.WinRTExposedType(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Call_CallView_CallView_obj61_BindingsWinRTTypeDetails))]
         private class HomeView_obj11_Bindings: global::Microsoft.UI.Xaml.IDataTemplateExtension, global::Microsoft.UI.Xaml.Markup.IDataTemplateComponent, global::Microsoft.UI.Xaml.Markup.IComponentConnector, IHomeView_Bindings
         {
             private global::Cortex.App.Pages.Home.ImproveCard dataRoot;
@@ -773,7 +771,6 @@ namespace Cortex.App.Pages.Home
         [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute]
         [global::WinRT.WinRTRuntimeClassName("Microsoft.UI.Xaml.IDataTemplateExtension")]
-        [global::WinRT.WinRTExposedType(typeof(global::WinRT.CortexVtableClasses.Cortex_App_Call_CallView_CallView_obj61_BindingsWinRTTypeDetails))]
         private partial class HomeView_obj19_Bindings: global::Microsoft.UI.Xaml.IDataTemplateExtension, global::Microsoft.UI.Xaml.Markup.IDataTemplateComponent, global::Microsoft.UI.Xaml.Markup.IComponentConnector, IHomeView_Bindings
         {
             private global::Cortex.App.Pages.Home.TodayNextRow dataRoot;

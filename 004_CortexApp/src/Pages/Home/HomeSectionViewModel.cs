@@ -6,8 +6,12 @@ namespace Cortex.App.Pages.Home;
 /// <summary>One of Home's feature sections: its header, its rows, and the way to see all of them.</summary>
 public sealed class HomeSectionViewModel<TRow> : ObservableObject where TRow : class
 {
-    public HomeSectionViewModel(string? rebrandHeader, Action seeAll)
+    private readonly bool hideWhenEmpty;
+
+    /// <param name="hideWhenEmpty">Whether the section hides while it has no rows (<see cref="HomeSections.Mode"/>).</param>
+    public HomeSectionViewModel(string? rebrandHeader, Action seeAll, bool hideWhenEmpty = false)
     {
+        this.hideWhenEmpty = hideWhenEmpty;
         RebrandHeader = rebrandHeader;
         SeeAllCommand = new RelayCommand(seeAll);
     }
@@ -19,11 +23,33 @@ public sealed class HomeSectionViewModel<TRow> : ObservableObject where TRow : c
 
     public RelayCommand SeeAllCommand { get; }
 
+    /// <summary>Whether the section shows, by <see cref="HomeSections.Mode"/>.</summary>
+    public bool IsVisible => HomeSections.Mode(false, Rows.Count, null, hideWhenEmpty) != HomeSectionMode.Hidden;
+
+    public bool IsEmpty => Rows.Count == 0;
+
+    /// <summary>See all is offered once the section has rows.</summary>
+    public bool ShowsSeeAll => Rows.Count > 0;
+
     /// <summary>Shows these rows, leaving the collection alone when they are the same by value.</summary>
     public void Show(IReadOnlyList<TRow> rows)
     {
         if (rows.SequenceEqual(Rows)) return;
         Rows.Clear();
         foreach (var row in rows) Rows.Add(row);
+        RaiseCounts();
+    }
+
+    /// <summary>Takes one row out of the section.</summary>
+    public void Remove(TRow row)
+    {
+        if (Rows.Remove(row)) RaiseCounts();
+    }
+
+    private void RaiseCounts()
+    {
+        Raise(nameof(IsVisible));
+        Raise(nameof(IsEmpty));
+        Raise(nameof(ShowsSeeAll));
     }
 }

@@ -1,3 +1,4 @@
+using Cortex.App.DemoMode;
 using Cortex.App.Settings;
 using Cortex.App.Shared;
 using Cortex.Core.Features.Briefing;
@@ -29,6 +30,14 @@ public sealed class HomeViewModel : ObservableObject
     private IReadOnlyList<SuggestionRow> suggestionPool = [];
     private StudioHeroViewModel? studio;
     private OfflineNudgeViewModel? offlineNudge;
+    private LocalMeetingUploadPromptViewModel? meetingUploadPrompt;
+    private StudioHomeSectionsViewModel? studioSections;
+    private DemoFrontViewModel? demo;
+    private DemoSettingsViewModel? demoSettings;
+    private bool isPoolOpen;
+    private bool isConfirmingDelete;
+    private CallRow? pendingDelete;
+    private readonly Func<CallRow, string?>? transcript;
 
     /// <param name="suggest">Runs a picked suggestion.</param>
     /// <param name="openNeedsYou">What the Today card's Needs-you action opens.</param>
@@ -36,6 +45,13 @@ public sealed class HomeViewModel : ObservableObject
     /// <param name="marshal">Runs a continuation on the UI thread; the briefing store may report off it.</param>
     /// <param name="connectApps">What the nudge to connect accounts opens.</param>
     /// <param name="openBriefing">What the Today card's briefing opens.</param>
+    /// <param name="startCall">What Start a conversation starts.</param>
+    /// <param name="recordMeeting">What Record meeting starts; the button shows only with one.</param>
+    /// <param name="openCall">Opens a recent call.</param>
+    /// <param name="deleteCall">Deletes a recent call, once the user has confirmed.</param>
+    /// <param name="transcript">A recent call's transcript as text, for Copy Transcript.</param>
+    /// <param name="openList">Opens a list.</param>
+    /// <param name="openImprove">Runs an Improve card.</param>
     public HomeViewModel(
         BriefingStore briefings,
         IUserSettings settings,
@@ -48,7 +64,14 @@ public sealed class HomeViewModel : ObservableObject
         TimeZoneInfo? zone = null,
         Action<Action>? marshal = null,
         Action? connectApps = null,
-        Action? openBriefing = null)
+        Action? openBriefing = null,
+        Action? startCall = null,
+        Action? recordMeeting = null,
+        Action<CallRow>? openCall = null,
+        Action<CallRow>? deleteCall = null,
+        Func<CallRow, string?>? transcript = null,
+        Action<ListRow>? openList = null,
+        Action<ImproveCard>? openImprove = null)
     {
         this.briefings = briefings;
         this.settings = settings;
@@ -57,8 +80,68 @@ public sealed class HomeViewModel : ObservableObject
         this.briefingOn = briefingOn;
         this.clock = clock ?? TimeProvider.System;
         this.zone = zone ?? this.clock.LocalTimeZone;
-        Today = new TodayCardViewModel(openNeedsYou);
+        this.transcript = transcript;
+        Today = new TodayCardViewModel(openNeedsYou, () => _ = briefings.FetchLatestAsync());
         Suggestions = new HomeSectionViewModel<SuggestionRow>(null, () => { });
+        Recent = new HomeSectionViewModel<CallRow>(null, () => { });
+        Improve = new HomeSectionViewModel<ImproveCard>(null, () => { });
+        Lists = new HomeSectionViewModel<ListRow>(null, () => { });
+        Notes = new HomeSectionViewModel<NoteRow>(null, () => { });
+        Recent.PropertyChanged += (_, e) =>
+        {
+            if (e.PropertyName == nameof(Recent.IsEmpty)) Raise(nameof(ShowsEmptyState));
+        };
+        StartCallCommand = new RelayCommand(() => startCall?.Invoke(), () => startCall is not null);
+        RecordMeetingCommand = new RelayCommand(() => recordMeeting?.Invoke(), () => recordMeeting is not null);
+        ShowsRecordMeeting = recordMeeting is not null;
+        PickFromPoolCommand = new RelayCommand<SuggestionRow>(row =>
+        {
+            IsPoolOpen = false;
+            if (row is not null) suggest(row);
+        });
+        ClosePoolCommand = new RelayCommand(() => IsPoolOpen = false);
+        OpenCallCommand = new RelayCommand<CallRow>(row =>
+        {
+            if (row is not null) openCall?.Invoke(row);
+        });
+        // Delete asks first: the row waits in pendingDelete until Confirm or Cancel.
+        DeleteCallCommand = new RelayCommand<CallRow>(row =>
+        {
+            if (row is null) return;
+            pendingDelete = row;
+            IsConfirmingDelete = true;
+        });
+        ConfirmDeleteCommand = new RelayCommand(() =>
+        {
+            if (pendingDelete is { } row)
+            {
+                deleteCall?.Invoke(row);
+                Recent.Remove(row);
+            }
+            pendingDelete = null;
+            IsConfirmingDelete = false;
+        });
+        CancelDeleteCommand = new RelayCommand(() =>
+        {
+            pendingDelete = null;
+            IsConfirmingDelete = false;
+        });
+        OpenListCommand = new RelayCommand<ListRow>(row =>
+        {
+            if (row is not null) openList?.Invoke(row);
+        });
+        OpenNoteCommand = new RelayCommand<NoteRow>(row => row?.Open.Execute(null));
+        OpenImproveCommand = new RelayCommand<ImproveCard>(card =>
+        {
+            if (card is not null) openImprove?.Invoke(card);
+        });
+        // A dismissal is remembered in the settings, so the card stays away on later launches too.
+        DismissImproveCommand = new RelayCommand<ImproveCard>(card =>
+        {
+            if (card is null) return;
+            new ImproveNudges(settings).Dismiss(card.Kind);
+            Improve.Remove(card);
+        });
         SuggestCommand = new RelayCommand<SuggestionRow>(row =>
         {
             if (row is not null) suggest(row);
@@ -92,6 +175,82 @@ public sealed class HomeViewModel : ObservableObject
         set => Set(ref offlineNudge, value);
     }
 
+    /// <summary>The prompt to upload meetings recorded offline, when this run asks.</summary>
+    public LocalMeetingUploadPromptViewModel? MeetingUploadPrompt
+    {
+        get => meetingUploadPrompt;
+        set => Set(ref meetingUploadPrompt, value);
+    }
+
+    /// <summary>Studio's home sections (what needs you, prompts to try); null outside Studio.</summary>
+    public StudioHomeSectionsViewModel? StudioSections
+    {
+        get => studioSections;
+        set => Set(ref studioSections, value);
+    }
+
+    /// <summary>The demo's face, while a demo can play on this page; null otherwise.</summary>
+    public DemoFrontViewModel? Demo
+    {
+        get => demo;
+        set => Set(ref demo, value);
+    }
+
+    /// <summary>The demo's settings face; null without a demo.</summary>
+    public DemoSettingsViewModel? DemoSettings
+    {
+        get => demoSettings;
+        set => Set(ref demoSettings, value);
+    }
+
+    /// <summary>The guest's invitation to create an account.</summary>
+    public bool ShowsGuestBanner => isGuest();
+
+    /// <summary>No recent conversation yet: the page invites the first one.</summary>
+    public bool ShowsEmptyState => Recent.IsEmpty;
+
+    public bool ShowsRecordMeeting { get; }
+
+    public RelayCommand StartCallCommand { get; }
+
+    public RelayCommand RecordMeetingCommand { get; }
+
+    /// <summary>Recent calls.</summary>
+    public HomeSectionViewModel<CallRow> Recent { get; }
+
+    /// <summary>Things the user can do to get more out of the assistant.</summary>
+    public HomeSectionViewModel<ImproveCard> Improve { get; }
+
+    public HomeSectionViewModel<ListRow> Lists { get; }
+
+    public HomeSectionViewModel<NoteRow> Notes { get; }
+
+    public RelayCommand<CallRow> OpenCallCommand { get; }
+
+    public RelayCommand<CallRow> DeleteCallCommand { get; }
+
+    /// <summary>A delete waits for the user's yes.</summary>
+    public bool IsConfirmingDelete
+    {
+        get => isConfirmingDelete;
+        private set => Set(ref isConfirmingDelete, value);
+    }
+
+    public RelayCommand ConfirmDeleteCommand { get; }
+
+    public RelayCommand CancelDeleteCommand { get; }
+
+    /// <summary>The transcript of a recent call as text; empty when there is none to copy.</summary>
+    public string CopyTranscript(CallRow row) => transcript?.Invoke(row) ?? string.Empty;
+
+    public RelayCommand<ListRow> OpenListCommand { get; }
+
+    public RelayCommand<NoteRow> OpenNoteCommand { get; }
+
+    public RelayCommand<ImproveCard> OpenImproveCommand { get; }
+
+    public RelayCommand<ImproveCard> DismissImproveCommand { get; }
+
     /// <summary>The pinned suggestions.</summary>
     public HomeSectionViewModel<SuggestionRow> Suggestions { get; }
 
@@ -103,6 +262,18 @@ public sealed class HomeViewModel : ObservableObject
     }
 
     public RelayCommand<SuggestionRow> SuggestCommand { get; }
+
+    /// <summary>Whether the pool of suggestions is open.</summary>
+    public bool IsPoolOpen
+    {
+        get => isPoolOpen;
+        private set => Set(ref isPoolOpen, value);
+    }
+
+    /// <summary>Runs a suggestion picked from the pool, and closes the pool.</summary>
+    public RelayCommand<SuggestionRow> PickFromPoolCommand { get; }
+
+    public RelayCommand ClosePoolCommand { get; }
 
     public HomeHeroSlot HeroSlot
     {
@@ -146,15 +317,34 @@ public sealed class HomeViewModel : ObservableObject
         SuggestionPool = pool;
     }
 
+    /// <summary>The page is showing: re-decides it.</summary>
+    public void Start() => Refresh();
+
+    /// <summary>The page is gone: nothing runs for it between <see cref="Start"/> and here, so nothing stops.</summary>
+    public void Stop()
+    {
+    }
+
+    /// <summary>A minute has passed: the day may have turned.</summary>
+    public void Tick() => Refresh();
+
+    /// <summary>The main window came forward: the page is re-decided, as the day may have turned while it was away.</summary>
+    public void WindowActivated() => Refresh();
+
     /// <summary>Re-decides the briefing, the Today card and the slot from the stores, the account and the clock.</summary>
     public void Refresh()
     {
         var state = briefings.State;
         var latest = state.Latest;
-        var today = DateOnly.FromDateTime(TimeZoneInfo.ConvertTime(clock.GetUtcNow(), zone).DateTime);
-        var shown = HomeHero.Briefing(briefingOn(), latest, today, latest?.Status == BriefingStatus.Error);
+        var local = TimeZoneInfo.ConvertTime(clock.GetUtcNow(), zone).DateTime;
+        var today = DateOnly.FromDateTime(local);
+        var failed = latest?.Status == BriefingStatus.Error;
+        var shown = HomeHero.Briefing(briefingOn(), latest, today, failed);
         LatestBriefing = latest;
         Today.Show(day, shown);
+        Today.ShowDate(local);
+        Today.ShowStatus(failed && briefingOn() ? TodayText.BriefingFailed : "");
+        Raise(nameof(ShowsGuestBanner));
         HeroSlot = HomeHero.Slot(hasAccount(), isGuest(), day, shown is not null, settings.Get(ConnectDismissedKey) == "true");
     }
 }

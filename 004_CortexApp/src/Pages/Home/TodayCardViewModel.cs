@@ -14,13 +14,55 @@ public sealed class TodayCardViewModel : ObservableObject
 
     private TodayBriefing? briefing;
     private TodayResponse? day;
+    private string dateLine = "";
+    private string statusLine = "";
+    private readonly Action? retry;
 
     /// <param name="openNeedsYou">What the Needs-you section's action opens.</param>
-    public TodayCardViewModel(Action openNeedsYou)
+    /// <param name="retry">What Retry runs when the card shows a status.</param>
+    public TodayCardViewModel(Action openNeedsYou, Action? retry = null)
     {
         NeedsYou = new TodaySection<TodayActionRow>(NeedsYouTitle, openNeedsYou);
         Next = new TodaySection<TodayNextRow>(NextTitle, () => { });
+        this.retry = retry;
+        RetryCommand = new RelayCommand(() => retry?.Invoke(), () => retry is not null);
     }
+
+    /// <summary>Today's date, "Monday, December 14".</summary>
+    public string DateLine
+    {
+        get => dateLine;
+        private set => Set(ref dateLine, value);
+    }
+
+    /// <summary>What went wrong with the card's content; empty when nothing did.</summary>
+    public string StatusLine
+    {
+        get => statusLine;
+        private set
+        {
+            if (!Set(ref statusLine, value)) return;
+            Raise(nameof(ShowsStatus));
+            Raise(nameof(ShowsRetry));
+        }
+    }
+
+    public bool ShowsStatus => statusLine.Length > 0;
+
+    public bool ShowsRetry => ShowsStatus && retry is not null;
+
+    public RelayCommand RetryCommand { get; }
+
+    public bool ShowsSummary => Summary.Length > 0;
+
+    /// <summary>Which briefing the card shows (<c>Morning</c> or <c>Evening</c>); empty without one.</summary>
+    public string BriefingDetail => briefing?.Detail ?? string.Empty;
+
+    /// <summary>Dates the card from the local day.</summary>
+    public void ShowDate(DateTime local) => DateLine = TodayRows.DateLine(local);
+
+    /// <summary>Shows what went wrong (empty when nothing did).</summary>
+    public void ShowStatus(string line) => StatusLine = line;
 
     public TodaySection<TodayActionRow> NeedsYou { get; }
 
@@ -42,6 +84,7 @@ public sealed class TodayCardViewModel : ObservableObject
             if (!Set(ref briefing, value)) return;
             Raise(nameof(ShowsBriefing));
             Raise(nameof(BriefingIsNew));
+            Raise(nameof(BriefingDetail));
         }
     }
 
@@ -60,5 +103,6 @@ public sealed class TodayCardViewModel : ObservableObject
         this.day = day;
         Raise(nameof(HasDay));
         Raise(nameof(Summary));
+        Raise(nameof(ShowsSummary));
     }
 }

@@ -7,4 +7,5 @@ public static class TodayText
     public const string View = "View";
     public const string Retry = "Retry";
     public const string Next = "Next";
+    public const string BriefingFailed = "Your briefing didn't come through.";
 }

@@ -36,6 +36,14 @@ public sealed class OfflineCommands
             .FirstOrDefault();
     }
 
+    /// <summary>
+    /// The step typed <paramref name="text"/> names directly, for a desktop on
+    /// <paramref name="platform"/>: these commands act on Windows' desktop, so any other platform has
+    /// none. Null when the text names no command.
+    /// </summary>
+    public FastIntent? DirectIntent(string text, string platform) =>
+        platform == "windows" && Match(text) is { } command ? command.Intent : null;
+
     /// <summary>Lower-cased words separated by single spaces, punctuation dropped.</summary>
     public static string Words(string text)
     {

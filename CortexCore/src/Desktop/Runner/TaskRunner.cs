@@ -1,5 +1,6 @@
 using Cortex.Core.Desktop.Capture;
 using Cortex.Core.Desktop.Hands;
+using Cortex.Core.Desktop.Plan;
 using Cortex.Core.Desktop.Rung0;
 using Cortex.Core.Voice;
 using Cortex.Core.Work;
@@ -25,6 +26,9 @@ public sealed class TaskRunner(
 
     /// <summary>The smallest desktop acts (the windows on screen); null where there are none.</summary>
     public IAtomicHands? AtomicHands { get; } = atomicHands;
+
+    /// <summary>The call's card for a desktop task, once the head has a call to show it in; null before.</summary>
+    public ICallTaskCard? CallCard { get; set; }
 
     /// <summary>Whether a step has the desktop's keys and pointer right now, for whoever else would press them.</summary>
     public RunnerControl Control => new(() => IsBusy && !IsAwaitingPerson);
@@ -150,6 +154,26 @@ public sealed class TaskRunner(
         var reason = result is FastPathResult.Miss miss ? miss.Reason : "unknown";
         Move(new RunPhase.Finished($"Not done: {reason}", false));
         return (null, false);
+    }
+
+    /// <summary>
+    /// Runs <paramref name="goal"/>, asked for at <paramref name="surface"/>, as a desktop task: the
+    /// step <paramref name="intent"/> names goes through <see cref="VerboseRouteAsync"/>, its lines to
+    /// <paramref name="sink"/>; a goal that names no step is handed off, which the fast path leaves to
+    /// the desktop agent. Without a token of its own (<c>default</c>) it runs in the latest step's scope.
+    /// </summary>
+    public Task<(string? Spoken, bool Flashed)> RunAsync(
+        string goal,
+        bool said,
+        Action<string>? sink,
+        RunSurface surface,
+        CancellationToken ct,
+        FastIntent? intent,
+        bool claimedConfirmed)
+    {
+        log.Append($"run from {surface} ({(said ? "said" : "typed")}): {goal}");
+        return VerboseRouteAsync(intent ?? new HandOff(goal), sink, _ => true,
+            ct.CanBeCanceled ? ct : LatestStepScope, null, goal, claimedConfirmed);
     }
 
     /// <summary>

@@ -1,0 +1,121 @@
+using Cortex.App.Call;
+using Cortex.App.Shared;
+using Cortex.App.Shell;
+using Cortex.App.TaskSheet;
+using Cortex.Core.Audio;
+using Cortex.Core.Config;
+using Cortex.Core.Desktop.Offline;
+using Cortex.Core.Desktop.Plan;
+using Cortex.Core.Desktop.PushToTalk;
+using Cortex.Core.Desktop.Rung0;
+using Cortex.Core.Desktop.Runner;
+using Cortex.Core.Sessions.Dictation;
+using Cortex.Core.Updates;
+using Cortex.Tests.CallSession;
+using Cortex.Tests.Personalize;
+using Cortex.Wire.Desktop;
+
+namespace Cortex.Tests.AppGaps;
+
+/// <summary>The rules written for what App and Program call.</summary>
+public class AppGapsTests
+{
+    [Fact]
+    public async Task A_ready_update_asks_the_app_to_quit_once_it_is_handed_to_the_installer()
+    {
+        var feed = new UpdateFeed("1.3.0");
+        using var updates = new UpdateService(feed);
+        var asked = 0;
+        updates.RestartRequested += () => asked++;
+        updates.RestartToUpdate();
+        Assert.Equal(0, asked);
+
+        await updates.CheckNowAsync();
+        updates.RestartToUpdate();
+        Assert.True(feed.Restarted);
+        Assert.Equal(1, asked);
+    }
+
+    [Fact]
+    public async Task A_typed_run_is_logged_with_its_surface_and_goes_to_the_route()
+    {
+        var log = new Cortex.Core.Desktop.RunLog.RunLog();
+        var runner = new TaskRunner(new SheetHub(new RunnerTaskSheet()), log, null);
+        var outcome = await runner.RunAsync("hello", false, null, RunSurface.CommandBar, default, null, false);
+        Assert.Equal((null, false), outcome);
+        Assert.Equal(["run from CommandBar (typed): hello", "route hello: no fast path"], log.Lines);
+    }
+
+    [Fact]
+    public void Typed_text_names_a_step_directly_only_for_a_windows_desktop()
+    {
+        Assert.IsType<CopyText>(OfflineCommands.Shared.DirectIntent("Copy that.", "windows"));
+        Assert.Null(OfflineCommands.Shared.DirectIntent("copy that", "macos"));
+        Assert.Null(OfflineCommands.Shared.DirectIntent("book a flight", "windows"));
+    }
+
+    [Fact]
+    public void A_call_start_goes_offline_only_with_work_offline_on_and_offline_commands_allowed()
+    {
+        Assert.Equal(CallStartRoute.Offline, CallStartRouting.Decide(true, true));
+        Assert.Equal(CallStartRoute.Call, CallStartRouting.Decide(true, false));
+        Assert.Equal(CallStartRoute.Call, CallStartRouting.Decide(false, true));
+    }
+
+    [Fact]
+    public void Each_push_to_talk_cue_has_a_sound_of_its_own()
+    {
+        var sounds = Enum.GetValues<PushToTalkCue>().Select(cue => Convert.ToBase64String(PushToTalkEarcon.For(cue).Bytes)).ToList();
+        Assert.Equal(sounds.Count, sounds.Distinct().Count());
+    }
+
+    [Fact]
+    public void The_stand_in_address_is_the_local_preset_and_any_other_is_custom()
+    {
+        var local = AppConfig.LoadWithSaved(new Dictionary<string, string?> { [AppConfig.ApiBaseUrlKey] = AppConfig.LocalBase }, out _);
+        var other = AppConfig.LoadWithSaved(new Dictionary<string, string?> { [AppConfig.ApiBaseUrlKey] = "https://api.example.com/" }, out _);
+        Assert.Equal("local", ServerPresets.Title(ServerPresets.Match(local)));
+        Assert.Equal("custom", ServerPresets.Title(ServerPresets.Match(other)));
+    }
+
+    [Fact]
+    public void The_command_bar_says_where_its_dictation_is()
+    {
+        Assert.Equal("", CommandBarText.Status(DictationState.Initial, true));
+        Assert.Equal(CommandBarText.Listening, CommandBarText.Status(new DictationState { Phase = DictationPhase.Listening }, true));
+        var failed = new DictationState { Phase = DictationPhase.Failed, ErrorMessage = "No microphone" };
+        Assert.Equal("No microphone", CommandBarText.Status(failed, true));
+        Assert.Equal(CommandBarText.Failed, CommandBarText.Status(failed, false));
+    }
+
+    [Fact]
+    public void Posted_work_that_throws_is_reported_and_goes_on_down()
+    {
+        var reported = new List<Exception>();
+        var context = new ReportingSynchronizationContext(new InlineContext(), reported.Add);
+        var thrown = Assert.Throws<InvalidOperationException>(() => context.Post(_ => throw new InvalidOperationException(), null));
+        Assert.Same(thrown, Assert.Single(reported));
+        context.Post(_ => { }, null);
+        Assert.Single(reported);
+    }
+
+    [Fact]
+    public void A_failure_report_says_where_it_was_caught()
+    {
+        var report = UiFailureReport.Describe(new InvalidOperationException(), where: UiFailureReport.PostedWork, focus: "none");
+        Assert.StartsWith("[ui] unhandled in posted work hr=", report);
+        Assert.Contains("focus=none", report);
+    }
+
+    [Fact]
+    public async Task A_call_out_of_sight_or_with_its_window_gone_shows_no_task_card()
+    {
+        await using var rig = new CallRig();
+        var unseen = new CallTaskCard(rig.Call, () => false, read => Task.FromResult(read()), null);
+        Assert.False(await unseen.ShowsAsync("task-1", DesktopTaskPhase.AwaitingDecision));
+        var lines = new List<string>();
+        var gone = new CallTaskCard(rig.Call, () => true, _ => Task.FromCanceled<bool>(new CancellationToken(true)), lines.Add);
+        Assert.False(await gone.ShowsAsync("task-1", DesktopTaskPhase.AwaitingDecision));
+        Assert.Single(lines);
+    }
+}

@@ -1,0 +1,80 @@
+using System.Text.Json.Nodes;
+using Cortex.App.Pages.Home;
+using Cortex.App.Shared;
+using Cortex.Core.Features.Briefing;
+using Cortex.Core.Features.Privacy;
+
+namespace Cortex.Tests.HomeRecent;
+
+public class HomePageTests
+{
+    static readonly DateTimeOffset Now = new(2026, 12, 14, 18, 30, 0, TimeSpan.Zero);
+
+    [Fact]
+    public void A_recent_call_is_deleted_only_once_the_user_says_yes()
+    {
+        var deleted = new List<CallRow>();
+        var home = new HomeViewModel(new BriefingStore(new AssistantServer().Client()), new InMemoryUserSettings(),
+            () => true, () => false, _ => { }, () => { }, () => true, new StoppedClock(Now), TimeZoneInfo.Utc,
+            deleteCall: deleted.Add);
+        var call = new CallRow("c1", "Plan the offsite", "Today", "", "\uE717", Tone.Secondary);
+        Assert.True(home.ShowsEmptyState);
+        home.Recent.Show([call]);
+        Assert.False(home.ShowsEmptyState);
+        Assert.True(home.Recent.ShowsSeeAll);
+
+        home.DeleteCallCommand.Execute(call);
+        Assert.True(home.IsConfirmingDelete);
+        home.CancelDeleteCommand.Execute(null);
+        Assert.False(home.IsConfirmingDelete);
+        Assert.Empty(deleted);
+        Assert.Single(home.Recent.Rows);
+
+        home.DeleteCallCommand.Execute(call);
+        home.ConfirmDeleteCommand.Execute(null);
+        Assert.Equal([call], deleted);
+        Assert.Empty(home.Recent.Rows);
+        Assert.True(home.ShowsEmptyState);
+    }
+
+    [Fact]
+    public void A_dismissed_improve_card_leaves_the_section_and_stays_away()
+    {
+        var settings = new InMemoryUserSettings();
+        var home = new HomeViewModel(new BriefingStore(new AssistantServer().Client()), settings,
+            () => true, () => false, _ => { }, () => { }, () => true, new StoppedClock(Now), TimeZoneInfo.Utc);
+        var card = new ImproveCard(ImproveCardKind.VerifyPhone, "Verify your phone", "", "\uE8EA", true);
+        home.Improve.Show([card]);
+
+        home.DismissImproveCommand.Execute(card);
+
+        Assert.Empty(home.Improve.Rows);
+        Assert.Equal("true", settings.Get(ImproveNudges.DismissKey(ImproveCardKind.VerifyPhone)));
+    }
+
+    [Fact]
+    public async Task A_failed_briefing_shows_on_the_today_card_with_a_retry()
+    {
+        var server = new AssistantServer
+        {
+            LatestBriefing = new JsonObject
+            {
+                ["id"] = "b1", ["briefing_date"] = "2026-12-14", ["slot_key"] = "evening", ["status"] = "error",
+                ["generated_at"] = "2026-12-14T18:05:00Z", ["summary"] = "", ["items"] = new JsonArray(), ["job_id"] = "j",
+            },
+        };
+        var briefings = new BriefingStore(server.Client());
+        var home = new HomeViewModel(briefings, new InMemoryUserSettings(),
+            () => true, () => false, _ => { }, () => { }, () => true, new StoppedClock(Now), TimeZoneInfo.Utc);
+        Assert.Equal(TodayRows.DateLine(Now.UtcDateTime), home.Today.DateLine);
+        Assert.False(home.Today.ShowsStatus);
+
+        await briefings.FetchLatestAsync();
+        Assert.True(home.Today.ShowsStatus);
+        Assert.True(home.Today.ShowsRetry);
+        Assert.False(home.Today.ShowsBriefing);
+
+        home.Today.RetryCommand.Execute(null);
+        Assert.Equal(2, server.Requests.Count(request => request == "GET v1/briefings/latest"));
+    }
+}

@@ -1,0 +1,142 @@
+using System.Collections.Concurrent;
+using Cortex.App.Call;
+using Cortex.App.Composition;
+using Cortex.App.DemoMode;
+using Cortex.App.Modes.Tour;
+using Cortex.App.Pages.Home;
+using Cortex.App.ViewModels;
+using Cortex.Core.Config;
+using Cortex.Core.Desktop.ScreenText;
+using Cortex.Core.Features.Briefing;
+using Cortex.Core.Features.Privacy;
+using Cortex.Core.Features.ResearchJobs;
+using Cortex.Tests.PhotoBoothEvent;
+using Cortex.Windows.Storage;
+
+namespace Cortex.Tests.ShellPagesRules;
+
+/// <summary>The Studio pages App builds once per run, over the program's own parts; the network refuses every request.</summary>
+public sealed class ShellPagesTests : IAsyncLifetime
+{
+    private static readonly ModeTourContext Ready = new(SignedIn: true, DictationKeyOn: true, LocalSpeechAnswers: true, MeetingRecording: false);
+
+    private readonly string root = Directory.CreateTempSubdirectory("cortex-pages-").FullName;
+    private readonly ConcurrentQueue<string> log = new();
+    private readonly PhotoBoothChatSession chat = new();
+    private AppServices services = null!;
+    private ShellViewModel shell = null!;
+    private DemoModeStore demo = null!;
+    private ShellPages pages = null!;
+
+    static ShellPagesTests()
+    {
+        if (Environment.GetEnvironmentVariable(CortexPaths.RootVariable) is not { Length: > 0 })
+            Environment.SetEnvironmentVariable(CortexPaths.RootVariable, Directory.CreateTempSubdirectory("cortex-data-").FullName);
+    }
+
+    public Task InitializeAsync()
+    {
+        var settings = new JsonSettingsStore(Path.Combine(root, "settings.json"));
+        var server = new ServerSettingsStore(new SettingsKeyValueStore(settings));
+        var config = AppConfig.LoadWithSaved(server.AsConfigValues(), out _);
+        var sheet = new NoSheet();
+        services = new AppServices(config, log.Enqueue, sheet, (_, _, _) => [], settings, server,
+            quiet: true, network: new RefusingNetwork(), microphone: null, sheet);
+        shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
+        var home = new HomeViewModel(new BriefingStore(new HttpClient(new RefusingNetwork())), new InMemoryUserSettings(),
+            () => true, () => false, _ => { }, () => { }, () => false);
+        demo = new DemoModeStore(services.KeyValues, offered: true);
+        var booth = new PhotoBoothEventMode(new PhotoBoothEventHost(services, shell, chat, log.Enqueue),
+            TimeProvider.System, work => work(), log.Enqueue);
+        pages = new ShellPages(home, null!, null!, null!, new ResearchJobsStore(new HttpClient(new RefusingNetwork())),
+            demo, booth, shell, services.KeyValues, log.Enqueue);
+        return Task.CompletedTask;
+    }
+
+    public async Task DisposeAsync()
+    {
+        await services.DisposeAsync();
+        await chat.DisposeAsync();
+        try { Directory.Delete(root, recursive: true); } catch (IOException) { }
+    }
+
+    [Fact]
+    public void Demo_mode_turns_work_offline_on_once_the_shells_switches_are_handed_over_and_back_off_when_it_ends()
+    {
+        demo.Start();
+        Assert.False(shell.DesktopControlSettings.WorkOffline);
+
+        pages.AttachDemoWorkOffline();
+        Assert.True(shell.DesktopControlSettings.WorkOffline);
+
+        demo.Leave();
+        Assert.False(shell.DesktopControlSettings.WorkOffline);
+    }
+
+    [Fact]
+    public void A_switch_a_tour_left_turned_in_an_earlier_run_is_put_back_on_the_shells_switches()
+    {
+        shell.DesktopControlSettings.WorkOffline = true;
+        ModeTourSwitches.Write(services.KeyValues, [new ModeTourFlip(ModeTourSwitch.WorkOffline, Was: false)]);
+
+        pages.RecoverGuidedTourSwitches();
+
+        Assert.False(shell.DesktopControlSettings.WorkOffline);
+        Assert.Empty(ModeTourSwitches.Read(services.KeyValues));
+    }
+
+    [Fact]
+    public void The_main_window_showing_or_hiding_places_the_coach_again_only_while_a_tour_card_shows()
+    {
+        var placed = 0;
+        pages.GuidedTourPlace += () => placed++;
+
+        pages.SetWindowShown(true);
+        Assert.Equal(0, placed);
+
+        pages.GuidedTour.Start(ModeTours.Talk(Ready));
+        pages.SetWindowShown(true);
+        pages.SetWindowShown(false);
+        Assert.Equal(1, placed);
+    }
+
+    [Fact]
+    public void A_booth_event_ends_the_running_tour()
+    {
+        pages.GuidedTour.Start(ModeTours.Talk(Ready));
+
+        pages.PhotoBoothEvent.EndTour();
+
+        Assert.False(pages.GuidedTour.IsRunning);
+    }
+
+    [Fact]
+    public void A_step_points_at_the_islands_card_for_the_island_and_at_the_main_windows_part_otherwise()
+    {
+        var card = new PixelRect(1, 2, 3, 4);
+        var part = new PixelRect(5, 6, 7, 8);
+
+        Assert.Equal(card, ShellPages.TargetBounds(ModeTourTarget.Island, () => card, _ => part));
+        Assert.Equal(part, ShellPages.TargetBounds(ModeTourTarget.CallView, () => card, asked => asked == ModeTourTarget.CallView ? part : null));
+        Assert.Null(ShellPages.TargetBounds(ModeTourTarget.None, () => card, _ => part));
+        Assert.Null(ShellPages.TargetBounds(ModeTourTarget.Field, null, null));
+    }
+
+    [Fact]
+    public void The_last_job_result_is_the_newest_finished_jobs_summary()
+    {
+        var state = ResearchJobsState.Empty with
+        {
+            Jobs =
+            [
+                new ResearchJob("a", "brief", "done", Summary: "older", CompletedAt: "2026-01-01T10:00:00Z"),
+                new ResearchJob("b", "brief", "done", Summary: "newest", CompletedAt: "2026-01-02T10:00:00Z"),
+                new ResearchJob("c", "brief", "error", Summary: "failed later", CompletedAt: "2026-01-03T10:00:00Z"),
+                new ResearchJob("d", "brief", "done", Summary: " ", CompletedAt: "2026-01-04T10:00:00Z"),
+            ],
+        };
+
+        Assert.Equal("newest", ShellPages.NewestResult(state));
+        Assert.Null(ShellPages.NewestResult(ResearchJobsState.Empty));
+    }
+}
