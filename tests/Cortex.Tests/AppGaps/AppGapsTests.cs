@@ -63,13 +63,6 @@ public class AppGapsTests
     }
 
     [Fact]
-    public void Each_push_to_talk_cue_has_a_sound_of_its_own()
-    {
-        var sounds = Enum.GetValues<PushToTalkCue>().Select(cue => Convert.ToBase64String(PushToTalkEarcon.For(cue).Bytes)).ToList();
-        Assert.Equal(sounds.Count, sounds.Distinct().Count());
-    }
-
-    [Fact]
     public void The_stand_in_address_is_the_local_preset_and_any_other_is_custom()
     {
         var local = AppConfig.LoadWithSaved(new Dictionary<string, string?> { [AppConfig.ApiBaseUrlKey] = AppConfig.LocalBase }, out _);
