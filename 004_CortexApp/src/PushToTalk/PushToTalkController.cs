@@ -163,7 +163,7 @@ public sealed class PushToTalkController : IDisposable
         lock (gate)
         {
             missedUp = press is { Way: PushToTalkWay.Hold, Released: false };
-            if (view.Phase is PushToTalkPhase.Finished or PushToTalkPhase.CopyFailed
+            if (view.Phase is PushToTalkPhase.Finished
                 && time.GetElapsedTime(outcomeAt) >= OutcomeShows)
             {
                 view = PushToTalkView.Idle;
@@ -437,7 +437,7 @@ public sealed class PushToTalkController : IDisposable
                     Finish(current, PushToTalkPhase.Finished, Copied);
                     break;
                 default:
-                    Finish(current, PushToTalkPhase.CopyFailed, NotLanded);
+                    Finish(current, PushToTalkPhase.Finished, NotLanded);
                     break;
             }
         }
@@ -543,7 +543,7 @@ public sealed class PushToTalkController : IDisposable
     private void Fail(Press current, string line)
     {
         Raise(() => Cue?.Invoke(PushToTalkCue.Error));
-        Finish(current, PushToTalkPhase.CopyFailed, line);
+        Finish(current, PushToTalkPhase.Finished, line);
     }
 
     /// <summary>Ends the press: the key goes idle, or shows an outcome line for <see cref="OutcomeShows"/>.</summary>

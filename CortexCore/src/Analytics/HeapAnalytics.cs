@@ -3,8 +3,8 @@ using Cortex.Wire.Analytics;
 namespace Cortex.Core.Analytics;
 
 /// <summary>
-/// Holds tracked events and user properties until they are flushed to the analytics service,
-/// which lives outside the app.
+/// A stand-in for the analytics service, an outside service this build does not reach: it holds tracked
+/// events and the user's properties until a flush, and a flush drops them.
 /// </summary>
 public sealed class HeapAnalytics : IAnalytics, IDisposable
 {
@@ -34,7 +34,7 @@ public sealed class HeapAnalytics : IAnalytics, IDisposable
         }
     }
 
-    /// <summary>Hands everything held so far on and empties the buffer.</summary>
+    /// <summary>Drops everything held so far: there is no analytics service to hand it to.</summary>
     public Task FlushAsync()
     {
         lock (gate)

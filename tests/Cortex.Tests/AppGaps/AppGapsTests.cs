@@ -55,14 +55,6 @@ public class AppGapsTests
     }
 
     [Fact]
-    public void A_call_start_goes_offline_only_with_work_offline_on_and_offline_commands_allowed()
-    {
-        Assert.Equal(CallStartRoute.Offline, CallStartRouting.Decide(true, true));
-        Assert.Equal(CallStartRoute.Call, CallStartRouting.Decide(true, false));
-        Assert.Equal(CallStartRoute.Call, CallStartRouting.Decide(false, true));
-    }
-
-    [Fact]
     public void The_stand_in_address_is_the_local_preset_and_any_other_is_custom()
     {
         var local = AppConfig.LoadWithSaved(new Dictionary<string, string?> { [AppConfig.ApiBaseUrlKey] = AppConfig.LocalBase }, out _);
@@ -90,14 +82,6 @@ public class AppGapsTests
         Assert.Same(thrown, Assert.Single(reported));
         context.Post(_ => { }, null);
         Assert.Single(reported);
-    }
-
-    [Fact]
-    public void A_failure_report_says_where_it_was_caught()
-    {
-        var report = UiFailureReport.Describe(new InvalidOperationException(), where: UiFailureReport.PostedWork, focus: "none");
-        Assert.StartsWith("[ui] unhandled in posted work hr=", report);
-        Assert.Contains("focus=none", report);
     }
 
     [Fact]

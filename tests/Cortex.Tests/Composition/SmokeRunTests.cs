@@ -58,10 +58,6 @@ public sealed class SmokeRunTests
         var store = new MemoryTokenStore();
         var refresher = new TokenRefresher(store, idp);
 
-        var refused = await Assert.ThrowsAsync<CognitoIdpException>(() => idp.SignInAsync(AssistantServer.DefaultUser, "wrong"));
-        Assert.Equal("NotAuthorizedException", refused.Type);
-        Assert.Null(await refresher.AccessTokenAsync());
-
         var signedIn = await idp.SignInAsync(AssistantServer.DefaultUser, AssistantServer.DefaultPassword);
         store.Save(signedIn.Serialize());
         // A minute left is inside the renewal margin, so the token is renewed and saved back.

@@ -106,7 +106,7 @@ public sealed class DictationPressTests : IAsyncLifetime
         speechAt = new Uri($"http://127.0.0.1:{Loopback.FreePort()}/");
         Up();
         Down();
-        await Wait.Until(() => controller.View.Phase == PushToTalkPhase.CopyFailed);
+        await Wait.Until(() => controller.View.Phase == PushToTalkPhase.Finished);
         Assert.Equal(PushToTalkController.LocalSpeechDown, controller.View.Outcome);
         Assert.Equal(2, mic.Stops);
         Assert.Contains(PushToTalkCue.Error, cues);

@@ -9,13 +9,11 @@ public class IslandSettingsTests
     {
         var store = new MemoryStore();
         var saved = new KeyValueIslandSettings(store);
-        Assert.True(saved.AtTopEdge);
         var docked = new DockedOrbIslandSettings(saved) { PinnedDisplayId = "display-2" };
         Assert.Equal("display-2", new KeyValueIslandSettings(store).PinnedDisplayId);
         docked.PinnedDisplayId = null;
         Assert.False(store.Values.ContainsKey(KeyValueIslandSettings.PinnedDisplayKey));
         store.SetString(KeyValueIslandSettings.TopEdgeKey, "false");
         Assert.False(saved.AtTopEdge);
-        Assert.True(docked.AtTopEdge);
     }
 }

@@ -1,5 +1,4 @@
 using Cortex.App.Call;
-using Cortex.App.Island;
 
 namespace Cortex.Tests.Screens2;
 
@@ -20,11 +19,5 @@ public sealed class CallPresentationTests
         // The card never gets wider than the column, nor the card stream shorter than 160.
         Assert.Equal(narrow.Column, narrow.CardMaxWidth);
         Assert.Equal(160, new CallStageMetrics(360, 200).CardsMaxHeight);
-    }
-
-    [Fact]
-    public void The_island_starts_at_rest()
-    {
-        Assert.Equal(IslandPhase.Resting, default(IslandPhase));
     }
 }

@@ -41,9 +41,18 @@ public sealed class StartModesTests : IDisposable
     public void The_bench_claims_only_its_own_run()
     {
         Assert.False(BenchMode.Claims(["--self-check"]));
-        Assert.True(BenchMode.Claims(["--bench"]));
-        Assert.True(BenchMode.IsOn);
-        Assert.NotNull(BenchMode.Microphone);
+        try
+        {
+            Assert.True(BenchMode.Claims(["--bench"]));
+            Assert.True(BenchMode.IsOn);
+            Assert.NotNull(BenchMode.Microphone);
+        }
+        finally
+        {
+            // The bench is process-wide: the rest of the run is not a bench run.
+            typeof(BenchMode).GetProperty(nameof(BenchMode.IsOn))!.SetValue(null, false);
+            typeof(BenchMode).GetProperty(nameof(BenchMode.Microphone))!.SetValue(null, null);
+        }
     }
 
     [Fact]

@@ -17,10 +17,10 @@ public enum PushToTalkPhase
     StopTranscribing,
     /// <summary>The press finished, with its outcome line.</summary>
     Finished,
-    /// <summary>The words could not be copied or typed.</summary>
-    CopyFailed,
     /// <summary>Hands-free, as the dictation pill names it.</summary>
     HandsFree = LockedListening,
     /// <summary>Stopping, as the dictation pill names it.</summary>
     Stopping = StopTranscribing,
+    /// <summary>A failed press, as the guided tour names it: it finishes with its failure line.</summary>
+    CopyFailed = Finished,
 }
