@@ -2,6 +2,7 @@ using Cortex.App.Screens;
 using Cortex.App.Settings;
 using Cortex.Core.Desktop.Offline.LocalSpeech;
 using Cortex.Core.Features.Privacy;
+using Cortex.Tests.HomeRecent;
 
 namespace Cortex.Tests.SpeechServer;
 
@@ -85,5 +86,35 @@ public class SpeechServerSetupTests
         view.ActionCommand.Execute(null);
         await SpeechServerScratch.Until(() => view.StatusLine == "Ready");
         Assert.True(machine.Serving);
+    }
+
+    [Fact]
+    public async Task An_expired_license_starts_sets_up_and_restarts_nothing_and_says_why()
+    {
+        var machine = new SpeechServerDownloadScreens.Machine();
+        var root = SpeechServerScratch.Fresh();
+        var home = Path.Combine(root, "olympus");
+        Directory.CreateDirectory(Path.Combine(home, "license"));
+        Directory.CreateDirectory(Path.Combine(home, "models"));
+        File.WriteAllText(Path.Combine(home, "MANIFEST.json"), """{ "version": "20261101-7c1d2e3f", "licensed": true, "ryzen_ai": "1.8.0" }""");
+        File.WriteAllText(Path.Combine(home, "license", "license.dg"), "expires: 2026-03-01");
+        File.WriteAllBytes(Path.Combine(home, "models", "flux.dg"), new byte[16]);
+        var setup = new SpeechServerSetup(home, machine, null, (_, _) => Task.FromResult(machine.Serving));
+        var store = new SpeechServerStore(setup, new InMemoryUserSettings(), time: new StoppedClock(new(2026, 3, 2, 9, 0, 0, TimeSpan.Zero)));
+
+        Assert.False(await store.EnsureRunningAsync(SpeechServerTrigger.Launch));
+        Assert.False(await store.RestartAsync());
+        Assert.False(await store.UpForVoiceRuntimeAsync(CancellationToken.None));
+        store.UseCortex();
+        await store.SetUpAsync();
+        Assert.False(machine.Serving);
+        Assert.Equal(SpeechServerStep.NotLicensed, store.Progress?.Step);
+        Assert.Equal("the license expired on 2026-03-01", store.Progress?.Line);
+        Assert.Contains(SpeechServerProblem.LicenseExpired, store.Problems);
+
+        File.Delete(store.LicensePath);
+        Assert.False(await store.EnsureRunningAsync(SpeechServerTrigger.UserAction));
+        Assert.Equal("there is no license", store.Progress?.Line);
+        Assert.False(machine.Serving);
     }
 }

@@ -5,6 +5,8 @@ public enum SpeechServerProblem
 {
     /// <summary>No license file, picked or copied.</summary>
     NoLicense,
+    /// <summary>The license file's expiry has passed.</summary>
+    LicenseExpired,
     /// <summary>The models folder holds no model files.</summary>
     NotAModels,
 }

@@ -25,4 +25,6 @@ public enum SpeechServerStep
     ServerCrashed,
     /// <summary>The server started but never answered.</summary>
     HealthCheckFailed,
+    /// <summary>Nothing was started or set up: the license is missing or expired; the progress line says which.</summary>
+    NotLicensed,
 }

@@ -151,13 +151,14 @@ public sealed class SpeechServerStore
 
     public long CopiedModelsBytes => setup.CopiedModelsBytes;
 
-    /// <summary>What's missing of the license and models, picked or copied.</summary>
+    /// <summary>What's missing or out of date of the license and models, picked or copied.</summary>
     public IReadOnlyList<SpeechServerProblem> Problems
     {
         get
         {
             var problems = new List<SpeechServerProblem>();
             if (License is not { } license || !File.Exists(license)) problems.Add(SpeechServerProblem.NoLicense);
+            else if (LicenseExpired) problems.Add(SpeechServerProblem.LicenseExpired);
             if (!SpeechServerFiles.HasModels(Models)) problems.Add(SpeechServerProblem.NotAModels);
             return problems;
         }
@@ -208,7 +209,7 @@ public sealed class SpeechServerStore
     {
         if (why == SpeechServerTrigger.UserAction) StoppedByYouAt = null;
         else if (StoppedByYouAt is not null) return false;
-        if (ChoseYours || Server is not { } running || !IsSetUp || Hardware != SpeechServerHardware.Supported) return false;
+        if (ChoseYours || Server is not { } running || !Licensed(setup.LicensePath, why) || !IsSetUp || Hardware != SpeechServerHardware.Supported) return false;
         if (!Begin(null)) return false;
         try
         {
@@ -223,7 +224,7 @@ public sealed class SpeechServerStore
     /// <summary>Stops the assistant's server and starts it again.</summary>
     public async Task<bool> RestartAsync()
     {
-        if (Server is not { } running || !Begin(null)) return false;
+        if (Server is not { } running || !Licensed(setup.LicensePath, SpeechServerTrigger.You) || !Begin(null)) return false;
         try
         {
             StoppedByYouAt = null;
@@ -255,7 +256,7 @@ public sealed class SpeechServerStore
     /// </summary>
     public async Task SetUpAsync(CancellationToken ct = default)
     {
-        if (Problems.Count > 0 || !Begin(SpeechServerStep.CopyingFiles)) return;
+        if (!Licensed(License, SpeechServerTrigger.Setup) || Problems.Count > 0 || !Begin(SpeechServerStep.CopyingFiles)) return;
         var copy = new SpeechServerCopyProgress(0, 0, 0, 0);
         var staging = setup.ModelsPath + ".new";
         try
@@ -422,6 +423,23 @@ public sealed class SpeechServerStore
         }
         Progress = Step(SpeechServerStep.HealthCheckFailed);
         log($"[speech-server] start why={why} outcome=no_answer");
+        return false;
+    }
+
+    /// <summary>
+    /// Whether a license file is there and hasn't expired by the store's clock; when not, the
+    /// progress line says why and nothing is started or set up.
+    /// </summary>
+    private bool Licensed(string? license, SpeechServerTrigger why)
+    {
+        var expiry = SpeechServerSetup.LicenseExpiry(license);
+        var refused = license is null || !File.Exists(license) ? "there is no license"
+            : expiry is { } day && day < DateOnly.FromDateTime(Now.UtcDateTime) ? $"the license expired on {day:yyyy-MM-dd}"
+            : null;
+        if (refused is null) return true;
+        Progress = Step(SpeechServerStep.NotLicensed, line: refused);
+        log($"[speech-server] start why={why} outcome=not_licensed ({refused})");
+        Changed?.Invoke();
         return false;
     }
 
