@@ -662,8 +662,7 @@ public sealed class PhotoBoothWindow : Window, IPhotoBoothWindow
         }
         try
         {
-            Directory.CreateDirectory(wall.Folder);
-            File.WriteAllBytes(Path.Combine(wall.Folder, $"{taken.At.UtcDateTime:yyyyMMdd-HHmmss-fff}.png"), taken.Png);
+            wall.Share(wall.Add(taken.Png));
             share.Visibility = Visibility.Collapsed;
             SharedToWall?.Invoke();
         }

@@ -73,7 +73,7 @@ public partial class App
         var personalize = viewModel.Personalize = new PersonalizeHubViewModel(key => key switch
         {
             "modes" => new ModesViewModel(viewModel, setting => viewModel.Open(new NavTarget("personalize", setting)), Marshal),
-            "offline" => new OfflineSettingsViewModel(() => desktopControlSettings!, Marshal, userSettings: built.Features.UserSettings),
+            "offline" => OfflinePage(built, viewModel, Marshal),
             "connected-apps" => new ConnectorsViewModel(built.Features.Connectors, Marshal),
             "notifications" => new SmsViewModel(built.Features.Profile, viewModel, uri => built.Features.Browser.Open(new Uri(uri)), Marshal),
             _ => null,

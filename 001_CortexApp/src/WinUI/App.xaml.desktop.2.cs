@@ -353,6 +353,19 @@ public partial class App
         // A null or non-booth window means the event ended, and the main window goes back.
         boothEvent.Laid += laid => main.DispatcherQueue.TryEnqueue(() =>
             LayOutEvent(main, services, laid as PhotoBoothWindow));
+        // The booth's footing from what the program knows: the network, whether this PC can run it,
+        // a call or meeting holding the microphone; a refusal is shown, and its fix opens the settings.
+        boothEvent.Online = System.Net.NetworkInformation.NetworkInterface.GetIsNetworkAvailable;
+        boothEvent.Offered = () => PhotoBoothFit.Why(services.CameraPresent, services.LocalModels.Hardware.RamGb, services.LocalModels.GpuRuntime) is null;
+        boothEvent.HeldBy = () => services.Mic.HolderRole is MicRole.Call or MicRole.Meeting or MicRole.Notetake
+            ? services.Mic.HolderRole.ToString()!.ToLowerInvariant()
+            : services.LocalMeetingRecording ? "meeting" : null;
+        boothEvent.Refused += (_, remaining) => main.DispatcherQueue.TryEnqueue(() =>
+        {
+            if (shell is not { } refused) return;
+            refused.OpenEventSettings = () => refused.Open(new NavTarget("personalize", "offline"));
+            refused.EventRefusedLine = PhotoBoothEventText.DidntStart(remaining);
+        });
     }
 
     private void StartPhotoBoothEvent(IReadOnlyList<string> args, bool orSaved)

@@ -113,7 +113,7 @@ public sealed class OfflineSettingsViewModel : Pages.Personalize.PersonalizeView
         this.userSettings = userSettings;
         // An unset key shows as an empty box.
         speechServer = userSettings?.Get("offline.serverUrl") ?? "";
-        AddVoiceCommand = new RelayCommand(() => openUri?.Invoke("ms-settings:speech"));
+        AddVoiceCommand = new RelayCommand(() => openUri?.Invoke(OfflineVoiceText.SpeechSettingsUri));
         ActionCommand = new RelayCommand(Act);
         TurnOffTestServerCommand = new RelayCommand(TurnOffTestServer);
         TurnOffTalkOnlineCommand = new RelayCommand(TurnOffTalkOnline);

@@ -93,6 +93,8 @@ public sealed class VisionSupportViewModel : ObservableObject, IDisposable
     /// No fraction yet reads as 0.
     /// </summary>
     public double Percent => State.Fraction.GetValueOrDefault() * 100;
+    /// <summary>The bar shows while the download runs.</summary>
+    public bool ShowsProgress => State.Runs;
 
     public string ActionLabel => Next() switch
     {
