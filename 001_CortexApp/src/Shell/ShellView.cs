@@ -6,8 +6,9 @@ using Microsoft.UI.Xaml.Controls;
 namespace Cortex.App.Shell;
 
 /// <summary>
-/// The Studio window's content: the destinations down the side, the page of the one chosen, and over
-/// them the sign-in door or a cover (the call, the notes, the booth) while the shell shows one.
+/// The Studio window's content: the Studio rail down the side, the top bar, the update and offline banners and
+/// the page of the destination chosen, and over them the sign-in door or a cover (the call, the notes, the booth)
+/// while the shell shows one.
 /// </summary>
 public sealed class ShellView : UserControl
 {
@@ -27,8 +28,6 @@ public sealed class ShellView : UserControl
         IsTabStop = false,
         Visibility = Visibility.Collapsed,
     };
-    private readonly TextBlock displayName = new() { Margin = new Thickness(12, 8, 12, 12), TextWrapping = TextWrapping.Wrap };
-    private readonly TextBlock recentBadge = new() { Margin = new Thickness(8, 0, 0, 0), VerticalAlignment = VerticalAlignment.Center };
     private bool detached;
 
     public ShellView(ShellViewModel shell, Func<ShellDestination, FrameworkElement?> page, SignInView signIn,
@@ -38,38 +37,26 @@ public sealed class ShellView : UserControl
         this.page = page;
         this.cover = cover;
         this.signIn = signIn;
+        TopBar = new StudioTopBar(shell.StudioBar);
 
-        var rail = new StackPanel { Width = 200, Padding = new Thickness(8) };
-        rail.Children.Add(Destination("Home", ShellDestination.Home));
-        var recent = Destination("Recent", ShellDestination.Recent);
-        recent.Content = new StackPanel
-        {
-            Orientation = Orientation.Horizontal,
-            Children = { new TextBlock { Text = "Recent" }, recentBadge },
-        };
-        rail.Children.Add(recent);
-        rail.Children.Add(Destination("Search", ShellDestination.Search));
-        rail.Children.Add(Destination("Past runs", ShellDestination.History));
-        rail.Children.Add(Destination("Desktop control", ShellDestination.Desktop));
-        rail.Children.Add(Destination("Personalize", ShellDestination.Settings));
-        rail.Children.Add(new Button
-        {
-            Content = "Talk to Cortex",
-            Command = shell.StartConversationCommand,
-            HorizontalAlignment = HorizontalAlignment.Stretch,
-            Margin = new Thickness(0, 16, 0, 0),
-        });
-        rail.Children.Add(displayName);
+        // The rail takes the width its spring reports, open or compact, and the page column the rest.
+        Rail.RailMoved += () => Rail.Width = Rail.RailWidth;
+        Rail.Attach(shell, shell.Studio);
 
         var root = new Grid();
         root.ColumnDefinitions.Add(new ColumnDefinition { Width = GridLength.Auto });
         root.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
-        root.Children.Add(rail);
+        root.Children.Add(Rail);
         var content = new Grid();
-        content.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+        var bars = new FrameworkElement[] { TopBar, UpdateBar, OfflineBar };
+        foreach (var bar in bars)
+        {
+            content.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
+            Grid.SetRow(bar, content.Children.Count);
+            content.Children.Add(bar);
+        }
         content.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Star) });
-        content.Children.Add(UpdateBar);
-        Grid.SetRow(pageHost, 1);
+        Grid.SetRow(pageHost, bars.Length);
         content.Children.Add(pageHost);
         Grid.SetColumn(content, 1);
         root.Children.Add(content);
@@ -83,13 +70,22 @@ public sealed class ShellView : UserControl
         ReflectPage();
         ReflectCover();
         ReflectSignIn();
-        ReflectAccount();
+        ReflectOfflineBanner();
     }
 
     public ShellViewModel Shell { get; }
 
+    /// <summary>The Studio rail down the window's left, over the shell's <see cref="ShellViewModel.Studio"/>.</summary>
+    public StudioRail Rail { get; } = new();
+
+    /// <summary>The Studio top bar above the page, over the shell's <see cref="ShellViewModel.StudioBar"/>.</summary>
+    public StudioTopBar TopBar { get; }
+
     /// <summary>The update banner above the page.</summary>
     public UpdateBanner UpdateBar { get; } = new();
+
+    /// <summary>The offline banner above the page, over the shell's <see cref="ShellViewModel.OfflineBanner"/>.</summary>
+    public OfflineBanner OfflineBar { get; } = new();
 
     /// <summary>
     /// Lets go of the shell and of the pages and cover it shows, so a new ShellView can take them.
@@ -102,19 +98,11 @@ public sealed class ShellView : UserControl
         }
         detached = true;
         Shell.PropertyChanged -= OnShellChanged;
+        Rail.Detach();
+        TopBar.Detach();
         pageHost.Content = null;
         coverHost.Content = null;
     }
-
-    private Button Destination(string title, ShellDestination destination) => new()
-    {
-        Content = title,
-        Command = Shell.NavigateCommand,
-        CommandParameter = destination,
-        HorizontalAlignment = HorizontalAlignment.Stretch,
-        HorizontalContentAlignment = HorizontalAlignment.Left,
-        Margin = new Thickness(0, 0, 0, 4),
-    };
 
     private void OnShellChanged(object? sender, PropertyChangedEventArgs e)
     {
@@ -136,9 +124,9 @@ public sealed class ShellView : UserControl
         {
             ReflectSignIn();
         }
-        if (all || e.PropertyName is nameof(ShellViewModel.DisplayName) or nameof(ShellViewModel.PendingCount))
+        if (all || e.PropertyName is nameof(ShellViewModel.OfflineBanner))
         {
-            ReflectAccount();
+            ReflectOfflineBanner();
         }
     }
 
@@ -172,9 +160,11 @@ public sealed class ShellView : UserControl
     private void ReflectSignIn() =>
         signIn.Visibility = Shell.ShowsSignIn ? Visibility.Visible : Visibility.Collapsed;
 
-    private void ReflectAccount()
+    private void ReflectOfflineBanner()
     {
-        displayName.Text = Shell.DisplayName;
-        recentBadge.Text = Shell.HasRecentBadge ? Shell.RecentBadge : "";
+        if (!ReferenceEquals(OfflineBar.ViewModel, Shell.OfflineBanner))
+        {
+            OfflineBar.ViewModel = Shell.OfflineBanner;
+        }
     }
 }

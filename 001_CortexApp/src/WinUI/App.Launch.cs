@@ -14,6 +14,8 @@ using Cortex.App.Screens;
 using Cortex.App.Settings;
 using Cortex.App.Shared;
 using Cortex.App.Shell;
+using Cortex.App.Shell.Studio;
+using Cortex.App.Shell.Studio.Tour;
 using Cortex.App.TaskSheet;
 using Cortex.App.Theme;
 using Cortex.App.ViewModels;
@@ -78,6 +80,14 @@ public partial class App
             "notifications" => new SmsViewModel(built.Features.Profile, viewModel, uri => built.Features.Browser.Open(new Uri(uri)), Marshal),
             _ => null,
         });
+        // The Studio rail, its top bar and tour store: the shell's seam for the rail (ShellView hosts the two views).
+        var studioGates = new StudioGates(Island: true, CortexComputer: viewModel.ShowsCortexComputer,
+            new PersonalizeTreeGates(DesktopControl: true, Developer: BuildFlags.DebugMenuEnabled));
+        var studioTree = new PersonalizeTreeViewModel(personalize, studioGates.Tree);
+        var studioRail = viewModel.Studio = new StudioRailViewModel(viewModel, studioTree, studioGates);
+        var studioBar = viewModel.StudioBar = new StudioTopBarViewModel(() => viewModel.StartInIsland("studio"),
+            () => viewModel.Open(new NavTarget("personalize", "desktop-control")));
+        var studioTour = viewModel.StudioTour = new StudioTourStore();
         // The photo booth's call runs on its own chat session, shown as the booth cover.
         var chat = new PhotoBoothChatSession();
         viewModel.BoothCall = new CallViewModel(chat, ui);

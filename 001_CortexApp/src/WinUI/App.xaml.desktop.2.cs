@@ -294,7 +294,7 @@ public partial class App
     private PixelRect? TourPartBounds(ModeTourTarget part)
     {
         if (window is not { AppWindow.IsVisible: true, Content.XamlRoot: { } root } ||
-            ModeTourAnchors.Find(part, root) is not { } anchor)
+            StudioTour.Find(part, root) is not { } anchor)
         {
             return null;
         }

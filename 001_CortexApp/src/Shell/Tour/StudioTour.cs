@@ -5,13 +5,14 @@ using Microsoft.UI.Xaml.Media;
 namespace Cortex.App.Shell.Tour;
 
 /// <summary>
-/// Marks the element a mode tour points at: <c>ModeTourAnchors.Target="CallView"</c> names the
-/// <see cref="ModeTourTarget"/> it stands for, and <see cref="Find"/> looks it up in a window's tree.
+/// Marks the element a tour points at: <c>StudioTour.Target="CallView"</c> names the
+/// <see cref="ModeTourTarget"/> (or the Studio tour's target) it stands for, and <see cref="Find"/> looks a mode
+/// tour's part up in a window's tree.
 /// </summary>
-public static class ModeTourAnchors
+public static class StudioTour
 {
     public static readonly DependencyProperty TargetProperty = DependencyProperty.RegisterAttached(
-        "Target", typeof(string), typeof(ModeTourAnchors), new PropertyMetadata(null));
+        "Target", typeof(string), typeof(StudioTour), new PropertyMetadata(null));
 
     public static string GetTarget(DependencyObject element) => (string)element.GetValue(TargetProperty);
 
