@@ -22,6 +22,7 @@ using Cortex.Core.Auth;
 using Cortex.Core.Features.Briefing;
 using Cortex.Core.Features.Approvals;
 using Cortex.Core.Features.CallHistory;
+using Cortex.Core.Features.Mcp;
 using Cortex.Core.Features.ResearchJobs;
 using Cortex.Core.Features.Schedules;
 using Cortex.Core.Notifications;
@@ -57,16 +58,24 @@ public partial class App
         var notes = new NotetakeViewModel(
             screensRun ? () => scriptedNotes ??= new ScriptedNotetakeSession() : built.CreateNotetakeSession,
             built.KeyValues, marshal: Marshal, meetings: built.CreateMeetingSession);
-        var viewModel = shell = new ShellViewModel(new CallViewModel(calls, ui), signIn = new SignInViewModel(), notes);
+        var viewModel = shell = new ShellViewModel(new CallViewModel(calls, ui, built.Features.Browser.Open) { Devices = built.DevicePicker }, signIn = new SignInViewModel(), notes);
 
         var home = viewModel.Home = new HomeViewModel(new BriefingStore(built.Http), built.Features.UserSettings,
             () => built.Auth.State is AuthState.SignedIn, () => false,
             row => viewModel.StartInIsland("home", row.Prompt), () => viewModel.Destination = ShellDestination.Recent,
             () => true, marshal: Marshal);
         var jobs = new ResearchJobsStore(built.Http);
-        var recent = viewModel.Recent = new RecentViewModel(jobs, new ApprovalStore(built.Http),
+        var approvals = new ApprovalStore(built.Http);
+        var recent = viewModel.Recent = new RecentViewModel(jobs, approvals,
             new CallHistoryStore(built.Http), new BriefingStore(built.Http), viewModel, new SchedulesStore(built.Http),
             marshal: Marshal, localMeetings: built.LocalMeetings);
+        // The call's stores (the task sheet, research jobs and their approvals, the local MCP servers) and its modes.
+        viewModel.Call.AttachDesktop(sheet);
+        viewModel.Call.AttachJobs(id => jobs.State.InProgressJobs.Concat(jobs.State.Jobs).FirstOrDefault(job => job.Id == id));
+        viewModel.Call.AttachApprovals(approvals);
+        viewModel.Call.AttachCoding(built.LocalMcp, () => built.Features.UserSettings.Set(LocalMcpApproval.AlwaysAllowKey, "true"));
+        viewModel.ModesEnvironment = built.ReadModes;
+        viewModel.ModesStore = built.KeyValues;
         var search = viewModel.Search = new GlobalSearchViewModel(Enum.GetValues<PersonalizeLeaf>()
             .Select(leaf => new GlobalSearchSetting(leaf.ToString(), new NavTarget("personalize", PersonalizeTree.LeafKey(leaf))))
             .ToList());
@@ -80,7 +89,7 @@ public partial class App
         });
         // The photo booth's call runs on its own chat session, shown as the booth cover.
         var chat = new PhotoBoothChatSession();
-        viewModel.BoothCall = new CallViewModel(chat, ui);
+        viewModel.BoothCall = new CallViewModel(chat, ui, built.Features.Browser.Open) { Devices = built.DevicePicker };
         var demoMode = new DemoModeStore(built.KeyValues, offered: built.Flags.IsEnabled(DemoModeStore.Flag), Log);
         built.DemoModeOn = () => demoMode.IsOn;
         var booth = new PhotoBoothEventMode(new PhotoBoothEventHost(built, viewModel, chat, Log),

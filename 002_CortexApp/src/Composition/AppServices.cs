@@ -484,6 +484,10 @@ public sealed partial class AppServices : IAsyncDisposable
 
     bool LocalAlwaysAllows() => LocalMcpApproval.AlwaysAllows(Features.UserSettings);
 
+    /// <summary>What the Modes page and the call's modes menu read: the switches held here and the device's keys.</summary>
+    public Cortex.App.Modes.ModesEnvironment ReadModes() => Cortex.App.Modes.ModesEnvironment.Read(
+        TranslationModeOn, MeetingEntry(), DesktopControlOn, LocalMcp.CodingAgentMarkers.Count > 0, KeyValues);
+
     /// <summary>
     /// Rebuilt from user settings on every read. Two reads can differ if settings or Work Offline
     /// change in between.

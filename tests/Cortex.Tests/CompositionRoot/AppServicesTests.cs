@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Sockets;
 using Cortex.App.Composition;
+using Cortex.App.Modes;
 using Cortex.Core.Config;
 using Cortex.Core.Desktop;
 using Cortex.Core.Desktop.Hands;
@@ -107,6 +108,19 @@ public sealed class AppServicesTests : IDisposable
         Assert.False(services.MeetingRecorderOn);
         Assert.Contains("start_translation", services.ClientTools);
         Assert.DoesNotContain("meeting_recorder", services.ClientTools);
+    }
+
+    [Fact]
+    public async Task The_modes_app_reads_offer_translate_once_its_switch_is_on()
+    {
+        await using var server = new AssistantServer();
+        await using var services = Build(SettingsFor(server));
+        Assert.False(CortexModes.Offered(CortexMode.Translate, services.ReadModes()));
+
+        server.Flags["translation_mode"] = true;
+        await services.StartAsync();
+
+        Assert.True(CortexModes.Offered(CortexMode.Translate, services.ReadModes()));
     }
 
     [Fact]
