@@ -2,7 +2,8 @@
 // network. It is not the product's code. It serves, on 127.0.0.1 only, the four parts the app
 // talks to: the sign-in service (Cognito's InitiateAuth, at /cognito/), the API that mints voice
 // sessions (POST /v1/voice/sessions), the feature flags (GET /v1/flags) and the voice agent's
-// WebSocket (/agent).
+// WebSocket (/agent). The call's card frames (weather_card, email_card, calendar_card, result_link,
+// video_cards) are the service's to send; this stand-in sends none, and tests push them as any frame.
 using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;

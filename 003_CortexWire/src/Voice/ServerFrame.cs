@@ -1,4 +1,5 @@
 using System.Text.Json;
+using System.Text.Json.Serialization;
 using Cortex.Wire.Desktop;
 
 namespace Cortex.Wire.Voice;
@@ -63,11 +64,20 @@ public abstract record ServerFrame
                 "open_link" => new OpenLinkFrame(Str(root, "url") ?? "", Str(root, "purpose") ?? "", Str(root, "label") ?? ""),
                 "route" => new RouteFrame(Bool(root, "edge")),
                 "browser_agent_stop" => new BrowserAgentStopFrame(Str(root, "reason") ?? ""),
+                "weather_card" => Card(root, root.Deserialize<WeatherCard>(Json)!),
+                "email_card" => Card(root, root.Deserialize<EmailCard>(Json)!),
+                "calendar_card" => Card(root, root.Deserialize<CalendarCard>(Json)!),
+                "result_link" => Card(root, root.Deserialize<CardLink>(Json)!),
+                "video_cards" => Card(root, root.TryGetProperty("videos", out var videos)
+                    ? videos.Deserialize<CardLink[]>(Json) ?? [] : Array.Empty<CardLink>()),
                 "dictation_input" => new DictationInputFrame(Str(root, "id") ?? "", Str(root, "op") ?? "", Str(root, "text") ?? ""),
                 var other => new UnknownFrame(other ?? ""),
             };
         }
     }
+
+    /// <summary>A card under the frame's id, with the words said about it.</summary>
+    private static CardFrame Card(JsonElement root, object card) => new(Str(root, "id") ?? "", Str(root, "text") ?? "", card);
 
     private static string? Str(JsonElement root, string name) =>
         root.TryGetProperty(name, out var value) && value.ValueKind == JsonValueKind.String ? value.GetString() : null;
@@ -160,6 +170,26 @@ public sealed record BrowserAgentStopFrame(string Reason) : ServerFrame;
 
 /// <summary>Dictation input for the client's capture: its id, the operation and the text.</summary>
 public sealed record DictationInputFrame(string Id, string Op, string Text) : ServerFrame;
+
+/// <summary>
+/// A card the call's transcript draws, under its id, with the words said about it: a
+/// <see cref="WeatherCard"/>, an <see cref="EmailCard"/>, a <see cref="CalendarCard"/>, a result's
+/// <see cref="CardLink"/>, or a video list's links.
+/// </summary>
+public sealed record CardFrame(string Id, string Text, object Card) : ServerFrame;
+
+/// <summary>A link a card opens: its address, its label and a line about it.</summary>
+public sealed record CardLink
+{
+    [JsonPropertyName("url")]
+    public string Url { get; init; } = string.Empty;
+
+    [JsonPropertyName("label")]
+    public string Label { get; init; } = string.Empty;
+
+    [JsonPropertyName("detail")]
+    public string Detail { get; init; } = string.Empty;
+}
 
 /// <summary>A frame of a type this client does not read.</summary>
 public sealed record UnknownFrame(string Type) : ServerFrame;

@@ -1,6 +1,7 @@
 using Cortex.Core.Features.TicketForm;
 using Cortex.Core.Voice;
 using Cortex.Wire.Desktop;
+using Cortex.Wire.Voice;
 
 namespace Cortex.App.ViewModels;
 
@@ -21,6 +22,11 @@ public static class TranscriptCards
             JobCardRef => TranscriptKind.Job,
             DesktopTaskFrame => TranscriptKind.DesktopTask,
             ResultLinkRef => TranscriptKind.ResultLink,
+            VideoCardsRef => TranscriptKind.Video,
+            CallPictureRef => TranscriptKind.Media,
+            WeatherCard => TranscriptKind.Weather,
+            EmailCard => TranscriptKind.Email,
+            CalendarCard => TranscriptKind.Calendar,
             _ => status ? TranscriptKind.Say : TranscriptKind.Text,
         };
 

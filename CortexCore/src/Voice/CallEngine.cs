@@ -396,6 +396,9 @@ public sealed class CallEngine : IAsyncDisposable
             case DesktopTaskUpdateFrame task:
                 Mutate(call, state => Keyed(state, "task:" + task.Id, EntryRole.Agent, task.Task.Goal, card: task.Task));
                 break;
+            case CardFrame shown:
+                Mutate(call, state => Keyed(state, "card:" + shown.Id, EntryRole.Agent, shown.Text, card: CardOf(shown.Card)));
+                break;
             case TicketFormFrame form:
                 TicketForms.Register(new TicketFormCard
                 {
@@ -491,6 +494,17 @@ public sealed class CallEngine : IAsyncDisposable
                 break;
         }
     }
+
+    /// <summary>What a card frame's entry carries: its record, a result's link, or a video list's links.</summary>
+    private static object? CardOf(object card) => card switch
+    {
+        CardLink link => LinkOf(link),
+        CardLink[] videos => new VideoCardsRef([.. videos.Select(LinkOf).OfType<ResultLinkRef>()]),
+        _ => card,
+    };
+
+    private static ResultLinkRef? LinkOf(CardLink link) =>
+        Uri.TryCreate(link.Url, UriKind.Absolute, out var url) ? new ResultLinkRef(url, link.Label, link.Detail) : null;
 
     /// <summary>Adds an entry under a frame's key, or rewrites the one the key already has.</summary>
     private CallState Keyed(CallState state, string key, EntryRole role, string text, string? formId = null, object? card = null)

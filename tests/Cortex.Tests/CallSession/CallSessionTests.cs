@@ -116,6 +116,23 @@ public class CallSessionTests
     }
 
     [Fact]
+    public async Task A_card_the_server_sends_reaches_the_transcript_with_its_kind_and_payload()
+    {
+        await using var rig = new CallRig();
+        var call = await rig.LiveAsync();
+
+        await rig.Server.SendAsync(new { type = "weather_card", id = "w", text = "Weather in Brooklyn", location = "Brooklyn",
+            temperature = "68", unit = "Fahrenheit", weather = "Clear", forecast = new[] { new { day = "Thursday", weather = "Sunny", high = "71", low = "58" } } });
+        await rig.Server.SendAsync(new { type = "result_link", id = "r", text = "Here's the checklist.", url = "https://notion.so/launch", label = "Launch checklist", detail = "Notion" });
+        await CallRig.Until(() => call.Transcript.Any(entry => entry.Kind == TranscriptKind.ResultLink), "the cards");
+
+        var weather = Assert.IsType<Cortex.Wire.Voice.WeatherCard>(call.Transcript.Single(entry => entry.Kind == TranscriptKind.Weather).Payload);
+        Assert.Equal(("Brooklyn", "71"), (weather.Location, weather.Forecast[0].High));
+        var link = Assert.IsType<Cortex.Core.Voice.ResultLinkRef>(call.Transcript.Single(entry => entry.Kind == TranscriptKind.ResultLink).Payload);
+        Assert.Equal(new Uri("https://notion.so/launch"), link.Url);
+    }
+
+    [Fact]
     public async Task Holding_the_dictation_key_calls_in_dictation_and_letting_go_stops_it()
     {
         await using var rig = new CallRig();
