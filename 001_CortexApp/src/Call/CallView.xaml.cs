@@ -67,6 +67,7 @@ public sealed partial class CallView : UserControl
             clock.Stop();
         };
         TranslatePickerPanel.Host(this, TranslatePickerPopup, viewModel.TranslatePicker);
+        TranslateLineMenu.OpenFrom(this, viewModel);
         ModesPickerPanel.Host(this, ModesPickerPopup, ModesPickerPanel, viewModel.ModesPicker,
             () => (ModesAnchor(), false));
         TranslatePickerPopup.Opened += (_, _) => PlaceTranslatePicker();

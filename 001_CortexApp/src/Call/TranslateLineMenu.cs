@@ -3,6 +3,7 @@ using Cortex.Core.Sessions.Translate;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Controls.Primitives;
+using Microsoft.UI.Xaml.Input;
 using Microsoft.UI.Xaml.Media;
 using Windows.ApplicationModel.DataTransfer;
 
@@ -37,6 +38,26 @@ public static class TranslateLineMenu
         TranslationLineAction.SayClearer => "Say it more clearly",
         _ => "Say it again",
     };
+
+    /// <summary>A right tap (or a held press) on a translated line names it as the line whose menu is open.</summary>
+    public static void OpenFrom(UIElement view, CallViewModel call) =>
+        view.AddHandler(UIElement.RightTappedEvent, new RightTappedEventHandler((_, e) =>
+        {
+            for (var node = e.OriginalSource as DependencyObject; node is not null; node = VisualTreeHelper.GetParent(node))
+            {
+                if (node is not FrameworkElement element || !GetHost(element))
+                {
+                    continue;
+                }
+
+                if (CallViewModel.TranslateLineOf(element.DataContext) is { } line)
+                {
+                    call.TranslateLineMenuShown = line.ActionId;
+                }
+
+                return;
+            }
+        }), handledEventsToo: true);
 
     /// <summary>Opens the menu of the line the call names, under its host; closes it when none is named.</summary>
     public static void Follow(FrameworkElement view, CallViewModel call)

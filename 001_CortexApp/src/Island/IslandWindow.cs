@@ -621,6 +621,10 @@ public sealed class IslandWindow : Window, IIslandWindow
             case IslandMenuItemKind.CallScreen:
                 _card.SetFull(true);
                 return;
+            case IslandMenuItemKind.ResetPosition:
+                // The window puts itself back, centred against the primary display's edge.
+                Place();
+                return;
             case IslandMenuItemKind.Devices:
                 if (view.Call?.Devices is { } devices)
                     AudioDeviceFlyout.ShowAtAsync(_card.MoreButton, devices, () => { });

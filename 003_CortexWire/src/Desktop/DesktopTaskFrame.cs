@@ -4,7 +4,7 @@ namespace Cortex.Wire.Desktop;
 
 /// <summary>
 /// The server's word on one desktop task the call runs: which call step it belongs to, its phase,
-/// what it is for, its plan and what it is doing now.
+/// what it is for, its plan, what it is doing now, how far it has come, its screenshot and its steps.
 /// </summary>
 public sealed record DesktopTaskFrame
 {
@@ -26,4 +26,16 @@ public sealed record DesktopTaskFrame
 
     [JsonPropertyName("summary")]
     public string? Summary { get; init; }
+
+    /// <summary>How far the run has come, in words ("Step 2 of 4").</summary>
+    [JsonPropertyName("progress")]
+    public string? Progress { get; init; }
+
+    /// <summary>The address of the screen as the run left it.</summary>
+    [JsonPropertyName("screenshot_url")]
+    public string? ScreenshotUrl { get; init; }
+
+    /// <summary>The steps taken so far, each with how it turned out.</summary>
+    [JsonPropertyName("steps")]
+    public IReadOnlyList<Cortex.Wire.Voice.DesktopTaskCardStep> Steps { get; init; } = [];
 }

@@ -21,8 +21,8 @@ public sealed class DesktopTaskLineViewModel : ObservableObject
         _frame = frame;
         _sheet = sheet;
         AllowCommand = new RelayCommand(Allow, () => _sheet is not null && IsWaiting && !_allowSent);
-        NotNowCommand = new RelayCommand(NotNow, () => _sheet is not null && IsWaiting && !_notNowSent);
-        StopCommand = new RelayCommand(Stop, () => _sheet is not null && IsActive && !_stopSent);
+        NotNowCommand = new RelayCommand(SendNotNow, () => _sheet is not null && IsWaiting && !_notNowSent);
+        StopCommand = new RelayCommand(SendStop, () => _sheet is not null && IsActive && !_stopSent);
     }
 
     /// <summary>Whether a task in this phase is still going.</summary>
@@ -68,6 +68,35 @@ public sealed class DesktopTaskLineViewModel : ObservableObject
 
     public bool Failed => Phase is DesktopTaskPhase.Failed or DesktopTaskPhase.Stopped;
 
+    /// <summary>The glyph's tone: failed, finished, waiting or running.</summary>
+    public Tone Tone => Failed ? Tone.Danger : Succeeded ? Tone.Success : IsWaiting ? Tone.Warning : Tone.Accent;
+
+    public string? Progress => _frame.Progress;
+
+    public bool HasProgress => !string.IsNullOrEmpty(_frame.Progress);
+
+    public string ScreenshotUrl => _frame.ScreenshotUrl ?? "";
+
+    public bool HasScreenshot => !string.IsNullOrEmpty(_frame.ScreenshotUrl);
+
+    public IReadOnlyList<Cortex.Wire.Voice.DesktopTaskCardStep> Steps => _frame.Steps;
+
+    public bool HasSteps => _frame.Steps.Count > 0;
+
+    /// <summary>A finished task with nothing more to show folds to one quiet line; the rest keep the card.</summary>
+    public bool IsQuietDone => Succeeded && !HasSummary && !HasScreenshot && !HasSteps;
+
+    public bool ShowsCard => !IsQuietDone;
+
+    public string QuietLine => "Done: " + Title;
+
+    public string QuietLineName => QuietLine;
+
+    /// <summary>The card's button texts.</summary>
+    public static string NotNow => "Not now";
+
+    public static string Stop => "Stop";
+
     public bool AllowSent => _allowSent;
 
     public bool NotNowSent => _notNowSent;
@@ -103,7 +132,7 @@ public sealed class DesktopTaskLineViewModel : ObservableObject
         RaiseCommands();
     }
 
-    private void NotNow()
+    private void SendNotNow()
     {
         if (AsksDecision) _sheet!.DeclineStep();
         else _sheet!.DeclinePlan();
@@ -112,7 +141,7 @@ public sealed class DesktopTaskLineViewModel : ObservableObject
         RaiseCommands();
     }
 
-    private void Stop()
+    private void SendStop()
     {
         _sheet!.Stop();
         _stopSent = true;
