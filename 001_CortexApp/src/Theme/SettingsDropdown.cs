@@ -14,7 +14,10 @@ public sealed class SettingsDropdown : UserControl
         nameof(SelectedItem), typeof(object), typeof(SettingsDropdown),
         new PropertyMetadata(null, (d, e) => ((SettingsDropdown)d).Show(() => ((SettingsDropdown)d).list.SelectedItem = e.NewValue)));
 
-    private readonly ComboBox list = new() { MinWidth = 200 };
+    /// <summary>The height of a footnote beside a row's trailing control: the drop-down's own, so the rows line up.</summary>
+    public static double TrailingFootnote => 32;
+
+    private readonly ComboBox list = new() { MinWidth = 200, MinHeight = TrailingFootnote };
     private bool showing;
 
     public SettingsDropdown()

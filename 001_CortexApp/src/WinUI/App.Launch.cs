@@ -2,9 +2,13 @@ using Cortex.App.Call;
 using Cortex.App.Composition;
 using Cortex.App.DemoMode;
 using Cortex.App.Modes;
+using Cortex.App.Modes.Tour;
 using Cortex.App.Pages.Home;
 using Cortex.App.Pages.Notes;
 using Cortex.App.Pages.Personalize;
+using Cortex.App.Pages.Personalize.AboutYou;
+using Cortex.App.Pages.Personalize.AITools;
+using Cortex.App.Pages.Personalize.Preferences;
 using Cortex.App.Pages.Personalize.Connectors;
 using Cortex.App.Pages.Personalize.Notifications;
 using Cortex.App.Pages.Personalize.Tree;
@@ -13,12 +17,18 @@ using Cortex.App.Pages.Search;
 using Cortex.App.Screens;
 using Cortex.App.Settings;
 using Cortex.App.Shared;
+using Cortex.App.Shared.Audio;
 using Cortex.App.Shell;
 using Cortex.App.TaskSheet;
 using Cortex.App.Theme;
 using Cortex.App.ViewModels;
 using Cortex.App.WinUI.Bench;
 using Cortex.Core.Auth;
+using Cortex.Core.Desktop.Offline;
+using Cortex.Core.Features.Interview;
+using Cortex.Core.Features.ProfileGraph;
+using Cortex.Core.Features.Reach;
+using Cortex.Core.Voice.LocalAgent;
 using Cortex.Core.Features.Briefing;
 using Cortex.Core.Features.Approvals;
 using Cortex.Core.Features.CallHistory;
@@ -70,12 +80,28 @@ public partial class App
         var search = viewModel.Search = new GlobalSearchViewModel(Enum.GetValues<PersonalizeLeaf>()
             .Select(leaf => new GlobalSearchSetting(leaf.ToString(), new NavTarget("personalize", PersonalizeTree.LeafKey(leaf))))
             .ToList());
+        // Issue 23: the Personalize hub's pages, one for each leaf and screen that has a view here.
+        var interview = new InterviewService(built.Http);
         var personalize = viewModel.Personalize = new PersonalizeHubViewModel(key => key switch
         {
             "modes" => new ModesViewModel(viewModel, setting => viewModel.Open(new NavTarget("personalize", setting)), Marshal),
             "offline" => new OfflineSettingsViewModel(() => desktopControlSettings!, Marshal, userSettings: built.Features.UserSettings),
+            "personal" => new AboutYouViewModel(built.Features.Profile, new PreferencesStore(interview),
+                new ProfileGraphStore(built.Http), viewModel),
+            "preferences" => new PreferencesViewModel(new ReachStore(built.Http, built.Features.Profile), built.Features.Profile,
+                Marshal, viewModel),
+            "notifications" => new NotificationsViewModel(built.Features.Profile, viewModel, built.Notifications,
+                new ToastChannel(pageToasts!), Marshal),
+            "sms" => new SmsViewModel(built.Features.Profile, viewModel, uri => built.Features.Browser.Open(new Uri(uri)), Marshal),
+            "roles" => new RolesViewModel(interview, built.Features.Profile),
             "connected-apps" => new ConnectorsViewModel(built.Features.Connectors, Marshal),
-            "notifications" => new SmsViewModel(built.Features.Profile, viewModel, uri => built.Features.Browser.Open(new Uri(uri)), Marshal),
+            "apps" => viewModel.Personalize.PageFor("connected-apps"),
+            "desktop-control" or "dictation" => new ShellScreen(key, viewModel),
+            "developer" when BuildFlags.DebugMenuEnabled => new AIToolsViewModel([], null, null, built.Features.UserSettings,
+                (url, ct) => new LocalAgentCheck(built.Http).RunAsync(url, null, ct), Marshal,
+                built.SpeechServer is { } server ? new SpeechServerSetupViewModel(server, Marshal) : null,
+                new VoiceRuntimeViewModel(built.VoiceRuntime, Marshal, developer: true),
+                built.CodingFolder, built.ShowCodingFolder, () => _ = built.SpeechServerIfMade?.RefreshAsync()),
             _ => null,
         });
         // The photo booth's call runs on its own chat session, shown as the booth cover.
@@ -83,12 +109,28 @@ public partial class App
         viewModel.BoothCall = new CallViewModel(chat, ui);
         var demoMode = new DemoModeStore(built.KeyValues, offered: built.Flags.IsEnabled(DemoModeStore.Flag), Log);
         built.DemoModeOn = () => demoMode.IsOn;
+        // Issue 23: demo mode starts from the Studio card's Demo slide; Home shows its front and its settings.
+        home.Demo = new DemoFrontViewModel(demoMode, () => pages?.PosedDemoShelf ?? TourShelf.Empty,
+            offer => pages?.GuidedTour.Start(offer.Tour), () => _ = built.SpeechServer?.RefreshAsync(),
+            () => pages?.PosedDemoOnThisPc ?? DemoHere(built));
+        home.DemoSettings = new DemoSettingsViewModel(viewModel,
+            new AudioDevicesViewModel(built.DevicePicker, built.LevelProbe.Peak, built.SpeakerTest.Play,
+                new AudioDevicePlatform(AudioDeviceText.OpenSoundSettings,
+                    () => built.Features.Browser.Open(new Uri("ms-settings:sound"))), Marshal),
+            new DemoModeSettingsViewModel(demoMode));
+        void OfferDemo()
+        {
+            if (home.Studio is { } hero) hero.StartDemo = demoMode.CanStart ? () => demoMode.Start() : null;
+        }
+        home.PropertyChanged += (_, e) => { if (e.PropertyName == nameof(HomeViewModel.Studio)) OfferDemo(); };
+        demoMode.PropertyChanged += (_, e) => { if (e.PropertyName == nameof(DemoModeStore.IsOffered)) OfferDemo(); };
+        OfferDemo();
         var booth = new PhotoBoothEventMode(new PhotoBoothEventHost(built, viewModel, chat, Log),
             TimeProvider.System, Marshal, Log);
         pages = new ShellPages(home, recent, search, personalize, jobs, demoMode, booth, viewModel, built.KeyValues, Log);
         updates = new UpdateBannerViewModel(built.Updates);
 
-        var toasts = new WindowsToasts(ToastIdentity.Standalone, CortexLinks.For, Log);
+        var toasts = pageToasts = new WindowsToasts(ToastIdentity.Standalone, CortexLinks.For, Log);
         AttachShell(main, viewModel, built, sheet, toasts, screensRun);
         AttachTaskSheet(sheet, main, viewModel, built);
         AttachDesktop(main, viewModel, built, screensRun);
@@ -101,5 +143,21 @@ public partial class App
         ReflectAuth(built.Auth.State);
         main.Activate();
         _ = StartAsync(screens);
+    }
+
+    // Issue 23: the toasts the notifications page asks about, and where demo calls go on this PC now.
+    private WindowsToasts? pageToasts;
+
+    private static DemoOnThisPc DemoHere(AppServices built)
+    {
+        var calls = !built.WorkOffline.IsOn ? DemoCallsGo.CloudWorkOfflineOff
+            : built.Auth.State is not AuthState.SignedIn ? DemoCallsGo.CloudSignedOut
+            : !built.DesktopControlOn ? DemoCallsGo.CloudDesktopControlOff
+            : DemoCallsGo.ThisPc;
+        var answers = built.SpeechServerIfMade?.Answers;
+        var model = built.OfflineModel.Phase is LocalModelPhase.Present or LocalModelPhase.Installed
+            ? built.OfflineModel.Selected.Model.Name
+            : null;
+        return new DemoOnThisPc(calls, answers, answers, false, model, null, null);
     }
 }

@@ -65,6 +65,11 @@ public sealed class AppDesktopControlSettings : IDesktopControlSettings, IDispos
     /// <summary>The push-to-talk cleanup row the dictation settings show.</summary>
     public IPushToTalkCleanupRow? PushToTalkCleanup => cleanup;
 
+    /// <summary>The local models' files, as the offline model row downloads them.</summary>
+    public ILocalModelFiles? CleanupModelFiles => new LocalModelDownloads(services.LocalModels, LocalModelCatalog.Sources, services.Http);
+
+    public OfflineModelRow? CleanupModel => services.OfflineModel;
+
     /// <summary>Takes on the wake word: its listener, and the spotter that hears it.</summary>
     public void AttachWakeWord(WakeWordListener listener, SherpaKeywordSpotter spotter)
     {

@@ -87,6 +87,9 @@ public sealed class PushToTalkCleanupRow : IPushToTalkCleanupRow
         windowsMlOn()
         && (accelerator.Files()?.Variant.Device == WindowsMlDevice.Npu || npu.Answer == true);
 
+    /// <summary>Asks the NPU's check (once, its answer kept), so that <see cref="NpuUsable"/> can say yes.</summary>
+    public Task<bool> NpuUsableAsync(CancellationToken ct) => npu.UsableAsync(ct);
+
     bool Usable(PushToTalkCleanupChoice choice) => choice.Device switch
     {
         PushToTalkCleanupDevice.Gpu => models.ReadyModel(choice.ModelId!) is not null,

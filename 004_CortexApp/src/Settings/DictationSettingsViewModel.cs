@@ -2,6 +2,7 @@ using System.Windows.Input;
 using Cortex.App.Shared;
 using Cortex.Core.Analytics;
 using Cortex.Core.Desktop;
+using Cortex.Core.Desktop.Offline;
 using Cortex.Core.Desktop.PushToTalk;
 using Cortex.Wire.Analytics;
 
@@ -9,7 +10,8 @@ namespace Cortex.App.Settings;
 
 /// <summary>
 /// The dictation settings page: the dictation key and its recorder, hands-free taps, and the transcript
-/// cleanup the settings' cleanup row offers. Without settings every row stays hidden.
+/// cleanup the settings' cleanup row offers, with the local models downloaded for it and the chosen model's download.
+/// Without settings every row stays hidden.
 /// </summary>
 public sealed class DictationSettingsViewModel : ObservableObject
 {
@@ -25,6 +27,11 @@ public sealed class DictationSettingsViewModel : ObservableObject
         // The recorder re-raises the texts that name the keys once a key is taken.
         Keys = settings is null ? null : new TapKeyRecorder(settings, RaiseAll);
         ReadCleanup();
+        // A download moves on another thread; its news is shown on the thread the page was built on.
+        var ui = SynchronizationContext.Current;
+        if (settings?.CleanupModel is { } model)
+            model.Changed += status => { if (ui is null) Refresh(); else ui.Post(state => Refresh(), null); };
+        _ = AskNpuAsync();
     }
 
     public TapKeyRecorder? Keys { get; }
@@ -86,23 +93,40 @@ public sealed class DictationSettingsViewModel : ObservableObject
         }
     }
 
-    // Downloads, progress and a download action: the cleanup row offers none of them, so these stay hidden.
-
-    public IReadOnlyList<CleanupDownloadViewModel> CleanupDownloads => [];
+    /// <summary>The models the local model catalog offers that are on this PC, each with its remove.</summary>
+    public IReadOnlyList<CleanupDownloadViewModel> CleanupDownloads => settings?.CleanupModelFiles is { } files
+        ? LocalModelCatalog.Offers
+            .Where(offer => files.IsPresent(offer.Model))
+            .Select(offer => new CleanupDownloadViewModel(
+                new CleanupDownload(offer.Model.Id, offer.Model.Name, Gigabytes(offer.Model.Bytes)), Remove))
+            .ToList()
+        : [];
 
     public bool HasCleanupDownloads => CleanupDownloads.Count > 0;
 
-    public string CleanupStatus => string.Empty;
+    /// <summary>Where the chosen model's download stands, while it is not simply on this PC.</summary>
+    public string CleanupStatus => settings?.CleanupModel is not { } model ? string.Empty : model.Phase switch
+    {
+        LocalModelPhase.Missing => $"{model.Selected.Model.Name} is not downloaded. Download it ({Gigabytes(model.Selected.Model.Bytes)}) to tidy on this PC.",
+        LocalModelPhase.Checking or LocalModelPhase.Verifying => $"Checking {model.Selected.Model.Name}…",
+        LocalModelPhase.Downloading => $"Downloading {model.Selected.Model.Name}…",
+        LocalModelPhase.Canceled => $"The download of {model.Selected.Model.Name} stopped.",
+        LocalModelPhase.Failed or LocalModelPhase.Corrupt => model.Status.Error ?? "The download failed.",
+        _ => string.Empty,
+    };
 
     public bool HasCleanupStatus => !string.IsNullOrEmpty(CleanupStatus);
 
-    public double CleanupPercent => 0;
+    public double CleanupPercent => (settings?.CleanupModel?.Fraction ?? 0) * 100;
 
-    public bool CleanupShowsProgress => false;
+    public bool CleanupShowsProgress => settings?.CleanupModel?.Phase == LocalModelPhase.Downloading;
 
-    public string CleanupActionLabel => string.Empty;
+    /// <summary>The download's next step; a model on this PC is removed from the list above instead.</summary>
+    public string CleanupActionLabel => settings?.CleanupModel is { Action: not OfflineModelAction.Remove } model
+        ? model.ActionLabel
+        : string.Empty;
 
-    public ICommand? CleanupActionCommand => null;
+    public ICommand? CleanupActionCommand => settings?.CleanupModel is { } model ? new RelayCommand(() => _ = model.Act()) : null;
 
     public bool HasCleanupAction => !string.IsNullOrEmpty(CleanupActionLabel);
 
@@ -112,6 +136,23 @@ public sealed class DictationSettingsViewModel : ObservableObject
         ReadCleanup();
         RaiseAll();
     }
+
+    private void Remove(CleanupDownload download)
+    {
+        if (settings?.CleanupModelFiles is not { } files) return;
+        foreach (var offer in LocalModelCatalog.Offers.Where(offer => offer.Model.Id == download.Key))
+            files.Remove(offer.Model);
+        Refresh();
+    }
+
+    /// <summary>Asks whether the NPU may carry cleanup; once it may, its choices are offered.</summary>
+    private async Task AskNpuAsync()
+    {
+        if (settings?.PushToTalkCleanup is { } row && await row.NpuUsableAsync(CancellationToken.None))
+            Refresh();
+    }
+
+    private static string Gigabytes(long bytes) => $"{bytes / 1e9:0.#} GB";
 
     private void ReadCleanup() =>
         cleanup = settings?.PushToTalkCleanup?.Offered

@@ -62,6 +62,12 @@ public interface IDesktopControlSettings
     /// <summary>The dictation transcript's cleanup row; null where this build has none.</summary>
     IPushToTalkCleanupRow? PushToTalkCleanup { get; }
 
+    /// <summary>The local models' files on this PC, which the cleanup downloads list; null where this build has none.</summary>
+    ILocalModelFiles? CleanupModelFiles => null;
+
+    /// <summary>The local model row that downloads the chosen model; null where this build has none.</summary>
+    OfflineModelRow? CleanupModel => null;
+
     bool DesktopModeKeyEnabled { get; set; }
 
     /// <summary>The keys bound now; null until the control has started and taken them on.</summary>

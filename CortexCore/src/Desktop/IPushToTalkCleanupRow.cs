@@ -13,4 +13,7 @@ public interface IPushToTalkCleanupRow
 
     /// <summary>The choices this PC can use now, each with its label: Off first.</summary>
     IReadOnlyList<(PushToTalkCleanupChoice Choice, string Label)> Offered { get; }
+
+    /// <summary>Whether the NPU may carry cleanup, asked of the PC once; the NPU choices are offered once it says yes.</summary>
+    Task<bool> NpuUsableAsync(CancellationToken ct) => Task.FromResult(false);
 }

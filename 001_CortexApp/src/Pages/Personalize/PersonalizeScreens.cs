@@ -1,6 +1,10 @@
+using Cortex.App.ViewModels;
 using Microsoft.UI.Xaml;
 
 namespace Cortex.App.Pages.Personalize;
+
+/// <summary>A Personalize screen that is a page of the shell's own, over the shell: "desktop-control" or "dictation".</summary>
+public sealed record ShellScreen(string Key, ShellViewModel Shell);
 
 /// <summary>The Personalize views' tie to their view models.</summary>
 public static partial class PersonalizeScreens
@@ -21,6 +25,9 @@ public static partial class PersonalizeScreens
         AboutYou.AboutYouViewModel about => new AboutYou.AboutYouView(about, inTree),
         AboutYou.RolesViewModel roles => new AboutYou.RolesView(roles),
         Notifications.SmsViewModel sms => new Notifications.SmsView(sms),
+        Connectors.ConnectorsViewModel connectors => new Connectors.ConnectorsView(connectors),
+        ShellScreen { Key: "dictation" } dictation => new Shell.DictationSettingsPage(dictation.Shell, railInset: false),
+        ShellScreen desktop => new Shell.DesktopControlPage(desktop.Shell, railInset: false, inTree: inTree),
         _ => null,
     };
 }

@@ -1,5 +1,7 @@
 using System.ComponentModel;
+using Cortex.App.Pages.Personalize.Leaves;
 using Cortex.App.Pages.Personalize.Tree;
+using Cortex.App.Shell.Studio;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 
@@ -7,7 +9,8 @@ namespace Cortex.App.Pages.Personalize;
 
 /// <summary>
 /// The Personalize page: the index of sections, filtered by its query, and the section the hub has
-/// open over it with the way back.
+/// open over it with the way back. A leaf opens as the tree shows it (the You leaf with the pages beside it); the
+/// index lists the leaves the hub has a page for.
 /// </summary>
 public sealed class PersonalizeView : UserControl
 {
@@ -23,9 +26,12 @@ public sealed class PersonalizeView : UserControl
         IsTabStop = false,
     };
 
+    private readonly PersonalizeTreeViewModel tree;
+
     public PersonalizeView(PersonalizeHubViewModel hub)
     {
         Hub = hub;
+        tree = new PersonalizeTreeViewModel(hub, new PersonalizeTreeGates(DesktopControl: true, Developer: BuildFlags.DebugMenuEnabled));
         query.Text = hub.Index.Query;
         query.TextChanged += (_, _) => Hub.Index.Query = query.Text;
         sections.ItemClick += (_, e) =>
@@ -93,17 +99,22 @@ public sealed class PersonalizeView : UserControl
         }
         var wanted = Hub.Index.Query.Trim();
         sections.ItemsSource = Enum.GetValues<PersonalizeLeaf>()
+            .Where(tree.Gates.Shows)
             .Select(PersonalizeTree.LeafKey)
+            .Where(key => Hub.PageFor(key) is not null)
             .Where(key => wanted.Length == 0 || key.Contains(wanted, StringComparison.CurrentCultureIgnoreCase))
             .ToList();
         var current = Hub.Current;
         index.Visibility = current is null ? Visibility.Visible : Visibility.Collapsed;
         open.Visibility = current is null ? Visibility.Collapsed : Visibility.Visible;
         openTitle.Text = Hub.OpenKey ?? "";
-        if (!ReferenceEquals(page.Tag, current))
+        var leafPage = tree.IsActive && tree.Page is { HostsScreen: false, Leaf: not null } shown ? shown : null;
+        if (!ReferenceEquals(page.Tag, leafPage ?? current))
         {
-            page.Tag = current;
-            page.Content = PersonalizeScreens.For(current, false);
+            page.Tag = leafPage ?? current;
+            page.Content = leafPage is { Leaf: { } leaf }
+                ? new LeafPageView(leafPage, new StudioLeaf(StudioPages.From(leaf), [], []))
+                : PersonalizeScreens.For(current, false);
         }
     }
 }

@@ -4,17 +4,18 @@ namespace Cortex.App.Pages.Personalize;
 
 /// <summary>
 /// Personalize: an index of sections and, at most, one section open over it. Sections are named by
-/// key ("personal", "connected-apps", "offline", ...) and built once, on first use.
+/// key ("personal", "connected-apps", "offline", ...) and built once, on first use. A page is its view model: a
+/// <see cref="PersonalizeViewModel"/> is started when opened and let go when forgotten, any other is shown as it is.
 /// </summary>
 public sealed class PersonalizeHubViewModel : ObservableObject
 {
-    private readonly Func<string, PersonalizeViewModel?> build;
-    private readonly Dictionary<string, PersonalizeViewModel> pages = new();
+    private readonly Func<string, object?> build;
+    private readonly Dictionary<string, object> pages = new();
     private string? openKey;
-    private PersonalizeViewModel? open;
+    private object? open;
 
     /// <param name="build">Builds the page for a key; null for a key the hub does not know.</param>
-    public PersonalizeHubViewModel(Func<string, PersonalizeViewModel?> build) => this.build = build;
+    public PersonalizeHubViewModel(Func<string, object?> build) => this.build = build;
 
     public PersonalizeIndexViewModel Index { get; } = new();
 
@@ -22,10 +23,10 @@ public sealed class PersonalizeHubViewModel : ObservableObject
     public string? OpenKey { get => openKey; private set => Set(ref openKey, value); }
 
     /// <summary>The open section's page; null while the index shows.</summary>
-    public PersonalizeViewModel? Current { get => open; private set => Set(ref open, value); }
+    public object? Current { get => open; private set => Set(ref open, value); }
 
     /// <summary>The page for a key, built on first use; null for a key the hub does not know.</summary>
-    public PersonalizeViewModel? PageFor(string key)
+    public object? PageFor(string key)
     {
         if (pages.TryGetValue(key, out var page)) return page;
         page = build(key);
@@ -37,7 +38,7 @@ public sealed class PersonalizeHubViewModel : ObservableObject
     public bool Open(string key)
     {
         if (PageFor(key) is not { } page) return false;
-        page.Start();
+        (page as PersonalizeViewModel)?.Start();
         Current = page;
         OpenKey = key;
         return true;
@@ -56,7 +57,7 @@ public sealed class PersonalizeHubViewModel : ObservableObject
     public void Forget(string key)
     {
         if (!pages.Remove(key, out var page)) return;
-        page.Dispose();
+        (page as IDisposable)?.Dispose();
         if (openKey == key) Open(key);
     }
 }

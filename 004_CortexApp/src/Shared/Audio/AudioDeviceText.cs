@@ -8,6 +8,17 @@ public static class AudioDeviceText
     /// <summary>The call notice's action: the same device menu, opened to change the microphone.</summary>
     public const string SwitchMic = "Switch mic";
 
+    public const string Speaker = "Speaker";
+
+    public const string Microphone = "Microphone";
+
+    public const string InputLevel = "Input level";
+
+    public const string OpenSoundSettings = "Open sound settings";
+
+    /// <summary>The speaker test's name, before the speaker's.</summary>
+    public const string TestSpeaker = "Play a test sound on";
+
     /// <summary>The default's own row: it follows the platform's default, named when there is one.</summary>
     public static string DefaultNamed(string? name)
         => name is { Length: > 0 } ? $"Default ({name})" : "Default";

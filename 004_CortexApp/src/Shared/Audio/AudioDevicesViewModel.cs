@@ -1,10 +1,12 @@
 namespace Cortex.App.Shared.Audio;
 
+using System.Windows.Input;
 using Cortex.Core.Audio.Devices;
 
 /// <summary>
 /// The microphone and speaker panel: what the picker lists for each flow, and a warning line for
-/// each part that has nothing to use. It reads the devices only between Start and Stop.
+/// each part that has nothing to use, the microphone's level while the panel shows, a test tone on the speaker and the
+/// way to the system's sound settings. It reads the devices only between Start and Stop.
 /// </summary>
 public sealed class AudioDevicesViewModel : ObservableObject
 {
@@ -18,7 +20,32 @@ public sealed class AudioDevicesViewModel : ObservableObject
     private AudioDeviceMenu microphones = AudioDeviceMenu.Empty;
     private AudioDeviceMenu speakers = AudioDeviceMenu.Empty;
 
-    public AudioDevicesViewModel(AudioDevicePicker picker) => this.picker = picker;
+    /// <summary>How often the level is read while the panel shows.</summary>
+    public static readonly TimeSpan LevelEvery = TimeSpan.FromMilliseconds(100);
+
+    private readonly Func<AudioFlow, string?, double>? peak;
+    private readonly Action<Action> marshal;
+    private readonly TimeProvider time;
+    private ITimer? levelTimer;
+    private double level;
+
+    /// <param name="peak">How loud a device is now (0..1), by flow and id; null shows no level.</param>
+    /// <param name="testSpeaker">Plays a test tone on the output with this id (null for the default); null offers no test.</param>
+    /// <param name="platform">The system's sound settings; null offers no link to them.</param>
+    /// <param name="marshal">Runs the level's news on the panel's thread.</param>
+    public AudioDevicesViewModel(AudioDevicePicker picker, Func<AudioFlow, string?, double>? peak = null,
+        Action<string?>? testSpeaker = null, AudioDevicePlatform? platform = null, Action<Action>? marshal = null,
+        TimeProvider? time = null)
+    {
+        this.picker = picker;
+        this.peak = peak;
+        this.marshal = marshal ?? (action => action());
+        this.time = time ?? TimeProvider.System;
+        TestSpeakerCommand = new RelayCommand(() => testSpeaker?.Invoke(speakers.Selected?.Id), () => testSpeaker is not null);
+        OpenSoundSettingsCommand = new RelayCommand(() => platform?.OpenSoundSettings(), () => platform is not null);
+        ShowsSpeakerTestOffered = testSpeaker is not null;
+        SoundSettingsOffered = platform is not null;
+    }
 
     /// <summary>The microphone's warning; null while there is one, or while the panel is not started.</summary>
     public string? MicrophoneNote => started && !microphones.HasDevices ? NoMicrophone : null;
@@ -58,6 +85,29 @@ public sealed class AudioDevicesViewModel : ObservableObject
         set { if (value is not null) picker.Pick(AudioFlow.Render, value.Id, "menu"); }
     }
 
+    /// <summary>The level meter shows while the panel does, with a microphone to hear.</summary>
+    public bool ShowsLevel => peak is not null && started && panelShown && microphones.HasDevices;
+
+    /// <summary>How loud the microphone is now, 0..1; read while the meter shows.</summary>
+    public double Level => level;
+
+    public ICommand TestSpeakerCommand { get; }
+
+    public bool ShowsSpeakerTest => ShowsSpeakerTestOffered && speakers.HasDevices;
+
+    public string TestSpeakerLabel => $"{AudioDeviceText.TestSpeaker} {OutputShown?.Title ?? AudioDeviceText.Speaker}";
+
+    public ICommand OpenSoundSettingsCommand { get; }
+
+    /// <summary>The sound settings are offered beside a warning they can mend.</summary>
+    public bool LevelLinkShown => SoundSettingsOffered && LevelNote is not null;
+
+    public bool MicrophoneLinkShown => SoundSettingsOffered && MicrophoneNote is not null;
+
+    private bool ShowsSpeakerTestOffered { get; }
+
+    private bool SoundSettingsOffered { get; }
+
     /// <summary>Reads the devices now and follows every change until Stop.</summary>
     public void Start()
     {
@@ -74,6 +124,7 @@ public sealed class AudioDevicesViewModel : ObservableObject
         started = false;
         picker.Picked -= OnPicked;
         picker.InUseChanged -= Read;
+        Meter();
         RaiseAll();
     }
 
@@ -82,7 +133,28 @@ public sealed class AudioDevicesViewModel : ObservableObject
     {
         if (panelShown == shown) return;
         panelShown = shown;
-        Raise(nameof(LevelNote));
+        Meter();
+        RaiseAll();
+    }
+
+    /// <summary>Reads the level on a timer while the meter shows, and stops when it does not.</summary>
+    private void Meter()
+    {
+        if (ShowsLevel)
+        {
+            levelTimer ??= time.CreateTimer(_ => marshal(ReadLevel), null, TimeSpan.Zero, LevelEvery);
+            return;
+        }
+        levelTimer?.Dispose();
+        levelTimer = null;
+        level = 0;
+    }
+
+    private void ReadLevel()
+    {
+        if (!ShowsLevel || peak is null) return;
+        level = Math.Clamp(peak(AudioFlow.Microphone, microphones.Selected?.Id), 0, 1);
+        Raise(nameof(Level));
     }
 
     private void OnPicked(AudioFlow flow) => Read();
@@ -91,6 +163,7 @@ public sealed class AudioDevicesViewModel : ObservableObject
     {
         microphones = picker.Read(AudioFlow.Microphone);
         speakers = picker.Read(AudioFlow.Render);
+        Meter();
         RaiseAll();
     }
 }
