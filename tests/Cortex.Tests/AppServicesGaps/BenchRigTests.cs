@@ -67,7 +67,7 @@ public class BenchRigTests
             },
             (_, recognizer) => seen = recognizer);
 
-        var hearing = new LocalFirstRecognizer(rig.OnDevice, LocalSpeechSettings.FromEnvironment(_ => null, null), "en", TwoUtterances);
+        var hearing = new LocalFirstRecognizer(rig.OnDevice, new LocalSpeechSettings(new Uri("about:blank")), "en", TwoUtterances);
         var mouth = new Mouth();
         var ran = new List<string>();
         var session = new OfflineCommandSession(

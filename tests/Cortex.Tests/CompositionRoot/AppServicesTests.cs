@@ -146,6 +146,8 @@ public sealed class AppServicesTests : IDisposable
         await services.StartAsync();
         Assert.True(services.OfflineCommandsMayRun);
 
+        // No speech server here: the command is heard on this PC.
+        services.Features.UserSettings.Set("offline.serverUrl", "about:blank");
         var session = services.CreateOfflineSession();
         // The wake word was just heard (the spotter's model does not run here).
         services.WakeAudio.Woke();

@@ -23,7 +23,7 @@ public sealed class OfflineSessionEndingsTests
     public async Task A_session_handed_in_twice_is_stopped_once_and_exit_waits_until_it_has_ended()
     {
         // A microphone that only ever hears quiet, so the session listens until it is stopped.
-        var hearing = new LocalFirstRecognizer(new Nothing(), LocalSpeechSettings.FromEnvironment(_ => null, null), "en",
+        var hearing = new LocalFirstRecognizer(new Nothing(), new LocalSpeechSettings(new Uri("about:blank")), "en",
             () => new PcmMicrophone());
         var session = new OfflineCommandSession(OfflineCommands.Shared, hearing, new Mouth(),
             (_, _, _) => Task.FromResult<FastPathResult>(new FastPathResult.Miss("unsupported")), DesktopPlatform.Windows);

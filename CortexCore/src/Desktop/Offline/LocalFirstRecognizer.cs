@@ -1,3 +1,4 @@
+using System.Net.WebSockets;
 using System.Threading.Channels;
 using Cortex.Core.Desktop.Offline.LocalSpeech;
 using Cortex.Core.Voice;
@@ -6,7 +7,8 @@ namespace Cortex.Core.Desktop.Offline;
 
 /// <summary>
 /// Listens on this computer: the microphone is opened at the first ask, its sound is cut into
-/// utterances at pauses, and each utterance is made out by the on-device recognizer.
+/// utterances at pauses, and each utterance is made out by the speech server (with the settings'
+/// keyterms) while it answers, else by the on-device recognizer.
 /// </summary>
 public sealed class LocalFirstRecognizer : IOfflineHearing, Cortex.Core.Audio.IMicOwnership
 {
@@ -20,6 +22,7 @@ public sealed class LocalFirstRecognizer : IOfflineHearing, Cortex.Core.Audio.IM
     public static readonly TimeSpan EndPause = TimeSpan.FromMilliseconds(700);
 
     readonly IOfflineRecognizer onDevice;
+    readonly LocalFluxSpeech server;
     readonly string language;
     readonly Func<IAudioDevice> audio;
     readonly Action<string>? log;
@@ -39,6 +42,7 @@ public sealed class LocalFirstRecognizer : IOfflineHearing, Cortex.Core.Audio.IM
     {
         this.onDevice = onDevice;
         Speech = speech;
+        server = new LocalFluxSpeech(() => speech.Url, log);
         this.language = language;
         this.audio = audio;
         this.log = log;
@@ -56,7 +60,7 @@ public sealed class LocalFirstRecognizer : IOfflineHearing, Cortex.Core.Audio.IM
         while (await utterances.Reader.WaitToReadAsync(ct).ConfigureAwait(false))
         {
             if (!utterances.Reader.TryRead(out var pcm)) continue;
-            var words = (await onDevice.RecognizeAsync(pcm, language, ct).ConfigureAwait(false))?.Trim();
+            var words = (await HearAsync(pcm, ct).ConfigureAwait(false))?.Trim();
             // An utterance with no words made out (a cough, a door) is skipped, not answered.
             if (string.IsNullOrEmpty(words)) continue;
             log?.Invoke($"[offline] heard ms={pcm.Length * 1000L / BytesPerSecond} chars={words.Length}");
@@ -64,6 +68,25 @@ public sealed class LocalFirstRecognizer : IOfflineHearing, Cortex.Core.Audio.IM
             return words;
         }
         return null;
+    }
+
+    /// <summary>The speech server's words for an utterance when it answers; else the on-device recognizer's.</summary>
+    async Task<string?> HearAsync(byte[] pcm, CancellationToken ct)
+    {
+        if (Speech.Enabled)
+        {
+            try
+            {
+                await using var hearing = await server.OpenAsync(Speech.Keyterms.Terms, ct).ConfigureAwait(false);
+                hearing.Send(pcm);
+                return await hearing.FinishAsync(ct).ConfigureAwait(false);
+            }
+            catch (Exception error) when (error is WebSocketException or IOException or HttpRequestException)
+            {
+                log?.Invoke($"[offline] speech server didn't answer error={error.GetType().Name}, heard on this PC");
+            }
+        }
+        return await onDevice.RecognizeAsync(pcm, language, ct).ConfigureAwait(false);
     }
 
     async Task OpenAsync(CancellationToken ct)
