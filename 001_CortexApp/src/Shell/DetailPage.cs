@@ -1,4 +1,7 @@
 using System.ComponentModel;
+using Cortex.App.Pages.Details;
+using Cortex.App.Pages.Notes;
+using Cortex.App.Pages.Recent;
 using Cortex.App.ViewModels;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
@@ -38,6 +41,9 @@ public sealed class DetailPage : UserControl
             if (!IsLoaded)
             {
                 Shell.PropertyChanged -= OnChanged;
+                // A detail left for another page stops, and starts again if the page shows it again.
+                (shown as DetailsViewModel)?.Stop();
+                shown = null;
             }
         };
         Reflect();
@@ -66,12 +72,20 @@ public sealed class DetailPage : UserControl
         {
             return;
         }
+        (shown as DetailsViewModel)?.Stop();
         shown = open;
+        // Each detail the shell's factory builds is shown by its view, and started once it shows.
         detail.Content = open switch
         {
             null => null,
             UIElement view => view,
+            NoteDetailViewModel note => new NoteDetailView(note),
+            JobDetailViewModel job => new JobDetailView(job),
+            CallDetailViewModel call => new CallDetailView(call),
+            BriefingDetailViewModel briefing => new BriefingDetailView(briefing),
+            ApprovalsViewModel approval => new ApprovalsView(approval),
             _ => new TextBlock { Text = open.ToString(), TextWrapping = TextWrapping.Wrap },
         };
+        (open as DetailsViewModel)?.Start();
     }
 }

@@ -2,6 +2,7 @@ using Cortex.App.Call;
 using Cortex.App.Composition;
 using Cortex.App.DemoMode;
 using Cortex.App.Modes;
+using Cortex.App.Pages.Details;
 using Cortex.App.Pages.Home;
 using Cortex.App.Pages.Notes;
 using Cortex.App.Pages.Personalize;
@@ -22,6 +23,7 @@ using Cortex.Core.Auth;
 using Cortex.Core.Features.Briefing;
 using Cortex.Core.Features.Approvals;
 using Cortex.Core.Features.CallHistory;
+using Cortex.Core.Features.Notetake;
 using Cortex.Core.Features.ResearchJobs;
 using Cortex.Core.Features.Schedules;
 using Cortex.Core.Notifications;
@@ -56,7 +58,9 @@ public partial class App
         ICallSession calls = screensRun ? scriptedCall = new ScriptedCallSession() : built.CreateCallSession();
         var notes = new NotetakeViewModel(
             screensRun ? () => scriptedNotes ??= new ScriptedNotetakeSession() : built.CreateNotetakeSession,
-            built.KeyValues, marshal: Marshal, meetings: built.CreateMeetingSession);
+            built.KeyValues, marshal: Marshal, meetings: built.CreateMeetingSession,
+            // Meetings: whether one can begin now, what it offers and its spoken answers.
+            meetingEntry: built.MeetingEntry, meetingFeatures: built.MeetingFeatures, spokenAnswers: built.MeetingSpokenAnswers);
         var viewModel = shell = new ShellViewModel(new CallViewModel(calls, ui), signIn = new SignInViewModel(), notes);
 
         var home = viewModel.Home = new HomeViewModel(new BriefingStore(built.Http), built.Features.UserSettings,
@@ -64,9 +68,14 @@ public partial class App
             row => viewModel.StartInIsland("home", row.Prompt), () => viewModel.Destination = ShellDestination.Recent,
             () => true, marshal: Marshal);
         var jobs = new ResearchJobsStore(built.Http);
-        var recent = viewModel.Recent = new RecentViewModel(jobs, new ApprovalStore(built.Http),
-            new CallHistoryStore(built.Http), new BriefingStore(built.Http), viewModel, new SchedulesStore(built.Http),
+        var (approvals, callHistory, briefings) = (new ApprovalStore(built.Http), new CallHistoryStore(built.Http), new BriefingStore(built.Http));
+        var recent = viewModel.Recent = new RecentViewModel(jobs, approvals,
+            callHistory, briefings, viewModel, new SchedulesStore(built.Http),
             marshal: Marshal, localMeetings: built.LocalMeetings);
+        // Details: a note, job, call, briefing or approval target opens its record, from the stores Recent reads.
+        viewModel.DetailFactory = new DetailTargets(new NotetakeService(built.Api), built.LocalMeetings, jobs, callHistory,
+            briefings, approvals, viewModel, Marshal, path => System.Diagnostics.Process.Start("explorer.exe", $"/select,\"{path}\""),
+            () => built.Auth.CurrentUserId ?? "").Open;
         var search = viewModel.Search = new GlobalSearchViewModel(Enum.GetValues<PersonalizeLeaf>()
             .Select(leaf => new GlobalSearchSetting(leaf.ToString(), new NavTarget("personalize", PersonalizeTree.LeafKey(leaf))))
             .ToList());

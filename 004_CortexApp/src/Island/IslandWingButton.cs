@@ -11,8 +11,8 @@ public enum IslandWingButton
     Sound,
     /// <summary>End the call.</summary>
     End,
-    /// <summary>Stop the meeting.</summary>
-    StopMeeting,
+    /// <summary>Same as <see cref="End"/>: the recording pill's Stop, which ends the meeting's call.</summary>
+    StopMeeting = End,
     /// <summary>Same as <see cref="Mic"/>.</summary>
     Mute = Mic,
     /// <summary>Same as <see cref="Sound"/>.</summary>

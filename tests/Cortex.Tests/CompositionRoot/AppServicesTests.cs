@@ -1,12 +1,14 @@
 using System.Net;
 using System.Net.Sockets;
 using Cortex.App.Composition;
+using Cortex.App.Pages.Notes;
 using Cortex.Core.Config;
 using Cortex.Core.Desktop;
 using Cortex.Core.Desktop.Hands;
 using Cortex.Core.Desktop.Offline;
 using Cortex.Core.Desktop.Rung0;
 using Cortex.Core.Desktop.Runner;
+using Cortex.Core.Features.Notetake;
 using Cortex.Core.Voice;
 using Cortex.Stubs.Assistant;
 using Cortex.Windows.Storage;
@@ -259,6 +261,35 @@ public sealed class AppServicesTests : IDisposable
         Assert.Single(server.FlagReads.Distinct());
         Assert.True(next.DesktopControlOn);
         Assert.True(next.LocalMeetingsOn);
+    }
+
+    [Fact]
+    public async Task A_meeting_begins_through_the_note_taker_given_the_entry_the_services_give()
+    {
+        var nowhere = new Uri($"http://127.0.0.1:{FreePort()}/");
+        await using var services = Build(SettingsAt(nowhere, new Uri($"ws://{nowhere.Authority}/agent"), new Uri(nowhere, "cognito/")), new Microphone());
+        services.KeyValues.SetString(NotetakeViewModel.MeetingDisclosureKey, "true");
+        var notes = new NotetakeViewModel(services.CreateNotetakeSession, services.KeyValues, marshal: run => run(),
+            meetings: services.CreateMeetingSession, meetingEntry: services.MeetingEntry,
+            meetingFeatures: services.MeetingFeatures, spokenAnswers: services.MeetingSpokenAnswers);
+        try
+        {
+            // Signed out, a meeting is not offered while the network is up, and begins while it looks down.
+            NetworkPreflight.LooksOffline(() => true);
+            Assert.Equal(MeetingEntry.Closed, notes.MeetingEntry);
+            NetworkPreflight.LooksOffline(() => false);
+            Assert.True(notes.CanBeginMeeting);
+
+            notes.BeginMeeting();
+
+            Assert.True(notes.IsMeetingRunning && !notes.NeedsConsent);
+            Assert.False(notes.CanBeginMeeting);
+            await notes.EndAsync(false);
+        }
+        finally
+        {
+            NetworkPreflight.LooksOffline(null);
+        }
     }
 
     static int FreePort()

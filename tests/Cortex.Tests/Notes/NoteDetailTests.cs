@@ -1,7 +1,16 @@
 using System.Net;
+using Cortex.App.Call;
+using Cortex.App.Composition;
+using Cortex.App.Pages.Details;
 using Cortex.App.Pages.Notes;
 using Cortex.App.Shared;
+using Cortex.App.ViewModels;
+using Cortex.Core.Features.Approvals;
+using Cortex.Core.Features.Briefing;
+using Cortex.Core.Features.CallHistory;
 using Cortex.Core.Features.Notetake;
+using Cortex.Core.Features.ResearchJobs;
+using Cortex.Core.Sessions.Notetake;
 
 namespace Cortex.Tests.Notes;
 
@@ -93,5 +102,27 @@ public sealed class NoteDetailTests
         var (failed, _) = await Open(missing);
         Assert.True(failed.HasError);
         Assert.False(failed.HasDetail);
+    }
+
+    [Fact]
+    public async Task A_note_target_opens_the_detail_of_that_note_as_the_program_sets_the_shells_factory()
+    {
+        var server = new FakeServer();
+        server.Routes["GET " + Path] = _ => FakeServer.Json(Note);
+        var http = server.Client();
+        var shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
+        shell.DetailFactory = new DetailTargets(new NotetakeService(server.Api()),
+            new LocalMeetingStore(Directory.CreateTempSubdirectory("cortex-notes-").FullName), new ResearchJobsStore(http),
+            new CallHistoryStore(http), new BriefingStore(http), new ApprovalStore(http), shell, run => run()).Open;
+
+        shell.Open(new NavTarget("note", "n1"));
+        var note = Assert.IsType<NoteDetailViewModel>(shell.Detail);
+        note.Start();
+        await Wait.Until(() => !note.IsLoading);
+        Assert.Equal((ShellDestination.Detail, "n1", "Launch review", false), (shell.Destination, note.Id, note.Title, note.IsLocal));
+
+        // A note kept on this PC opens over the kept notes.
+        shell.Open(new NavTarget("note", LocalMeetingNote.Prefix + "m1"));
+        Assert.True(Assert.IsType<NoteDetailViewModel>(shell.Detail).IsLocal);
     }
 }

@@ -8,6 +8,12 @@ public static class DetailsText
     /// <summary>The button that reads a screen again after a failed load.</summary>
     public const string Retry = "Retry";
 
+    /// <summary>A record screen whose load failed.</summary>
+    public const string LoadFailed = "Couldn't load this. Check your connection and try again.";
+
+    /// <summary>A record screen whose store does not hold the record.</summary>
+    public const string Gone = "This is no longer available.";
+
     /// <summary>The note screen's counted words.</summary>
     public static class Notes
     {

@@ -13,6 +13,6 @@ public enum MeetingEntry
     Busy,
     /// <summary>A meeting is finishing.</summary>
     Ending,
-    /// <summary>A meeting begins on the live worker.</summary>
-    LiveWorker,
+    /// <summary>Same as <see cref="Begins"/>: the tray's name for a meeting that can begin (on the live worker).</summary>
+    LiveWorker = Begins,
 }

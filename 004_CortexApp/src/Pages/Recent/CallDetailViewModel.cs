@@ -1,0 +1,33 @@
+using Cortex.App.Pages.Details;
+using Cortex.Core.Features.CallHistory;
+
+namespace Cortex.App.Pages.Recent;
+
+/// <summary>A past call, opened from Recent: when it was, its summary and what each side said.</summary>
+public sealed class CallDetailViewModel : RecordDetailViewModel
+{
+    private readonly CallHistoryStore calls;
+    private CallRecord? call;
+
+    public CallDetailViewModel(CallHistoryStore calls, string id, Action<Action>? post = null) : base(id, post)
+        => this.calls = calls;
+
+    public CallRecord? Call => call;
+
+    public override string Title => call?.Title is { Length: > 0 } title ? title : "Call";
+
+    public override string Subtitle => call is null ? "" : When(call.StartTime);
+
+    public override string? Summary => call?.Summary;
+
+    public override IReadOnlyList<string> Lines =>
+        call?.Entries.Select(entry => $"{entry.Speaker}: {entry.Text}").ToList() ?? [];
+
+    protected override bool Find()
+    {
+        call = calls.Records.FirstOrDefault(record => record.Id.ToString() == Id);
+        return call is not null;
+    }
+
+    protected override Task FetchAsync() => calls.FetchFromServerAsync();
+}
