@@ -58,11 +58,13 @@ public partial class App
         var ui = SynchronizationContext.Current;
         // A screens run poses scripted sessions instead of calling the service.
         ICallSession calls = screensRun ? scriptedCall = new ScriptedCallSession() : built.CreateCallSession();
+        Func<Cortex.Core.Sessions.Notetake.INotetakeSession> scripted = () => scriptedNotes ??= new ScriptedNotetakeSession();
         var notes = new NotetakeViewModel(
-            screensRun ? () => scriptedNotes ??= new ScriptedNotetakeSession() : built.CreateNotetakeSession,
-            built.KeyValues, marshal: Marshal, meetings: built.CreateMeetingSession,
-            // Meetings: whether one can begin now, what it offers and its spoken answers.
-            meetingEntry: built.MeetingEntry, meetingFeatures: built.MeetingFeatures, spokenAnswers: built.MeetingSpokenAnswers);
+            screensRun ? scripted : built.CreateNotetakeSession,
+            built.KeyValues, marshal: Marshal, meetings: screensRun ? scripted : built.CreateMeetingSession,
+            // Meetings: whether one can begin now, what it offers and its spoken answers (a screens run's: the scripted page's).
+            meetingEntry: built.MeetingEntry, meetingFeatures: screensRun ? NotesScreens.Features : built.MeetingFeatures,
+            spokenAnswers: screensRun ? NotesScreens.SpokenAnswers : built.MeetingSpokenAnswers);
         var viewModel = shell = new ShellViewModel(new CallViewModel(calls, ui), signIn = new SignInViewModel(), notes);
 
         var home = viewModel.Home = new HomeViewModel(new BriefingStore(built.Http), built.Features.UserSettings,
