@@ -19,6 +19,16 @@ public partial class App
         var server = SpeechServerScreens.Shown ?? SpeechServerDownloadScreens.Store ?? built.SpeechServer;
         var download = SpeechServerScreens.Shown is null ? SpeechServerDownloadScreens.Shown ?? built.SpeechServerDownload : null;
         var camera = PhotoBoothModelsScreens.Shown;
+        PhotoBoothEventSettingsViewModel? boothRow = null;
+        // Started from the page, a refusal is shown on the page as well as in the shell.
+        void StartEvent()
+        {
+            var booth = pages!.PhotoBoothEvent;
+            void Refused(string why, long remaining) => boothRow!.Refusal = PhotoBoothEventText.DidntStart(remaining);
+            booth.Refused += Refused;
+            try { booth.Start("settings"); }
+            finally { booth.Refused -= Refused; }
+        }
         return new OfflineSettingsViewModel(() => desktopControlSettings!, marshal,
             probe: built.CheckLocalSpeechAsync,
             userSettings: built.Features.UserSettings,
@@ -38,7 +48,7 @@ public partial class App
             runtime: new VoiceRuntimeViewModel(VoiceRuntimeScreens.Shown ?? built.VoiceRuntime, marshal, Wanted))
         {
             DemoMode = new DemoModeSettingsViewModel(pages!.DemoMode),
-            PhotoBoothEvent = new PhotoBoothEventSettingsViewModel(built.KeyValues, () => pages!.PhotoBoothEvent.Start("settings")),
+            PhotoBoothEvent = boothRow = new PhotoBoothEventSettingsViewModel(built.KeyValues, StartEvent),
             VisionSupport = new VisionSupportViewModel(camera ?? built.PhotoBoothDownloads, NetworkInterface.GetIsNetworkAvailable,
                 () => camera is null ? built.ReadyPhotoBoothAsync() : camera.GetAsync(default),
                 () => built.PhotoBoothModelsInUse, marshal, async () => await built.PhotoBoothUnfitAsync()),
