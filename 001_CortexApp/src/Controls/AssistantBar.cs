@@ -1,4 +1,7 @@
+using Cortex.App.Shared;
 using Microsoft.UI.Xaml;
+using Microsoft.UI.Xaml.Automation;
+using Microsoft.UI.Xaml.Automation.Peers;
 using Microsoft.UI.Xaml.Controls;
 using Microsoft.UI.Xaml.Input;
 using Windows.System;
@@ -15,12 +18,15 @@ public sealed class AssistantBar : UserControl
     private readonly TextBox prompt = new() { PlaceholderText = "Ask anything", AcceptsReturn = false, VerticalAlignment = VerticalAlignment.Center };
     private readonly ContentPresenter extras = new() { VerticalAlignment = VerticalAlignment.Center };
     private readonly MenuFlyout models = new();
+    private readonly TextBlock askWord = new() { Text = "Ask", VerticalAlignment = VerticalAlignment.Center, Visibility = Visibility.Collapsed };
+    private readonly TextBlock attachWord = new() { Text = "Attach", VerticalAlignment = VerticalAlignment.Center, Visibility = Visibility.Collapsed };
+    private readonly DropDownButton model;
 
     public AssistantBar()
     {
         prompt.KeyDown += OnPromptKeyDown;
 
-        var attach = new DropDownButton { Content = new FontIcon { Glyph = "\uE723", FontSize = 14 }, VerticalAlignment = VerticalAlignment.Center };
+        var attach = new DropDownButton { Content = Labelled("\uE723", attachWord), VerticalAlignment = VerticalAlignment.Center };
         var attachMenu = new MenuFlyout();
         attachMenu.Items.Add(Item("Photo", () => AttachmentPhotoInvoked?.Invoke(this, EventArgs.Empty)));
         attachMenu.Items.Add(Item("File", () => AttachmentFileInvoked?.Invoke(this, EventArgs.Empty)));
@@ -29,11 +35,11 @@ public sealed class AssistantBar : UserControl
         attach.Flyout = attachMenu;
         Microsoft.UI.Xaml.Automation.AutomationProperties.SetName(attach, "Attach");
 
-        var model = new DropDownButton { Content = new FontIcon { Glyph = "\uE950", FontSize = 14 }, Flyout = models, VerticalAlignment = VerticalAlignment.Center };
+        model = new DropDownButton { Content = new FontIcon { Glyph = "\uE950", FontSize = 14 }, Flyout = models, VerticalAlignment = VerticalAlignment.Center };
         models.Opening += (_, _) => ModelMenuOpening?.Invoke(this, models);
         Microsoft.UI.Xaml.Automation.AutomationProperties.SetName(model, "Model");
 
-        var primary = new Button { Content = new FontIcon { Glyph = "\uE724", FontSize = 14 }, VerticalAlignment = VerticalAlignment.Center };
+        var primary = new Button { Content = Labelled("\uE724", askWord), VerticalAlignment = VerticalAlignment.Center };
         primary.Click += (_, _) => PrimaryInvoked?.Invoke(this, EventArgs.Empty);
         Microsoft.UI.Xaml.Automation.AutomationProperties.SetName(primary, "Send");
 
@@ -79,6 +85,37 @@ public sealed class AssistantBar : UserControl
 
     public void FocusPrompt() => prompt.Focus(FocusState.Programmatic);
 
+    /// <summary>The host asks how the bar presents itself to the accessibility tree.</summary>
+    public event EventHandler<AutomationPeersRequestedEventArgs>? AutomationPeersRequested;
+
+    /// <summary>Shows the parts the row's width has room for: the primary button's word, the model menu, the attachment button's word.</summary>
+    public void SetWidthClass(bool askAction, bool recentOpen, bool attachmentNames)
+    {
+        askWord.Visibility = askAction ? Visibility.Visible : Visibility.Collapsed;
+        model.Visibility = recentOpen ? Visibility.Visible : Visibility.Collapsed;
+        attachWord.Visibility = attachmentNames ? Visibility.Visible : Visibility.Collapsed;
+    }
+
+    protected override AutomationPeer OnCreateAutomationPeer()
+    {
+        var asked = new AutomationPeersRequestedEventArgs();
+        AutomationPeersRequested?.Invoke(this, asked);
+        if (asked.Automation is { } profile)
+        {
+            AutomationProperties.SetAutomationId(this, profile.Id);
+            AutomationProperties.SetName(this, profile.Name);
+            AutomationProperties.SetHelpText(this, profile.Summary);
+        }
+        return base.OnCreateAutomationPeer();
+    }
+
+    private static StackPanel Labelled(string glyph, TextBlock word) => new()
+    {
+        Orientation = Orientation.Horizontal,
+        Spacing = 6,
+        Children = { new FontIcon { Glyph = glyph, FontSize = 14 }, word },
+    };
+
     private void OnPromptKeyDown(object sender, KeyRoutedEventArgs e)
     {
         if (e.Key == VirtualKey.Enter && prompt.Text.Trim() is { Length: > 0 } text)
@@ -106,4 +143,10 @@ public sealed class AssistantBar : UserControl
         Grid.SetColumn(element, column);
         row.Children.Add(element);
     }
+}
+
+/// <summary>The profile a host gives the bar for the accessibility tree; none leaves the bar's own.</summary>
+public sealed class AutomationPeersRequestedEventArgs : EventArgs
+{
+    public UIProfile? Automation { get; set; }
 }

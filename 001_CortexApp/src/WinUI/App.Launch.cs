@@ -61,13 +61,15 @@ public partial class App
             built.KeyValues, marshal: Marshal, meetings: built.CreateMeetingSession);
         var viewModel = shell = new ShellViewModel(new CallViewModel(calls, ui), signIn = new SignInViewModel(), notes);
 
-        var home = viewModel.Home = new HomeViewModel(new BriefingStore(built.Http), built.Features.UserSettings,
-            () => built.Auth.State is AuthState.SignedIn, () => false,
-            row => viewModel.StartInIsland("home", row.Prompt), () => viewModel.Destination = ShellDestination.Recent,
-            () => true, marshal: Marshal);
+        // Home (issue 20): the shell's call start and pages, the account, the Daily briefing switch, and the call
+        // history and briefings it shares with Recent.
+        var callHistory = new CallHistoryStore(built.Http);
+        var briefings = new BriefingStore(built.Http);
+        var home = viewModel.Home = HomeOnShell.Build(viewModel, briefings, built.Features.UserSettings,
+            () => built.Auth.State is AuthState.SignedIn, () => built.Notifications.Briefing, callHistory, built.LocalMeetings, Marshal);
         var jobs = new ResearchJobsStore(built.Http);
         var recent = viewModel.Recent = new RecentViewModel(jobs, new ApprovalStore(built.Http),
-            new CallHistoryStore(built.Http), new BriefingStore(built.Http), viewModel, new SchedulesStore(built.Http),
+            callHistory, briefings, viewModel, new SchedulesStore(built.Http),
             marshal: Marshal, localMeetings: built.LocalMeetings);
         var search = viewModel.Search = new GlobalSearchViewModel(Enum.GetValues<PersonalizeLeaf>()
             .Select(leaf => new GlobalSearchSetting(leaf.ToString(), new NavTarget("personalize", PersonalizeTree.LeafKey(leaf))))
@@ -88,6 +90,13 @@ public partial class App
         var studioBar = viewModel.StudioBar = new StudioTopBarViewModel(() => viewModel.StartInIsland("studio"),
             () => viewModel.Open(new NavTarget("personalize", "desktop-control")));
         var studioTour = viewModel.StudioTour = new StudioTourStore();
+        // Home in Studio (issue 20): the hero it leads with and Studio's home sections, whose pages the rail opens.
+        if (StudioWindow.IsOn)
+        {
+            home.Studio = new StudioHeroViewModel(home, () => viewModel.Modes);
+            home.StudioSections = new StudioHomeSectionsViewModel(home, built.Features.Connectors, built.Features.Profile,
+                () => built.Auth.State is AuthState.SignedIn, studioRail.Open, Marshal);
+        }
         // The photo booth's call runs on its own chat session, shown as the booth cover.
         var chat = new PhotoBoothChatSession();
         viewModel.BoothCall = new CallViewModel(chat, ui);

@@ -8,6 +8,7 @@ public static class CommandBarText
     public const string Connecting = "Connecting…";
     public const string Listening = "Listening…";
     public const string Failed = "Dictation stopped";
+    public const string Close = "Close";
 
     /// <summary>
     /// The status line under the bar for a dictation in <paramref name="state"/>: empty at idle, and for

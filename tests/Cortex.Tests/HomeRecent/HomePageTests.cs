@@ -1,7 +1,11 @@
 using System.Text.Json.Nodes;
+using Cortex.App.Call;
+using Cortex.App.Modes;
 using Cortex.App.Pages.Home;
 using Cortex.App.Shared;
+using Cortex.App.ViewModels;
 using Cortex.Core.Features.Briefing;
+using Cortex.Core.Features.CallHistory;
 using Cortex.Core.Features.Privacy;
 
 namespace Cortex.Tests.HomeRecent;
@@ -9,6 +13,42 @@ namespace Cortex.Tests.HomeRecent;
 public class HomePageTests
 {
     static readonly DateTimeOffset Now = new(2026, 12, 14, 18, 30, 0, TimeSpan.Zero);
+
+    [Fact]
+    public async Task Home_as_the_program_builds_it_lists_the_recent_calls_and_starts_a_call_from_a_suggestion()
+    {
+        var server = new AssistantServer();
+        server.Calls.Add(new JsonObject
+        {
+            ["id"] = Guid.NewGuid(), ["start_time"] = "2026-12-14T09:00:00Z", ["kind"] = "outgoing", ["status"] = "completed",
+            ["entries"] = new JsonArray(new JsonObject { ["speaker"] = "user", ["text"] = "Book a table for two" }),
+            ["summary"] = "Booked for 8pm",
+        });
+        server.Calls.Add(new JsonObject
+        {
+            ["id"] = Guid.NewGuid(), ["start_time"] = "2026-12-14T10:00:00Z", ["kind"] = "incoming", ["status"] = "completed", ["entries"] = new JsonArray(),
+        });
+        var shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
+        var starts = new List<CallStartRequest>();
+        shell.CallStartRequested += starts.Add;
+        var home = shell.Home = HomeOnShell.Build(shell, new BriefingStore(server.Client()), new InMemoryUserSettings(),
+            () => true, () => true, new CallHistoryStore(server.Client()), null, work => work());
+        var shown = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+        home.Recent.Rows.CollectionChanged += (_, _) => { if (home.Recent.Rows.Count > 0) shown.TrySetResult(); };
+
+        home.Start();
+        await shown.Task.WaitAsync(TimeSpan.FromSeconds(10));
+
+        // A call with nothing said is left out, as Recent leaves it out.
+        var call = Assert.Single(home.Recent.Rows);
+        Assert.Equal(("Book a table for two", "Booked for 8pm"), (call.Heading, call.Outcome));
+        Assert.Equal("user: Book a table for two", home.CopyTranscript(call));
+        home.Recent.SeeAllCommand.Execute(null);
+        Assert.Equal(ShellDestination.Recent, shell.Destination);
+
+        home.SuggestCommand.Execute(new SuggestionRow("☀", "Plan my day."));
+        Assert.Equal(("home", "Plan my day."), (Assert.Single(starts).Source, starts[0].Prompt));
+    }
 
     [Fact]
     public void A_recent_call_is_deleted_only_once_the_user_says_yes()

@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using Cortex.App.Controls;
 using Cortex.App.DemoMode;
 using Cortex.App.Shared;
 using Cortex.App.Shell;
@@ -7,6 +8,7 @@ using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Automation;
 using Microsoft.UI.Xaml.Automation.Peers;
 using Microsoft.UI.Xaml.Controls;
+using Microsoft.UI.Xaml.Input;
 using Cortex.App.Theme;
 
 namespace Cortex.App.Pages.Home;
@@ -73,13 +75,6 @@ public sealed partial class HomeView : UserControl
             }
             ShowDemoFront();
         };
-        Unloaded += (_, _) =>
-        {
-            viewModel.Stop();
-            minute.Stop();
-            if (viewModel.Demo is { } demo) demo.PropertyChanged -= OnDemoChanged;
-            if (viewModel.DemoSettings is { } settings) settings.PropertyChanged -= OnDemoChanged;
-        };
         // Refitting on resize is wired only when a demo exists, and stays wired for the page's
         // lifetime.
         if (viewModel.Demo is not null)
@@ -87,6 +82,15 @@ public sealed partial class HomeView : UserControl
         // Also runs at construction, so a demo already playing shows its face before the first
         // Loaded.
         ShowDemoFront();
+    }
+
+    // The page's XAML names this for its Unloaded.
+    private void OnUnloaded(object sender, RoutedEventArgs e)
+    {
+        ViewModel.Stop();
+        minute.Stop();
+        if (ViewModel.Demo is { } demo) demo.PropertyChanged -= OnDemoChanged;
+        if (ViewModel.DemoSettings is { } settings) settings.PropertyChanged -= OnDemoChanged;
     }
 
     private void OnDemoChanged(object? sender, PropertyChangedEventArgs e)
@@ -357,4 +361,123 @@ public sealed partial class HomeView : UserControl
         if (sender is FrameworkElement { Tag: CallRow row })
             ViewModel.DeleteCallCommand.Execute(row);
     }
+
+    /// The bottom bar is the page's command row.
+    private AssistantBar CommandRow => AssistantBar;
+
+    private void OnCommandRowSizeChanged(object sender, SizeChangedEventArgs e)
+    {
+        // All three tests use the same current width, so each bar feature switches at its own
+        // breakpoint independently.
+        AssistantBar.SetWidthClass(
+            Breakpoints.Test(BreakpointSet.CommandAskAction, CommandRow.ActualWidth),
+            Breakpoints.Test(BreakpointSet.CommandRecentOpen, CommandRow.ActualWidth),
+            Breakpoints.Test(BreakpointSet.CommandAttachmentNames, CommandRow.ActualWidth));
+        AssistantBar.UpdateLayout();
+    }
+
+    private void OnAutomationPeersRequested(object sender, AutomationPeersRequestedEventArgs e)
+    {
+        e.Automation = HomeAutomation.Page();
+    }
+
+    /// Escape in the pool's search field closes the field and the pool.
+    private void OnSearchKeyDown(object sender, KeyRoutedEventArgs e)
+    {
+        if (e.Key != global::Windows.System.VirtualKey.Escape) return;
+        e.Handled = true;
+        SearchBarRow.Visibility = Visibility.Collapsed;
+        ViewModel.ClosePoolCommand.Execute(null);
+    }
+
+    /// A recent call's row opens the call; its menu copies the transcript or deletes the call.
+    private void OnRecentElementPrepared(ItemsRepeater sender, ItemsRepeaterElementPreparedEventArgs e)
+    {
+        if (e.Element is not RecentText text || sender.ItemsSourceView.GetAt(e.Index) is not CallRow row) return;
+        BindCallRow(row, text, text.CopyTranscriptItem, text.DeleteItem, text.When, text.Outcome, text.Running, text.RunningText, text.Glyph, text.Heading);
+        // A recycled row is prepared again: each handler is taken off before it is put on, so it runs once.
+        text.Click -= OnOpenCall;
+        text.Click += OnOpenCall;
+        text.CopyTranscriptItem.Click -= OnCopyTranscript;
+        text.CopyTranscriptItem.Click += OnCopyTranscript;
+        text.DeleteItem.Click -= OnDeleteCall;
+        text.DeleteItem.Click += OnDeleteCall;
+    }
+
+    /// A list's row opens the list.
+    private void OnListsElementPrepared(ItemsRepeater sender, ItemsRepeaterElementPreparedEventArgs e)
+    {
+        if (e.Element is not ListText text) return;
+        text.Click -= OnOpenList;
+        text.Click += OnOpenList;
+    }
+
+    /// Enter in the bar asks the assistant what was typed, as a picked suggestion does.
+    private void AskBar_Submitted(object? sender, string text) => ViewModel.SuggestCommand.Execute(new SuggestionRow("", text));
+
+    /// Escape in the bar closes the pool of suggestions.
+    private void AskBar_Cancelled(object? sender, EventArgs e) => ViewModel.ClosePoolCommand.Execute(null);
+
+    /// The bar's primary button starts a call.
+    private void AskBar_PrimaryInvoked(object? sender, EventArgs e) => ViewModel.StartCallCommand.Execute(null);
+
+    /// A transcription is what a recorded meeting makes.
+    private void AskBar_AttachmentTranscriptionInvoked(object? sender, EventArgs e) => ViewModel.RecordMeetingCommand.Execute(null);
+
+    // Home holds no photo, file or model to hand to the assistant before a call (the call's own photo
+    // button sends a photo), so these have nothing to do on this page.
+    private void AskBar_AttachmentInvoked(object? sender, EventArgs e) { }
+    private void AskBar_AttachmentPhotoInvoked(object? sender, EventArgs e) { }
+    private void AskBar_AttachmentFileInvoked(object? sender, EventArgs e) { }
+    private void AskBar_ModelMenuOpening(object? sender, MenuFlyout menu) { }
+    private void AskBar_ModelSelected(object? sender, string model) { }
+}
+
+/// <summary>
+/// Identity profile for the Home home skeleton (the accessibility tree, locate(1)
+/// and UIA probe all read these). Per-chrome; never an agent interface.
+/// </summary>
+internal static class HomeAutomation
+{
+    /// <summary>The Home tab page itself (lower-camel id, composed structure path).</summary>
+    public static UIProfile Page() => new(
+        id: "home", name: "Home", kind: "section",
+        summary: "Home: your agents, skills, suggested tasks and recent activity");
+
+    public static UIProfile NeedsFolder() => new(
+        id: "home.actionNeeded", name: "Needs you", kind: "section",
+        summary: "Agent proposals waiting for review, approval or bulk actions");
+
+    public static UIProfile Improve() => new(
+        id: "home.improve", name: "Improve", kind: "section",
+        summary: "Code review and trace analysis without skill discovery",
+        actions: ["open", "focus", "scroll"]);
+
+    public static UIProfile CommandRow() => new(
+        id: "home.commandRow", name: "Ask Cortex command row", kind: "input",
+        summary: "Top-of-Home command input and actions",
+        actions: ["focus", "type", "clear", "dictate"]);
+
+    /// <summary>
+    /// Row ids extend their section's id, and nonOperablePath names that section, as in
+    /// "home.improve.row" under "home.improve".
+    /// </summary>
+    public static UIProfile RecentRow() => new(
+        id: "home.recent.row", name: "Home recent activity row", kind: "row",
+        summary: "Select recent activity from Home",
+        actions: ["open"], target: true, nonOperablePath: "home.recent",
+        states: ["loaded", "selected", "focused"]);
+
+    public static UIProfile ImproveRow() => new(
+        id: "home.improve.row", name: "Home improve card row", kind: "row",
+        summary: "Start review or analysis from Home Improve",
+        actions: ["run"], target: true, nonOperablePath: "home.improve",
+        states: ["loaded", "focused"]);
+
+    public static UIProfile NeedsRow() => new(
+        id: "home.actionNeeded.row", name: "Home agent proposal row", kind: "row",
+        summary: "Act on a pending Home agent proposal",
+        actions: ["setArkRole", "view", "view.url", "open.url"], target: true,
+        nonOperablePath: "home.actionNeeded",
+        states: ["loaded", "selected", "focused"]);
 }

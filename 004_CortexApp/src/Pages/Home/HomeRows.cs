@@ -20,7 +20,28 @@ public sealed record ImproveCard(ImproveCardKind Kind, string Title, string Subt
 public sealed record ListRow(string Id, string Name, string Trailing, bool IsFirst);
 
 /// <summary>A note as Home shows it, with the command that opens it.</summary>
-public sealed record NoteRow(string Id, string Text, string Subtitle, string ThumbnailGlyph, RelayCommand Open);
+public sealed record NoteRow(string Id, string Text, string Subtitle, string ThumbnailGlyph, RelayCommand Open)
+{
+    /// <summary>The note's picture; none for a note without one, which shows its glyph.</summary>
+    public NoteThumbnail Thumbnail { get; init; } = NoteThumbnail.None;
+}
+
+/// <summary>A note's picture, by its address; <see cref="ShowsImage"/> once there is one.</summary>
+public sealed record NoteThumbnail(string? Image)
+{
+    public static readonly NoteThumbnail None = new((string?)null);
+
+    public bool ShowsImage => Image is not null;
+}
+
+/// <summary>An agent's proposal waiting for review, as Home's needs-you template binds it.</summary>
+public sealed record NeedsReviewRow(string Icon, string Title, string StepSummary, int ActionCount, string OperatorName, IReadOnlyList<HomePath> Paths)
+{
+    public bool HasStepSummary => StepSummary.Length > 0;
+}
+
+/// <summary>A path a proposal touches, as a line under it.</summary>
+public sealed record HomePath(string Text);
 
 /// <summary>What is next on the Today card, with the preparation it asks for.</summary>
 public sealed record TodayNextRow(string Line, string? Prep)

@@ -1,9 +1,13 @@
 using Cortex.App.DemoMode;
+using Cortex.App.Pages.Recent;
 using Cortex.App.Settings;
 using Cortex.App.Shared;
 using Cortex.Core.Features.Briefing;
+using Cortex.Core.Features.CallHistory;
+using Cortex.Core.Features.CallHistory.Slices;
 using Cortex.Core.Features.Privacy;
 using Cortex.Core.Features.Today;
+using Cortex.Core.Sessions.Notetake;
 
 namespace Cortex.App.Pages.Home;
 
@@ -38,6 +42,9 @@ public sealed class HomeViewModel : ObservableObject
     private bool isConfirmingDelete;
     private CallRow? pendingDelete;
     private readonly Func<CallRow, string?>? transcript;
+    private readonly CallHistoryStore? calls;
+    private readonly LocalMeetingStore? meetings;
+    private readonly Action<string>? openNote;
 
     /// <param name="suggest">Runs a picked suggestion.</param>
     /// <param name="openNeedsYou">What the Today card's Needs-you action opens.</param>
@@ -52,6 +59,11 @@ public sealed class HomeViewModel : ObservableObject
     /// <param name="transcript">A recent call's transcript as text, for Copy Transcript.</param>
     /// <param name="openList">Opens a list.</param>
     /// <param name="openImprove">Runs an Improve card.</param>
+    /// <param name="calls">The call history Recent shows; its transcripts are what Copy Transcript copies.</param>
+    /// <param name="meetings">The meetings kept on this PC, which Notes shows.</param>
+    /// <param name="openNote">Opens a note by its id.</param>
+    /// <param name="seeAll">Opens the page of a section, by its key in <see cref="HomeSections"/>.</param>
+    /// <param name="createAccount">What the guest banner's invitation to create an account opens.</param>
     public HomeViewModel(
         BriefingStore briefings,
         IUserSettings settings,
@@ -71,7 +83,12 @@ public sealed class HomeViewModel : ObservableObject
         Action<CallRow>? deleteCall = null,
         Func<CallRow, string?>? transcript = null,
         Action<ListRow>? openList = null,
-        Action<ImproveCard>? openImprove = null)
+        Action<ImproveCard>? openImprove = null,
+        CallHistoryStore? calls = null,
+        LocalMeetingStore? meetings = null,
+        Action<string>? openNote = null,
+        Action<string>? seeAll = null,
+        Action? createAccount = null)
     {
         this.briefings = briefings;
         this.settings = settings;
@@ -80,13 +97,17 @@ public sealed class HomeViewModel : ObservableObject
         this.briefingOn = briefingOn;
         this.clock = clock ?? TimeProvider.System;
         this.zone = zone ?? this.clock.LocalTimeZone;
-        this.transcript = transcript;
+        this.transcript = transcript ?? (calls is null ? null : row => TranscriptOf(calls, row));
+        this.calls = calls;
+        this.meetings = meetings;
+        this.openNote = openNote;
         Today = new TodayCardViewModel(openNeedsYou, () => _ = briefings.FetchLatestAsync());
-        Suggestions = new HomeSectionViewModel<SuggestionRow>(null, () => { });
-        Recent = new HomeSectionViewModel<CallRow>(null, () => { });
-        Improve = new HomeSectionViewModel<ImproveCard>(null, () => { });
-        Lists = new HomeSectionViewModel<ListRow>(null, () => { });
-        Notes = new HomeSectionViewModel<NoteRow>(null, () => { });
+        // No part of the program holds suggested prompts, Improve cards' words or lists, so these stay hidden while empty.
+        Suggestions = new HomeSectionViewModel<SuggestionRow>(null, () => { }, hideWhenEmpty: true);
+        Recent = new HomeSectionViewModel<CallRow>(null, () => seeAll?.Invoke(HomeSections.Recent));
+        Improve = new HomeSectionViewModel<ImproveCard>(null, () => { }, hideWhenEmpty: true);
+        Lists = new HomeSectionViewModel<ListRow>(null, () => seeAll?.Invoke(HomeSections.Lists), hideWhenEmpty: true);
+        Notes = new HomeSectionViewModel<NoteRow>(null, () => seeAll?.Invoke(HomeSections.Notes));
         Recent.PropertyChanged += (_, e) =>
         {
             if (e.PropertyName == nameof(Recent.IsEmpty)) Raise(nameof(ShowsEmptyState));
@@ -147,6 +168,7 @@ public sealed class HomeViewModel : ObservableObject
             if (row is not null) suggest(row);
         });
         ConnectAppsCommand = new RelayCommand(() => connectApps?.Invoke(), () => connectApps is not null);
+        CreateAccountCommand = new RelayCommand(() => createAccount?.Invoke(), () => createAccount is not null);
         OpenBriefingCommand = new RelayCommand(() => openBriefing?.Invoke(), () => openBriefing is not null);
         // Not now is remembered, so the nudge stays away on later launches too.
         DismissConnectNudgeCommand = new RelayCommand(() =>
@@ -156,7 +178,10 @@ public sealed class HomeViewModel : ObservableObject
         });
         var onUi = marshal ?? (action => action());
         briefings.Changed += _ => onUi(Refresh);
+        if (calls is not null) calls.Changed += () => onUi(ShowRows);
+        if (meetings is not null) meetings.Changed += () => onUi(ShowRows);
         Refresh();
+        ShowRows();
     }
 
     public TodayCardViewModel Today { get; }
@@ -205,6 +230,8 @@ public sealed class HomeViewModel : ObservableObject
 
     /// <summary>The guest's invitation to create an account.</summary>
     public bool ShowsGuestBanner => isGuest();
+
+    public RelayCommand CreateAccountCommand { get; }
 
     /// <summary>No recent conversation yet: the page invites the first one.</summary>
     public bool ShowsEmptyState => Recent.IsEmpty;
@@ -317,16 +344,58 @@ public sealed class HomeViewModel : ObservableObject
         SuggestionPool = pool;
     }
 
-    /// <summary>The page is showing: re-decides it.</summary>
-    public void Start() => Refresh();
+    /// <summary>The page is showing: re-decides it, and fetches the recent calls again.</summary>
+    public void Start()
+    {
+        Refresh();
+        ShowRows();
+        if (calls is not null) _ = FetchCallsAsync(calls);
+    }
 
     /// <summary>The page is gone: nothing runs for it between <see cref="Start"/> and here, so nothing stops.</summary>
     public void Stop()
     {
     }
 
-    /// <summary>A minute has passed: the day may have turned.</summary>
-    public void Tick() => Refresh();
+    /// <summary>A minute has passed: the day may have turned, and the rows' times with it.</summary>
+    public void Tick()
+    {
+        Refresh();
+        ShowRows();
+    }
+
+    /// <summary>Shows the newest calls with a transcript and the newest kept meetings, as many as each section holds.</summary>
+    private void ShowRows()
+    {
+        var now = clock.GetUtcNow();
+        if (calls is not null)
+            Recent.Show([.. calls.Records.Where(call => call.Entries.Count > 0).Take(HomeSections.CallCap).Select(call => new CallRow(
+                call.Id.ToString(), call.Heading, RelativeTime.CallAge(call.StartTime, now, zone),
+                call.OutcomeSummary != call.Heading ? call.OutcomeSummary : "", RecentFeed.CallGlyph(call),
+                call.Status == "error" ? Tone.Destructive : Tone.Accent))]);
+        if (meetings is not null)
+            Notes.Show([.. RecentFeed.MeetingsOf([], meetings.All(), null).Take(HomeSections.NoteCap).Select(meeting => new NoteRow(
+                meeting.Id, meeting.Title, RelativeTime.CallAge(meeting.StartedAt, now, zone), "\uE70B",
+                new RelayCommand(() => openNote?.Invoke(meeting.Id))))]);
+    }
+
+    /// <summary>A failed fetch leaves the calls as they were; the Recent page reports it.</summary>
+    private static async Task FetchCallsAsync(CallHistoryStore calls)
+    {
+        try
+        {
+            await calls.FetchFromServerAsync().ConfigureAwait(false);
+        }
+        catch (Exception error) when (error is HttpRequestException or System.Text.Json.JsonException or TaskCanceledException)
+        {
+        }
+    }
+
+    /// <summary>A call's transcript, one "speaker: text" line an entry, as the call history holds it.</summary>
+    private static string? TranscriptOf(CallHistoryStore calls, CallRow row)
+        => calls.Records.FirstOrDefault(call => call.Id.ToString() == row.Id) is { } call
+            ? string.Join("\n", call.Entries.Select(entry => $"{entry.Speaker}: {entry.Text}"))
+            : null;
 
     /// <summary>The main window came forward: the page is re-decided, as the day may have turned while it was away.</summary>
     public void WindowActivated() => Refresh();

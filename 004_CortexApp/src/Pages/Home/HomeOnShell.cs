@@ -1,0 +1,39 @@
+using Cortex.App.Shared;
+using Cortex.App.ViewModels;
+using Cortex.Core.Features.Briefing;
+using Cortex.Core.Features.CallHistory;
+using Cortex.Core.Features.Privacy;
+using Cortex.Core.Sessions.Notetake;
+
+namespace Cortex.App.Pages.Home;
+
+/// <summary>
+/// Home as the program builds it over the shell: a suggestion, Start call and the empty state start a call the way
+/// the shell starts one from Home, Record meeting presents the meeting, and the rows, links and the guest banner open
+/// the shell's pages. A guest is whoever is not signed in.
+/// </summary>
+public static class HomeOnShell
+{
+    public static HomeViewModel Build(
+        ShellViewModel shell,
+        BriefingStore briefings,
+        IUserSettings settings,
+        Func<bool> signedIn,
+        Func<bool> briefingOn,
+        CallHistoryStore calls,
+        LocalMeetingStore? meetings,
+        Action<Action> marshal) => new(
+            briefings, settings, signedIn, () => !signedIn(),
+            row => shell.StartInIsland("home", row.Prompt), () => shell.Destination = ShellDestination.Recent,
+            briefingOn, marshal: marshal,
+            connectApps: () => shell.Open(new NavTarget(NavKinds.ConnectedApps)),
+            openBriefing: () => shell.Open(new NavTarget(NavKinds.BriefingDetail, shell.Home?.LatestBriefing?.Id)),
+            startCall: () => shell.StartInIsland("home"),
+            recordMeeting: () => shell.PresentMeeting(),
+            openCall: row => shell.Open(new NavTarget(NavKinds.RecentCall, row.Id)),
+            calls: calls,
+            meetings: meetings,
+            openNote: id => shell.Open(new NavTarget(NavKinds.Note, id)),
+            seeAll: section => shell.Open(new NavTarget(section)),
+            createAccount: () => shell.ShowsSignIn = true);
+}
