@@ -376,7 +376,8 @@ public sealed class HomeViewModel : ObservableObject
         if (meetings is not null)
             Notes.Show([.. RecentFeed.MeetingsOf([], meetings.All(), null).Take(HomeSections.NoteCap).Select(meeting => new NoteRow(
                 meeting.Id, meeting.Title, RelativeTime.CallAge(meeting.StartedAt, now, zone), "\uE70B",
-                new RelayCommand(() => openNote?.Invoke(meeting.Id))))]);
+                // A row shown already keeps its command, so the same rows compare equal and stay as they are.
+                Notes.Rows.FirstOrDefault(row => row.Id == meeting.Id)?.Open ?? new RelayCommand(() => openNote?.Invoke(meeting.Id))))]);
     }
 
     /// <summary>A failed fetch leaves the calls as they were; the Recent page reports it.</summary>
