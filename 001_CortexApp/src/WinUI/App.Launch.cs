@@ -86,7 +86,6 @@ public partial class App
             () => built.Auth.State is AuthState.SignedIn, () => built.Notifications.Briefing, callHistory, built.LocalMeetings, Marshal);
         var jobs = new ResearchJobsStore(built.Http);
         var approvals = new ApprovalStore(built.Http);
-        var (callHistory, briefings) = (new CallHistoryStore(built.Http), new BriefingStore(built.Http));
         var recent = viewModel.Recent = new RecentViewModel(jobs, approvals,
             callHistory, briefings, viewModel, new SchedulesStore(built.Http),
             marshal: Marshal, localMeetings: built.LocalMeetings);
