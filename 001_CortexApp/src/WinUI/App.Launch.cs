@@ -59,7 +59,7 @@ public partial class App
         var notes = new NotetakeViewModel(
             screensRun ? () => scriptedNotes ??= new ScriptedNotetakeSession() : built.CreateNotetakeSession,
             built.KeyValues, marshal: Marshal, meetings: built.CreateMeetingSession);
-        var viewModel = shell = new ShellViewModel(new CallViewModel(calls, ui), signIn = new SignInViewModel(), notes);
+        var viewModel = shell = new ShellViewModel(new CallViewModel(calls, ui), signIn = new SignInViewModel(built.EmailAuth, built.Auth), notes);
 
         var home = viewModel.Home = new HomeViewModel(new BriefingStore(built.Http), built.Features.UserSettings,
             () => built.Auth.State is AuthState.SignedIn, () => false,
@@ -96,14 +96,25 @@ public partial class App
         var booth = new PhotoBoothEventMode(new PhotoBoothEventHost(built, viewModel, chat, Log),
             TimeProvider.System, Marshal, Log);
         pages = new ShellPages(home, recent, search, personalize, jobs, demoMode, booth, viewModel, built.KeyValues, Log);
-        updates = new UpdateBannerViewModel(built.Updates);
+        updates = new UpdateBannerViewModel(built.Updates, Marshal);
 
-        var toasts = new WindowsToasts(ToastIdentity.Standalone, CortexLinks.For, Log);
-        AttachShell(main, viewModel, built, sheet, toasts, screensRun);
+        // An installed copy sends toasts as its installation's identity.
+        var toasts = new WindowsToasts(VelopackInstall.ResolveToastIdentity(Log), CortexLinks.For, Log);
+        // Each part exists before what reads it: the tray (AttachDesktop) before the notifications AttachShell
+        // builds on it, and every subscriber before AttachShell hands on the launch's own links.
         AttachTaskSheet(sheet, main, viewModel, built);
         AttachDesktop(main, viewModel, built, screensRun);
         AttachDemoMode(pages);
         AttachPhotoBoothEvent(main, built, pages);
+        AttachShell(main, viewModel, built, sheet, toasts, screensRun);
+        // Recent refreshes while it is the page shown, so a change of page is reflected as a change of auth is.
+        viewModel.PropertyChanged += (_, e) =>
+        {
+            if (e.PropertyName is nameof(ShellViewModel.Destination))
+            {
+                pages?.ReflectVisibility(viewModel.Destination, built.Auth.State is AuthState.SignedIn);
+            }
+        };
         built.Auth.StateChanged += state => main.DispatcherQueue.TryEnqueue(() => ReflectAuth(state));
         // A new theme's resources are cooked into fresh views.
         AppearanceManager.Changed += RebuildContent;

@@ -319,7 +319,7 @@ public partial class App : Application
     {
         ShellDestination.Home when pages is not null => home ??= new HomeView(pages.Home),
         ShellDestination.Recent when pages is not null => recent ??= new RecentView(pages.Recent),
-        ShellDestination.Search when pages is not null => search ??= new SearchView(pages.Search),
+        ShellDestination.Search when pages is not null && shell is not null => search ??= new SearchView(pages.Search, shell.Open),
         ShellDestination.History when shell is not null => pastRuns ??= new PastRunsPage(shell),
         ShellDestination.Settings when pages is not null => personalize ??= new PersonalizeView(pages.Personalize),
         ShellDestination.Detail when shell is not null => detail ??= new DetailPage(shell),
@@ -722,6 +722,15 @@ public partial class App : Application
                     return;
                 }
                 shell.ChooseMode(CortexMode.Dictation, "dictation_hotkey");
+                return;
+            // A desktop task starts as the desktop-mode key starts one: a call in desktop mode on the island.
+            case DesktopSurface.Task when island is { } host:
+                PresentCallOrOffline(() =>
+                {
+                    services?.NoteLaunchSource("desktop_task");
+                    shell.Call.StartNextCallIn(Cortex.Wire.Voice.CallStartMode.Desktop);
+                    host.PresentCall(CallKeySurface());
+                }, Cortex.Wire.Voice.CallStartMode.Desktop);
                 return;
         }
     }

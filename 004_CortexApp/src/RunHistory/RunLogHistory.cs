@@ -7,4 +7,6 @@ public sealed class RunLogHistory(RunLog log) : IRunHistory
 {
     /// <summary>The run log the history reads.</summary>
     public RunLog Log { get; } = log;
+
+    public IReadOnlyList<string> Lines => Log.Lines;
 }

@@ -89,7 +89,7 @@ public sealed class SmokeRunTests
     }
 
     /// <summary>The token file, kept in memory instead of on disk.</summary>
-    private sealed class MemoryTokenStore : ITokenStore
+    internal sealed class MemoryTokenStore : ITokenStore
     {
         private string? tokens;
 
