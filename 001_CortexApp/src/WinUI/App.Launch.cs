@@ -81,7 +81,8 @@ public partial class App
             _ => null,
         });
         // The Studio rail, its top bar and tour store: the shell's seam for the rail (ShellView hosts the two views).
-        var studioGates = new StudioGates(Island: true, CortexComputer: viewModel.ShowsCortexComputer,
+        // No page holds the island's settings, so its row is not listed.
+        var studioGates = new StudioGates(Island: false, CortexComputer: viewModel.ShowsCortexComputer,
             new PersonalizeTreeGates(DesktopControl: true, Developer: BuildFlags.DebugMenuEnabled));
         var studioTree = new PersonalizeTreeViewModel(personalize, studioGates.Tree);
         var studioRail = viewModel.Studio = new StudioRailViewModel(viewModel, studioTree, studioGates);

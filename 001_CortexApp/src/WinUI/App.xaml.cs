@@ -319,7 +319,12 @@ public partial class App : Application
     {
         ShellDestination.Home when pages is not null => home ??= new HomeView(pages.Home),
         ShellDestination.Recent when pages is not null => recent ??= new RecentView(pages.Recent),
-        ShellDestination.Search when pages is not null && shell is not null => search ??= new SearchView(pages.Search, shell.Open),
+        ShellDestination.Search when pages is not null && shell is not null => search ??= new SearchView(pages.Search, target =>
+        {
+            // As the rail's search does: the query is cleared and the setting opened.
+            shell.ClearSearch();
+            shell.Open(target);
+        }),
         ShellDestination.History when shell is not null => pastRuns ??= new PastRunsPage(shell),
         ShellDestination.Settings when pages is not null => personalize ??= new PersonalizeView(pages.Personalize),
         ShellDestination.Detail when shell is not null => detail ??= new DetailPage(shell),
@@ -358,6 +363,8 @@ public partial class App : Application
         // The name shown is the first name, then the email, then empty. It is also empty whenever
         // the user is not signed in.
         shell.DisplayName = state is AuthState.SignedIn ssn ? ssn.Claims.FirstName ?? ssn.Claims.Email ?? "" : "";
+        // The rail's footer names the account by its email while no connected account reports a name.
+        shell.AccountDetail = state is AuthState.SignedIn account ? account.Claims.Email : null;
         ReflectDesktop(state);
     }
 
