@@ -3,6 +3,7 @@ using Cortex.App.Composition;
 using Cortex.App.DemoMode;
 using Cortex.App.Modes;
 using Cortex.App.Modes.Tour;
+using Cortex.App.Pages.Details;
 using Cortex.App.Pages.Home;
 using Cortex.App.Pages.Notes;
 using Cortex.App.Pages.Personalize;
@@ -35,6 +36,7 @@ using Cortex.Core.Features.Briefing;
 using Cortex.Core.Features.Approvals;
 using Cortex.Core.Features.CallHistory;
 using Cortex.Core.Features.Mcp;
+using Cortex.Core.Features.Notetake;
 using Cortex.Core.Features.ResearchJobs;
 using Cortex.Core.Features.Schedules;
 using Cortex.Core.Notifications;
@@ -67,9 +69,13 @@ public partial class App
         var ui = SynchronizationContext.Current;
         // A screens run poses scripted sessions instead of calling the service.
         ICallSession calls = screensRun ? scriptedCall = new ScriptedCallSession() : built.CreateCallSession();
+        Func<Cortex.Core.Sessions.Notetake.INotetakeSession> scripted = () => scriptedNotes ??= new ScriptedNotetakeSession();
         var notes = new NotetakeViewModel(
-            screensRun ? () => scriptedNotes ??= new ScriptedNotetakeSession() : built.CreateNotetakeSession,
-            built.KeyValues, marshal: Marshal, meetings: built.CreateMeetingSession);
+            screensRun ? scripted : built.CreateNotetakeSession,
+            built.KeyValues, marshal: Marshal, meetings: screensRun ? scripted : built.CreateMeetingSession,
+            // Meetings: whether one can begin now, what it offers and its spoken answers (a screens run's: the scripted page's).
+            meetingEntry: built.MeetingEntry, meetingFeatures: screensRun ? NotesScreens.Features : built.MeetingFeatures,
+            spokenAnswers: screensRun ? NotesScreens.SpokenAnswers : built.MeetingSpokenAnswers);
         var viewModel = shell = new ShellViewModel(new CallViewModel(calls, ui, built.Features.Browser.Open) { Devices = built.DevicePicker }, signIn = new SignInViewModel(built.EmailAuth, built.Auth), notes);
 
         var home = viewModel.Home = new HomeViewModel(new BriefingStore(built.Http), built.Features.UserSettings,
@@ -78,8 +84,9 @@ public partial class App
             () => true, marshal: Marshal);
         var jobs = new ResearchJobsStore(built.Http);
         var approvals = new ApprovalStore(built.Http);
+        var (callHistory, briefings) = (new CallHistoryStore(built.Http), new BriefingStore(built.Http));
         var recent = viewModel.Recent = new RecentViewModel(jobs, approvals,
-            new CallHistoryStore(built.Http), new BriefingStore(built.Http), viewModel, new SchedulesStore(built.Http),
+            callHistory, briefings, viewModel, new SchedulesStore(built.Http),
             marshal: Marshal, localMeetings: built.LocalMeetings);
         // The call's stores (the task sheet, research jobs and their approvals, the local MCP servers) and its modes.
         viewModel.Call.AttachDesktop(sheet);
@@ -88,6 +95,10 @@ public partial class App
         viewModel.Call.AttachCoding(built.LocalMcp, () => built.Features.UserSettings.Set(LocalMcpApproval.AlwaysAllowKey, "true"));
         viewModel.ModesEnvironment = built.ReadModes;
         viewModel.ModesStore = built.KeyValues;
+        // Details: a note, job, call, briefing or approval target opens its record, from the stores Recent reads.
+        viewModel.DetailFactory = new DetailTargets(new NotetakeService(built.Api), built.LocalMeetings, jobs, callHistory,
+            briefings, approvals, viewModel, Marshal, path => System.Diagnostics.Process.Start("explorer.exe", $"/select,\"{path}\""),
+            () => built.Auth.CurrentUserId ?? "").Open;
         var search = viewModel.Search = new GlobalSearchViewModel(Enum.GetValues<PersonalizeLeaf>()
             .Select(leaf => new GlobalSearchSetting(leaf.ToString(), new NavTarget("personalize", PersonalizeTree.LeafKey(leaf))))
             .ToList());
