@@ -30,6 +30,7 @@ public sealed class LocalFirstRecognizer : IOfflineHearing, Cortex.Core.Audio.IM
     readonly MemoryStream current = new();
     readonly object gate = new();
     IAudioDevice? device;
+    bool serverSilent;
     int quietBytes;
     bool speaking;
 
@@ -70,10 +71,13 @@ public sealed class LocalFirstRecognizer : IOfflineHearing, Cortex.Core.Audio.IM
         return null;
     }
 
-    /// <summary>The speech server's words for an utterance when it answers; else the on-device recognizer's.</summary>
+    /// <summary>
+    /// The speech server's words for an utterance when it answers; else the on-device recognizer's, for this
+    /// utterance and the rest of this listening.
+    /// </summary>
     async Task<string?> HearAsync(byte[] pcm, CancellationToken ct)
     {
-        if (Speech.Enabled)
+        if (Speech.Enabled && !serverSilent)
         {
             try
             {
@@ -83,6 +87,7 @@ public sealed class LocalFirstRecognizer : IOfflineHearing, Cortex.Core.Audio.IM
             }
             catch (Exception error) when (error is WebSocketException or IOException or HttpRequestException)
             {
+                serverSilent = true;
                 log?.Invoke($"[offline] speech server didn't answer error={error.GetType().Name}, heard on this PC");
             }
         }
