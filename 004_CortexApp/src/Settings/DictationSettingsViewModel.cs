@@ -141,7 +141,11 @@ public sealed class DictationSettingsViewModel : ObservableObject
     {
         if (settings?.CleanupModelFiles is not { } files) return;
         foreach (var offer in LocalModelCatalog.Offers.Where(offer => offer.Model.Id == download.Key))
-            files.Remove(offer.Model);
+        {
+            // The chosen model goes through its row, so that the row's download state follows.
+            if (settings.CleanupModel is { Action: OfflineModelAction.Remove } row && row.Selected == offer) _ = row.Act();
+            else files.Remove(offer.Model);
+        }
         Refresh();
     }
 

@@ -48,6 +48,10 @@ public sealed class InMemoryDesktopControlSettings : IDesktopControlSettings
 
     public IPushToTalkCleanupRow PushToTalkCleanup { get; set; }
 
+    public ILocalModelFiles CleanupModelFiles { get; set; }
+
+    public OfflineModelRow CleanupModel { get; set; }
+
     public bool ChoosesHandsVisibility { get; set; }
 
     public DesktopMethodSupport DesktopMethodSupport { get; set; }

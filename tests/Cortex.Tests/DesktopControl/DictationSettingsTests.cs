@@ -1,6 +1,7 @@
 using Cortex.App.Settings;
 using Cortex.Core.Analytics;
 using Cortex.Core.Desktop;
+using Cortex.Core.Desktop.Offline;
 using Cortex.Core.Desktop.PushToTalk;
 
 namespace Cortex.Tests.DesktopControl;
@@ -33,5 +34,35 @@ public class DictationSettingsTests
 
         Assert.Equal(gpu, row.Choice);
         Assert.Equal("Qwen3 1.7B on the graphics card", model.CleanupSelected?.Label);
+    }
+
+    [Fact]
+    public void The_cleanup_downloads_list_the_catalog_models_on_this_pc_and_a_removed_one_can_be_downloaded_again()
+    {
+        var root = Directory.CreateTempSubdirectory().FullName;
+        try
+        {
+            var files = new LocalModelDownloads(new LocalModelStore(root), LocalModelCatalog.Sources, new HttpClient());
+            Directory.CreateDirectory(Path.Combine(root, "models"));
+            File.WriteAllText(Path.Combine(root, "models", LocalModelCatalog.Small.Id + ".gguf"), "GGUF");
+            var settings = new InMemoryDesktopControlSettings
+            {
+                CleanupModelFiles = files,
+                CleanupModel = new OfflineModelRow(LocalModelCatalog.Offers, files, new MemoryStore()),
+            };
+            var page = new DictationSettingsViewModel(settings, NullAnalytics.Instance);
+
+            Assert.Equal([LocalModelCatalog.Small.Name], page.CleanupDownloads.Select(download => download.Label));
+            Assert.False(page.HasCleanupAction);
+
+            page.CleanupDownloads[0].RemoveCommand.Execute(null);
+
+            Assert.False(page.HasCleanupDownloads);
+            Assert.Equal("Download", page.CleanupActionLabel);
+        }
+        finally
+        {
+            Directory.Delete(root, true);
+        }
     }
 }
