@@ -9,6 +9,7 @@ using Cortex.App.Pages.Personalize;
 using Cortex.App.Pages.Personalize.AboutYou;
 using Cortex.App.Pages.Personalize.AITools;
 using Cortex.App.Pages.Personalize.Preferences;
+using Cortex.App.Pages.Personalize.Privacy;
 using Cortex.App.Pages.Personalize.Connectors;
 using Cortex.App.Pages.Personalize.Notifications;
 using Cortex.App.Pages.Personalize.Tree;
@@ -108,6 +109,7 @@ public partial class App
             "connected-apps" => new ConnectorsViewModel(built.Features.Connectors, Marshal),
             "apps" => viewModel.Personalize.PageFor("connected-apps"),
             "desktop-control" or "dictation" => new ShellScreen(key, viewModel),
+            "privacy" => Privacy(built, viewModel, Marshal),
             "developer" when BuildFlags.DebugMenuEnabled => new AIToolsViewModel([], null, null, built.Features.UserSettings,
                 (url, ct) => new LocalAgentCheck(built.Http).RunAsync(url, null, ct), Marshal,
                 built.SpeechServer is { } server ? new SpeechServerSetupViewModel(server, Marshal) : null,
@@ -164,8 +166,16 @@ public partial class App
         _ = StartAsync(screens);
     }
 
-    // Issue 23: the toasts the notifications page asks about, and where demo calls go on this PC now.
+    // Issue 23: the toasts the notifications page asks about, the privacy page, and where demo calls go on this PC now.
     private WindowsToasts? pageToasts;
+
+    private static PrivacyViewModel Privacy(AppServices built, ShellViewModel shell, Action<Action> marshal)
+    {
+        var privacy = new PrivacyViewModel(built.Features.Privacy, built.Features.Profile,
+            uri => built.Features.Browser.Open(new Uri(uri)), marshal);
+        privacy.AccountDeleted += () => shell.Open(new NavTarget("account-deleted"));
+        return privacy;
+    }
 
     private static DemoOnThisPc DemoHere(AppServices built)
     {

@@ -26,6 +26,7 @@ public static partial class PersonalizeScreens
         AboutYou.RolesViewModel roles => new AboutYou.RolesView(roles),
         Notifications.SmsViewModel sms => new Notifications.SmsView(sms),
         Connectors.ConnectorsViewModel connectors => new Connectors.ConnectorsView(connectors),
+        Privacy.PrivacyViewModel privacy => new Privacy.PrivacyView(privacy),
         ShellScreen { Key: "dictation" } dictation => new Shell.DictationSettingsPage(dictation.Shell, railInset: false),
         ShellScreen desktop => new Shell.DesktopControlPage(desktop.Shell, railInset: false, inTree: inTree),
         _ => null,
