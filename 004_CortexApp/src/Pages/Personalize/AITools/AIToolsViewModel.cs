@@ -65,7 +65,7 @@ public sealed class AIToolsViewModel : ObservableObject
         localAgentUrl = settings.Get(CallAIConfiguration.AgentUrlKey) ?? "";
         localAgentServer = settings.Get(LocalAgentServerKey) ?? "";
         speechServerAddress = settings.Get(SpeechServerKey) ?? "";
-        TestLocalAgentCommand = new RelayCommand(() => _ = TestLocalAgentAsync(), () => CanTestLocalAgent);
+        TestLocalAgentCommand = new RelayCommand(() => _ = TestLocalAgentAsync());
         ShowCodingFolderCommand = new RelayCommand(() => showCodingFolder?.Invoke());
     }
 
