@@ -77,7 +77,7 @@ public partial class App
             // Meetings: whether one can begin now, what it offers and its spoken answers (a screens run's: the scripted page's).
             meetingEntry: built.MeetingEntry, meetingFeatures: screensRun ? NotesScreens.Features : built.MeetingFeatures,
             spokenAnswers: screensRun ? NotesScreens.SpokenAnswers : built.MeetingSpokenAnswers);
-        var viewModel = shell = new ShellViewModel(new CallViewModel(calls, ui, built.Features.Browser.Open) { Devices = built.DevicePicker }, signIn = new SignInViewModel(), notes);
+        var viewModel = shell = new ShellViewModel(new CallViewModel(calls, ui, built.Features.Browser.Open) { Devices = built.DevicePicker }, signIn = new SignInViewModel(built.EmailAuth, built.Auth), notes);
 
         // Home (issue 20): the shell's call start and pages, the account, the Daily briefing switch, and the call
         // history and briefings it shares with Recent.
@@ -87,7 +87,6 @@ public partial class App
             () => built.Auth.State is AuthState.SignedIn, () => built.Notifications.Briefing, callHistory, built.LocalMeetings, Marshal);
         var jobs = new ResearchJobsStore(built.Http);
         var approvals = new ApprovalStore(built.Http);
-        var (callHistory, briefings) = (new CallHistoryStore(built.Http), new BriefingStore(built.Http));
         var recent = viewModel.Recent = new RecentViewModel(jobs, approvals,
             callHistory, briefings, viewModel, new SchedulesStore(built.Http),
             marshal: Marshal, localMeetings: built.LocalMeetings);
@@ -131,7 +130,8 @@ public partial class App
             _ => null,
         });
         // The Studio rail, its top bar and tour store: the shell's seam for the rail (ShellView hosts the two views).
-        var studioGates = new StudioGates(Island: true, CortexComputer: viewModel.ShowsCortexComputer,
+        // No page holds the island's settings, so its row is not listed.
+        var studioGates = new StudioGates(Island: false, CortexComputer: viewModel.ShowsCortexComputer,
             new PersonalizeTreeGates(DesktopControl: true, Developer: BuildFlags.DebugMenuEnabled));
         var studioTree = new PersonalizeTreeViewModel(personalize, studioGates.Tree);
         var studioRail = viewModel.Studio = new StudioRailViewModel(viewModel, studioTree, studioGates);
@@ -169,14 +169,25 @@ public partial class App
         var booth = new PhotoBoothEventMode(new PhotoBoothEventHost(built, viewModel, chat, Log),
             TimeProvider.System, Marshal, Log);
         pages = new ShellPages(home, recent, search, personalize, jobs, demoMode, booth, viewModel, built.KeyValues, Log);
-        updates = new UpdateBannerViewModel(built.Updates);
+        updates = new UpdateBannerViewModel(built.Updates, Marshal);
 
-        var toasts = pageToasts = new WindowsToasts(ToastIdentity.Standalone, CortexLinks.For, Log);
-        AttachShell(main, viewModel, built, sheet, toasts, screensRun);
+        // An installed copy sends toasts as its installation's identity.
+        var toasts = pageToasts = new WindowsToasts(VelopackInstall.ResolveToastIdentity(Log), CortexLinks.For, Log);
+        // Each part exists before what reads it: the tray (AttachDesktop) before the notifications AttachShell
+        // builds on it, and every subscriber before AttachShell hands on the launch's own links.
         AttachTaskSheet(sheet, main, viewModel, built);
         AttachDesktop(main, viewModel, built, screensRun);
         AttachDemoMode(pages);
         AttachPhotoBoothEvent(main, built, pages);
+        AttachShell(main, viewModel, built, sheet, toasts, screensRun);
+        // Recent refreshes while it is the page shown, so a change of page is reflected as a change of auth is.
+        viewModel.PropertyChanged += (_, e) =>
+        {
+            if (e.PropertyName is nameof(ShellViewModel.Destination))
+            {
+                pages?.ReflectVisibility(viewModel.Destination, built.Auth.State is AuthState.SignedIn);
+            }
+        };
         built.Auth.StateChanged += state => main.DispatcherQueue.TryEnqueue(() => ReflectAuth(state));
         // A new theme's resources are cooked into fresh views.
         AppearanceManager.Changed += RebuildContent;
