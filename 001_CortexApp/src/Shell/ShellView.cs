@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using Cortex.App.Shell.Studio;
 using Cortex.App.ViewModels;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
@@ -6,9 +7,9 @@ using Microsoft.UI.Xaml.Controls;
 namespace Cortex.App.Shell;
 
 /// <summary>
-/// The Studio window's content: the Studio rail down the side, the top bar, the update and offline banners and
-/// the page of the destination chosen, and over them the sign-in door or a cover (the call, the notes, the booth)
-/// while the shell shows one.
+/// The Studio window's content: the Studio rail down the side, the top bar, the update and offline banners, the
+/// notice of an event that refused to start and the page of the destination chosen, and over them the sign-in door or
+/// a cover (the call, the notes, the booth) while the shell shows one.
 /// </summary>
 public sealed class ShellView : UserControl
 {
@@ -48,7 +49,7 @@ public sealed class ShellView : UserControl
         root.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
         root.Children.Add(Rail);
         var content = new Grid();
-        var bars = new FrameworkElement[] { TopBar, UpdateBar, OfflineBar };
+        var bars = new FrameworkElement[] { TopBar, UpdateBar, OfflineBar, EventRefusedBar };
         foreach (var bar in bars)
         {
             content.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
@@ -71,6 +72,9 @@ public sealed class ShellView : UserControl
         ReflectCover();
         ReflectSignIn();
         ReflectOfflineBanner();
+        EventRefusedBar.ActionButton = new Button { Content = StudioText.SettingsGroup, Command = shell.FixEventRefusedCommand };
+        EventRefusedBar.CloseButtonCommand = shell.DismissEventRefusedCommand;
+        ReflectEventRefused();
     }
 
     public ShellViewModel Shell { get; }
@@ -86,6 +90,9 @@ public sealed class ShellView : UserControl
 
     /// <summary>The offline banner above the page, over the shell's <see cref="ShellViewModel.OfflineBanner"/>.</summary>
     public OfflineBanner OfflineBar { get; } = new();
+
+    /// <summary>The header's notice of an event that refused to start, with its fix and its dismissal.</summary>
+    public InfoBar EventRefusedBar { get; } = new() { Severity = InfoBarSeverity.Warning };
 
     /// <summary>
     /// Lets go of the shell and of the pages and cover it shows, so a new ShellView can take them.
@@ -128,6 +135,10 @@ public sealed class ShellView : UserControl
         {
             ReflectOfflineBanner();
         }
+        if (all || e.PropertyName is nameof(ShellViewModel.EventRefusedLine))
+        {
+            ReflectEventRefused();
+        }
     }
 
     private void ReflectPage()
@@ -159,6 +170,12 @@ public sealed class ShellView : UserControl
 
     private void ReflectSignIn() =>
         signIn.Visibility = Shell.ShowsSignIn ? Visibility.Visible : Visibility.Collapsed;
+
+    private void ReflectEventRefused()
+    {
+        EventRefusedBar.Message = Shell.EventRefusedLine;
+        EventRefusedBar.IsOpen = Shell.ShowsEventRefused;
+    }
 
     private void ReflectOfflineBanner()
     {

@@ -79,7 +79,7 @@ public partial class App
             spokenAnswers: screensRun ? NotesScreens.SpokenAnswers : built.MeetingSpokenAnswers);
         var viewModel = shell = new ShellViewModel(new CallViewModel(calls, ui, built.Features.Browser.Open) { Devices = built.DevicePicker }, signIn = new SignInViewModel(built.EmailAuth, built.Auth), notes);
 
-        // Home (issue 20): the shell's call start and pages, the account, the Daily briefing switch, and the call
+        // Home: the shell's call start and pages, the account, the Daily briefing switch, and the call
         // history and briefings it shares with Recent.
         var callHistory = new CallHistoryStore(built.Http);
         var briefings = new BriefingStore(built.Http);
@@ -104,7 +104,7 @@ public partial class App
         var search = viewModel.Search = new GlobalSearchViewModel(Enum.GetValues<PersonalizeLeaf>()
             .Select(leaf => new GlobalSearchSetting(leaf.ToString(), new NavTarget("personalize", PersonalizeTree.LeafKey(leaf))))
             .ToList());
-        // Issue 23: the Personalize hub's pages, one for each leaf and screen that has a view here.
+        // The Personalize hub's pages, one for each leaf and screen that has a view here.
         var interview = new InterviewService(built.Http);
         var personalize = viewModel.Personalize = new PersonalizeHubViewModel(key => key switch
         {
@@ -138,7 +138,7 @@ public partial class App
         var studioBar = viewModel.StudioBar = new StudioTopBarViewModel(() => viewModel.StartInIsland("studio"),
             () => viewModel.Open(new NavTarget("personalize", "desktop-control")));
         var studioTour = viewModel.StudioTour = new StudioTourStore();
-        // Home in Studio (issue 20): the hero it leads with and Studio's home sections, whose pages the rail opens.
+        // Home in Studio: the hero it leads with and Studio's home sections, whose pages the rail opens.
         if (StudioWindow.IsOn)
         {
             home.Studio = new StudioHeroViewModel(home, () => viewModel.Modes);
@@ -150,7 +150,7 @@ public partial class App
         viewModel.BoothCall = new CallViewModel(chat, ui, built.Features.Browser.Open) { Devices = built.DevicePicker };
         var demoMode = new DemoModeStore(built.KeyValues, offered: built.Flags.IsEnabled(DemoModeStore.Flag), Log);
         built.DemoModeOn = () => demoMode.IsOn;
-        // Issue 23: demo mode starts from the Studio card's Demo slide; Home shows its front and its settings.
+        // Demo mode starts from the Studio card's Demo slide; Home shows its front and its settings.
         home.Demo = new DemoFrontViewModel(demoMode, () => pages?.PosedDemoShelf ?? TourShelf.Empty,
             offer => pages?.GuidedTour.Start(offer.Tour), () => _ = built.SpeechServer?.RefreshAsync(),
             () => pages?.PosedDemoOnThisPc ?? DemoHere(built));
@@ -197,7 +197,7 @@ public partial class App
         _ = StartAsync(screens);
     }
 
-    // Issue 23: the toasts the notifications page asks about, the privacy page, and where demo calls go on this PC now.
+    // The toasts the notifications page asks about, the privacy page, and where demo calls go on this PC now.
     private WindowsToasts? pageToasts;
 
     private static PrivacyViewModel Privacy(AppServices built, ShellViewModel shell, Action<Action> marshal)
