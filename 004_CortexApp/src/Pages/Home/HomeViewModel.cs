@@ -344,12 +344,13 @@ public sealed class HomeViewModel : ObservableObject
         SuggestionPool = pool;
     }
 
-    /// <summary>The page is showing: re-decides it, and fetches the recent calls again.</summary>
+    /// <summary>The page is showing: re-decides it, and fetches the recent calls and, while it is on, the briefing again.</summary>
     public void Start()
     {
         Refresh();
         ShowRows();
-        if (calls is not null) _ = FetchCallsAsync(calls);
+        if (calls is not null) _ = FetchQuietlyAsync(calls.FetchFromServerAsync);
+        if (briefingOn()) _ = FetchQuietlyAsync(briefings.FetchLatestAsync);
     }
 
     /// <summary>The page is gone: nothing runs for it between <see cref="Start"/> and here, so nothing stops.</summary>
@@ -380,12 +381,12 @@ public sealed class HomeViewModel : ObservableObject
                 Notes.Rows.FirstOrDefault(row => row.Id == meeting.Id)?.Open ?? new RelayCommand(() => openNote?.Invoke(meeting.Id))))]);
     }
 
-    /// <summary>A failed fetch leaves the calls as they were; the Recent page reports it.</summary>
-    private static async Task FetchCallsAsync(CallHistoryStore calls)
+    /// <summary>A failed fetch leaves the store as it was; the Recent page reports it.</summary>
+    private static async Task FetchQuietlyAsync(Func<Task> fetch)
     {
         try
         {
-            await calls.FetchFromServerAsync().ConfigureAwait(false);
+            await fetch().ConfigureAwait(false);
         }
         catch (Exception error) when (error is HttpRequestException or System.Text.Json.JsonException or TaskCanceledException)
         {
