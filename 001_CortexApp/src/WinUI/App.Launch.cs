@@ -70,6 +70,8 @@ public partial class App
         var ui = SynchronizationContext.Current;
         // A screens run poses scripted sessions instead of calling the service.
         ICallSession calls = screensRun ? scriptedCall = new ScriptedCallSession() : built.CreateCallSession();
+        // Made now in a screens run, so that the screens runner poses the same session the note-taker reads.
+        scriptedNotes = screensRun ? new ScriptedNotetakeSession() : null;
         Func<Cortex.Core.Sessions.Notetake.INotetakeSession> scripted = () => scriptedNotes ??= new ScriptedNotetakeSession();
         var notes = new NotetakeViewModel(
             screensRun ? scripted : built.CreateNotetakeSession,
