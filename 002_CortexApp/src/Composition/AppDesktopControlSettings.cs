@@ -55,6 +55,7 @@ public sealed class AppDesktopControlSettings : IDesktopControlSettings, IDispos
         services.DesktopControlChanged += Raise;
         services.Setup.Changed += Raise;
         services.Link.StateChanged += OnLink;
+        services.Vision.Changed += Raise;
     }
 
     public event Action? Changed;
@@ -100,8 +101,8 @@ public sealed class AppDesktopControlSettings : IDesktopControlSettings, IDispos
         set => Put(HandsVisibilityKey, value.ToString());
     }
 
-    /// <summary>None: this build offers no choice of method.</summary>
-    public DesktopMethodSupport? DesktopMethodSupport => null;
+    /// <summary>The element index (the accessibility tree) runs here, and Automatic reads it first.</summary>
+    public DesktopMethodSupport? DesktopMethodSupport { get; } = new(IndexByDefault: true);
 
     public string? DesktopMethodForcedBy => null;
 
@@ -113,16 +114,16 @@ public sealed class AppDesktopControlSettings : IDesktopControlSettings, IDispos
         set => Put(MethodKey, value.ToString());
     }
 
-    /// <summary>None: Vision has no installer in this build.</summary>
-    public VisionStatus? Vision => null;
+    /// <summary>UI-TARS's setup: where it stands, and how far its download is.</summary>
+    public VisionStatus? Vision => services.Vision.Status;
 
-    public bool VisionPending => false;
+    /// <summary>Vision is the chosen method and waits on a setup under way or stopped.</summary>
+    public bool VisionPending => DesktopMethod is DesktopMethod.Vision or DesktopMethod.SeeAndClick
+        && Vision?.Phase is VisionPhase.Downloading or VisionPhase.Verifying or VisionPhase.Failed;
 
-    public void SetUpVision() => log("[settings] Vision has no installer in this build");
+    public void SetUpVision() => _ = services.Vision.SetUpAsync();
 
-    public void CancelVision()
-    {
-    }
+    public void CancelVision() => services.Vision.Cancel();
 
     public bool DesktopControlEnabled
     {
@@ -324,6 +325,7 @@ public sealed class AppDesktopControlSettings : IDesktopControlSettings, IDispos
         services.DesktopControlChanged -= Raise;
         services.Setup.Changed -= Raise;
         services.Link.StateChanged -= OnLink;
+        services.Vision.Changed -= Raise;
     }
 
     private void OnLink(LinkState _) => Raise();

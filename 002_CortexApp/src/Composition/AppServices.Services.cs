@@ -176,7 +176,8 @@ public sealed partial class AppServices
             new ProcessLlamaLauncher(log, Path.Combine(LocalModels.Root, "vision-model.pid")),
             new HttpClient { Timeout = VisionRequestTimeout }, log: log);
         VisionEngine = new UiTarsEngine(VisionModelServer, VisionRequestTimeout);
-        Vision = new VisionSetup();
+        Vision = new VisionSetup(LocalModels, new LocalModelDownloads(LocalModels, UiTarsModel.Sources, Http),
+            new PhotoBoothRuntimeStep(() => LocalModels.Runtime() is not null, GetRuntimeAsync), log);
         LocalThink = new LocalThinkServer(new LlamaServer(LlamaServer.FilesFrom(LocalModels),
             new ProcessLlamaLauncher(log, Path.Combine(LocalModels.Root, "local-think.pid")), log: log));
         var hosts = new ProcessWindowsMlLauncher();
@@ -276,19 +277,7 @@ public sealed partial class AppServices
         PickedOutput() is { } picked && picked != AudioEndpoints.List(AudioFlow.Render).Default?.Id;
 
     /// <summary>UI-TARS and its vision projector from the models folder; null until both are there.</summary>
-    LlamaFiles? VisionModelFiles()
-    {
-        const string id = "ui-tars-1.5-7b";
-        var model = LocalModels.ReadyModel(id);
-        var projector = Path.Combine(LocalModels.Root, "models", id + ".mmproj.gguf");
-        if (model is null || !File.Exists(projector))
-            return null;
-        return new LlamaFiles(LocalModels.ServerPath(model.Runtime), LocalModels.ModelPath(model.Model), id,
-            LocalModelStore.DefaultContextTokens)
-        {
-            Extra = ["--mmproj", projector],
-        };
-    }
+    LlamaFiles? VisionModelFiles() => UiTarsModel.Files(LocalModels);
 
     /// <summary>
     /// The browser agent drives a Chromium browser installed on this PC (Edge or Chrome); it is ready when
