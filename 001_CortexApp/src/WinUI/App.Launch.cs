@@ -86,12 +86,17 @@ public partial class App
         var callHistory = new CallHistoryStore(built.Http);
         var briefings = new BriefingStore(built.Http);
         var home = viewModel.Home = HomeOnShell.Build(viewModel, briefings, built.Features.UserSettings,
-            () => built.Auth.State is AuthState.SignedIn, () => built.Notifications.Briefing, callHistory, built.LocalMeetings, Marshal);
+            () => built.Auth.State is AuthState.SignedIn, () => built.Notifications.Briefing, callHistory, built.LocalMeetings, Marshal,
+            owner: () => built.Auth.CurrentUserId);
         var jobs = new ResearchJobsStore(built.Http);
         var approvals = new ApprovalStore(built.Http);
+        // The notes service's sessions, which Recent lists and a note's page renames and deletes; the meetings kept on
+        // this PC are listed for whoever is signed in (null while no one is, as a kept meeting is stamped).
+        var noteService = new NotetakeService(built.Api);
+        var noteHistory = new NotetakeHistoryStore(noteService);
         var recent = viewModel.Recent = new RecentViewModel(jobs, approvals,
             callHistory, briefings, viewModel, new SchedulesStore(built.Http),
-            marshal: Marshal, localMeetings: built.LocalMeetings);
+            marshal: Marshal, notes: noteHistory, localMeetings: built.LocalMeetings, owner: () => built.Auth.CurrentUserId);
         // The call's stores (the task sheet, research jobs and their approvals, the local MCP servers) and its modes.
         viewModel.Call.AttachDesktop(sheet);
         viewModel.Call.AttachJobs(id => jobs.State.InProgressJobs.Concat(jobs.State.Jobs).FirstOrDefault(job => job.Id == id));
@@ -100,12 +105,9 @@ public partial class App
         viewModel.ModesEnvironment = built.ReadModes;
         viewModel.ModesStore = built.KeyValues;
         // Details: a note, job, call, briefing or approval target opens its record, from the stores Recent reads.
-        viewModel.DetailFactory = new DetailTargets(new NotetakeService(built.Api), built.LocalMeetings, jobs, callHistory,
+        viewModel.DetailFactory = new DetailTargets(noteService, built.LocalMeetings, jobs, callHistory,
             briefings, approvals, viewModel, Marshal, path => System.Diagnostics.Process.Start("explorer.exe", $"/select,\"{path}\""),
-            () => built.Auth.CurrentUserId ?? "").Open;
-        var search = viewModel.Search = new GlobalSearchViewModel(Enum.GetValues<PersonalizeLeaf>()
-            .Select(leaf => new GlobalSearchSetting(leaf.ToString(), new NavTarget("personalize", PersonalizeTree.LeafKey(leaf))))
-            .ToList());
+            () => built.Auth.CurrentUserId, noteHistory).Open;
         // The Personalize hub's pages, one for each leaf and screen that has a view here.
         var interview = new InterviewService(built.Http);
         var personalize = viewModel.Personalize = new PersonalizeHubViewModel(key => key switch
@@ -131,6 +133,10 @@ public partial class App
                 built.CodingFolder, built.ShowCodingFolder, () => _ = built.SpeechServerIfMade?.RefreshAsync()),
             _ => null,
         });
+        // The search finds the Personalize leaves the hub gives a page to (asked when a query names one, not at launch).
+        var search = viewModel.Search = new GlobalSearchViewModel(Enum.GetValues<PersonalizeLeaf>()
+            .Select(leaf => new GlobalSearchSetting(leaf.ToString(), new NavTarget("personalize", PersonalizeTree.LeafKey(leaf))))
+            .ToList(), target => target.Id is { } key && personalize.PageFor(key) is not null);
         // The Studio rail, its top bar and tour store: the shell's seam for the rail (ShellView hosts the two views).
         // No page holds the island's settings, so its row is not listed.
         var studioGates = new StudioGates(Island: false, CortexComputer: viewModel.ShowsCortexComputer,

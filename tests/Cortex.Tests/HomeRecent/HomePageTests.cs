@@ -7,6 +7,7 @@ using Cortex.App.ViewModels;
 using Cortex.Core.Features.Briefing;
 using Cortex.Core.Features.CallHistory;
 using Cortex.Core.Features.Privacy;
+using Cortex.Core.Sessions.Notetake;
 
 namespace Cortex.Tests.HomeRecent;
 
@@ -28,11 +29,14 @@ public class HomePageTests
         {
             ["id"] = Guid.NewGuid(), ["start_time"] = "2026-12-14T10:00:00Z", ["kind"] = "incoming", ["status"] = "completed", ["entries"] = new JsonArray(),
         });
+        var meetings = new LocalMeetingStore(Directory.CreateTempSubdirectory("cortex-home-").FullName);
+        meetings.Save(new LocalMeeting("m1", "u1", Now.AddHours(-2), "Design review"));
+        meetings.Save(new LocalMeeting("m2", null, Now.AddHours(-1), "Recorded signed out"));
         var shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
         var starts = new List<CallStartRequest>();
         shell.CallStartRequested += starts.Add;
         var home = shell.Home = HomeOnShell.Build(shell, new BriefingStore(server.Client()), new InMemoryUserSettings(),
-            () => true, () => true, new CallHistoryStore(server.Client()), null, work => work());
+            () => true, () => true, new CallHistoryStore(server.Client()), meetings, work => work(), owner: () => "u1");
         var shown = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
         home.Recent.Rows.CollectionChanged += (_, _) => { if (home.Recent.Rows.Count > 0) shown.TrySetResult(); };
 
@@ -45,6 +49,9 @@ public class HomePageTests
         Assert.Equal("user: Book a table for two", home.CopyTranscript(call));
         home.Recent.SeeAllCommand.Execute(null);
         Assert.Equal(ShellDestination.Recent, shell.Destination);
+        // Notes shows the signed-in person's kept meetings, with no See all, as no page holds the notes list.
+        Assert.Equal(["Design review"], home.Notes.Rows.Select(row => row.Text));
+        Assert.False(home.Notes.ShowsSeeAll);
 
         home.SuggestCommand.Execute(new SuggestionRow("☀", "Plan my day."));
         Assert.Equal(("home", "Plan my day."), (Assert.Single(starts).Source, starts[0].Prompt));

@@ -27,6 +27,15 @@ public sealed class ShellNavigationTests
     }
 
     [Fact]
+    public void The_search_finds_only_a_setting_whose_target_has_a_page()
+    {
+        var search = new GlobalSearchViewModel([new GlobalSearchSetting("Sound", new NavTarget("personalize", "sound")),
+            new GlobalSearchSetting("SoundMode", new NavTarget("personalize", "sound-mode"))], target => target.Id == "sound-mode");
+
+        Assert.Equal("sound-mode", search.TopSetting("sound")?.Id);
+    }
+
+    [Fact]
     public async Task The_shell_moves_between_pages_details_links_and_the_call_cover()
     {
         await using var rig = new CallRig();

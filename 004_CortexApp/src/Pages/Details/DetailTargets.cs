@@ -18,9 +18,10 @@ namespace Cortex.App.Pages.Details;
 /// </summary>
 public sealed class DetailTargets(INotetakeService notes, LocalMeetingStore kept, ResearchJobsStore jobs,
     CallHistoryStore calls, BriefingStore briefings, ApprovalStore approvals, ShellViewModel shell,
-    Action<Action>? post = null, Action<string>? showInFolder = null, Func<string?>? owner = null)
+    Action<Action>? post = null, Action<string>? showInFolder = null, Func<string?>? owner = null,
+    NotetakeHistoryStore? history = null)
 {
-    private readonly NotetakeHistoryStore history = new(notes);
+    private readonly NotetakeHistoryStore history = history ?? new(notes);
 
     public object? Open(NavTarget target) => target.Id is not { } id ? null : target.Kind switch
     {

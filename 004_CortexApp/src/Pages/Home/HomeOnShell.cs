@@ -22,7 +22,8 @@ public static class HomeOnShell
         Func<bool> briefingOn,
         CallHistoryStore calls,
         LocalMeetingStore? meetings,
-        Action<Action> marshal) => new(
+        Action<Action> marshal,
+        Func<string?>? owner = null) => new(
             briefings, settings, signedIn, () => !signedIn(),
             row => shell.StartInIsland("home", row.Prompt), () => shell.Destination = ShellDestination.Recent,
             briefingOn, marshal: marshal,
@@ -35,5 +36,6 @@ public static class HomeOnShell
             meetings: meetings,
             openNote: id => shell.Open(new NavTarget(NavKinds.Note, id)),
             seeAll: section => shell.Open(new NavTarget(section)),
-            createAccount: () => shell.ShowsSignIn = true);
+            createAccount: () => shell.ShowsSignIn = true,
+            owner: owner);
 }

@@ -7,13 +7,16 @@ namespace Cortex.App.Pages.Home;
 public sealed class HomeSectionViewModel<TRow> : ObservableObject where TRow : class
 {
     private readonly bool hideWhenEmpty;
+    private readonly bool offersSeeAll;
 
+    /// <param name="seeAll">Opens the page that holds all the rows; null where no page does.</param>
     /// <param name="hideWhenEmpty">Whether the section hides while it has no rows (<see cref="HomeSections.Mode"/>).</param>
-    public HomeSectionViewModel(string? rebrandHeader, Action seeAll, bool hideWhenEmpty = false)
+    public HomeSectionViewModel(string? rebrandHeader, Action? seeAll, bool hideWhenEmpty = false)
     {
         this.hideWhenEmpty = hideWhenEmpty;
         RebrandHeader = rebrandHeader;
-        SeeAllCommand = new RelayCommand(seeAll);
+        offersSeeAll = seeAll is not null;
+        SeeAllCommand = new RelayCommand(seeAll ?? (() => { }));
     }
 
     /// <summary>The section's header; null when the section goes without one.</summary>
@@ -28,8 +31,8 @@ public sealed class HomeSectionViewModel<TRow> : ObservableObject where TRow : c
 
     public bool IsEmpty => Rows.Count == 0;
 
-    /// <summary>See all is offered once the section has rows.</summary>
-    public bool ShowsSeeAll => Rows.Count > 0;
+    /// <summary>See all is offered once the section has rows, where a page holds them all.</summary>
+    public bool ShowsSeeAll => offersSeeAll && Rows.Count > 0;
 
     /// <summary>Shows these rows, leaving the collection alone when they are the same by value.</summary>
     public void Show(IReadOnlyList<TRow> rows)

@@ -45,6 +45,7 @@ public sealed class HomeViewModel : ObservableObject
     private readonly CallHistoryStore? calls;
     private readonly LocalMeetingStore? meetings;
     private readonly Action<string>? openNote;
+    private readonly Func<string?> owner;
 
     /// <param name="suggest">Runs a picked suggestion.</param>
     /// <param name="openNeedsYou">What the Today card's Needs-you action opens.</param>
@@ -62,8 +63,9 @@ public sealed class HomeViewModel : ObservableObject
     /// <param name="calls">The call history Recent shows; its transcripts are what Copy Transcript copies.</param>
     /// <param name="meetings">The meetings kept on this PC, which Notes shows.</param>
     /// <param name="openNote">Opens a note by its id.</param>
-    /// <param name="seeAll">Opens the page of a section, by its key in <see cref="HomeSections"/>.</param>
+    /// <param name="seeAll">Opens the page of a section, by its key in <see cref="HomeSections"/> (Recent's; no page holds the others).</param>
     /// <param name="createAccount">What the guest banner's invitation to create an account opens.</param>
+    /// <param name="owner">Who is signed in (null while no one is): Notes shows the kept meetings that are theirs.</param>
     public HomeViewModel(
         BriefingStore briefings,
         IUserSettings settings,
@@ -88,7 +90,8 @@ public sealed class HomeViewModel : ObservableObject
         LocalMeetingStore? meetings = null,
         Action<string>? openNote = null,
         Action<string>? seeAll = null,
-        Action? createAccount = null)
+        Action? createAccount = null,
+        Func<string?>? owner = null)
     {
         this.briefings = briefings;
         this.settings = settings;
@@ -101,13 +104,15 @@ public sealed class HomeViewModel : ObservableObject
         this.calls = calls;
         this.meetings = meetings;
         this.openNote = openNote;
+        this.owner = owner ?? (() => null);
         Today = new TodayCardViewModel(openNeedsYou, () => _ = briefings.FetchLatestAsync());
         // No part of the program holds suggested prompts, Improve cards' words or lists, so these stay hidden while empty.
-        Suggestions = new HomeSectionViewModel<SuggestionRow>(null, () => { }, hideWhenEmpty: true);
+        Suggestions = new HomeSectionViewModel<SuggestionRow>(null, null, hideWhenEmpty: true);
         Recent = new HomeSectionViewModel<CallRow>(null, () => seeAll?.Invoke(HomeSections.Recent));
-        Improve = new HomeSectionViewModel<ImproveCard>(null, () => { }, hideWhenEmpty: true);
-        Lists = new HomeSectionViewModel<ListRow>(null, () => seeAll?.Invoke(HomeSections.Lists), hideWhenEmpty: true);
-        Notes = new HomeSectionViewModel<NoteRow>(null, () => seeAll?.Invoke(HomeSections.Notes));
+        Improve = new HomeSectionViewModel<ImproveCard>(null, null, hideWhenEmpty: true);
+        // No page holds all the lists or all the notes, so those two sections offer no See all.
+        Lists = new HomeSectionViewModel<ListRow>(null, null, hideWhenEmpty: true);
+        Notes = new HomeSectionViewModel<NoteRow>(null, null);
         Recent.PropertyChanged += (_, e) =>
         {
             if (e.PropertyName == nameof(Recent.IsEmpty)) Raise(nameof(ShowsEmptyState));
@@ -365,7 +370,7 @@ public sealed class HomeViewModel : ObservableObject
         ShowRows();
     }
 
-    /// <summary>Shows the newest calls with a transcript and the newest kept meetings, as many as each section holds.</summary>
+    /// <summary>Shows the newest calls with a transcript and the newest meetings kept for whoever is signed in, as many as each section holds.</summary>
     private void ShowRows()
     {
         var now = clock.GetUtcNow();
@@ -375,7 +380,7 @@ public sealed class HomeViewModel : ObservableObject
                 call.OutcomeSummary != call.Heading ? call.OutcomeSummary : "", RecentFeed.CallGlyph(call),
                 call.Status == "error" ? Tone.Destructive : Tone.Accent))]);
         if (meetings is not null)
-            Notes.Show([.. RecentFeed.MeetingsOf([], meetings.All(), null).Take(HomeSections.NoteCap).Select(meeting => new NoteRow(
+            Notes.Show([.. RecentFeed.MeetingsOf([], meetings.All(), owner()).Take(HomeSections.NoteCap).Select(meeting => new NoteRow(
                 meeting.Id, meeting.Title, RelativeTime.CallAge(meeting.StartedAt, now, zone), "\uE70B",
                 // A row shown already keeps its command, so the same rows compare equal and stay as they are.
                 Notes.Rows.FirstOrDefault(row => row.Id == meeting.Id)?.Open ?? new RelayCommand(() => openNote?.Invoke(meeting.Id))))]);
