@@ -92,6 +92,12 @@ public partial class App
         {
             banner.IsHeld = DemoLocked;
         }
+        // While demo mode is on, the shell opens only what it allows and the rail locks, offering its hold to leave.
+        if (shell is { } locked)
+        {
+            locked.DemoAllows = DemoLocked ? (to, _) => Cortex.App.DemoMode.DemoModeRules.Allows(to, pages?.HoldsTourMeeting ?? false) : null;
+            if (locked.Studio is { } rail) rail.IsLocked = DemoLocked;
+        }
     }
 
     private void AttachOfflineNudge(Microsoft.UI.Xaml.Window main, ShellViewModel shell, AppServices services, bool screens)
