@@ -10,8 +10,9 @@ public static partial class IslandCallLines
         for (int i = transcript.Count - 1; i >= 0; i--)
         {
             var entry = transcript[i];
-            if (entry.Kind == TranscriptKind.Media && Uri.TryCreate(entry.Text, UriKind.Absolute, out var uri) && uri.IsFile)
-                return entry.Text;
+            if (entry.Kind == TranscriptKind.Media && entry.Payload is Cortex.Core.Voice.CallPictureRef picture
+                && Uri.TryCreate(picture.Path, UriKind.Absolute, out var uri) && uri.IsFile)
+                return uri.AbsoluteUri;
         }
         return null;
     }
