@@ -33,6 +33,7 @@ public partial class App
             probe: built.CheckLocalSpeechAsync,
             userSettings: built.Features.UserSettings,
             voices: built.OfflineVoices,
+            translatesInto: () => built.ReadModes().TranslateInto,
             openUri: Open,
             model: new OfflineModelViewModel(built.OfflineModel, marshal),
             meetingUploads: built.LocalMeetingUploadChoices,
