@@ -7,6 +7,7 @@ using Cortex.App.Call;
 using Cortex.App.Composition;
 using Cortex.App.ViewModels;
 using Cortex.Core.Desktop.Offline;
+using Cortex.Core.Desktop.Offline.LocalSpeech;
 using Cortex.Core.Desktop.Offline.PhotoBooth;
 using Cortex.Windows.PhotoBooth;
 
@@ -113,8 +114,11 @@ public sealed class PhotoBoothEventHost : IPhotoBoothEventHost
 
     public Task<PhotoBoothRestartOutcome> RunRestartScriptAsync(
         string script, CancellationToken stop) =>
-        PhotoBoothSpeechServerScript.RunAsync(
-            script, PhotoBoothSpeechServerRestart.ScriptMost, _log, stop);
+        // The script starts the speech server again, so it runs only while the server's license holds.
+        _services.SpeechServer is { } store && !store.MayStart(SpeechServerTrigger.You)
+            ? Task.FromResult(PhotoBoothRestartOutcome.Failed)
+            : PhotoBoothSpeechServerScript.RunAsync(
+                script, PhotoBoothSpeechServerRestart.ScriptMost, _log, stop);
 
     public PhotoBoothWarmupTimes LoadWarmupTimes() =>
         PhotoBoothWarmupTimes.Load(_services.PhotoBoothWarmupTimesFile);

@@ -105,6 +105,8 @@ public class SpeechServerSetupTests
         Assert.False(await store.EnsureRunningAsync(SpeechServerTrigger.Launch));
         Assert.False(await store.RestartAsync());
         Assert.False(await store.UpForVoiceRuntimeAsync(CancellationToken.None));
+        // The photo booth's restart script asks first.
+        Assert.False(store.MayStart(SpeechServerTrigger.You));
         store.UseCortex();
         await store.SetUpAsync();
         Assert.False(machine.Serving);

@@ -221,6 +221,12 @@ public sealed class SpeechServerStore
         }
     }
 
+    /// <summary>
+    /// Whether the assistant's server may be started now by something outside the store (a restart script): its
+    /// license holds, or you chose your own server; when not, the progress line says why.
+    /// </summary>
+    public bool MayStart(SpeechServerTrigger why) => ChoseYours || Licensed(setup.LicensePath, why);
+
     /// <summary>Stops the assistant's server and starts it again.</summary>
     public async Task<bool> RestartAsync()
     {
