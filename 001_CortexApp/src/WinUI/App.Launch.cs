@@ -65,6 +65,8 @@ public partial class App
             PrepareBench(built);
         }
 
+        // Which window opens, narrow or Studio: read once, before the window sizes itself by it.
+        StudioWindow.Read(built.KeyValues, Environment.GetEnvironmentVariable(StudioWindow.EnvironmentKey));
         var main = window = new MainWindow();
         void Marshal(Action work) => main.DispatcherQueue.TryEnqueue(() => work());
         var ui = SynchronizationContext.Current;
