@@ -12,6 +12,7 @@ using Cortex.App.Pages.Personalize.AITools;
 using Cortex.App.Pages.Personalize.Preferences;
 using Cortex.App.Pages.Personalize.Privacy;
 using Cortex.App.Pages.Personalize.Connectors;
+using Cortex.App.Pages.Personalize.Mcp;
 using Cortex.App.Pages.Personalize.Notifications;
 using Cortex.App.Pages.Personalize.Tree;
 using Cortex.App.Pages.Recent;
@@ -128,6 +129,7 @@ public partial class App
             "apps" => viewModel.Personalize.PageFor("connected-apps"),
             "desktop-control" or "dictation" => new ShellScreen(key, viewModel),
             "privacy" => Privacy(built, viewModel, Marshal),
+            "mcp-connections" => new McpConnectionsViewModel(built.LocalMcp),
             "developer" when BuildFlags.DebugMenuEnabled => new AIToolsViewModel([], null, null, built.Features.UserSettings,
                 (url, ct) => new LocalAgentCheck(built.Http).RunAsync(url, null, ct), Marshal,
                 built.SpeechServer is { } server ? new SpeechServerSetupViewModel(server, Marshal) : null,

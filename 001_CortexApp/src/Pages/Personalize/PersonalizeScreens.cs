@@ -27,6 +27,7 @@ public static partial class PersonalizeScreens
         Notifications.SmsViewModel sms => new Notifications.SmsView(sms),
         Connectors.ConnectorsViewModel connectors => new Connectors.ConnectorsView(connectors),
         Privacy.PrivacyViewModel privacy => new Privacy.PrivacyView(privacy),
+        Mcp.McpConnectionsViewModel mcp => new Mcp.McpConnectionsView(mcp),
         ShellScreen { Key: "dictation" } dictation => new Shell.DictationSettingsPage(dictation.Shell, railInset: false),
         ShellScreen desktop => new Shell.DesktopControlPage(desktop.Shell, railInset: false, inTree: inTree),
         _ => null,
