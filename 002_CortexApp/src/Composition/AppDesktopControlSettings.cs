@@ -67,7 +67,7 @@ public sealed class AppDesktopControlSettings : IDesktopControlSettings, IDispos
     public IPushToTalkCleanupRow? PushToTalkCleanup => cleanup;
 
     /// <summary>The local models' files, as the offline model row downloads them.</summary>
-    public ILocalModelFiles? CleanupModelFiles => new LocalModelDownloads(services.LocalModels, LocalModelCatalog.Sources, services.Http);
+    public ILocalModelFiles? CleanupModelFiles => services.OfflineModel.Files;
 
     public OfflineModelRow? CleanupModel => services.OfflineModel;
 

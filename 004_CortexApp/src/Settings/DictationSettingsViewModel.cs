@@ -98,7 +98,7 @@ public sealed class DictationSettingsViewModel : ObservableObject
         ? LocalModelCatalog.Offers
             .Where(offer => files.IsPresent(offer.Model))
             .Select(offer => new CleanupDownloadViewModel(
-                new CleanupDownload(offer.Model.Id, offer.Model.Name, Gigabytes(offer.Model.Bytes)), Remove))
+                new CleanupDownload(offer.Model.Id, offer.Model.Name, LocalModelText.Size(offer.Model.Bytes)), Remove))
             .ToList()
         : [];
 
@@ -107,7 +107,7 @@ public sealed class DictationSettingsViewModel : ObservableObject
     /// <summary>Where the chosen model's download stands, while it is not simply on this PC.</summary>
     public string CleanupStatus => settings?.CleanupModel is not { } model ? string.Empty : model.Phase switch
     {
-        LocalModelPhase.Missing => $"{model.Selected.Model.Name} is not downloaded. Download it ({Gigabytes(model.Selected.Model.Bytes)}) to tidy on this PC.",
+        LocalModelPhase.Missing => $"{model.Selected.Model.Name} is not downloaded. Download it ({LocalModelText.Size(model.Selected.Model.Bytes)}) to tidy on this PC.",
         LocalModelPhase.Checking or LocalModelPhase.Verifying => $"Checking {model.Selected.Model.Name}…",
         LocalModelPhase.Downloading => $"Downloading {model.Selected.Model.Name}…",
         LocalModelPhase.Canceled => $"The download of {model.Selected.Model.Name} stopped.",
@@ -155,8 +155,6 @@ public sealed class DictationSettingsViewModel : ObservableObject
         if (settings?.PushToTalkCleanup is { } row && await row.NpuUsableAsync(CancellationToken.None))
             Refresh();
     }
-
-    private static string Gigabytes(long bytes) => $"{bytes / 1e9:0.#} GB";
 
     private void ReadCleanup() =>
         cleanup = settings?.PushToTalkCleanup?.Offered

@@ -35,6 +35,9 @@ public sealed class OfflineModelRow
 
     public LocalModelStatus Status => pinned?.Status ?? status;
 
+    /// <summary>The disk and network the model's files live on.</summary>
+    public ILocalModelFiles Files => files;
+
     public bool IsVisible => offers.Count > 0;
 
     public bool IsSupported => pinned?.Supported ?? supported;
@@ -123,7 +126,7 @@ public sealed class OfflineModelRow
         try
         {
             Set(new(LocalModelPhase.Downloading, 0, model.Bytes, null, LocalModelFailure.None));
-            var progress = new Progress(done =>
+            var progress = new InlineProgress(done =>
                 Set(new(LocalModelPhase.Downloading, done, model.Bytes, null, LocalModelFailure.None)));
             await files.DownloadAsync(model, progress, cts.Token).ConfigureAwait(false);
             Set(new(LocalModelPhase.Verifying, model.Bytes, model.Bytes, null, LocalModelFailure.None));
@@ -161,11 +164,5 @@ public sealed class OfflineModelRow
     {
         status = next;
         Changed?.Invoke(Status);
-    }
-
-    /// <summary>Reports progress on the downloading thread, in order, rather than posting it.</summary>
-    private sealed class Progress(Action<long> report) : IProgress<long>
-    {
-        public void Report(long value) => report(value);
     }
 }

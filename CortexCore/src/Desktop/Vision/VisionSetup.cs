@@ -81,7 +81,7 @@ public sealed class VisionSetup : IDisposable
             {
                 var offset = before;
                 if (!_files.IsPresent(part))
-                    await _files.DownloadAsync(part, new Progress(done => Downloaded(offset + done)), stop).ConfigureAwait(false);
+                    await _files.DownloadAsync(part, new InlineProgress(done => Downloaded(offset + done)), stop).ConfigureAwait(false);
                 before += part.Bytes;
             }
             Set(new(VisionPhase.Verifying, UiTarsModel.Bytes, 1));
@@ -150,10 +150,4 @@ public sealed class VisionSetup : IDisposable
     /// <summary>Ready once the Vision server has its files and a build; not installed otherwise.</summary>
     private VisionStatus OnDisk() =>
         new(UiTarsModel.Files(_models) is null ? VisionPhase.NotInstalled : VisionPhase.Ready, UiTarsModel.Bytes);
-
-    /// <summary>Reports progress on the downloading thread, in order, rather than posting it.</summary>
-    private sealed class Progress(Action<long> report) : IProgress<long>
-    {
-        public void Report(long value) => report(value);
-    }
 }
