@@ -209,8 +209,10 @@ public partial class App
         _ = StartAsync(screens);
     }
 
-    // The toasts the notifications page asks about, the privacy page, and where demo calls go on this PC now.
+    // The toasts made at launch, which the notifications page asks about.
     private WindowsToasts? pageToasts;
+
+    // The privacy page, and where demo calls go on this PC now.
 
     private static PrivacyViewModel Privacy(AppServices built, ShellViewModel shell, Action<Action> marshal)
     {
