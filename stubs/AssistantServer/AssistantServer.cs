@@ -1,8 +1,8 @@
 // Stand-in for an outside host: the assistant's service, which the real app reaches over the
-// network. It is not the product's code. It serves, on 127.0.0.1 only, the four parts the app
+// network. It is not the product's code. It serves, on 127.0.0.1 only, the five parts the app
 // talks to: the sign-in service (Cognito's InitiateAuth, at /cognito/), the API that mints voice
-// sessions (POST /v1/voice/sessions), the feature flags (GET /v1/flags) and the voice agent's
-// WebSocket (/agent). The call's card frames (weather_card, email_card, calendar_card, result_link,
+// sessions (POST /v1/voice/sessions), the feature flags (GET /v1/flags), the voice agent's
+// WebSocket (/agent) and the call history the agent keeps (GET /v1/calls, DELETE /v1/calls/{id}). The call's card frames (weather_card, email_card, calendar_card, result_link,
 // video_cards) are the service's to send; this stand-in sends none, and tests push them as any frame.
 using System.Collections.Concurrent;
 using System.Net;
@@ -21,6 +21,8 @@ namespace Cortex.Stubs.Assistant;
 /// issues a person's session, a mint with none a guest's, a mint with any other token is
 /// refused. The agent's socket takes a minted session's token; it says ready on the start frame
 /// and answers a typed line with a spoken reply built from it. Tests can push any other frame.
+/// Each session that started is kept as a finished call with what was typed and answered, listed
+/// newest first (paged by cursor) until it is deleted.
 /// </summary>
 public sealed class AssistantServer : IAsyncDisposable
 {
@@ -33,6 +35,7 @@ public sealed class AssistantServer : IAsyncDisposable
     private readonly ConcurrentDictionary<string, DateTimeOffset> _access = new();
     private readonly ConcurrentDictionary<string, bool> _refresh = new();
     private readonly ConcurrentDictionary<string, string> _sessions = new();
+    private readonly List<Call> _calls = [];
     private readonly string _user;
     private readonly string _password;
     private WebSocket? _socket;
@@ -155,6 +158,15 @@ public sealed class AssistantServer : IAsyncDisposable
                 case "/agent":
                     await AgentAsync(context);
                     return;
+                case "/v1/calls" when context.Request.HttpMethod == "GET":
+                    await AnswerAsync(context.Response, 200, CallsPage(context.Request.QueryString));
+                    return;
+                case var call when call.StartsWith("/v1/calls/", StringComparison.Ordinal) && context.Request.HttpMethod == "DELETE":
+                {
+                    lock (_calls) context.Response.StatusCode = _calls.RemoveAll(kept => kept.Id.ToString() == call["/v1/calls/".Length..]) > 0 ? 204 : 404;
+                    context.Response.Close();
+                    return;
+                }
                 default:
                     await AnswerAsync(context.Response, 404, new { message = "Not found." });
                     return;
@@ -275,6 +287,7 @@ public sealed class AssistantServer : IAsyncDisposable
         var socket = (await context.AcceptWebSocketAsync(null)).WebSocket;
         _socket = socket;
         var buffer = new byte[64 * 1024];
+        Call? call = null;
         try
         {
             while (socket.State == WebSocketState.Open)
@@ -298,10 +311,14 @@ public sealed class AssistantServer : IAsyncDisposable
                 switch (frame.GetProperty("type").GetString())
                 {
                     case "start":
+                        call ??= new Call(Guid.NewGuid(), DateTimeOffset.UtcNow, []);
                         await SendAsync(socket, new { type = "ready", session_id = session });
                         break;
                     case "text_input":
-                        await ReplyAsync(socket, "You said: " + frame.GetProperty("text").GetString());
+                        var said = frame.GetProperty("text").GetString()!;
+                        call?.Entries.Add(new CallEntry("user", said));
+                        call?.Entries.Add(new CallEntry("assistant", "You said: " + said));
+                        await ReplyAsync(socket, "You said: " + said);
                         break;
                 }
             }
@@ -309,6 +326,36 @@ public sealed class AssistantServer : IAsyncDisposable
         catch (Exception)
         {
         }
+        finally
+        {
+            if (call is not null) lock (_calls) _calls.Add(call);
+        }
+    }
+
+    /// <summary>A finished call as the history keeps it, and one line of its transcript.</summary>
+    private sealed record Call(Guid Id, DateTimeOffset StartTime, List<CallEntry> Entries);
+
+    private sealed record CallEntry(string Speaker, string Text);
+
+    /// <summary>GET /v1/calls: a page of the kept calls, newest first, from the cursor (how many came before).</summary>
+    private object CallsPage(System.Collections.Specialized.NameValueCollection query)
+    {
+        var limit = int.TryParse(query["limit"], out var asked) ? asked : 20;
+        var from = int.TryParse(query["cursor"], out var skip) ? skip : 0;
+        List<Call> calls;
+        lock (_calls) calls = [.. _calls.OrderByDescending(call => call.StartTime)];
+        return new
+        {
+            calls = calls.Skip(from).Take(limit).Select(call => new
+            {
+                id = call.Id,
+                start_time = call.StartTime,
+                kind = "assistant",
+                status = "completed",
+                entries = call.Entries.Select(entry => new { speaker = entry.Speaker, text = entry.Text }),
+            }),
+            next_cursor = from + limit < calls.Count ? (from + limit).ToString() : null,
+        };
     }
 
     /// <summary>A spoken reply: speaking, the text, its voice (silence, 20 ms a character), then done.</summary>

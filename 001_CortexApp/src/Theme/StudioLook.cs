@@ -16,7 +16,9 @@ public static class StudioLook
 
     public static Visibility WhenInStudio(bool shown) => IsOn && shown ? Visibility.Visible : Visibility.Collapsed;
 
-    public static Visibility WhenOutsideStudio(bool shown) => !IsOn && shown ? Visibility.Visible : Visibility.Collapsed;
+    /// Outside Studio the element always shows; in Studio it gives way while the condition holds (Home's section area
+    /// gives way to Studio's own face while there is no conversation yet, as WhenInStudio shows that face).
+    public static Visibility WhenOutsideStudio(bool studioTakesOver) => IsOn && studioTakesOver ? Visibility.Collapsed : Visibility.Visible;
 
     /// Studio writes its labels in title case ("No Calls Yet"); the narrow window keeps them as written.
     public static string Label(string text) =>

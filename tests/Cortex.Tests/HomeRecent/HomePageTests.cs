@@ -8,6 +8,7 @@ using Cortex.Core.Features.Briefing;
 using Cortex.Core.Features.CallHistory;
 using Cortex.Core.Features.Privacy;
 using Cortex.Core.Sessions.Notetake;
+using Cortex.Tests.CallSession;
 
 namespace Cortex.Tests.HomeRecent;
 
@@ -58,30 +59,42 @@ public class HomePageTests
     }
 
     [Fact]
-    public void A_recent_call_is_deleted_only_once_the_user_says_yes()
+    public async Task A_recent_call_is_deleted_from_the_history_once_the_user_says_yes_and_stays_gone()
     {
-        var deleted = new List<CallRow>();
-        var home = new HomeViewModel(new BriefingStore(new AssistantServer().Client()), new InMemoryUserSettings(),
-            () => true, () => false, _ => { }, () => { }, () => true, new StoppedClock(Now), TimeZoneInfo.Utc,
-            deleteCall: deleted.Add);
-        var call = new CallRow("c1", "Plan the offsite", "Today", "", "\uE717", Tone.Secondary);
-        Assert.True(home.ShowsEmptyState);
-        home.Recent.Show([call]);
-        Assert.False(home.ShowsEmptyState);
-        Assert.True(home.Recent.ShowsSeeAll);
+        // A call through the stand-in service, which keeps it in the history once its line closes.
+        await using var rig = new CallRig();
+        var call = await rig.LiveAsync();
+        call.Draft = "Plan the offsite";
+        call.SendCommand.Execute(null);
+        await CallRig.Until(() => call.Transcript.Count == 2, "the reply");
+        await call.EndAsync(CallEndSource.Button);
+        using var http = new HttpClient { BaseAddress = rig.Server.Base };
+        var calls = new CallHistoryStore(http);
+        var shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
+        var home = HomeOnShell.Build(shell, new BriefingStore(http), new InMemoryUserSettings(),
+            () => true, () => false, calls, null, work => work());
+        for (var tries = 0; tries < 100 && calls.Records.Count == 0; tries++)
+        {
+            await Task.Delay(20);
+            await calls.FetchFromServerAsync();
+        }
+        var row = Assert.Single(home.Recent.Rows);
+        Assert.Equal("user: Plan the offsite\nassistant: You said: Plan the offsite", home.CopyTranscript(row));
 
-        home.DeleteCallCommand.Execute(call);
+        home.DeleteCallCommand.Execute(row);
         Assert.True(home.IsConfirmingDelete);
         home.CancelDeleteCommand.Execute(null);
         Assert.False(home.IsConfirmingDelete);
-        Assert.Empty(deleted);
         Assert.Single(home.Recent.Rows);
 
-        home.DeleteCallCommand.Execute(call);
+        home.DeleteCallCommand.Execute(row);
         home.ConfirmDeleteCommand.Execute(null);
-        Assert.Equal([call], deleted);
         Assert.Empty(home.Recent.Rows);
         Assert.True(home.ShowsEmptyState);
+        await CallRig.Until(() => calls.Records.Count == 0, "the delete");
+        await calls.FetchFromServerAsync();
+        home.Tick();
+        Assert.Empty(home.Recent.Rows);
     }
 
     [Fact]

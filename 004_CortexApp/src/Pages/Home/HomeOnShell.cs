@@ -32,6 +32,8 @@ public static class HomeOnShell
             startCall: () => shell.StartInIsland("home"),
             recordMeeting: () => shell.PresentMeeting(),
             openCall: row => shell.Open(new NavTarget(NavKinds.RecentCall, row.Id)),
+            // Deleted from the call history on the service, so the next look at the history leaves it out too.
+            deleteCall: row => _ = calls.DeleteAsync(Guid.Parse(row.Id)),
             calls: calls,
             meetings: meetings,
             openNote: id => shell.Open(new NavTarget(NavKinds.Note, id)),

@@ -18,11 +18,8 @@ namespace Cortex.App.Pages.Home;
 /// </summary>
 public sealed class HomeViewModel : ObservableObject
 {
-    /// <summary>The remembered treatment that hides the connect nudge (see <see cref="ImproveNudges"/>).</summary>
-    public const string ConnectDismissedKey = "cortex_home_connect_nudge_dismissed";
-
     private readonly BriefingStore briefings;
-    private readonly IUserSettings settings;
+    private readonly ImproveNudges nudges;
     private readonly Func<bool> hasAccount;
     private readonly Func<bool> isGuest;
     private readonly Func<bool> briefingOn;
@@ -94,7 +91,7 @@ public sealed class HomeViewModel : ObservableObject
         Func<string?>? owner = null)
     {
         this.briefings = briefings;
-        this.settings = settings;
+        nudges = new ImproveNudges(settings);
         this.hasAccount = hasAccount;
         this.isGuest = isGuest;
         this.briefingOn = briefingOn;
@@ -165,7 +162,7 @@ public sealed class HomeViewModel : ObservableObject
         DismissImproveCommand = new RelayCommand<ImproveCard>(card =>
         {
             if (card is null) return;
-            new ImproveNudges(settings).Dismiss(card.Kind);
+            nudges.Dismiss(card.Kind);
             Improve.Remove(card);
         });
         SuggestCommand = new RelayCommand<SuggestionRow>(row =>
@@ -175,14 +172,11 @@ public sealed class HomeViewModel : ObservableObject
         ConnectAppsCommand = new RelayCommand(() => connectApps?.Invoke(), () => connectApps is not null);
         CreateAccountCommand = new RelayCommand(() => createAccount?.Invoke(), () => createAccount is not null);
         OpenBriefingCommand = new RelayCommand(() => openBriefing?.Invoke(), () => openBriefing is not null);
-        // Not now is remembered, so the nudge stays away on later launches too.
-        DismissConnectNudgeCommand = new RelayCommand(() =>
-        {
-            settings.Set(ConnectDismissedKey, "true");
-            Refresh();
-        });
+        // Not now is remembered, so the nudge stays away on later launches too; the page re-decides on the change.
+        DismissConnectNudgeCommand = new RelayCommand(nudges.DismissConnectNudge);
         var onUi = marshal ?? (action => action());
         briefings.Changed += _ => onUi(Refresh);
+        nudges.Changed += Refresh;
         if (calls is not null) calls.Changed += () => onUi(ShowRows);
         if (meetings is not null) meetings.Changed += () => onUi(ShowRows);
         Refresh();
@@ -374,11 +368,11 @@ public sealed class HomeViewModel : ObservableObject
     private void ShowRows()
     {
         var now = clock.GetUtcNow();
+        // Recent's own row for each call; the page draws a failed call's glyph in the Danger tone.
         if (calls is not null)
-            Recent.Show([.. calls.Records.Where(call => call.Entries.Count > 0).Take(HomeSections.CallCap).Select(call => new CallRow(
-                call.Id.ToString(), call.Heading, RelativeTime.CallAge(call.StartTime, now, zone),
-                call.OutcomeSummary != call.Heading ? call.OutcomeSummary : "", RecentFeed.CallGlyph(call),
-                call.Status == "error" ? Tone.Destructive : Tone.Accent))]);
+            Recent.Show([.. calls.Records.Where(call => call.Entries.Count > 0).Take(HomeSections.CallCap)
+                .Select(call => RecentFeed.CallRow(call, now, zone)).Select(row => new CallRow(row.Id, row.Title, row.Trailing ?? "",
+                    row.Subtitle ?? "", row.Glyph, row.GlyphTone == Tone.Destructive ? Tone.Danger : row.GlyphTone))]);
         if (meetings is not null)
             Notes.Show([.. RecentFeed.MeetingsOf([], meetings.All(), owner()).Take(HomeSections.NoteCap).Select(meeting => new NoteRow(
                 meeting.Id, meeting.Title, RelativeTime.CallAge(meeting.StartedAt, now, zone), "\uE70B",
@@ -401,7 +395,7 @@ public sealed class HomeViewModel : ObservableObject
     /// <summary>A call's transcript, one "speaker: text" line an entry, as the call history holds it.</summary>
     private static string? TranscriptOf(CallHistoryStore calls, CallRow row)
         => calls.Records.FirstOrDefault(call => call.Id.ToString() == row.Id) is { } call
-            ? string.Join("\n", call.Entries.Select(entry => $"{entry.Speaker}: {entry.Text}"))
+            ? string.Join("\n", CallDetailViewModel.LinesOf(call))
             : null;
 
     /// <summary>The main window came forward: the page is re-decided, as the day may have turned while it was away.</summary>
@@ -421,6 +415,6 @@ public sealed class HomeViewModel : ObservableObject
         Today.ShowDate(local);
         Today.ShowStatus(failed && briefingOn() ? TodayText.BriefingFailed : "");
         Raise(nameof(ShowsGuestBanner));
-        HeroSlot = HomeHero.Slot(hasAccount(), isGuest(), day, shown is not null, settings.Get(ConnectDismissedKey) == "true");
+        HeroSlot = HomeHero.Slot(hasAccount(), isGuest(), day, shown is not null, nudges.ConnectNudgeDismissed);
     }
 }

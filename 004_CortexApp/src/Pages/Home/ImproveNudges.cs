@@ -56,6 +56,9 @@ public sealed class ImproveNudges
         Changed?.Invoke();
     }
 
+    /// <summary>Whether the user said Not now to Connect Your Projects.</summary>
+    public bool ConnectNudgeDismissed => settings.Get("cortex_home_connect_nudge_dismissed") == "true";
+
     /// <summary>Remembers that the work was actually done, so the card can say so rather than offer it
     /// again.</summary>
     public void CompleteBriefing()

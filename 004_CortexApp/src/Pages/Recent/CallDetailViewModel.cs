@@ -20,8 +20,11 @@ public sealed class CallDetailViewModel : RecordDetailViewModel
 
     public override string? Summary => call?.Summary;
 
-    public override IReadOnlyList<string> Lines =>
-        call?.Entries.Select(entry => $"{entry.Speaker}: {entry.Text}").ToList() ?? [];
+    public override IReadOnlyList<string> Lines => call is null ? [] : LinesOf(call);
+
+    /// <summary>A call's transcript, one "speaker: text" line an entry.</summary>
+    public static IReadOnlyList<string> LinesOf(CallRecord call) =>
+        call.Entries.Select(entry => $"{entry.Speaker}: {entry.Text}").ToList();
 
     protected override bool Find()
     {

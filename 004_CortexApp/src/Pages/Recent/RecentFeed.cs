@@ -580,7 +580,7 @@ public static class RecentFeed
 
     /// <summary>A call's row: the record's heading as the title, its outcome preview as the subtitle (omitted when
     /// empty or identical to the title), a unicode glyph per direction, tertiary age text.</summary>
-    private static RecentRow CallRow(CallRecord call, DateTimeOffset now, TimeZoneInfo? zone)
+    public static RecentRow CallRow(CallRecord call, DateTimeOffset now, TimeZoneInfo? zone)
     {
         var title = call.Heading;
         var preview = call.OutcomeSummary;

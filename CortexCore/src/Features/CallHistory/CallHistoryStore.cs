@@ -4,7 +4,7 @@ namespace Cortex.Core.Features.CallHistory;
 
 /// <summary>
 /// The user's finished calls, read from the assistant's server (<c>v1/calls</c>, paged on by
-/// cursor) and searched there (<c>v1/calls/search</c>). Changed fires after every change, on
+/// cursor), searched there (<c>v1/calls/search</c>) and deleted there (<c>v1/calls/{id}</c>). Changed fires after every change, on
 /// whatever thread finished it. A failed fetch leaves the records as they were and throws.
 /// </summary>
 public sealed class CallHistoryStore
@@ -88,6 +88,24 @@ public sealed class CallHistoryStore
         }
         loaded.TrySetResult();
         Changed?.Invoke();
+    }
+
+    /// <summary>Deletes the call on the server, then from the records; false, with the records as they were, when the
+    /// server refused or could not be reached.</summary>
+    public async Task<bool> DeleteAsync(Guid id)
+    {
+        try
+        {
+            using var response = await http.DeleteAsync($"v1/calls/{id}").ConfigureAwait(false);
+            response.EnsureSuccessStatusCode();
+        }
+        catch (Exception error) when (error is not OperationCanceledException)
+        {
+            return false;
+        }
+        lock (gate) records = [.. records.Where(call => call.Id != id)];
+        Changed?.Invoke();
+        return true;
     }
 
     /// <summary>The server's calls matching a query; the stored records are left alone.</summary>
