@@ -84,19 +84,19 @@ public partial class App
             spokenAnswers: screensRun ? NotesScreens.SpokenAnswers : built.MeetingSpokenAnswers);
         var viewModel = shell = new ShellViewModel(new CallViewModel(calls, ui, built.Features.Browser.Open) { Devices = built.DevicePicker }, signIn = new SignInViewModel(built.EmailAuth, built.Auth), notes);
 
-        // Home: the shell's call start and pages, the account, the Daily briefing switch, and the call
-        // history and briefings it shares with Recent.
+        // The notes service's sessions, which Home and Recent list and a note's page renames and deletes; the meetings
+        // kept on this PC are listed for whoever is signed in (null while no one is, as a kept meeting is stamped).
+        var noteService = new NotetakeService(built.Api);
+        var noteHistory = new NotetakeHistoryStore(noteService);
+        // Home: the shell's call start and pages, the account, the Daily briefing switch, the call history and
+        // briefings it shares with Recent, and the profile its Improve cards are decided from.
         var callHistory = new CallHistoryStore(built.Http);
         var briefings = new BriefingStore(built.Http);
         var home = viewModel.Home = HomeOnShell.Build(viewModel, briefings, built.Features.UserSettings,
             () => built.Auth.State is AuthState.SignedIn, () => built.Notifications.Briefing, callHistory, built.LocalMeetings, Marshal,
-            owner: () => built.Auth.CurrentUserId);
+            owner: () => built.Auth.CurrentUserId, notes: noteHistory, profile: built.Features.Profile);
         var jobs = new ResearchJobsStore(built.Http);
         var approvals = new ApprovalStore(built.Http);
-        // The notes service's sessions, which Recent lists and a note's page renames and deletes; the meetings kept on
-        // this PC are listed for whoever is signed in (null while no one is, as a kept meeting is stamped).
-        var noteService = new NotetakeService(built.Api);
-        var noteHistory = new NotetakeHistoryStore(noteService);
         var recent = viewModel.Recent = new RecentViewModel(jobs, approvals,
             callHistory, briefings, viewModel, new SchedulesStore(built.Http),
             marshal: Marshal, notes: noteHistory, localMeetings: built.LocalMeetings, owner: () => built.Auth.CurrentUserId);

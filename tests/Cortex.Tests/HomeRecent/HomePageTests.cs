@@ -6,7 +6,10 @@ using Cortex.App.Shared;
 using Cortex.App.ViewModels;
 using Cortex.Core.Features.Briefing;
 using Cortex.Core.Features.CallHistory;
+using Cortex.Core.Features.Notetake;
 using Cortex.Core.Features.Privacy;
+using Cortex.Core.Features.Profile;
+using Cortex.Core.Net;
 using Cortex.Core.Sessions.Notetake;
 using Cortex.Tests.CallSession;
 
@@ -30,6 +33,7 @@ public class HomePageTests
         {
             ["id"] = Guid.NewGuid(), ["start_time"] = "2026-12-14T10:00:00Z", ["kind"] = "incoming", ["status"] = "completed", ["entries"] = new JsonArray(),
         });
+        server.Notes.Add(new JsonObject { ["id"] = "n1", ["title"] = "Launch sync", ["status"] = "ended", ["started_at"] = "2026-12-14T17:00:00Z" });
         var meetings = new LocalMeetingStore(Directory.CreateTempSubdirectory("cortex-home-").FullName);
         meetings.Save(new LocalMeeting("m1", "u1", Now.AddHours(-2), "Design review"));
         meetings.Save(new LocalMeeting("m2", null, Now.AddHours(-1), "Recorded signed out"));
@@ -37,12 +41,15 @@ public class HomePageTests
         var starts = new List<CallStartRequest>();
         shell.CallStartRequested += starts.Add;
         var home = shell.Home = HomeOnShell.Build(shell, new BriefingStore(server.Client()), new InMemoryUserSettings(),
-            () => true, () => true, new CallHistoryStore(server.Client()), meetings, work => work(), owner: () => "u1");
+            () => true, () => true, new CallHistoryStore(server.Client()), meetings, work => work(), owner: () => "u1",
+            notes: new NotetakeHistoryStore(new NotetakeService(new ApiClient(server.Client(), new Uri("https://assistant.example/")))));
         var shown = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
         home.Recent.Rows.CollectionChanged += (_, _) => { if (home.Recent.Rows.Count > 0) shown.TrySetResult(); };
+        var listed = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
+        home.Notes.Rows.CollectionChanged += (_, _) => { if (home.Notes.Rows.Count > 1) listed.TrySetResult(); };
 
         home.Start();
-        await shown.Task.WaitAsync(TimeSpan.FromSeconds(10));
+        await Task.WhenAll(shown.Task, listed.Task).WaitAsync(TimeSpan.FromSeconds(10));
 
         // A call with nothing said is left out, as Recent leaves it out.
         var call = Assert.Single(home.Recent.Rows);
@@ -50,8 +57,9 @@ public class HomePageTests
         Assert.Equal("user: Book a table for two", home.CopyTranscript(call));
         home.Recent.SeeAllCommand.Execute(null);
         Assert.Equal(ShellDestination.Recent, shell.Destination);
-        // Notes shows the signed-in person's kept meetings, with no See all, as no page holds the notes list.
-        Assert.Equal(["Design review"], home.Notes.Rows.Select(row => row.Text));
+        // Notes shows the notes service's sessions and the signed-in person's kept meetings, newest first, with no See
+        // all, as no page holds the notes list.
+        Assert.Equal(["Launch sync", "Design review"], home.Notes.Rows.Select(row => row.Text));
         Assert.False(home.Notes.ShowsSeeAll);
 
         home.SuggestCommand.Execute(new SuggestionRow("☀", "Plan my day."));
@@ -98,18 +106,36 @@ public class HomePageTests
     }
 
     [Fact]
-    public void A_dismissed_improve_card_leaves_the_section_and_stays_away()
+    public async Task Improve_shows_the_cards_the_profile_and_account_decide_until_one_is_dismissed()
     {
+        var server = new AssistantServer
+        {
+            Profile = new JsonObject { ["sms"] = new JsonObject { ["phone_verified"] = false, ["sms_reply_number"] = "+15550100" } },
+        };
         var settings = new InMemoryUserSettings();
-        var home = new HomeViewModel(new BriefingStore(new AssistantServer().Client()), settings,
-            () => true, () => false, _ => { }, () => { }, () => true, new StoppedClock(Now), TimeZoneInfo.Utc);
-        var card = new ImproveCard(ImproveCardKind.VerifyPhone, "Verify your phone", "", "\uE8EA", true);
-        home.Improve.Show([card]);
+        var shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
+        var profile = new ProfileStore(server.Client());
+        var home = HomeOnShell.Build(shell, new BriefingStore(server.Client()), settings, () => true, () => false,
+            new CallHistoryStore(server.Client()), null, work => work(), profile: profile);
+        Assert.Equal(["Daily briefing"], home.Improve.Rows.Select(card => card.Title));
 
-        home.DismissImproveCommand.Execute(card);
+        await profile.LoadAsync();
+        Assert.Equal(["Verify phone number", "Daily briefing", "Text +15550100"], home.Improve.Rows.Select(card => card.Title));
+        home.OpenImproveCommand.Execute(home.Improve.Rows[2]);
+        Assert.Equal(ShellDestination.Personalize, shell.Destination);
 
-        Assert.Empty(home.Improve.Rows);
-        Assert.Equal("true", settings.Get(ImproveNudges.DismissKey(ImproveCardKind.VerifyPhone)));
+        // A dismissed card is shown no more, on this page or the next one built over the same settings.
+        home.DismissImproveCommand.Execute(home.Improve.Rows[0]);
+        Assert.Equal(["Daily briefing", "Text +15550100"], home.Improve.Rows.Select(card => card.Title));
+        home.Tick();
+        Assert.Equal(2, home.Improve.Rows.Count);
+        var next = new HomeViewModel(new BriefingStore(server.Client()), settings, () => true, () => false, _ => { }, () => { },
+            () => false, profile: profile);
+        Assert.Equal(2, next.Improve.Rows.Count);
+
+        // Signing out offers it again to whoever signs in next.
+        shell.ConfirmSignOutCommand.Execute(null);
+        Assert.Equal(3, home.Improve.Rows.Count);
     }
 
     [Fact]

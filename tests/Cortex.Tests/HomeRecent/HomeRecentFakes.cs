@@ -6,8 +6,8 @@ using Cortex.App.Shared;
 namespace Cortex.Tests.HomeRecent;
 
 /// <summary>
-/// The assistant's server, in memory: briefings, jobs, approvals, calls, schedules, connected apps
-/// and the profile. It
+/// The assistant's server, in memory: briefings, jobs, approvals, calls, schedules, connected apps,
+/// the notes' sessions and the profile. It
 /// answers reads with what it holds and records every request. A route named in
 /// <see cref="Refuse"/> answers 500.
 /// </summary>
@@ -20,6 +20,7 @@ sealed class AssistantServer : HttpMessageHandler
     public JsonArray Approvals { get; set; } = [];
     public JsonArray Calls { get; set; } = [];
     public JsonArray Connectors { get; set; } = [];
+    public JsonArray Notes { get; set; } = [];
     public JsonObject Profile { get; set; } = new();
     public HashSet<string> Refuse { get; } = [];
     public List<string> Requests { get; } = [];
@@ -45,6 +46,7 @@ sealed class AssistantServer : HttpMessageHandler
             "GET v1/approvals/pending" => Json(Approvals),
             "GET v1/calls" => Json(new JsonObject { ["calls"] = Calls.DeepClone() }),
             "GET v1/connectors" => Json(Connectors),
+            "GET v1/notetake/sessions" => Json(Notes),
             "GET v1/profile" => Json(Profile),
             _ when route.StartsWith("POST v1/connectors/", StringComparison.Ordinal) => Json(new JsonObject { ["url"] = "https://auth.example/" + route.Split('/')[2] }),
             "POST v1/schedules" => Json(new JsonObject { ["schedule_id"] = "s1", ["job_id"] = "j-news" }),

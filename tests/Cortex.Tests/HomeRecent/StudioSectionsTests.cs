@@ -44,9 +44,10 @@ public class StudioSectionsTests
         Assert.Equal("gmail", sections.NeedsYou[0].Logo!.Key);
         Assert.False(sections.ShowsReady);
 
-        sections.NeedsYou[0].Command.Execute(null);
+        // A card's Review runs the card's own way forward.
+        home.ReviewPendingCommand.Execute(sections.NeedsYou[0]);
         Assert.EndsWith("connector%3Agmail", Assert.Single(browser.Opened).ToString());
-        sections.NeedsYou[1].Command.Execute(null);
+        home.ReviewPendingCommand.Execute(sections.NeedsYou[1]);
         Assert.Equal([StudioPage.Account], opened);
 
         // Pinned prompts lead, and the pool fills in behind them without repeating one.

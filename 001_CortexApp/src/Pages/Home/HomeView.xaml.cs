@@ -34,6 +34,8 @@ public sealed partial class HomeView : UserControl
     {
         ViewModel = viewModel;
         InitializeComponent();
+        // The needs-you cards' Review reaches the page's commands through its DataContext.
+        DataContext = viewModel;
 
         EmptyState.Title = "Talk to the assistant";
         EmptyState.Message = "Ask a question, set a reminder, catch up on your day — just start talking and the assistant handles the rest.";

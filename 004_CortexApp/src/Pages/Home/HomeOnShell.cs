@@ -2,15 +2,17 @@ using Cortex.App.Shared;
 using Cortex.App.ViewModels;
 using Cortex.Core.Features.Briefing;
 using Cortex.Core.Features.CallHistory;
+using Cortex.Core.Features.Notetake;
 using Cortex.Core.Features.Privacy;
+using Cortex.Core.Features.Profile;
 using Cortex.Core.Sessions.Notetake;
 
 namespace Cortex.App.Pages.Home;
 
 /// <summary>
 /// Home as the program builds it over the shell: a suggestion, Start call and the empty state start a call the way
-/// the shell starts one from Home, Record meeting presents the meeting, and the rows, links and the guest banner open
-/// the shell's pages. A guest is whoever is not signed in.
+/// the shell starts one from Home, Record meeting presents the meeting, and the rows, links, Improve cards and the guest
+/// banner open the shell's pages. A guest is whoever is not signed in; signing out offers the dismissed cards again.
 /// </summary>
 public static class HomeOnShell
 {
@@ -23,7 +25,11 @@ public static class HomeOnShell
         CallHistoryStore calls,
         LocalMeetingStore? meetings,
         Action<Action> marshal,
-        Func<string?>? owner = null) => new(
+        Func<string?>? owner = null,
+        NotetakeHistoryStore? notes = null,
+        ProfileStore? profile = null)
+    {
+        var home = new HomeViewModel(
             briefings, settings, signedIn, () => !signedIn(),
             row => shell.StartInIsland("home", row.Prompt), () => shell.Destination = ShellDestination.Recent,
             briefingOn, marshal: marshal,
@@ -38,6 +44,18 @@ public static class HomeOnShell
             meetings: meetings,
             openNote: id => shell.Open(new NavTarget(NavKinds.Note, id)),
             seeAll: section => shell.Open(new NavTarget(section)),
+            openImprove: card => shell.Open(card.Kind switch
+            {
+                ImproveCardKind.VerifyPhone => new NavTarget(NavKinds.VerifyPhone),
+                ImproveCardKind.AddContact => new NavTarget(NavKinds.Personalize, "sms"),
+                // The briefing's reminders open the page that turns the Daily briefing on.
+                _ => new NavTarget(NavKinds.Personalize, "notifications"),
+            }),
             createAccount: () => shell.ShowsSignIn = true,
-            owner: owner);
+            owner: owner,
+            notes: notes,
+            profile: profile);
+        shell.SignOutRequested += home.SignOut;
+        return home;
+    }
 }

@@ -1,11 +1,14 @@
 using Cortex.App.DemoMode;
+using Cortex.App.Pages.Personalize;
 using Cortex.App.Pages.Recent;
 using Cortex.App.Settings;
 using Cortex.App.Shared;
 using Cortex.Core.Features.Briefing;
 using Cortex.Core.Features.CallHistory;
 using Cortex.Core.Features.CallHistory.Slices;
+using Cortex.Core.Features.Notetake;
 using Cortex.Core.Features.Privacy;
+using Cortex.Core.Features.Profile;
 using Cortex.Core.Features.Today;
 using Cortex.Core.Sessions.Notetake;
 
@@ -41,6 +44,8 @@ public sealed class HomeViewModel : ObservableObject
     private readonly Func<CallRow, string?>? transcript;
     private readonly CallHistoryStore? calls;
     private readonly LocalMeetingStore? meetings;
+    private readonly NotetakeHistoryStore? notes;
+    private readonly ProfileStore? profile;
     private readonly Action<string>? openNote;
     private readonly Func<string?> owner;
 
@@ -63,6 +68,8 @@ public sealed class HomeViewModel : ObservableObject
     /// <param name="seeAll">Opens the page of a section, by its key in <see cref="HomeSections"/> (Recent's; no page holds the others).</param>
     /// <param name="createAccount">What the guest banner's invitation to create an account opens.</param>
     /// <param name="owner">Who is signed in (null while no one is): Notes shows the kept meetings that are theirs.</param>
+    /// <param name="notes">The notes service's sessions, which Notes shows beside the kept meetings.</param>
+    /// <param name="profile">The account's profile, whose texting state decides the Improve cards.</param>
     public HomeViewModel(
         BriefingStore briefings,
         IUserSettings settings,
@@ -88,7 +95,9 @@ public sealed class HomeViewModel : ObservableObject
         Action<string>? openNote = null,
         Action<string>? seeAll = null,
         Action? createAccount = null,
-        Func<string?>? owner = null)
+        Func<string?>? owner = null,
+        NotetakeHistoryStore? notes = null,
+        ProfileStore? profile = null)
     {
         this.briefings = briefings;
         nudges = new ImproveNudges(settings);
@@ -100,10 +109,12 @@ public sealed class HomeViewModel : ObservableObject
         this.transcript = transcript ?? (calls is null ? null : row => TranscriptOf(calls, row));
         this.calls = calls;
         this.meetings = meetings;
+        this.notes = notes;
+        this.profile = profile;
         this.openNote = openNote;
         this.owner = owner ?? (() => null);
         Today = new TodayCardViewModel(openNeedsYou, () => _ = briefings.FetchLatestAsync());
-        // No part of the program holds suggested prompts, Improve cards' words or lists, so these stay hidden while empty.
+        // No part of the program holds suggested prompts or lists, so these stay hidden while empty, as Improve does without a card.
         Suggestions = new HomeSectionViewModel<SuggestionRow>(null, null, hideWhenEmpty: true);
         Recent = new HomeSectionViewModel<CallRow>(null, () => seeAll?.Invoke(HomeSections.Recent));
         Improve = new HomeSectionViewModel<ImproveCard>(null, null, hideWhenEmpty: true);
@@ -179,6 +190,8 @@ public sealed class HomeViewModel : ObservableObject
         nudges.Changed += Refresh;
         if (calls is not null) calls.Changed += () => onUi(ShowRows);
         if (meetings is not null) meetings.Changed += () => onUi(ShowRows);
+        if (notes is not null) notes.Changed += () => onUi(ShowRows);
+        if (profile is not null) profile.Changed += () => onUi(ShowImprove);
         Refresh();
         ShowRows();
     }
@@ -277,6 +290,12 @@ public sealed class HomeViewModel : ObservableObject
 
     public RelayCommand<ImproveCard> DismissImproveCommand { get; }
 
+    /// <summary>A needs-you card's Review: the card's own way forward (reconnect, add a phone number).</summary>
+    public RelayCommand<StudioNeedsYouCard> ReviewPendingCommand { get; } = new(card => card?.Command.Execute(null));
+
+    /// <summary>The user signs out: the cards and nudges they dismissed are offered again to whoever signs in next.</summary>
+    public void SignOut() => nudges.ClearForLogout();
+
     /// <summary>The pinned suggestions.</summary>
     public HomeSectionViewModel<SuggestionRow> Suggestions { get; }
 
@@ -343,12 +362,15 @@ public sealed class HomeViewModel : ObservableObject
         SuggestionPool = pool;
     }
 
-    /// <summary>The page is showing: re-decides it, and fetches the recent calls and, while it is on, the briefing again.</summary>
+    /// <summary>The page is showing: re-decides it, and fetches the recent calls, the notes' sessions, the profile
+    /// while it is unread and, while it is on, the briefing again.</summary>
     public void Start()
     {
         Refresh();
         ShowRows();
         if (calls is not null) _ = FetchQuietlyAsync(calls.FetchFromServerAsync);
+        if (notes is not null) _ = FetchQuietlyAsync(notes.LoadRecentAsync);
+        if (profile is { Profile: null } && hasAccount()) _ = profile.LoadAsync();
         if (briefingOn()) _ = FetchQuietlyAsync(briefings.FetchLatestAsync);
     }
 
@@ -364,7 +386,8 @@ public sealed class HomeViewModel : ObservableObject
         ShowRows();
     }
 
-    /// <summary>Shows the newest calls with a transcript and the newest meetings kept for whoever is signed in, as many as each section holds.</summary>
+    /// <summary>Shows the newest calls with a transcript and the newest meetings, the notes service's and those kept for
+    /// whoever is signed in, as many as each section holds.</summary>
     private void ShowRows()
     {
         var now = clock.GetUtcNow();
@@ -373,12 +396,30 @@ public sealed class HomeViewModel : ObservableObject
             Recent.Show([.. calls.Records.Where(call => call.Entries.Count > 0).Take(HomeSections.CallCap)
                 .Select(call => RecentFeed.CallRow(call, now, zone)).Select(row => new CallRow(row.Id, row.Title, row.Trailing ?? "",
                     row.Subtitle ?? "", row.Glyph, row.GlyphTone == Tone.Destructive ? Tone.Danger : row.GlyphTone))]);
-        if (meetings is not null)
-            Notes.Show([.. RecentFeed.MeetingsOf([], meetings.All(), owner()).Take(HomeSections.NoteCap).Select(meeting => new NoteRow(
+        if (meetings is not null || notes is not null)
+            Notes.Show([.. RecentFeed.MeetingsOf(notes?.Recent ?? [], meetings?.All() ?? [], owner())
+                .OrderByDescending(meeting => meeting.StartedAt).Take(HomeSections.NoteCap).Select(meeting => new NoteRow(
                 meeting.Id, meeting.Title, RelativeTime.CallAge(meeting.StartedAt, now, zone), "\uE70B",
                 // A row shown already keeps its command, so the same rows compare equal and stay as they are.
                 Notes.Rows.FirstOrDefault(row => row.Id == meeting.Id)?.Open ?? new RelayCommand(() => openNote?.Invoke(meeting.Id))))]);
     }
+
+    /// <summary>The Improve cards <see cref="ImproveNudges"/> decides from the profile's texting state and the account.</summary>
+    private void ShowImprove()
+    {
+        var sms = profile?.Sms;
+        Improve.Show([.. nudges.Inputs(sms?.SmsReplyNumber, hasAccount(), sms?.PhoneVerified).Cards
+            .Take(HomeSections.ImproveCap).Select(kind => ImproveCardOf(kind, sms?.SmsReplyNumber ?? ""))]);
+    }
+
+    /// <summary>A card's words, those of the pages it opens: verifying the phone, the assistant's number to text, the
+    /// Daily briefing (which the connect reminder shares).</summary>
+    private static ImproveCard ImproveCardOf(ImproveCardKind kind, string number) => kind switch
+    {
+        ImproveCardKind.VerifyPhone => new(kind, "Verify phone number", PersonalizeText.AnswerTextsUnverifiedHint, "\uE717", true),
+        ImproveCardKind.AddContact => new(kind, PersonalizeText.SmsTextNumber(number), PersonalizeText.AnswerTextsHint, "\uE8BD", true),
+        _ => new(kind, PersonalizeText.BriefingAlerts, "", "\uE706", true),
+    };
 
     /// <summary>A failed fetch leaves the store as it was; the Recent page reports it.</summary>
     private static async Task FetchQuietlyAsync(Func<Task> fetch)
@@ -401,7 +442,7 @@ public sealed class HomeViewModel : ObservableObject
     /// <summary>The main window came forward: the page is re-decided, as the day may have turned while it was away.</summary>
     public void WindowActivated() => Refresh();
 
-    /// <summary>Re-decides the briefing, the Today card and the slot from the stores, the account and the clock.</summary>
+    /// <summary>Re-decides the briefing, the Today card, the slot and the Improve cards from the stores, the account and the clock.</summary>
     public void Refresh()
     {
         var state = briefings.State;
@@ -416,5 +457,6 @@ public sealed class HomeViewModel : ObservableObject
         Today.ShowStatus(failed && briefingOn() ? TodayText.BriefingFailed : "");
         Raise(nameof(ShowsGuestBanner));
         HeroSlot = HomeHero.Slot(hasAccount(), isGuest(), day, shown is not null, nudges.ConnectNudgeDismissed);
+        ShowImprove();
     }
 }
