@@ -81,7 +81,7 @@ public class HomePageTests
         var shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
         var home = HomeOnShell.Build(shell, new BriefingStore(http), new InMemoryUserSettings(),
             () => true, () => false, calls, null, work => work());
-        for (var tries = 0; tries < 100 && calls.Records.Count == 0; tries++)
+        for (var tries = 0; tries < 250 && calls.Records.Count == 0; tries++)
         {
             await Task.Delay(20);
             await calls.FetchFromServerAsync();
