@@ -26,8 +26,38 @@ public sealed class SingleInstance : IDisposable
         this.name = name;
     }
 
-    /// <summary>A later launch's arguments, raised on a thread-pool thread.</summary>
-    public event Action<IReadOnlyList<string>>? Activated;
+    private readonly object gate = new();
+    private readonly List<IReadOnlyList<string>> early = [];
+    private Action<IReadOnlyList<string>>? activated;
+
+    /// <summary>
+    /// A later launch's arguments, raised on a thread-pool thread. Those that arrive before anyone subscribes are
+    /// held, and handed to the first subscriber as it subscribes.
+    /// </summary>
+    public event Action<IReadOnlyList<string>>? Activated
+    {
+        add
+        {
+            IReadOnlyList<string>[] waiting;
+            lock (gate)
+            {
+                activated += value;
+                waiting = [.. early];
+                early.Clear();
+            }
+            foreach (var args in waiting)
+            {
+                value?.Invoke(args);
+            }
+        }
+        remove
+        {
+            lock (gate)
+            {
+                activated -= value;
+            }
+        }
+    }
 
     /// <summary>Takes the lock; false when another Cortex holds it, and then <paramref name="instance"/> stays null.</summary>
     public static bool TryAcquire(ref SingleInstance? instance, string? name = null)
@@ -82,7 +112,16 @@ public sealed class SingleInstance : IDisposable
                 await pipe.ReadExactlyAsync(message, stop.Token).ConfigureAwait(false);
                 var args = JsonSerializer.Deserialize<string[]>(message) ?? [];
                 await pipe.WriteAsync(new byte[] { 1 }, stop.Token).ConfigureAwait(false);
-                Activated?.Invoke(args);
+                Action<IReadOnlyList<string>>? to;
+                lock (gate)
+                {
+                    to = activated;
+                    if (to is null)
+                    {
+                        early.Add(args);
+                    }
+                }
+                to?.Invoke(args);
             }
             catch (OperationCanceledException)
             {
