@@ -1,4 +1,5 @@
 using System.ComponentModel;
+using Cortex.App.Pages.Personalize;
 using Cortex.App.Shell.Studio;
 using Cortex.App.ViewModels;
 using Microsoft.UI.Xaml;
@@ -8,7 +9,8 @@ namespace Cortex.App.Shell;
 
 /// <summary>
 /// The Studio window's content: the Studio rail down the side, the top bar, the update and offline banners, the
-/// notice of an event that refused to start and the page of the destination chosen, and over them the sign-in door or
+/// notice of an event that refused to start, the sign-out question and the page of the destination chosen, and over
+/// them the sign-in door or
 /// a cover (the call, the notes, the booth) while the shell shows one.
 /// </summary>
 public sealed class ShellView : UserControl
@@ -49,7 +51,7 @@ public sealed class ShellView : UserControl
         root.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
         root.Children.Add(Rail);
         var content = new Grid();
-        var bars = new FrameworkElement[] { TopBar, UpdateBar, OfflineBar, EventRefusedBar };
+        var bars = new FrameworkElement[] { TopBar, UpdateBar, OfflineBar, EventRefusedBar, SignOutBar };
         foreach (var bar in bars)
         {
             content.RowDefinitions.Add(new RowDefinition { Height = GridLength.Auto });
@@ -75,6 +77,11 @@ public sealed class ShellView : UserControl
         EventRefusedBar.ActionButton = new Button { Content = StudioText.SettingsGroup, Command = shell.FixEventRefusedCommand };
         EventRefusedBar.CloseButtonCommand = shell.DismissEventRefusedCommand;
         ReflectEventRefused();
+        var answers = new StackPanel { Orientation = Orientation.Horizontal, Spacing = 8 };
+        answers.Children.Add(new Button { Content = PersonalizeText.SignOut, Command = shell.ConfirmSignOutCommand });
+        answers.Children.Add(new Button { Content = PersonalizeText.Cancel, Command = shell.CancelSignOutCommand });
+        SignOutBar.Content = answers;
+        ReflectSignOut();
     }
 
     public ShellViewModel Shell { get; }
@@ -93,6 +100,9 @@ public sealed class ShellView : UserControl
 
     /// <summary>The header's notice of an event that refused to start, with its fix and its dismissal.</summary>
     public InfoBar EventRefusedBar { get; } = new() { Severity = InfoBarSeverity.Warning };
+
+    /// <summary>The rail's Sign out asks first: its confirm signs out, its cancel keeps the account.</summary>
+    public InfoBar SignOutBar { get; } = new() { Title = PersonalizeText.SignOutConfirm, IsClosable = false };
 
     /// <summary>
     /// Lets go of the shell and of the pages and cover it shows, so a new ShellView can take them.
@@ -139,6 +149,10 @@ public sealed class ShellView : UserControl
         {
             ReflectEventRefused();
         }
+        if (all || e.PropertyName is nameof(ShellViewModel.IsConfirmingSignOut))
+        {
+            ReflectSignOut();
+        }
     }
 
     private void ReflectPage()
@@ -176,6 +190,8 @@ public sealed class ShellView : UserControl
         EventRefusedBar.Message = Shell.EventRefusedLine;
         EventRefusedBar.IsOpen = Shell.ShowsEventRefused;
     }
+
+    private void ReflectSignOut() => SignOutBar.IsOpen = Shell.IsConfirmingSignOut;
 
     private void ReflectOfflineBanner()
     {
