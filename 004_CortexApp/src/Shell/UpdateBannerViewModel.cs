@@ -12,6 +12,7 @@ public sealed class UpdateBannerViewModel : ObservableObject, IDisposable
 {
     private readonly UpdateService updates;
     private readonly Action<Action> marshal;
+    private readonly RelayCommand restart;
     private bool isHeld;
 
     /// <summary>marshal hands the service's changes, which arrive on its timer, to the UI thread; inline by default.</summary>
@@ -19,7 +20,7 @@ public sealed class UpdateBannerViewModel : ObservableObject, IDisposable
     {
         this.updates = updates;
         this.marshal = marshal ?? (action => action());
-        RestartCommand = new RelayCommand(updates.RestartToUpdate, () => updates.State.CanRestart);
+        RestartCommand = restart = new RelayCommand(updates.RestartToUpdate, () => updates.State.CanRestart);
         updates.Changed += OnChanged;
     }
 
@@ -40,7 +41,12 @@ public sealed class UpdateBannerViewModel : ObservableObject, IDisposable
 
     public ICommand RestartCommand { get; }
 
-    private void OnChanged(UpdateState state) => marshal(RaiseAll);
+    /// <summary>A change of state is raised whole, and to the Restart button, whose CanExecute follows it.</summary>
+    private void OnChanged(UpdateState state) => marshal(() =>
+    {
+        RaiseAll();
+        restart.RaiseCanExecuteChanged();
+    });
 
     public void Dispose() => updates.Changed -= OnChanged;
 }
