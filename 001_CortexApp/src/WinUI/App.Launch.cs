@@ -140,7 +140,7 @@ public partial class App
         // The search finds the Personalize leaves the hub gives a page to (asked when a query names one, not at launch).
         var search = viewModel.Search = new GlobalSearchViewModel(Enum.GetValues<PersonalizeLeaf>()
             .Select(leaf => new GlobalSearchSetting(leaf.ToString(), new NavTarget("personalize", PersonalizeTree.LeafKey(leaf))))
-            .ToList(), target => target.Id is { } key && personalize.PageFor(key) is not null);
+            .ToList(), personalize.HasPage);
         // The Studio rail, its top bar and tour store: the shell's seam for the rail (ShellView hosts the two views).
         // No page holds the island's settings, so its row is not listed.
         var studioGates = new StudioGates(Island: false, CortexComputer: viewModel.ShowsCortexComputer,

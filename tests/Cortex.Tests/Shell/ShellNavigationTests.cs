@@ -20,19 +20,26 @@ public sealed class ShellNavigationTests
     internal static ShellViewModel Shell(CallRig rig, List<string>? log = null)
     {
         var shell = new ShellViewModel(rig.Call) { Log = log is null ? null : log.Add };
-        shell.Personalize = new PersonalizeHubViewModel(key => key == "modes" ? new ModesViewModel(shell, _ => { }) : null);
+        shell.Personalize = new PersonalizeHubViewModel(key => key switch
+        {
+            "modes" => new ModesViewModel(shell, _ => { }),
+            "personal" => "about you",
+            _ => null,
+        });
         shell.Search = new GlobalSearchViewModel([new GlobalSearchSetting("Microphone", new NavTarget("personalize", "modes"))]);
         shell.DetailFactory = target => target.Kind is "note" or "job" ? $"{target.Kind} {target.Id}" : null;
         return shell;
     }
 
     [Fact]
-    public void The_search_finds_only_a_setting_whose_target_has_a_page()
+    public async Task The_search_finds_only_a_setting_the_hub_gives_a_page()
     {
+        await using var rig = new CallRig();
+        var shell = Shell(rig);
         var search = new GlobalSearchViewModel([new GlobalSearchSetting("Sound", new NavTarget("personalize", "sound")),
-            new GlobalSearchSetting("SoundMode", new NavTarget("personalize", "sound-mode"))], target => target.Id == "sound-mode");
+            new GlobalSearchSetting("SoundModes", new NavTarget("personalize", "modes"))], shell.Personalize.HasPage);
 
-        Assert.Equal("sound-mode", search.TopSetting("sound")?.Id);
+        Assert.Equal("modes", search.TopSetting("sound")?.Id);
     }
 
     [Fact]

@@ -34,6 +34,12 @@ public sealed class PersonalizeHubViewModel : ObservableObject
         return page;
     }
 
+    /// <summary>
+    /// Whether a target's key has a page here: what the search finds and the Studio rail lists. Building a page is
+    /// the only way to know, so it is asked only where an answer is needed.
+    /// </summary>
+    public bool HasPage(NavTarget target) => target.Id is { } key && PageFor(key) is not null;
+
     /// <summary>Opens a section; false, and nothing changes, for a key the hub does not know.</summary>
     public bool Open(string key)
     {

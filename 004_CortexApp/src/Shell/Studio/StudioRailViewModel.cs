@@ -31,7 +31,8 @@ public sealed class StudioRailViewModel : ObservableObject
         this.tree = tree;
         Gates = gates;
 
-        var pages = StudioPages.Rows(gates);
+        // A page that opens a leaf is listed only where the hub gives that leaf, or one folded under it, a page.
+        var pages = StudioPages.Rows(gates).Where(Lists).ToList();
         // Account is kept out of Rows so it is drawn only in the footer. Rows keeps the rail order
         // that StudioPages.Rows builds.
         Rows = pages.Where(page => page != StudioPage.Account).Select(page => new StudioRailRow(this, page)).ToList();
@@ -167,7 +168,7 @@ public sealed class StudioRailViewModel : ObservableObject
         // A locked rail skips the gates, so DemoSettings can open even though Shows hides it. An
         // unlocked rail goes through Shows, which keeps DemoSettings out.
         if (isLocked ? page is not (StudioPage.Home or StudioPage.DemoSettings)
-                     : !StudioPages.Shows(page, Gates))
+                     : !Lists(page))
             return;
 
         switch (page)
@@ -234,16 +235,31 @@ public sealed class StudioRailViewModel : ObservableObject
         return true;
     }
 
+    /// <summary>Whether a page is on the rail: the product ships it, and a leaf it opens has a page.</summary>
+    private bool Lists(StudioPage page) =>
+        StudioPages.Shows(page, Gates) && (StudioPages.Leaf(page) is not { } leaf || Opens(leaf) is not null);
+
+    /// <summary>
+    /// The leaf a page's row opens: its own where the hub gives it a page, else one folded under it that has one
+    /// (Account opens the You leaf). Without a tree every leaf is its own.
+    /// </summary>
+    private PersonalizeLeaf? Opens(PersonalizeLeaf leaf) => tree is null ? leaf
+        : Enum.GetValues<PersonalizeLeaf>()
+            .Where(folded => StudioPages.Folded(folded) == leaf)
+            .OrderBy(folded => folded != leaf)
+            .Cast<PersonalizeLeaf?>()
+            .FirstOrDefault(folded => tree.HasPage(folded!.Value));
+
     private void OpenLeaf(StudioPage page)
     {
-        // A page with no leaf opens nothing here.
-        if (StudioPages.Leaf(page) is not { } leaf) return;
+        // A page with no leaf, or none the hub gives a page, opens nothing here.
+        if (StudioPages.Leaf(page) is not { } pageLeaf || Opens(pageLeaf) is not { } leaf) return;
 
         // Folded counts a You or Offline leaf as Account or Privacy. This lets a tree left on a
         // sub-leaf of the requested page be brought back by switching Destination instead of
         // reopening it by key.
         if (tree is { IsActive: true } && shell.Destination != ShellDestination.Personalize &&
-            tree.Page.Leaf is { } alreadyOpen && StudioPages.Folded(alreadyOpen) == leaf)
+            tree.Page.Leaf is { } alreadyOpen && StudioPages.Folded(alreadyOpen) == pageLeaf)
         {
             // The tree already holds this page: bring it back to the front as it was left.
             shell.Destination = ShellDestination.Personalize;

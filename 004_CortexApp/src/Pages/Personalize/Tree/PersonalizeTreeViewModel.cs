@@ -56,6 +56,9 @@ public sealed class PersonalizeTreeViewModel : ObservableObject
     /// <summary>Opens one of the hub's screens (by its key) from the leaf showing now.</summary>
     public RelayCommand<string> OpenScreenCommand { get; }
 
+    /// <summary>Whether the hub gives a leaf a page.</summary>
+    public bool HasPage(PersonalizeLeaf leaf) => hub.HasPage(new NavTarget("personalize", PersonalizeTree.LeafKey(leaf)));
+
     /// <summary>The page a leaf shows, with the hub's view models for it.</summary>
     public PersonalizeLeafPageViewModel PageFor(PersonalizeLeaf leaf)
     {
