@@ -13,7 +13,7 @@ public sealed partial class MediaCardView : UserControl
 {
     public static readonly DependencyProperty EntryProperty = DependencyProperty.Register(
         nameof(Entry), typeof(TranscriptEntry), typeof(MediaCardView),
-        new PropertyMetadata(null, (d, _) => ((MediaCardView)d).Root.DataContext = d));
+        new PropertyMetadata(null, (d, _) => ((MediaCardView)d).Reflect()));
 
     public MediaCardView() => InitializeComponent();
 
@@ -28,4 +28,12 @@ public sealed partial class MediaCardView : UserControl
 
     /// <summary>The videos a video turn links to.</summary>
     public IReadOnlyList<ResultLinkRef> Videos => (Entry?.Payload as VideoCardsRef)?.Videos ?? [];
+
+    /// <summary>Draws the entry given now: a reused card shows its new entry's words, picture and videos.</summary>
+    private void Reflect()
+    {
+        Root.DataContext = Entry;
+        Shown.Source = Picture;
+        VideoList.ItemsSource = Videos;
+    }
 }

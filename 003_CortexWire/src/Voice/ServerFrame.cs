@@ -67,6 +67,8 @@ public abstract record ServerFrame
                 "weather_card" => Card(root, root.Deserialize<WeatherCard>(Json)!),
                 "email_card" => Card(root, root.Deserialize<EmailCard>(Json)!),
                 "calendar_card" => Card(root, root.Deserialize<CalendarCard>(Json)!),
+                "movie_card" => Card(root, root.Deserialize<MovieCard>(Json)!),
+                "score_card" => Card(root, root.Deserialize<ScoreCard>(Json)!),
                 "result_link" => Card(root, root.Deserialize<CardLink>(Json)!),
                 "video_cards" => Card(root, root.TryGetProperty("videos", out var videos)
                     ? videos.Deserialize<CardLink[]>(Json) ?? [] : Array.Empty<CardLink>()),
@@ -173,8 +175,8 @@ public sealed record DictationInputFrame(string Id, string Op, string Text) : Se
 
 /// <summary>
 /// A card the call's transcript draws, under its id, with the words said about it: a
-/// <see cref="WeatherCard"/>, an <see cref="EmailCard"/>, a <see cref="CalendarCard"/>, a result's
-/// <see cref="CardLink"/>, or a video list's links.
+/// <see cref="WeatherCard"/>, an <see cref="EmailCard"/>, a <see cref="CalendarCard"/>, a
+/// <see cref="MovieCard"/>, a <see cref="ScoreCard"/>, a result's <see cref="CardLink"/>, or a video list's links.
 /// </summary>
 public sealed record CardFrame(string Id, string Text, object Card) : ServerFrame;
 

@@ -27,6 +27,8 @@ public static class TranscriptCards
             WeatherCard => TranscriptKind.Weather,
             EmailCard => TranscriptKind.Email,
             CalendarCard => TranscriptKind.Calendar,
+            MovieCard => TranscriptKind.Movie,
+            ScoreCard => TranscriptKind.Score,
             _ => status ? TranscriptKind.Say : TranscriptKind.Text,
         };
 

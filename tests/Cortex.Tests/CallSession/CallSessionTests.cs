@@ -123,11 +123,20 @@ public class CallSessionTests
 
         await rig.Server.SendAsync(new { type = "weather_card", id = "w", text = "Weather in Brooklyn", location = "Brooklyn",
             temperature = "68", unit = "Fahrenheit", weather = "Clear", forecast = new[] { new { day = "Thursday", weather = "Sunny", high = "71", low = "58" } } });
+        await rig.Server.SendAsync(new { type = "movie_card", id = "m", text = "Showings tonight", title = "Arrival", when = "Tonight",
+            url = "https://example.com/arrival", theaters = new[] { new { name = "Metrograph", distance = "1.2 mi", showtimes = new[] { "7:10", "9:40" } } } });
+        await rig.Server.SendAsync(new { type = "score_card", id = "s", text = "Last night's game", games = new[] { new { status = "final",
+            detail = "", date = "Mar 3", winner = "Knicks", teams = new[] { new { name = "Knicks", score = "112", rank = "3" }, new { name = "Nets", score = "104", rank = "9" } } } } });
         await rig.Server.SendAsync(new { type = "result_link", id = "r", text = "Here's the checklist.", url = "https://notion.so/launch", label = "Launch checklist", detail = "Notion" });
         await CallRig.Until(() => call.Transcript.Any(entry => entry.Kind == TranscriptKind.ResultLink), "the cards");
 
         var weather = Assert.IsType<Cortex.Wire.Voice.WeatherCard>(call.Transcript.Single(entry => entry.Kind == TranscriptKind.Weather).Payload);
         Assert.Equal(("Brooklyn", "71"), (weather.Location, weather.Forecast[0].High));
+        var movie = Assert.IsType<Cortex.Wire.Voice.MovieCard>(call.Transcript.Single(entry => entry.Kind == TranscriptKind.Movie).Payload);
+        Assert.Equal(("Arrival", "9:40"), (movie.Title, movie.Theaters[0].Showtimes[1]));
+        var game = Assert.IsType<Cortex.Wire.Voice.ScoreCard>(call.Transcript.Single(entry => entry.Kind == TranscriptKind.Score).Payload).Games[0];
+        Assert.Equal(("FINAL", "104"), (GameStatus.Chip(game.Status, game.Detail, game.Date), game.Teams[1].Score));
+        Assert.True(GameStatus.IsLoser(game.Teams[1].Name, game.Winner, game.Status));
         var link = Assert.IsType<Cortex.Core.Voice.ResultLinkRef>(call.Transcript.Single(entry => entry.Kind == TranscriptKind.ResultLink).Payload);
         Assert.Equal(new Uri("https://notion.so/launch"), link.Url);
     }
