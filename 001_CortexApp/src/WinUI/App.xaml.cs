@@ -261,6 +261,9 @@ public partial class App : Application
         });
         // Show is queued onto the window's dispatcher so it always runs on the UI thread.
         sheet.OpenRequested += () => main.DispatcherQueue.TryEnqueue(presenter.Show);
+        // The person's answer to a waiting step and their stop, on the sheet or the call's card, reach the runner.
+        sheet.StepAnswered += services.Runner.AnswerStep;
+        sheet.StopRequested += services.Runner.Stop;
         // A summary that waits on the person appears once the call has ended.
         shell.Call.Ended += () => main.DispatcherQueue.TryEnqueue(() =>
         {

@@ -6,8 +6,8 @@ namespace Cortex.App.TaskSheet;
 
 /// <summary>
 /// The task sheet the runner reports to: it turns each run phase into the sheet's snapshot, keeps
-/// the run's log text and the finished run's screenshot, and asks for the sheet to open when a run
-/// starts or waits on the person.
+/// the run's log text and the finished run's screenshot, asks for the sheet to open when a run
+/// starts or waits on the person out of the call's sight, and hands the person's answers and stop on.
 /// </summary>
 public sealed class RunnerTaskSheet : IRunnerSheet, ITaskSheet
 {
@@ -30,8 +30,14 @@ public sealed class RunnerTaskSheet : IRunnerSheet, ITaskSheet
 
     public event Action? Changed;
 
-    /// <summary>Raised when a run starts or waits on the person, so the sheet comes up.</summary>
+    /// <summary>Raised when a run starts or waits on the person, so the sheet comes up, unless the call's card shows it.</summary>
     public event Action? OpenRequested;
+
+    /// <summary>Raised with the person's answer to the step waiting on them: true for Allow, false for Not now.</summary>
+    public event Action<bool>? StepAnswered;
+
+    /// <summary>Raised when the person stops the running task.</summary>
+    public event Action? StopRequested;
 
     /// <summary>Raised with the run's serial when a run finishes.</summary>
     public event Action<int>? RunFinished;
@@ -52,7 +58,7 @@ public sealed class RunnerTaskSheet : IRunnerSheet, ITaskSheet
                         serial++;
                         screenshot = null;
                         log.Clear();
-                        open = true;
+                        open = !progress.InCall;
                     }
                     snapshot = was with { Phase = TaskPhase.Running, StepPrompt = null, RunSerial = serial, ErrorMessage = null };
                     log.AppendLine("running");
@@ -60,7 +66,7 @@ public sealed class RunnerTaskSheet : IRunnerSheet, ITaskSheet
                 case RunPhase.AwaitingPerson:
                     snapshot = was with { Phase = TaskPhase.AwaitingStep, RunSerial = serial };
                     log.AppendLine("waiting on you");
-                    open = true;
+                    open = !progress.InCall;
                     break;
                 case RunPhase.Finished done:
                     snapshot = was with
@@ -106,9 +112,16 @@ public sealed class RunnerTaskSheet : IRunnerSheet, ITaskSheet
 
     public void DeclinePlan() => Move(TaskPhase.AwaitingApproval, Declined, "plan declined");
 
-    public void ApproveStep() => Move(TaskPhase.AwaitingStep, s => s with { Phase = TaskPhase.Running, StepPrompt = null }, "step approved");
+    public void ApproveStep()
+    {
+        if (Move(TaskPhase.AwaitingStep, s => s with { Phase = TaskPhase.Running, StepPrompt = null }, "step approved"))
+            StepAnswered?.Invoke(true);
+    }
 
-    public void DeclineStep() => Move(TaskPhase.AwaitingStep, Declined, "step declined");
+    public void DeclineStep()
+    {
+        if (Move(TaskPhase.AwaitingStep, Declined, "step declined")) StepAnswered?.Invoke(false);
+    }
 
     public void Stop()
     {
@@ -119,6 +132,7 @@ public sealed class RunnerTaskSheet : IRunnerSheet, ITaskSheet
             log.AppendLine("stopped");
         }
         Changed?.Invoke();
+        StopRequested?.Invoke();
     }
 
     public void KeepCurrentTask() => Changed?.Invoke();
@@ -150,14 +164,15 @@ public sealed class RunnerTaskSheet : IRunnerSheet, ITaskSheet
     private static TaskSheetSnapshot Declined(TaskSheetSnapshot s) =>
         s with { Phase = TaskPhase.Finished, StepPrompt = null, Succeeded = false, Summary = "Declined" };
 
-    private void Move(TaskPhase from, Func<TaskSheetSnapshot, TaskSheetSnapshot> to, string line)
+    private bool Move(TaskPhase from, Func<TaskSheetSnapshot, TaskSheetSnapshot> to, string line)
     {
         lock (gate)
         {
-            if (snapshot.Phase != from) return;
+            if (snapshot.Phase != from) return false;
             snapshot = to(snapshot);
             log.AppendLine(line);
         }
         Changed?.Invoke();
+        return true;
     }
 }

@@ -1,5 +1,7 @@
 using Cortex.App.TaskSheet;
+using Cortex.Core.Desktop.Plan;
 using Cortex.Core.Desktop.Runner;
+using Cortex.Core.Desktop.Rung0;
 using Cortex.Core.Work;
 
 namespace Cortex.Tests.DesktopControl;
@@ -32,6 +34,40 @@ public class RunnerTaskSheetTests
     }
 
     [Fact]
+    public async Task A_step_that_asks_first_waits_runs_once_allowed_stays_undone_on_not_now_and_a_stop_ends_a_running_step()
+    {
+        var sheet = new RunnerTaskSheet();
+        var desk = new Desk();
+        var runner = new TaskRunner(new SheetHub(sheet), new Cortex.Core.Desktop.RunLog.RunLog(), desk);
+        // As App joins them.
+        sheet.StepAnswered += runner.AnswerStep;
+        sheet.StopRequested += runner.Stop;
+        Task<(string?, bool)> Close() => runner.RunAsync("close it", true, null, RunSurface.CommandBar, default, new ControlWindow(), false);
+
+        Assert.Equal(("Should I close Notes?", true), await Close());
+        Assert.Equal(TaskPhase.AwaitingStep, sheet.Snapshot.Phase);
+        sheet.DeclineStep();
+        Assert.Equal((TaskPhase.Finished, TaskRunner.NotNow), (sheet.Snapshot.Phase, sheet.Snapshot.Summary));
+        Assert.Empty(desk.Taken);
+
+        await Close();
+        var ended = runner.WaitingStepEnd!;
+        sheet.ApproveStep();
+        var (end, taken) = await ended;
+        Assert.True(taken && end.Succeeded);
+        Assert.Equal("Closed Notes.", sheet.Snapshot.Summary);
+        Assert.IsType<ControlWindow>(Assert.Single(desk.Taken));
+
+        desk.Hangs = true;
+        var running = runner.RunAsync("open notes", true, null, RunSurface.CommandBar, default, new OpenApp("Notes"), false);
+        Assert.True(runner.IsBusy);
+        sheet.Stop();
+        Assert.Equal((null, false), await running);
+        Assert.False(runner.IsBusy);
+        Assert.Equal((TaskPhase.Finished, "Stopped"), (sheet.Snapshot.Phase, sheet.Snapshot.Summary));
+    }
+
+    [Fact]
     public void A_screenshot_of_an_older_run_is_not_kept()
     {
         var sheet = new RunnerTaskSheet();
@@ -43,5 +79,27 @@ public class RunnerTaskSheetTests
         Assert.Null(sheet.ScreenshotPath);
         sheet.AttachScreenshot(2, "new.jpg");
         Assert.Equal("new.jpg", sheet.ScreenshotPath);
+    }
+}
+
+/// <summary>The desktop's fast path: a Notes window in front, which a step closes; a step that hangs waits to be stopped.</summary>
+sealed class Desk : IFastPathSystem
+{
+    FrontApp? front = new("notepad", "Notes");
+
+    public bool Hangs { get; set; }
+
+    public List<FastIntent> Taken { get; } = [];
+
+    public Task<IReadOnlyList<string>> InstalledAppsAsync(CancellationToken ct) => Task.FromResult<IReadOnlyList<string>>([]);
+
+    public Task<FrontApp?> FrontAsync(CancellationToken ct) => Task.FromResult(front);
+
+    public async Task<bool> TakeAsync(FastIntent intent, CancellationToken ct)
+    {
+        Taken.Add(intent);
+        if (Hangs) await Task.Delay(Timeout.Infinite, ct);
+        front = null;
+        return true;
     }
 }

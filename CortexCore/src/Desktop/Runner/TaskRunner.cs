@@ -20,6 +20,7 @@ public sealed class TaskRunner(
     private readonly object _gate = new();
     private RunPhase _phase = RunPhase.IdlePhase;
     private CancellationTokenSource _step = new();
+    private WaitingStep? _waiting;
 
     /// <summary>The system the fast paths act on; null where there is none.</summary>
     public IFastPathSystem? FastPathSystem { get; } = fastPathSystem;
@@ -51,23 +52,81 @@ public sealed class TaskRunner(
         get { lock (_gate) return _step.Token; }
     }
 
+    /// <summary>What a run left undone by the person's Not now says.</summary>
+    public const string NotNow = "Not done: you said not now";
+
+    /// <summary>
+    /// How the step that last asked the person first ended: the run's end, and whether the step was
+    /// taken (Allow) rather than left undone (Not now, a stop). Null when no step waits.
+    /// </summary>
+    public Task<(RunPhase.Finished End, bool Taken)>? WaitingStepEnd
+    {
+        get { lock (_gate) return _waiting?.Ended.Task; }
+    }
+
     /// <summary>
     /// Desktop mode ended: the latest step is cancelled, a fresh scope takes its place, and a run
     /// still going finishes as stopped.
     /// </summary>
-    public void StopForDesktopModeEnd()
+    public void StopForDesktopModeEnd() => Stop("Stopped: desktop mode ended");
+
+    /// <summary>The person stopped the task: as <see cref="StopForDesktopModeEnd"/>, finished as "Stopped".</summary>
+    public void Stop() => Stop("Stopped");
+
+    /// <summary>
+    /// The person's answer to the step waiting on them: Allow takes it as confirmed, in the latest
+    /// step's scope; Not now leaves it undone and finishes the run so.
+    /// </summary>
+    public void AnswerStep(bool allowed)
+    {
+        WaitingStep? step;
+        lock (_gate) (step, _waiting) = (_waiting, null);
+        if (step is null) return;
+        if (!allowed)
+        {
+            var end = new RunPhase.Finished(NotNow, false);
+            Move(end);
+            step.Ended.TrySetResult((end, false));
+            return;
+        }
+        _ = TakeAsync(step);
+    }
+
+    private async Task TakeAsync(WaitingStep step)
+    {
+        try
+        {
+            await VerboseRouteAsync(step.Intent, step.Sink, _ => true, LatestStepScope, null, step.Text, true, step.CallStep)
+                .ConfigureAwait(false);
+        }
+        finally
+        {
+            lock (_gate) step.Ended.TrySetResult((_phase as RunPhase.Finished ?? new RunPhase.Finished("Stopped", false), true));
+        }
+    }
+
+    /// <summary>
+    /// Cancels the latest step, puts a fresh scope in its place, and finishes a run still going (or
+    /// waiting on the person, whose step is left undone) with <paramref name="summary"/>.
+    /// </summary>
+    private void Stop(string summary)
     {
         CancellationTokenSource stopped;
         bool wasRunning;
+        WaitingStep? waiting;
         lock (_gate)
         {
             stopped = _step;
             _step = new CancellationTokenSource();
             wasRunning = _phase.IsBusy || _phase.IsAwaitingPerson;
+            (waiting, _waiting) = (_waiting, null);
         }
+        // Finished before the cancel, so the cancelled step sees its run over and does not report again.
+        var end = new RunPhase.Finished(summary, false);
+        if (wasRunning) Move(end);
         stopped.Cancel();
         stopped.Dispose();
-        if (wasRunning) Move(new RunPhase.Finished("Stopped: desktop mode ended", false));
+        waiting?.Ended.TrySetResult((end, false));
     }
 
     /// <summary>
@@ -91,8 +150,10 @@ public sealed class TaskRunner(
     /// goes to <paramref name="acknowledge"/> (a false answer leaves the step untaken) and every
     /// line to <paramref name="sink"/>. A dictation still going is ended first, so the step's keys
     /// do not land in it. A step that asks first (closing a window) is only shown until the person
-    /// has confirmed it: then the spoken line is the question and Flashed is true. A step that
-    /// could not be taken has no spoken line.
+    /// has confirmed it: then the spoken line is the question, Flashed is true, and the run waits on
+    /// the person (<see cref="AnswerStep"/>). A step that could not be taken has no spoken line. A step
+    /// run for the call step <paramref name="callStep"/> brings the sheet up only when the call's
+    /// card for it is out of sight.
     /// </summary>
     public async Task<(string? Spoken, bool Flashed)> VerboseRouteAsync(
         FastIntent intent,
@@ -101,7 +162,8 @@ public sealed class TaskRunner(
         CancellationToken ct,
         IDictationCapture? capture,
         string? text,
-        bool claimedConfirmed)
+        bool claimedConfirmed,
+        string? callStep = null)
     {
         var goal = text ?? intent.GetType().Name;
         if (FastPathSystem is not { } paths)
@@ -114,6 +176,10 @@ public sealed class TaskRunner(
         {
             var front = await paths.FrontAsync(ct).ConfigureAwait(false);
             var question = front is null ? "Should I close this window?" : $"Should I close {front.Title}?";
+            WaitingStep? replaced;
+            lock (_gate) (replaced, _waiting) = (_waiting, new WaitingStep(intent, sink, text, callStep));
+            replaced?.Ended.TrySetResult((new RunPhase.Finished("Not done: a newer step asked first", false), false));
+            Move(new RunPhase.AwaitingPerson(), await InCallAsync(callStep).ConfigureAwait(false));
             sink?.Invoke(question);
             return (question, true);
         }
@@ -129,7 +195,7 @@ public sealed class TaskRunner(
         if (capture is { IsActiveOrStarting: true })
             capture.EndForCall();
 
-        Move(new RunPhase.Running());
+        Move(new RunPhase.Running(), await InCallAsync(callStep).ConfigureAwait(false));
         FastPathResult result;
         try
         {
@@ -151,6 +217,8 @@ public sealed class TaskRunner(
             return (done.Spoken, false);
         }
 
+        // A stop has already finished the run.
+        if (ct.IsCancellationRequested && !IsBusy) return (null, false);
         var reason = result is FastPathResult.Miss miss ? miss.Reason : "unknown";
         Move(new RunPhase.Finished($"Not done: {reason}", false));
         return (null, false);
@@ -197,12 +265,27 @@ public sealed class TaskRunner(
         _ => "On it.",
     };
 
-    private void Move(RunPhase phase)
+    /// <summary>
+    /// Whether the call's card for <paramref name="callStep"/> is on screen, showing the step as the
+    /// call was last told of it (acting), so the sheet need not come up. False outside a call step.
+    /// </summary>
+    private async Task<bool> InCallAsync(string? callStep) =>
+        callStep is { Length: > 0 } && CallCard is { } card
+        && await card.ShowsAsync(callStep, Cortex.Wire.Desktop.DesktopTaskPhase.Acting).ConfigureAwait(false);
+
+    private void Move(RunPhase phase, bool inCall = false)
     {
         lock (_gate) _phase = phase;
         log.Append(phase is RunPhase.Finished finished
             ? $"finished ({(finished.Succeeded ? "ok" : "failed")}): {finished.Summary}"
             : phase.GetType().Name.ToLowerInvariant());
-        sheet.Report(new RunProgress(phase));
+        sheet.Report(new RunProgress(phase) { InCall = inCall });
+    }
+
+    /// <summary>A step that asked the person first: what it is, where its lines go, and how it ended.</summary>
+    private sealed record WaitingStep(FastIntent Intent, Action<string>? Sink, string? Text, string? CallStep)
+    {
+        public TaskCompletionSource<(RunPhase.Finished End, bool Taken)> Ended { get; } =
+            new(TaskCreationOptions.RunContinuationsAsynchronously);
     }
 }
