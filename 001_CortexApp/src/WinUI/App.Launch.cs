@@ -129,7 +129,7 @@ public partial class App
             "apps" => viewModel.Personalize.PageFor("connected-apps"),
             "desktop-control" or "dictation" => new ShellScreen(key, viewModel),
             "privacy" => Privacy(built, viewModel, Marshal),
-            "mcp-connections" => new McpConnectionsViewModel(built.LocalMcp),
+            "mcp-connections" => new McpConnectionsViewModel(built.LocalMcp, built.LocalMcpRelay),
             "developer" when BuildFlags.DebugMenuEnabled => new AIToolsViewModel([], null, null, built.Features.UserSettings,
                 (url, ct) => new LocalAgentCheck(built.Http).RunAsync(url, null, ct), Marshal,
                 built.SpeechServer is { } server ? new SpeechServerSetupViewModel(server, Marshal) : null,

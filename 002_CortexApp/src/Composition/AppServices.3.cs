@@ -285,6 +285,8 @@ public sealed partial class AppServices : IAsyncDisposable
             if (!Quiet)
             {
                 WakeWord.Activate();
+                // The local MCP servers the person allowed start again at sign-in.
+                _ = LocalMcpRelay.StartAllowedAsync();
                 if (DesktopControlOn)
                     OfflineRecognizer.BeginDownload();
             }
@@ -311,10 +313,14 @@ public sealed partial class AppServices : IAsyncDisposable
             VaultProvisioning.ProvisionIfNeededAsync(Auth.CurrentUserId);
             StartLink();
             if (!Quiet)
+            {
                 WakeWord.Activate();
+                _ = LocalMcpRelay.StartAllowedAsync();
+            }
             return;
         }
         WakeWord.Deactivate();
+        LocalMcpRelay.StopAll();
         Setup.DiscardTask();
         _translateTool?.Dispose();
         Flags.Reset();

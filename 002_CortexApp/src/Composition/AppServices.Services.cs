@@ -227,7 +227,7 @@ public sealed partial class AppServices
             (callId, result, ct) => Api.PostAsync<JsonElement>("v1/desktop/results", new { call_id = callId, result }, ct),
             log);
         LocalMcp = new LocalMcpStore();
-        LocalMcpRelay = new LocalMcpRelay();
+        LocalMcpRelay = new LocalMcpRelay(LocalMcp, Features.UserSettings, Path.Combine(CortexPaths.Root, "mcp"), log);
         BrowserAgent = new BrowserAgentStore(PrepareBrowserAgentAsync, log);
 
         // What nothing else hooks up.

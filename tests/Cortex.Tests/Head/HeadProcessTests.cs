@@ -79,7 +79,7 @@ public sealed class HeadProcessTests
     }
 
     /// <summary>The head built beside these tests, in the same configuration.</summary>
-    private static string HeadDll()
+    internal static string HeadDll()
     {
         var here = new DirectoryInfo(AppContext.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar));
         var framework = here.Name;

@@ -48,6 +48,8 @@ public sealed class McpConnectionsView : UserControl
                 break;
             case nameof(LocalMcpViewModel.IsAdding):
             case nameof(LocalMcpViewModel.Chosen):
+            case nameof(LocalMcpViewModel.IsConsenting):
+            case nameof(LocalMcpViewModel.Problem):
                 ShowDialog();
                 break;
         }
@@ -58,12 +60,20 @@ public sealed class McpConnectionsView : UserControl
         var local = ViewModel.Local;
         empty.Visibility = local.IsEmpty ? Visibility.Visible : Visibility.Collapsed;
         servers.Children.Clear();
-        foreach (var server in local.Servers)
-            servers.Children.Add(new TextBlock
+        foreach (var row in local.Servers)
+        {
+            var line = new StackPanel { Orientation = Orientation.Horizontal, Spacing = 8 };
+            line.Children.Add(new TextBlock
             {
-                Text = server.Config.Command + " · " + (server.Status == LocalMcpStatus.Running ? "Running" : "Stopped"),
+                Text = row.Server.Config.Command + " · " + row.Badge + " · " + (row.IsRunning ? "Running" : "Stopped"),
                 TextWrapping = TextWrapping.Wrap,
+                VerticalAlignment = VerticalAlignment.Center,
             });
+            line.Children.Add(new Button { Content = row.IsRunning ? "Stop" : "Start", Command = row.StartOrStopCommand });
+            line.Children.Add(new Button { Content = LocalMcpText.EditDetails, Command = row.EditCommand });
+            line.Children.Add(new Button { Content = "Remove", Command = row.RemoveCommand });
+            servers.Children.Add(line);
+        }
     }
 
     /// <summary>Opens, fills or closes the add-command dialog as the section says.</summary>
@@ -121,15 +131,33 @@ public sealed class McpConnectionsView : UserControl
         panel.Children.Add(new TextBlock { Text = preset.Name, FontWeight = Microsoft.UI.Text.FontWeights.SemiBold });
         if (preset.Needs is { } need)
             panel.Children.Add(new TextBlock { Text = LocalMcpText.PresetNeeds + ": " + need });
-        var command = new TextBox { Text = local.Command, Header = LocalMcpText.ArgumentsHint, AcceptsReturn = true, TextWrapping = TextWrapping.Wrap };
+        if (local.IsConsenting)
+        {
+            panel.Children.Add(new TextBlock { Text = LocalMcpText.ConsentTitle, FontWeight = Microsoft.UI.Text.FontWeights.SemiBold });
+            panel.Children.Add(new TextBlock { Text = LocalMcpText.ConsentHint, TextWrapping = TextWrapping.Wrap });
+            if (local.ConsentChanged is { } changed)
+                panel.Children.Add(new TextBlock { Text = changed, TextWrapping = TextWrapping.Wrap });
+            panel.Children.Add(new TextBlock { Text = local.ConsentLine, TextWrapping = TextWrapping.Wrap, IsTextSelectionEnabled = true });
+            panel.Children.Add(new TextBlock { Text = local.FullAccess ? LocalMcpText.FullAccessBadge : LocalMcpText.Sandboxed });
+            if (local.Problem is { } problem)
+                panel.Children.Add(new TextBlock { Text = problem, TextWrapping = TextWrapping.Wrap });
+            panel.Children.Add(new Button { Content = LocalMcpText.Allow, Command = local.AllowCommand });
+            return panel;
+        }
+        var command = new TextBox { Text = local.Command, Header = "Program" };
         command.TextChanged += (_, _) => local.Command = command.Text;
         panel.Children.Add(command);
-        if (preset.NeedsFolders)
-        {
-            var folders = new TextBox { Text = local.Folders, Header = LocalMcpText.FoldersHint, AcceptsReturn = true, TextWrapping = TextWrapping.Wrap };
-            folders.TextChanged += (_, _) => local.Folders = folders.Text;
-            panel.Children.Add(folders);
-        }
+        var arguments = new TextBox { Text = local.Arguments, Header = LocalMcpText.ArgumentsHint, AcceptsReturn = true, TextWrapping = TextWrapping.Wrap };
+        arguments.TextChanged += (_, _) => local.Arguments = arguments.Text;
+        panel.Children.Add(arguments);
+        var folders = new TextBox { Text = local.Folders, Header = LocalMcpText.FoldersHint, AcceptsReturn = true, TextWrapping = TextWrapping.Wrap };
+        folders.TextChanged += (_, _) => local.Folders = folders.Text;
+        panel.Children.Add(folders);
+        var fullAccess = new CheckBox { Content = LocalMcpText.FullAccess, IsChecked = local.FullAccess };
+        fullAccess.Click += (_, _) => local.FullAccess = fullAccess.IsChecked == true;
+        panel.Children.Add(fullAccess);
+        panel.Children.Add(new TextBlock { Text = LocalMcpText.FullAccessWarning, TextWrapping = TextWrapping.Wrap });
+        panel.Children.Add(new Button { Content = "Continue", Command = local.ReviewCommand });
         return panel;
     }
 }

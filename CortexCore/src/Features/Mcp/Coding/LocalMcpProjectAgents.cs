@@ -16,11 +16,12 @@ public static class LocalMcpProjectAgents
     };
 
     /// <summary>
-    /// Whether the server runs the agent: its command is the agent's program ("claude" or
+    /// Whether the server runs the agent: its command line's program is the agent's ("claude" or
     /// "codex"), by file name, with or without an extension, in any case.
     /// </summary>
     public static bool Runs(LocalMcpProjectAgent agent, LocalMcpServerConfig config) =>
-        string.Equals(Path.GetFileNameWithoutExtension(config.Command), Program(agent), StringComparison.OrdinalIgnoreCase);
+        LocalMcpServerConfig.Words(config.Command) is [var program, ..]
+        && string.Equals(Path.GetFileNameWithoutExtension(program), Program(agent), StringComparison.OrdinalIgnoreCase);
 
     private static string Program(LocalMcpProjectAgent agent) =>
         agent == LocalMcpProjectAgent.ClaudeCode ? "claude" : "codex";
