@@ -68,7 +68,8 @@ public sealed partial class AppServices : IAsyncDisposable
                 ClientTools = ClientTools,
                 Log = _log,
                 HostHandles = name =>
-                    DesktopFunctionCalls.Handles(name) || ClientToolAdvertising.IsExecutable(name),
+                    DesktopFunctionCalls.Handles(name) || ClientToolAdvertising.IsExecutable(name)
+                    || LocalMcpRelay.ToolNames.Contains(name),
                 DisplayName = Auth.Claims?.FirstName,
                 VoiceSettings = () => MintVoiceSettings.From(Features.UserSettings),
                 AIConfiguration = TalkCallAI,
@@ -135,7 +136,7 @@ public sealed partial class AppServices : IAsyncDisposable
                 return;
             }
 
-            if (ClientToolAdvertising.IsExecutable(request.Name))
+            if (ClientToolAdvertising.IsExecutable(request.Name) || tools.Handles(request.Name))
             {
                 // Cancelled on pause/end/refresh like every other call-tied step.
                 _ = tools.DispatchAsync(
@@ -524,7 +525,10 @@ public sealed partial class AppServices : IAsyncDisposable
 
         // One tool per advertised local MCP name, all sharing this call's announcer.
         tools.AddRange(LocalMcpTool.Names.Select(name => new LocalMcpTool(name, LocalMcp, localCall)));
-        tools.Add(new CodingSessionTool(LocalMcp, localCall));
+        tools.Add(new CodingSessionTool(LocalMcp, localCall, LocalMcpRelay.StartCoding));
+        // Each running local server's tool under its own name; a call of one waits for the person's answer.
+        tools.AddRange(LocalMcpRelay.ToolNames.Where(name => !ClientToolAdvertising.IsExecutable(name))
+            .Select(name => new LocalMcpServerTool(name, LocalMcpRelay)));
         tools.Add(new RecallLocalConversationsTool(() => Features.Calls.Published, () => Features.Privacy.SaveTranscripts));
         tools.Add(translate);
         tools.Add(new BrowserTaskTool(BrowserAgent, () => DesktopControlOn));

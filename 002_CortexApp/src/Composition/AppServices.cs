@@ -538,8 +538,11 @@ public sealed partial class AppServices : IAsyncDisposable
 
     public event Action<TranslateRequest, Func<bool>>? TranslateRequested;
 
+    /// <summary>The tools the next call is offered: this client's own, and the running local MCP servers' tools.</summary>
     public IReadOnlyList<string> ClientTools =>
-        ClientToolAdvertising.Names(ClientToolCapabilities, DesktopPlatform.Windows);
+        [.. ClientToolAdvertising.Names(ClientToolCapabilities, DesktopPlatform.Windows)
+            .Concat(ClientToolAdvertising.LocalMcpReady(LocalMcp, NextCallAI) ? LocalMcpRelay.ToolNames : [])
+            .Distinct(StringComparer.Ordinal)];
 
     public IAnalytics Analytics { get; }
     public LaunchMarkers Markers { get; }

@@ -1,4 +1,3 @@
-using System.Text.Json.Nodes;
 using Cortex.App.Pages.Personalize.Mcp;
 using Cortex.Core.Desktop.Relay;
 using Cortex.Core.Features.Mcp;
@@ -54,18 +53,56 @@ public sealed class LocalMcpRelayTests : IDisposable
         await relay.AllowAsync(new LocalMcpServerConfig(
             LocalMcpServerConfig.Line("dotnet", [HeadProcessTests.HeadDll(), "--slides-mcp"]), [], LocalMcpSandbox.Unsandboxed), null, stop.Token);
 
-        var refused = relay.CallAsync("read_deck", new JsonObject(), stop.Token);
+        var readDeck = new LocalMcpServerTool("read_deck", relay);
+
+        var refused = readDeck.ExecuteAsync("{}", stop.Token);
         store.Decide(Assert.Single(store.Jobs).Id, approve: false);
-        var allowed = relay.CallAsync("read_deck", new JsonObject(), stop.Token);
+        var allowed = readDeck.ExecuteAsync("{}", stop.Token);
         await Task.Delay(200);
         Assert.False(allowed.IsCompleted);
         store.Decide(store.Jobs.Single(job => job.Status == "pending").Id, approve: true);
 
-        Assert.Equal("The person did not allow this action.", (await refused)["content"]![0]!["text"]!.GetValue<string>());
-        var result = await allowed;
-        Assert.NotEqual("The person did not allow this action.", result["content"]?[0]?["text"]?.GetValue<string>());
+        Assert.Contains("The person did not allow this action.", await refused);
+        Assert.DoesNotContain("did not allow", await allowed);
+        Assert.Contains("\"content\"", await allowed);
+        Assert.Equal(["denied", "approved"], store.Jobs.Select(job => job.Status));
         Assert.Equal("read_deck", store.Jobs[1].Tool);
-        Assert.Equal("approved", store.Jobs[1].Status);
+    }
+
+    [Fact]
+    public async Task A_coding_session_reports_its_agents_plan_and_stopping_it_ends_the_agent()
+    {
+        // The stand-in agent is a shell script: an MCP server (the head's slides server) that runs a session on "-p".
+        if (OperatingSystem.IsWindows()) return;
+        var claude = Path.Combine(Directory.CreateTempSubdirectory("cortex-agent-").FullName, "claude");
+        File.WriteAllText(claude, $$$"""
+            #!/bin/sh
+            if [ "$1" = "-p" ]; then
+              echo $$ > "$0.pid"
+              echo '{"type":"assistant","message":{"content":[{"type":"tool_use","id":"p1","name":"TodoWrite","input":{"todos":[{"content":"Add the toggle","status":"in_progress"}]}}]}}'
+              exec sleep 60
+            fi
+            exec dotnet "{{{HeadProcessTests.HeadDll()}}}" --slides-mcp
+            """);
+        File.SetUnixFileMode(claude, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+        var project = Directory.CreateTempSubdirectory("web-").FullName;
+        await relay.AllowAsync(new LocalMcpServerConfig(claude + " mcp serve", [project], LocalMcpSandbox.Unsandboxed), null, CancellationToken.None);
+
+        var session = relay.StartCoding("Add a dark mode toggle", Path.GetFileName(project))!;
+        for (var waited = 0; waited < 100 && session.Trace.Todos.Count == 0; waited++) await Task.Delay(100);
+
+        Assert.Equal(["claude_code"], store.CodingAgentMarkers);
+        Assert.Same(session, store.LatestSession(session.StartedAt));
+        Assert.Equal(project, session.Folder);
+        Assert.Equal("Add the toggle", Assert.Single(session.Trace.Todos).Content);
+        var agent = $"/proc/{File.ReadAllText(claude + ".pid").Trim()}";
+        Assert.True(Directory.Exists(agent));
+
+        store.StopSession(session.Id);
+
+        for (var waited = 0; waited < 100 && Directory.Exists(agent); waited++) await Task.Delay(100);
+        Assert.False(Directory.Exists(agent));
+        Assert.Empty(store.Sessions);
     }
 
     private bool Logged(string end)

@@ -4,11 +4,13 @@ using Cortex.Core.Voice.ClientTools;
 namespace Cortex.Core.Features.Mcp.Coding;
 
 /// <summary>
-/// The agent's "coding_session" tool over one coding session on this PC: "read" tells what it is
-/// doing (its plan and the files it changes), "stop" asks it to stop. Nothing is stopped once the
-/// call has ended.
+/// The agent's "coding_session" tool over the coding sessions on this PC: "start" runs a coding agent on
+/// a prompt in a project folder (<paramref name="start"/>: the prompt and the project's name, or null),
+/// "read" tells what one is doing (its plan and the files it changes), "stop" asks it to stop. Nothing
+/// is started or stopped once the call has ended.
 /// </summary>
-public sealed class CodingSessionTool(LocalMcpStore store, LocalMcpJobAnnouncer call) : IClientTool
+public sealed class CodingSessionTool(LocalMcpStore store, LocalMcpJobAnnouncer call,
+    Func<string, string?, CodingSession?>? start = null) : IClientTool
 {
     public const string ToolName = "coding_session";
 
@@ -20,6 +22,16 @@ public sealed class CodingSessionTool(LocalMcpStore store, LocalMcpJobAnnouncer 
         var root = arguments.RootElement;
         var id = Text(root, "id");
         var action = Text(root, "action") ?? "read";
+        if (action == "start")
+        {
+            if (call.CallEnded.IsCancellationRequested)
+                return Answer(new { error = "the call has ended" });
+            if (Text(root, "prompt") is not { Length: > 0 } prompt)
+                return Answer(new { error = "prompt (text) is required" });
+            return start?.Invoke(prompt, Text(root, "project")) is { } started
+                ? Answer(new { id = started.Id, agent = started.ServerLabel, project = started.FolderName, status = "running" })
+                : Answer(new { error = "no coding agent runs in that project" });
+        }
         var session = id is null
             ? store.Sessions.MaxBy(held => held.StartedAt)
             : store.Sessions.FirstOrDefault(held => held.Id == id);
@@ -47,7 +59,7 @@ public sealed class CodingSessionTool(LocalMcpStore store, LocalMcpJobAnnouncer 
                 store.StopSession(session.Id);
                 return Answer(new { id = session.Id, stopped = true });
             default:
-                return Answer(new { error = "action must be read or stop" });
+                return Answer(new { error = "action must be start, read or stop" });
         }
     }
 
