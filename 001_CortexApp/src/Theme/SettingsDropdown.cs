@@ -3,7 +3,10 @@ using Microsoft.UI.Xaml.Controls;
 
 namespace Cortex.App.Theme;
 
-/// <summary>A settings choice: a drop-down list whose pick by the person is raised as <see cref="Picked"/>.</summary>
+/// <summary>
+/// A settings choice: a drop-down list whose pick by the person is raised as <see cref="Picked"/>. Each option shows
+/// as its text, which the options give as their label.
+/// </summary>
 public sealed class SettingsDropdown : UserControl
 {
     public static readonly DependencyProperty ItemsSourceProperty = DependencyProperty.Register(

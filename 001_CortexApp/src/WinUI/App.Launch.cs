@@ -13,6 +13,7 @@ using Cortex.App.Pages.Personalize.Preferences;
 using Cortex.App.Pages.Personalize.Privacy;
 using Cortex.App.Pages.Personalize.Connectors;
 using Cortex.App.Pages.Personalize.Mcp;
+using Cortex.App.Pages.Personalize.NextStep;
 using Cortex.App.Pages.Personalize.Notifications;
 using Cortex.App.Pages.Personalize.Tree;
 using Cortex.App.Pages.Recent;
@@ -115,7 +116,10 @@ public partial class App
         var interview = new InterviewService(built.Http);
         var personalize = viewModel.Personalize = new PersonalizeHubViewModel(key => key switch
         {
-            "modes" => new ModesViewModel(viewModel, setting => viewModel.Open(new NavTarget("personalize", setting)), Marshal),
+            // The mode tours are offered from the live shelf and walked as the guided tour.
+            "modes" => new ModesViewModel(viewModel, setting => viewModel.Open(new NavTarget("personalize", setting)), Marshal,
+                () => pages?.GuidedTourShelf() ?? TourShelf.Empty, offer => pages?.StartGuidedTour(offer),
+                () => _ = built.SpeechServer?.RefreshAsync(), viewModel.WindowForward),
             "offline" => OfflinePage(built, viewModel, Marshal),
             "personal" => new AboutYouViewModel(built.Features.Profile, new PreferencesStore(interview),
                 new ProfileGraphStore(built.Http), viewModel),
@@ -145,7 +149,13 @@ public partial class App
         // No page holds the island's settings, so its row is not listed.
         var studioGates = new StudioGates(Island: false, CortexComputer: viewModel.ShowsCortexComputer,
             new PersonalizeTreeGates(DesktopControl: true, Developer: BuildFlags.DebugMenuEnabled));
-        var studioTree = new PersonalizeTreeViewModel(personalize, studioGates.Tree);
+        var studioTree = personalizeTree = new PersonalizeTreeViewModel(personalize, studioGates.Tree);
+        // The You leaf's account and next step, from the profile and the person's apps; each step opens its page.
+        void OpenLeaf(string key) => viewModel.Open(new NavTarget("personalize", key));
+        studioTree.FollowProfile(built.Features.Profile, built.Features.Connectors, new McpCatalogStore(built.Http),
+            new PersonalizeNextStepActions(() => OpenLeaf("personal"), () => OpenLeaf("connected-apps"),
+                () => OpenLeaf("mcp-connections"), _ => Task.FromResult(McpCatalogConnectResult.Failed), () => true),
+            () => built.Auth.Claims?.Email, Marshal, Log);
         var studioRail = viewModel.Studio = new StudioRailViewModel(viewModel, studioTree, studioGates);
         var studioBar = viewModel.StudioBar = new StudioTopBarViewModel(() => viewModel.StartInIsland("studio"),
             () => viewModel.Open(new NavTarget("personalize", "desktop-control")));
@@ -153,18 +163,27 @@ public partial class App
         // Home in Studio: the hero it leads with and Studio's home sections, whose pages the rail opens.
         if (StudioWindow.IsOn)
         {
-            home.Studio = new StudioHeroViewModel(home, () => viewModel.Modes);
+            var hero = home.Studio = new StudioHeroViewModel(home, () => viewModel.Modes);
+            // The Tour slide starts the first tour the live shelf has ready, else opens Modes & Tours, which says why none is.
+            hero.OfferTourBy(built.Flags, Marshal);
+            hero.StartTour = () =>
+            {
+                if (pages?.GuidedTourShelf().Offers.FirstOrDefault(offer => offer.Enabled) is { } ready) pages.StartGuidedTour(ready);
+                else viewModel.Open(new NavTarget("personalize", "modes"));
+            };
             home.StudioSections = new StudioHomeSectionsViewModel(home, built.Features.Connectors, built.Features.Profile,
                 () => built.Auth.State is AuthState.SignedIn, studioRail.Open, Marshal);
         }
         // The photo booth's call runs on its own chat session, shown as the booth cover.
         var chat = new PhotoBoothChatSession();
         viewModel.BoothCall = new CallViewModel(chat, ui, built.Features.Browser.Open) { Devices = built.DevicePicker };
-        var demoMode = new DemoModeStore(built.KeyValues, offered: built.Flags.IsEnabled(DemoModeStore.Flag), Log);
+        // The flags are fetched after the launch: demo mode is offered as they say, and a saved on waits for them.
+        var demoMode = new DemoModeStore(built.KeyValues, offered: null, Log);
+        demoMode.OfferBy(built.Flags, Marshal);
         built.DemoModeOn = () => demoMode.IsOn;
         // Demo mode starts from the Studio card's Demo slide; Home shows its front and its settings.
-        home.Demo = new DemoFrontViewModel(demoMode, () => pages?.PosedDemoShelf ?? TourShelf.Empty,
-            offer => pages?.GuidedTour.Start(offer.Tour), () => _ = built.SpeechServer?.RefreshAsync(),
+        home.Demo = new DemoFrontViewModel(demoMode, () => pages?.PosedDemoShelf ?? pages?.GuidedTourShelf() ?? TourShelf.Empty,
+            offer => pages?.StartGuidedTour(offer), () => _ = built.SpeechServer?.RefreshAsync(),
             () => pages?.PosedDemoOnThisPc ?? DemoHere(built));
         home.DemoSettings = new DemoSettingsViewModel(viewModel,
             new AudioDevicesViewModel(built.DevicePicker, built.LevelProbe.Peak, built.SpeakerTest.Play,
@@ -180,7 +199,19 @@ public partial class App
         OfferDemo();
         var booth = new PhotoBoothEventMode(new PhotoBoothEventHost(built, viewModel, chat, Log),
             TimeProvider.System, Marshal, Log);
-        pages = new ShellPages(home, recent, search, personalize, jobs, demoMode, booth, viewModel, built.KeyValues, Log);
+        var tours = pages = new ShellPages(home, recent, search, personalize, jobs, demoMode, booth, viewModel, built.KeyValues, Log)
+        {
+            GuidedTourContext = () => built.TourContext,
+        };
+        // The guided tour's clock ticks while a tour runs, so read steps move on and quiet ones nudge; the Modes
+        // page's tour rows follow the speech server's answer and a tour starting or ending.
+        var tourClock = main.DispatcherQueue.CreateTimer();
+        tourClock.Interval = TimeSpan.FromSeconds(1);
+        tourClock.Tick += (_, _) => tours.GuidedTour.Tick();
+        void RefreshTours() => Marshal(() => (personalize.PageFor("modes") as ModesViewModel)?.RefreshTours());
+        built.SpeechServerChanged += RefreshTours;
+        tours.GuidedTour.Started += _ => { tourClock.Start(); RefreshTours(); };
+        tours.GuidedTour.Ended += _ => { tourClock.Stop(); RefreshTours(); };
         updates = new UpdateBannerViewModel(built.Updates, Marshal);
 
         // An installed copy sends toasts as its installation's identity.
@@ -211,6 +242,9 @@ public partial class App
 
     // The toasts the notifications page asks about, the privacy page, and where demo calls go on this PC now.
     private WindowsToasts? pageToasts;
+
+    /// <summary>The Personalize tree the launch builds, which the rail and the Personalize page both show.</summary>
+    private PersonalizeTreeViewModel? personalizeTree;
 
     private static PrivacyViewModel Privacy(AppServices built, ShellViewModel shell, Action<Action> marshal)
     {

@@ -326,7 +326,8 @@ public partial class App : Application
             shell.Open(target);
         }),
         ShellDestination.History when shell is not null => pastRuns ??= new PastRunsPage(shell),
-        ShellDestination.Settings when pages is not null => personalize ??= new PersonalizeView(pages.Personalize),
+        ShellDestination.Settings when pages is not null && personalizeTree is not null =>
+            personalize ??= new PersonalizeView(pages.Personalize, personalizeTree),
         ShellDestination.Detail when shell is not null => detail ??= new DetailPage(shell),
         ShellDestination.Desktop when shell is not null => desktopControl ??= new DesktopControlPage(
             shell,

@@ -63,6 +63,26 @@ public sealed partial class AppServices : IAsyncDisposable
     public bool TalksOnThisPcOnline => Cortex.Core.Voice.CallAIConfiguration
         .From(Features.UserSettings, BuildFlags.DebugMenuEnabled).TalkOnThisPc;
 
+    /// <summary>
+    /// What the mode tours are offered over now: sign-in, the dictation key, the speech server's answer (null while it
+    /// is checked, false where this PC is offered none), a local meeting, the models and the switches.
+    /// </summary>
+    public ModeTourContext TourContext => new(Auth.IsSignedIn,
+        new Cortex.Core.CallKey.DictationKeyPreference(KeyValues).Enabled,
+        SpeechServer is { } server ? server.Answers : false, LocalMeetingRecording)
+    {
+        MeetingRecorderOn = MeetingRecorderOn,
+        NotesModelReady = OfflineModel.Phase is LocalModelPhase.Present or LocalModelPhase.Installed,
+        TalkOnThisPc = TalksOnThisPc,
+        TalkAgentReady = VoiceRuntimeIfMade?.Answers,
+        DesktopControlOn = DesktopControlOn,
+        WorkOffline = WorkOffline.IsOn,
+        CameraPresent = CameraPresent,
+        CameraAllowed = CameraAllowed,
+        BoothModelReady = PhotoBoothModelReady,
+        BoothDownloadBytes = PhotoBoothStillToDownload,
+    };
+
     /// <summary>The fired command's ids.</summary>
     public event Action<string>? TalkCommandRan;
 

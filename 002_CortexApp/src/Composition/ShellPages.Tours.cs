@@ -25,6 +25,20 @@ public sealed partial class ShellPages
         GuidedToursPosed?.Invoke();
     }
 
+    /// <summary>The live state the tours are offered over (App hands over AppServices.TourContext); null before it is.</summary>
+    public Func<ModeTourContext>? GuidedTourContext { get; set; }
+
+    /// <summary>The tours on offer now over the live state, the running tour and the call taken in; empty without it.</summary>
+    public TourShelf GuidedTourShelf() => GuidedTourContext?.Invoke() is { } context
+        ? ModeTours.Shelf(context with { TourRunning = GuidedTour.IsRunning, CallActive = shell.Call.IsActive })
+        : TourShelf.Empty;
+
+    /// <summary>Starts an offered tour as the guided tour, unless the shelf said it cannot start.</summary>
+    public void StartGuidedTour(TourOffer offer)
+    {
+        if (offer.Enabled) GuidedTour.Start(offer.Tour);
+    }
+
     /// <summary>The guided tour being walked, whose card the coach window shows.</summary>
     public ModeTourStore GuidedTour { get; private set; }
 

@@ -27,13 +27,17 @@ public sealed class DemoModeStore : ObservableObject
     private readonly Action<string> log;
     private bool isOn;
     private bool isOffered;
+    // Whether the flag has been read; until it is, a saved on waits for it.
+    private bool known;
 
-    public DemoModeStore(IKeyValueStore store, bool offered, Action<string>? log = null, bool canLock = true)
+    /// <param name="offered">Whether the flag offers the mode; null while the flags are not fetched yet.</param>
+    public DemoModeStore(IKeyValueStore store, bool? offered, Action<string>? log = null, bool canLock = true)
     {
         this.store = store;
         this.log = log ?? (_ => { });
         CanLock = canLock;
-        isOffered = offered;
+        isOffered = offered ?? false;
+        known = offered is not null;
 
         // A saved on comes back at launch only when resume is on and the mode may
         // start now. Anywhere else it starts off.
@@ -44,8 +48,8 @@ public sealed class DemoModeStore : ObservableObject
         isOn = savedOn && Resumes && CanStart;
 
         // A saved on that does not resume is cleared, so it cannot come back on
-        // a later launch.
-        if (savedOn && !isOn)
+        // a later launch; while the flag is not known yet it is kept for it.
+        if (savedOn && !isOn && known)
         {
             // The setter would not clear the key here because the field is already false, so the
             // key is removed directly.
@@ -97,14 +101,33 @@ public sealed class DemoModeStore : ObservableObject
         get => isOffered;
         set
         {
-            if (!Set(ref isOffered, value))
+            var waited = !known;
+            known = true;
+            if (Set(ref isOffered, value))
+            {
+                // CanStart depends on isOffered, so it changes with it. CanLock is fixed at
+                // construction.
+                Raise(nameof(CanStart));
+            }
+            else if (!waited)
             {
                 return;
             }
 
-            // CanStart depends on isOffered, so it changes with it. CanLock is fixed at
-            // construction.
-            Raise(nameof(CanStart));
+            // The first reading of the flag settles a saved on that waited for it.
+            if (waited && store.GetString(OnKey) == "1")
+            {
+                if (Resumes && CanStart)
+                {
+                    IsOn = true;
+                    log("[demo] on at launch");
+                    return;
+                }
+
+                store.Remove(OnKey);
+                log($"[demo] off at launch resume={(Resumes ? "on" : "off")} can_lock={CanLock} offered={value}");
+                return;
+            }
 
             // Off while the mode is on stops it.
             if (value || !IsOn)
@@ -118,6 +141,10 @@ public sealed class DemoModeStore : ObservableObject
             log("[demo] off, flag off");
         }
     }
+
+    /// <summary>Offers the mode as the fetched flags say, read again on the UI thread each time they change.</summary>
+    public void OfferBy(Cortex.Core.Flags.FeatureFlagStore flags, Action<Action> ui) =>
+        flags.Changed += () => ui(() => IsOffered = flags.IsEnabled(Flag));
 
     /// <summary>Whether demo mode may be switched on now; off while the flag is off.</summary>
     public bool CanStart => CanLock && isOffered;

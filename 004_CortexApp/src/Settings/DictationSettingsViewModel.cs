@@ -72,8 +72,8 @@ public sealed class DictationSettingsViewModel : ObservableObject
     /// <summary>Off and each model this PC can tidy with now.</summary>
     public IReadOnlyList<CleanupOption> CleanupOptions => cleanup.Select(entry => entry.Option).ToList();
 
-    /// <summary>Shown where there is a row and something besides Off to choose.</summary>
-    public bool IsCleanupVisible => cleanup.Count > 1;
+    /// <summary>Shown where there is a row and something besides Off to choose, or a download to offer for it.</summary>
+    public bool IsCleanupVisible => cleanup.Count > 1 || HasCleanupAction;
 
     public CleanupOption? CleanupSelected
     {

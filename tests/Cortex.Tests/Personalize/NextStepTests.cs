@@ -1,4 +1,5 @@
 using System.Text.Json.Nodes;
+using Cortex.App.Pages.Personalize;
 using Cortex.App.Pages.Personalize.B;
 using Cortex.App.Pages.Personalize.NextStep;
 using Cortex.App.Pages.Personalize.Tree;
@@ -53,6 +54,30 @@ public class NextStepTests
         Assert.Equal(PersonalizeStep.Tools, card.Step);
         Assert.Equal("Connect Linear", card.Title);
         Assert.Equal(PersonalizeLeaf.Apps, card.Page);
+    }
+
+    [Fact]
+    public async Task The_you_leaf_leads_with_the_account_and_next_step_of_the_profile_and_follows_its_changes()
+    {
+        var http = Server().Client();
+        var profile = new ProfileStore(http);
+        var tree = new PersonalizeTreeViewModel(new PersonalizeHubViewModel(_ => null), new PersonalizeTreeGates(DesktopControl: true, Developer: false));
+        var opened = new List<string>();
+        tree.FollowProfile(profile, new ConnectorStore(http, new BrowserOpenerConnectorBridge(new Browser())), new McpCatalogStore(http),
+            new PersonalizeNextStepActions(() => opened.Add("personal"), () => { }, () => { },
+                _ => Task.FromResult(McpCatalogConnectResult.Failed), () => true),
+            () => "ada@example.com", action => action());
+        Assert.Null(tree.Account);
+
+        tree.Shown();
+        await Wait.Until(() => tree.NextStep!.HasStep);
+        Assert.Equal(("Add your name", "0 of 3 details filled in"), (tree.NextStep!.Title, tree.Account!.DetailsFilled));
+        tree.NextStep.ActionCommand.Execute(null);
+        Assert.Equal(["personal"], opened);
+
+        await profile.UpdateAsync(new ProfileUpdate().Name("Ada Lovelace"));
+        Assert.Equal(new PersonalizeTreeAccountRow("Ada Lovelace", "ada@example.com", "AL", null, 1 / 3d, "1 of 3 details filled in"), tree.Account);
+        await Wait.Until(() => tree.NextStep.Step == PersonalizeStep.Connect);
     }
 
     [Fact]

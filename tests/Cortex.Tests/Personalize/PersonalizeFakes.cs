@@ -18,6 +18,7 @@ sealed class AssistantServer : HttpMessageHandler
     public string Reach { get; set; } = "briefing_only";
     public JsonArray Connectors { get; set; } = [];
     public JsonArray Catalog { get; set; } = [];
+    public JsonObject Flags { get; set; } = [];
     public int Transcripts { get; set; } = 3;
     public HashSet<string> Refuse { get; } = [];
     public List<string> Requests { get; } = [];
@@ -46,6 +47,7 @@ sealed class AssistantServer : HttpMessageHandler
             case "PUT v1/reach": Reach = (string)body!["channel"]!; return new HttpResponseMessage(HttpStatusCode.NoContent);
             case "GET v1/connectors": return Json(Connectors);
             case "GET v1/mcp/catalog": return Json(Catalog);
+            case "GET v1/flags": return Json(Flags);
             case "DELETE v1/transcripts": Transcripts = 0; return new HttpResponseMessage(HttpStatusCode.NoContent);
         }
         if (route.StartsWith("POST v1/connectors/") && route.EndsWith("/connect"))

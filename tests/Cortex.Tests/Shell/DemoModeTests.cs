@@ -50,6 +50,32 @@ public sealed class DemoModeTests
     }
 
     [Fact]
+    public async Task Demo_mode_is_offered_once_the_flags_are_fetched_and_a_saved_on_waits_for_them_after_a_restart()
+    {
+        var keys = new MemoryStore();
+        var server = new Personalize.AssistantServer { Flags = new() { [DemoModeStore.Flag] = true } };
+        async Task<DemoModeStore> Launch()
+        {
+            var flags = new Cortex.Core.Flags.FeatureFlagStore(server.Client(), keys);
+            var demo = new DemoModeStore(keys, offered: null);
+            demo.OfferBy(flags, action => action());
+            Assert.False(demo.CanStart);
+            await flags.EnsureAnonymousSyncAsync();
+            return demo;
+        }
+
+        var store = await Launch();
+        Assert.True(store.Start());
+        var relaunched = new DemoModeStore(keys, offered: null);
+        Assert.Equal((false, "1"), (relaunched.IsOn, keys.GetString(DemoModeStore.OnKey)));
+        relaunched = await Launch();
+        Assert.True(relaunched.IsOn);
+        relaunched.Leave();
+        Assert.False(relaunched.IsOn);
+        Assert.Null(keys.GetString(DemoModeStore.OnKey));
+    }
+
+    [Fact]
     public void The_front_page_is_ready_only_with_calls_speech_and_a_model_here_and_says_what_holds_every_tour()
     {
         var store = new DemoModeStore(new MemoryStore(), offered: true);

@@ -1,7 +1,6 @@
 using System.ComponentModel;
-using Cortex.App.Pages.Personalize.Leaves;
 using Cortex.App.Pages.Personalize.Tree;
-using Cortex.App.Shell.Studio;
+using Cortex.App.Pages.Studio;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
 
@@ -9,8 +8,8 @@ namespace Cortex.App.Pages.Personalize;
 
 /// <summary>
 /// The Personalize page: the index of sections, filtered by its query, and the section the hub has
-/// open over it with the way back. A leaf opens as the tree shows it (the You leaf with the pages beside it); the
-/// index lists the leaves the hub has a page for.
+/// open over it with the way back. A leaf opens as the launch's tree shows it, on the Studio's settings page (the You
+/// leaf with the pages beside it); the index lists, by title, the leaves the hub has a page for.
 /// </summary>
 public sealed class PersonalizeView : UserControl
 {
@@ -27,16 +26,20 @@ public sealed class PersonalizeView : UserControl
     };
 
     private readonly PersonalizeTreeViewModel tree;
+    private readonly StudioSettingsPage leafPage;
+    // The hub key of each title the index lists.
+    private readonly Dictionary<string, string> keys = [];
 
-    public PersonalizeView(PersonalizeHubViewModel hub)
+    public PersonalizeView(PersonalizeHubViewModel hub, PersonalizeTreeViewModel tree)
     {
         Hub = hub;
-        tree = new PersonalizeTreeViewModel(hub, new PersonalizeTreeGates(DesktopControl: true, Developer: BuildFlags.DebugMenuEnabled));
+        this.tree = tree;
+        leafPage = new StudioSettingsPage(tree);
         query.Text = hub.Index.Query;
         query.TextChanged += (_, _) => Hub.Index.Query = query.Text;
         sections.ItemClick += (_, e) =>
         {
-            if (e.ClickedItem is string key)
+            if (e.ClickedItem is string title && keys.TryGetValue(title, out var key))
             {
                 Hub.Open(key);
             }
@@ -49,6 +52,7 @@ public sealed class PersonalizeView : UserControl
         back.Click += (_, _) => Hub.Back();
         open.Children.Add(back);
         open.Children.Add(openTitle);
+        open.Children.Add(leafPage);
         open.Children.Add(page);
 
         Content = new ScrollViewer
@@ -98,23 +102,26 @@ public sealed class PersonalizeView : UserControl
             query.Text = Hub.Index.Query;
         }
         var wanted = Hub.Index.Query.Trim();
-        sections.ItemsSource = Enum.GetValues<PersonalizeLeaf>()
-            .Where(tree.Gates.Shows)
-            .Select(PersonalizeTree.LeafKey)
-            .Where(key => Hub.PageFor(key) is not null)
-            .Where(key => wanted.Length == 0 || key.Contains(wanted, StringComparison.CurrentCultureIgnoreCase))
+        keys.Clear();
+        foreach (var leaf in Enum.GetValues<PersonalizeLeaf>().Where(tree.Gates.Shows)
+                     .Where(leaf => Hub.PageFor(PersonalizeTree.LeafKey(leaf)) is not null))
+        {
+            keys[PersonalizeTree.Title(leaf)] = PersonalizeTree.LeafKey(leaf);
+        }
+        sections.ItemsSource = keys.Keys
+            .Where(title => wanted.Length == 0 || title.Contains(wanted, StringComparison.CurrentCultureIgnoreCase))
             .ToList();
         var current = Hub.Current;
         index.Visibility = current is null ? Visibility.Visible : Visibility.Collapsed;
         open.Visibility = current is null ? Visibility.Collapsed : Visibility.Visible;
-        openTitle.Text = Hub.OpenKey ?? "";
-        var leafPage = tree.IsActive && tree.Page is { HostsScreen: false, Leaf: not null } shown ? shown : null;
-        if (!ReferenceEquals(page.Tag, leafPage ?? current))
+        openTitle.Text = PersonalizeTree.LeafFor(Hub.OpenKey) is { } openLeaf ? PersonalizeTree.Title(openLeaf) : Hub.OpenKey ?? "";
+        // A leaf, or a screen the tree opened from one, shows on the Studio's settings page; any other screen alone.
+        leafPage.Visibility = tree.IsActive ? Visibility.Visible : Visibility.Collapsed;
+        var screen = tree.IsActive ? null : current;
+        if (!ReferenceEquals(page.Tag, screen))
         {
-            page.Tag = leafPage ?? current;
-            page.Content = leafPage is { Leaf: { } leaf }
-                ? new LeafPageView(leafPage, new StudioLeaf(StudioPages.From(leaf), [], []))
-                : PersonalizeScreens.For(current, false);
+            page.Tag = screen;
+            page.Content = PersonalizeScreens.For(screen, false);
         }
     }
 }

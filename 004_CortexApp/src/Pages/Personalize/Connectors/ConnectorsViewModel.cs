@@ -17,7 +17,12 @@ public sealed class ConnectorsViewModel(ConnectorStore store, Action<Action>? ma
         }
     }
 
-    protected override void Subscribe() => store.Changed += OnStoreChanged;
+    /// <summary>The page opened: it follows the store and fetches the person's apps.</summary>
+    protected override void Subscribe()
+    {
+        store.Changed += OnStoreChanged;
+        Run(store.RefreshAsync);
+    }
 
     protected override void Unsubscribe() => store.Changed -= OnStoreChanged;
 

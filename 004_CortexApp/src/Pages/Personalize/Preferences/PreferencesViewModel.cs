@@ -9,9 +9,17 @@ using Cortex.App.Shared;
 
 namespace Cortex.App.Pages.Personalize.Preferences;
 
-public sealed record ReachOption(ReachChannel Channel, string Title);
+/// <summary>A way to be reached; a drop-down shows its title.</summary>
+public sealed record ReachOption(ReachChannel Channel, string Title)
+{
+    public override string ToString() => Title;
+}
 
-public sealed record RideAppOption(string Value, string Title, string Glyph);
+/// <summary>A ride app; a drop-down shows its title.</summary>
+public sealed record RideAppOption(string Value, string Title, string Glyph)
+{
+    public override string ToString() => Title;
+}
 
 public sealed class PreferencesViewModel : PersonalizeViewModel
 {

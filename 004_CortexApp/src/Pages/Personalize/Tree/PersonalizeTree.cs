@@ -15,6 +15,23 @@ public static class PersonalizeTree
         _ => leaf.ToString().ToLowerInvariant(),
     };
 
+    /// <summary>A leaf's title, in the tree's own labels; a leaf with none is called by its name ("Dictation").</summary>
+    public static string Title(PersonalizeLeaf leaf) => leaf switch
+    {
+        PersonalizeLeaf.You => PersonalizeText.TreeYou,
+        PersonalizeLeaf.Account => PersonalizeText.TreeAccount,
+        PersonalizeLeaf.Voice => PersonalizeText.Voice,
+        PersonalizeLeaf.Modes => PersonalizeText.Modes,
+        PersonalizeLeaf.Apps => PersonalizeText.PersonalizeApps,
+        PersonalizeLeaf.Everyday => PersonalizeText.TreeEveryday,
+        PersonalizeLeaf.Desktop => PersonalizeText.TreeDesktop,
+        PersonalizeLeaf.Offline => PersonalizeText.OfflineModel,
+        PersonalizeLeaf.Privacy => PersonalizeText.Privacy,
+        PersonalizeLeaf.Developer => PersonalizeText.TreeDeveloper,
+        PersonalizeLeaf.Visual => PersonalizeText.PersonalizeTreeAppearance,
+        _ => leaf.ToString(),
+    };
+
     /// <summary>The hub keys of the pages a leaf shows beside its own: the You leaf's preferences and notifications.</summary>
     public static (string? Second, string? Third) Beside(PersonalizeLeaf leaf) =>
         leaf == PersonalizeLeaf.You ? ("preferences", "notifications") : (null, null);

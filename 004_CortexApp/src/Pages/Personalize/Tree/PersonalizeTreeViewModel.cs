@@ -1,6 +1,12 @@
 using System.ComponentModel;
+using System.Globalization;
 using Cortex.App.Pages.Personalize.NextStep;
 using Cortex.App.Shared;
+using Cortex.App.Shell;
+using Cortex.Core.Features.Connectors;
+using Cortex.Core.Features.Mcp;
+using Cortex.Core.Features.PersonalizeNextStep;
+using Cortex.Core.Features.Profile;
 
 namespace Cortex.App.Pages.Personalize.Tree;
 
@@ -53,6 +59,30 @@ public sealed class PersonalizeTreeViewModel : ObservableObject
     /// <summary>What is left to set up, which the leaf it belongs to shows at its head; null while this run has none.</summary>
     public PersonalizeNextStepViewModel? NextStep { get; set; }
 
+    /// <summary>
+    /// The You leaf's account and next step from the profile and the person's apps: the account follows each change of
+    /// the profile on the UI thread, and the next step reads its sources each time the tree comes on screen.
+    /// </summary>
+    public void FollowProfile(ProfileStore profile, ConnectorStore connectors, McpCatalogStore catalog,
+        PersonalizeNextStepActions actions, Func<string?> email, Action<Action> ui, Action<string>? log = null)
+    {
+        NextStep = new PersonalizeNextStepViewModel(
+            new PersonalizeNextStepStore(profile, connectors, catalog, () => null, log), catalog, actions);
+        void Reflect() => Account = profile.Profile is { } known ? AccountFor(known, profile.DisplayName, email()) : null;
+        profile.Changed += () => ui(Reflect);
+        Reflect();
+    }
+
+    /// <summary>The account row of a profile: its name, email and initials, and how many of its three details are in.</summary>
+    private static PersonalizeTreeAccountRow AccountFor(UserProfile profile, string? name, string? email)
+    {
+        bool[] details = [name is not null, !string.IsNullOrWhiteSpace(profile.Phone), !string.IsNullOrWhiteSpace(profile.PersonaRoles)];
+        var filled = details.Count(detail => detail);
+        return new PersonalizeTreeAccountRow(name ?? "", email ?? "", AccountMenu.Initials(name ?? email ?? ""), null,
+            (double)filled / details.Length,
+            string.Format(CultureInfo.CurrentCulture, PersonalizeText.TreeDetailsFilled, filled, details.Length));
+    }
+
     /// <summary>Opens one of the hub's screens (by its key) from the leaf showing now.</summary>
     public RelayCommand<string> OpenScreenCommand { get; }
 
@@ -69,7 +99,11 @@ public sealed class PersonalizeTreeViewModel : ObservableObject
     }
 
     /// <summary>The tree came on screen: the page follows what the hub has open now.</summary>
-    public void Shown() => Follow();
+    public void Shown()
+    {
+        NextStep?.Refresh();
+        Follow();
+    }
 
     private void OpenScreen(string key)
     {
