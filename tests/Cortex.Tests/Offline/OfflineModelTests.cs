@@ -28,7 +28,7 @@ public class OfflineModelTests
         Assert.Equal(OfflineModelAction.Cancel, row.Action);
 
         disk.Gate.SetResult();
-        await Until(() => row.Phase == LocalModelPhase.Present);
+        await Until(() => row.Phase == LocalModelPhase.Installed);
         Assert.Equal(OfflineModelAction.Remove, row.Action);
 
         model.ActionCommand.Execute(null);

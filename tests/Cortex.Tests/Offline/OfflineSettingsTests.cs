@@ -30,7 +30,7 @@ public class OfflineSettingsTests
         Assert.Equal((DesktopControlText.OfflineGettingReady(50), true), (page.ReadinessLine, page.ShowsProgress));
         disk.Gate.SetResult();
         for (int i = 0; i < 200 && page.ReadinessLine != DesktopControlText.OfflineReady; i++) await Task.Delay(10);
-        Assert.Equal(DesktopControlText.OfflineReady, page.ReadinessLine);
+        Assert.Equal((DesktopControlText.OfflineReady, "Ready"), (page.ReadinessLine, page.ModelLine));
 
         page.WorkOffline = true;
         page.UploadsMeetings = true;

@@ -126,13 +126,14 @@ public sealed class OfflineModelRow
         try
         {
             Set(new(LocalModelPhase.Downloading, 0, model.Bytes, null, LocalModelFailure.None));
-            var progress = new InlineProgress(done =>
-                Set(new(LocalModelPhase.Downloading, done, model.Bytes, null, LocalModelFailure.None)));
+            var progress = new InlineProgress(done => Downloaded(done, model.Bytes));
             await files.DownloadAsync(model, progress, cts.Token).ConfigureAwait(false);
             Set(new(LocalModelPhase.Verifying, model.Bytes, model.Bytes, null, LocalModelFailure.None));
             bool sound = await files.VerifyAsync(model, cts.Token).ConfigureAwait(false);
+            // A damaged file goes, so that it never reads as installed.
+            if (!sound) files.Remove(model);
             Set(sound
-                ? new(LocalModelPhase.Present, model.Bytes, model.Bytes, null, LocalModelFailure.None)
+                ? new(LocalModelPhase.Installed, model.Bytes, model.Bytes, null, LocalModelFailure.None)
                 : new(LocalModelPhase.Corrupt, 0, model.Bytes, "The download was damaged. Try again.", LocalModelFailure.Corrupt));
         }
         catch (OperationCanceledException)
@@ -156,8 +157,17 @@ public sealed class OfflineModelRow
         if (offers.Count == 0) return new(LocalModelPhase.Missing, 0, 0, null, LocalModelFailure.None);
         var model = Selected.Model;
         return files.IsPresent(model)
-            ? new(LocalModelPhase.Present, model.Bytes, model.Bytes, null, LocalModelFailure.None)
+            ? new(LocalModelPhase.Installed, model.Bytes, model.Bytes, null, LocalModelFailure.None)
             : new(LocalModelPhase.Missing, 0, 0, null, LocalModelFailure.None);
+    }
+
+    /// <summary>Records the bytes fetched, raising Changed only when the whole percent moves.</summary>
+    private void Downloaded(long done, long total)
+    {
+        var before = status;
+        status = new(LocalModelPhase.Downloading, done, total, null, LocalModelFailure.None);
+        if (total <= 0 || done * 100 / total != before.Done * 100 / total)
+            Changed?.Invoke(Status);
     }
 
     private void Set(LocalModelStatus next)
