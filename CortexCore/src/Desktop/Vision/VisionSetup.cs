@@ -112,7 +112,7 @@ public sealed class VisionSetup : IDisposable
             _log("[vision] setup outcome=cancelled");
             Set(new(VisionPhase.NotInstalled, UiTarsModel.Bytes));
         }
-        catch (Exception e) when (e is HttpRequestException or IOException or OperationCanceledException)
+        catch (Exception e)
         {
             _log($"[vision] setup outcome=failed error={e.GetType().Name}");
             Set(new(VisionPhase.Failed, UiTarsModel.Bytes));
