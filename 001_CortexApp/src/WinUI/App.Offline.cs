@@ -51,9 +51,12 @@ public partial class App
             DemoMode = new DemoModeSettingsViewModel(pages!.DemoMode),
             PhotoBoothEvent = boothRow = new PhotoBoothEventSettingsViewModel(built.KeyValues, StartEvent),
             VisionSupport = new VisionSupportViewModel(camera ?? built.PhotoBoothDownloads, NetworkInterface.GetIsNetworkAvailable,
-                () => camera is null ? built.ReadyPhotoBoothAsync() : camera.GetAsync(default),
+                () => camera is null ? built.GetPhotoBoothModelsAsync() : camera.GetAsync(default),
                 () => built.PhotoBoothModelsInUse, marshal, async () => await built.PhotoBoothUnfitAsync()),
-            PhotoBoothBundle = PhotoBoothModelsScreens.Bundle,
+            PhotoBoothBundle = PhotoBoothModelsScreens.Bundle ?? (camera is null
+                ? new PhotoBoothOfflineBundle(built.PhotoBoothDownloads, built.KeyValues,
+                    async () => await built.PhotoBoothUnfitAsync(), built.GetPhotoBoothModelsAsync)
+                : null),
         };
     }
 }
