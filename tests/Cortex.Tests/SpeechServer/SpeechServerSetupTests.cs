@@ -114,6 +114,13 @@ public class SpeechServerSetupTests
         Assert.Equal("the license expired on 2026-03-01", store.Progress?.Line);
         Assert.Contains(SpeechServerProblem.LicenseExpired, store.Problems);
 
+        // An expiry that can't be read counts as expired.
+        File.WriteAllText(store.LicensePath, "expires: 2099-02-30");
+        Assert.False(await store.EnsureRunningAsync(SpeechServerTrigger.UserAction));
+        Assert.False(store.MayStart(SpeechServerTrigger.You));
+        Assert.Equal(("the license's expiry can't be read", true), (store.Progress?.Line, store.LicenseExpired));
+        Assert.False(machine.Serving);
+
         File.Delete(store.LicensePath);
         Assert.False(await store.EnsureRunningAsync(SpeechServerTrigger.UserAction));
         Assert.Equal("there is no license", store.Progress?.Line);

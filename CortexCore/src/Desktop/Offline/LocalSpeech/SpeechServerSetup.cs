@@ -99,16 +99,27 @@ public sealed class SpeechServerSetup
     /// The expiry written in a license file ("expires: 2027-03-01" or "expiry": "2027-03-01");
     /// null when it names none or can't be read.
     /// </summary>
-    public static DateOnly? LicenseExpiry(string? license)
+    public static DateOnly? LicenseExpiry(string? license) => ReadExpiry(license).Day;
+
+    /// <summary>
+    /// Whether a license counts as expired on a day: its expiry has passed, or it names an expiry
+    /// (or can't be read at all) and no date can be read from it.
+    /// </summary>
+    public static bool LicenseExpired(string? license, DateOnly today) =>
+        ReadExpiry(license) is (true, var day) && (day is not { } known || known < today);
+
+    private static (bool Names, DateOnly? Day) ReadExpiry(string? license)
     {
-        if (license is null || !File.Exists(license)) return null;
+        if (license is null || !File.Exists(license)) return (false, null);
         string text;
         try { text = File.ReadAllText(license); }
-        catch (IOException) { return null; }
-        var found = Regex.Match(text, @"expir\w*[""']?\s*[:=]\s*[""']?(\d{4}-\d{2}-\d{2})", RegexOptions.IgnoreCase);
-        return found.Success && DateOnly.TryParseExact(found.Groups[1].Value, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var day)
+        catch (IOException) { return (true, null); }
+        var found = Regex.Match(text, @"expir\w*[""']?\s*[:=]\s*[""']?([^""'\r\n]*)", RegexOptions.IgnoreCase);
+        if (!found.Success) return (false, null);
+        var date = Regex.Match(found.Groups[1].Value, @"^\d{4}-\d{2}-\d{2}");
+        return (true, date.Success && DateOnly.TryParseExact(date.Value, "yyyy-MM-dd", CultureInfo.InvariantCulture, DateTimeStyles.None, out var day)
             ? day
-            : null;
+            : null);
     }
 
     private static async Task<bool> ConnectsAsync(Uri address, CancellationToken ct)

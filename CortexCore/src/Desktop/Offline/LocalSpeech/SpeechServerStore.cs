@@ -135,7 +135,8 @@ public sealed class SpeechServerStore
 
     public DateOnly? LicenseExpiry => SpeechServerSetup.LicenseExpiry(License);
 
-    public bool LicenseExpired => LicenseExpiry is { } expiry && expiry < DateOnly.FromDateTime(Now.UtcDateTime);
+    /// <summary>Whether the license's expiry has passed or can't be read.</summary>
+    public bool LicenseExpired => SpeechServerSetup.LicenseExpired(License, DateOnly.FromDateTime(Now.UtcDateTime));
 
     /// <summary>The picked models folder, else the copied one; null when there is neither.</summary>
     public string? Models
@@ -433,15 +434,15 @@ public sealed class SpeechServerStore
     }
 
     /// <summary>
-    /// Whether a license file is there and hasn't expired by the store's clock; when not, the
-    /// progress line says why and nothing is started or set up.
+    /// Whether a license file is there and hasn't expired by the store's clock (an expiry that can't be
+    /// read counts as expired); when not, the progress line says why and nothing is started or set up.
     /// </summary>
     private bool Licensed(string? license, SpeechServerTrigger why)
     {
-        var expiry = SpeechServerSetup.LicenseExpiry(license);
         var refused = license is null || !File.Exists(license) ? "there is no license"
-            : expiry is { } day && day < DateOnly.FromDateTime(Now.UtcDateTime) ? $"the license expired on {day:yyyy-MM-dd}"
-            : null;
+            : !SpeechServerSetup.LicenseExpired(license, DateOnly.FromDateTime(Now.UtcDateTime)) ? null
+            : SpeechServerSetup.LicenseExpiry(license) is { } day ? $"the license expired on {day:yyyy-MM-dd}"
+            : "the license's expiry can't be read";
         if (refused is null) return true;
         Progress = Step(SpeechServerStep.NotLicensed, line: refused);
         log($"[speech-server] start why={why} outcome=not_licensed ({refused})");
