@@ -10,7 +10,7 @@ namespace Cortex.Tests.AppServicesGaps;
 public class BenchRigTests
 {
     /// <summary>A microphone that plays out a fixed list of frames once capture starts.</summary>
-    sealed class Microphone(params (int Bytes, double Level)[] frames) : IAudioDevice
+    internal sealed class Microphone(params (int Bytes, double Level)[] frames) : IAudioDevice
     {
         public event Action<ReadOnlyMemory<byte>, double>? Captured;
         public bool OutputMuted { get; set; }
@@ -26,7 +26,7 @@ public class BenchRigTests
     }
 
     /// <summary>The bench's on-device recognizer: it hears the scripted words for each utterance.</summary>
-    sealed class Script(params string?[] lines) : IOfflineRecognizer
+    internal sealed class Script(params string?[] lines) : IOfflineRecognizer
     {
         readonly Queue<string?> left = new(lines);
         public List<int> Lengths { get; } = [];

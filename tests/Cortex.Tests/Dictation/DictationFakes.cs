@@ -24,7 +24,8 @@ static class Loopback
 }
 
 /// <summary>The Flux speech server on this PC, stood in on 127.0.0.1: every audio frame is answered
-/// with "hello" still being heard; CloseStream is answered with the finished turn, then the server closes.</summary>
+/// with "hello" still being heard; CloseStream is answered with the finished turn (an error when it
+/// <see cref="Errs"/>), then the server closes.</summary>
 sealed class FluxServer : IAsyncDisposable
 {
     readonly HttpListener listener = new();
@@ -41,6 +42,7 @@ sealed class FluxServer : IAsyncDisposable
     public Uri Url { get; }
     public string? Query { get; private set; }
     public int Frames;
+    public bool Errs { get; init; }
 
     async Task ServeAsync()
     {
@@ -77,7 +79,7 @@ sealed class FluxServer : IAsyncDisposable
                 }
                 else if (Encoding.UTF8.GetString(buffer, 0, got.Count).Contains("CloseStream"))
                 {
-                    await Say(socket, """{"type":"TurnInfo","event":"EndOfTurn","transcript":"hello world"}""");
+                    await Say(socket, Errs ? """{"type":"Error","code":"INTERNAL"}""" : """{"type":"TurnInfo","event":"EndOfTurn","transcript":"hello world"}""");
                     await socket.CloseOutputAsync(WebSocketCloseStatus.NormalClosure, null, stop.Token);
                     break;
                 }

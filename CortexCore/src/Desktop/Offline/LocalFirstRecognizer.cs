@@ -21,6 +21,9 @@ public sealed class LocalFirstRecognizer : IOfflineHearing, Cortex.Core.Audio.IM
     /// <summary>This much quiet after speech ends the utterance.</summary>
     public static readonly TimeSpan EndPause = TimeSpan.FromMilliseconds(700);
 
+    /// <summary>How long the speech server has to make out an utterance before this PC hears it.</summary>
+    public static readonly TimeSpan ServerWait = TimeSpan.FromSeconds(4);
+
     readonly IOfflineRecognizer onDevice;
     readonly LocalFluxSpeech server;
     readonly string language;
@@ -72,8 +75,9 @@ public sealed class LocalFirstRecognizer : IOfflineHearing, Cortex.Core.Audio.IM
     }
 
     /// <summary>
-    /// The speech server's words for an utterance when it answers; else the on-device recognizer's, for this
-    /// utterance and the rest of this listening.
+    /// The speech server's words for an utterance when it makes some out within <see cref="ServerWait"/>;
+    /// else the on-device recognizer's: for this utterance when the server errs, closes with no words or is
+    /// late, and for the rest of this listening when it doesn't connect.
     /// </summary>
     async Task<string?> HearAsync(byte[] pcm, CancellationToken ct)
     {
@@ -81,9 +85,17 @@ public sealed class LocalFirstRecognizer : IOfflineHearing, Cortex.Core.Audio.IM
         {
             try
             {
-                await using var hearing = await server.OpenAsync(Speech.Keyterms.Terms, ct).ConfigureAwait(false);
+                using var wait = CancellationTokenSource.CreateLinkedTokenSource(ct);
+                wait.CancelAfter(ServerWait);
+                await using var hearing = await server.OpenAsync(Speech.Keyterms.Terms, wait.Token).ConfigureAwait(false);
                 hearing.Send(pcm);
-                return await hearing.FinishAsync(ct).ConfigureAwait(false);
+                var words = await hearing.FinishAsync(wait.Token).ConfigureAwait(false);
+                if (!string.IsNullOrWhiteSpace(words)) return words;
+                log?.Invoke("[offline] speech server made out no words, heard on this PC");
+            }
+            catch (OperationCanceledException) when (!ct.IsCancellationRequested)
+            {
+                log?.Invoke("[offline] speech server didn't answer in time, heard on this PC");
             }
             catch (Exception error) when (error is WebSocketException or IOException or HttpRequestException)
             {

@@ -136,9 +136,11 @@ public sealed class LocalFluxSpeech(Func<Uri> url, Action<string>? log = null) :
                     {
                         continue;
                     }
-                    if (received.MessageType == WebSocketMessageType.Text)
+                    // An error from the server ends the hearing with the words made out so far.
+                    if (received.MessageType == WebSocketMessageType.Text
+                        && !OnText(Encoding.UTF8.GetString(message.GetBuffer(), 0, (int)message.Length)))
                     {
-                        OnText(Encoding.UTF8.GetString(message.GetBuffer(), 0, (int)message.Length));
+                        break;
                     }
                     message.SetLength(0);
                 }
@@ -149,7 +151,8 @@ public sealed class LocalFluxSpeech(Func<Uri> url, Action<string>? log = null) :
             }
         }
 
-        private void OnText(string text)
+        /// <summary>Takes one event in; false when it is the server's error.</summary>
+        private bool OnText(string text)
         {
             JsonNode? frame;
             try
@@ -158,7 +161,7 @@ public sealed class LocalFluxSpeech(Func<Uri> url, Action<string>? log = null) :
             }
             catch (System.Text.Json.JsonException)
             {
-                return;
+                return true;
             }
             switch (frame?["type"]?.GetValue<string>())
             {
@@ -169,8 +172,9 @@ public sealed class LocalFluxSpeech(Func<Uri> url, Action<string>? log = null) :
                     break;
                 case "Error":
                     log("[ptt] local hearing error code=" + (frame["code"]?.ToString() ?? "-"));
-                    break;
+                    return false;
             }
+            return true;
         }
 
         public async ValueTask DisposeAsync()

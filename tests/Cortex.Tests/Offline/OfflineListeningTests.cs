@@ -1,0 +1,22 @@
+using Cortex.Core.Desktop.Offline;
+using Cortex.Core.Desktop.Offline.LocalSpeech;
+using Cortex.Tests.AppServicesGaps;
+using Cortex.Tests.Dictation;
+
+namespace Cortex.Tests.Offline;
+
+public class OfflineListeningTests
+{
+    [Fact]
+    public async Task An_utterance_the_speech_server_errs_on_is_heard_on_this_pc()
+    {
+        await using var server = new FluxServer { Errs = true };
+        var onDevice = new BenchRigTests.Script("open notepad");
+        await using var hearing = new LocalFirstRecognizer(onDevice, new LocalSpeechSettings(server.Url), "en",
+            () => new BenchRigTests.Microphone((3_200, 0.5), (25_600, 0.0)));
+
+        Assert.Equal("open notepad", await hearing.NextAsync(CancellationToken.None).WaitAsync(TimeSpan.FromSeconds(10)));
+        Assert.Equal(1, server.Frames);
+        Assert.Equal([3_200 + 25_600], onDevice.Lengths);
+    }
+}
