@@ -353,8 +353,22 @@ public sealed class PhotoBoothWindow : Window, IPhotoBoothWindow
 
     public Task<PhotoBoothCameraState> RetryCameraAsync() => StartCameraAsync(groups.Count == 0 ? null : groupIndex);
 
+    /// <summary>Opens the next camera found; the preview is set on the window's thread, whichever thread asks.</summary>
     public async Task<PhotoBoothCameraOption> NextCameraAsync()
     {
+        if (!DispatcherQueue.HasThreadAccess)
+        {
+            var done = new TaskCompletionSource<PhotoBoothCameraOption>(TaskCreationOptions.RunContinuationsAsynchronously);
+            if (!DispatcherQueue.TryEnqueue(async () =>
+                {
+                    try { done.SetResult(await NextCameraAsync()); }
+                    catch (Exception error) { done.SetException(error); }
+                }))
+            {
+                return OpenCamera;
+            }
+            return await done.Task.ConfigureAwait(false);
+        }
         if (groups.Count > 1)
         {
             await StartCameraAsync((groupIndex + 1) % groups.Count);
