@@ -1,4 +1,5 @@
 using System.Text.Json.Nodes;
+using Microsoft.ML.OnnxRuntime;
 using Microsoft.ML.OnnxRuntimeGenAI;
 
 namespace Cortex.Windows.Offline.WindowsMl;
@@ -46,9 +47,9 @@ public static class OrtGenAiRuntime
                             answer = WindowsMlWire.Failure("no model loaded");
                             break;
                         case { } op when op.StartsWith("probe", StringComparison.Ordinal):
-                            // Reaching here means the runtime's native library loaded in this process.
+                            // The runtime's native library loads in this process, and this PC has the device named.
                             using (new OgaHandle())
-                                answer = WindowsMlWire.Answer(op);
+                                answer = Has(op) ? WindowsMlWire.Answer(op) : WindowsMlWire.Failure("no such device here: " + op);
                             break;
                         default:
                             answer = WindowsMlWire.Failure("unknown op");
@@ -69,6 +70,14 @@ public static class OrtGenAiRuntime
             tokenizer?.Dispose();
             model?.Dispose();
         }
+    }
+
+    /// <summary>Whether ONNX Runtime finds the device a probe names (probe_npu, probe_gpu) on this PC; a bare probe asks for none.</summary>
+    private static bool Has(string op)
+    {
+        var named = op.Length > "probe_".Length ? op["probe_".Length..] : null;
+        return named is null || OrtEnv.Instance().GetHardwareDevices()
+            .Any(device => string.Equals(device.Type.ToString(), named, StringComparison.OrdinalIgnoreCase));
     }
 
     private static string Complete(Model model, Tokenizer tokenizer, JsonObject request)
