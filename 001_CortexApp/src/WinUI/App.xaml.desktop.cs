@@ -97,6 +97,7 @@ public partial class App
         {
             locked.DemoAllows = DemoLocked ? (to, _) => Cortex.App.DemoMode.DemoModeRules.Allows(to, pages?.HoldsTourMeeting ?? false) : null;
             if (locked.Studio is { } rail) rail.IsLocked = DemoLocked;
+            if (locked.StudioBar is { } bar) bar.IsLocked = DemoLocked;
         }
     }
 
@@ -345,6 +346,12 @@ public partial class App
         desktopControlSettings = new AppDesktopControlSettings(services, hotkey, Log, ReflectTapKeys,
             () => tapKeysRefused ? "Windows blocked these keys. Restart On-Device assistant for OEMs to try again." : null);
         desktopControlSettings.AttachWakeWord(services.WakeWord, services.Spotter);
+        // The top bar's wake row: the listener's phase, the wake word switch and the phrase listened for.
+        var wakeSettings = desktopControlSettings;
+        void ReflectWake() => shell.StudioBar?.Reflect(services.WakeWord.Phase, wakeSettings.WakeWordEnabled, services.WakeWord.Phrase);
+        services.WakeWord.PhaseChanged += _ => main.DispatcherQueue.TryEnqueue(ReflectWake);
+        wakeSettings.Changed += () => main.DispatcherQueue.TryEnqueue(ReflectWake);
+        ReflectWake();
         desktopControlSettings.AttachPushToTalkCleanup(services.PushToTalkCleanupRow);
         shell.DesktopControlSettings = desktopControlSettings;
         pages?.RecoverGuidedTourSwitches();

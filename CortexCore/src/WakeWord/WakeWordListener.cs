@@ -15,12 +15,14 @@ public sealed class WakeWordListener : IDisposable
     private bool pushToTalk;
     private bool noteRecording;
     private bool running;
+    private WakePhase phase;
 
     public WakeWordListener(IWakeWordDetector detector, string phrase)
     {
         this.detector = detector;
         Phrase = phrase;
         detector.Detected += OnDetected;
+        detector.PhaseChanged += OnPhaseChanged;
     }
 
     /// <summary>The phrase listened for.</summary>
@@ -28,6 +30,15 @@ public sealed class WakeWordListener : IDisposable
 
     /// <summary>Raised with the phrase when it is heard while listening.</summary>
     public event Action<string>? Fired;
+
+    /// <summary>Where listening stands, as the detector last reported it; Starting until it reports.</summary>
+    public WakePhase Phase
+    {
+        get { lock (gate) return phase; }
+    }
+
+    /// <summary>Raised with the new phase when the detector reports a change, on the detector's thread.</summary>
+    public event Action<WakePhase>? PhaseChanged;
 
     /// <summary>Whether the detector is running now.</summary>
     public bool IsListening
@@ -53,6 +64,7 @@ public sealed class WakeWordListener : IDisposable
     public void Dispose()
     {
         detector.Detected -= OnDetected;
+        detector.PhaseChanged -= OnPhaseChanged;
         Deactivate();
     }
 
@@ -67,6 +79,16 @@ public sealed class WakeWordListener : IDisposable
             if (listen) detector.Start();
             else detector.Stop();
         }
+    }
+
+    private void OnPhaseChanged(WakePhase next)
+    {
+        lock (gate)
+        {
+            if (phase == next) return;
+            phase = next;
+        }
+        PhaseChanged?.Invoke(next);
     }
 
     private void OnDetected()

@@ -7,7 +7,10 @@ namespace Cortex.Windows.WakeWord;
 /// <summary>
 /// The wake phrase heard on this PC by sherpa-onnx's keyword spotter (its native library ships
 /// beside the app) on the microphone's 16 kHz frames. The model is loaded on the first start;
-/// after each detection the stream starts afresh so one utterance is reported once.
+/// after each detection the stream starts afresh so one utterance is reported once. It reports its phase: needs set-up
+/// without the model, unavailable when the engine will not load, microphone unavailable when the device will not open,
+/// then listening, hearing while a frame's peak passes <see cref="SpeechPeak"/>, and audio stalled when no frame has
+/// come for <see cref="StallAfter"/>.
 /// </summary>
 public sealed class SherpaKeywordSpotter(string modelFolder, IAudioCaptureSource mic, Action<string> log)
     : IWakeWordDetector, IAsyncDisposable
@@ -16,8 +19,20 @@ public sealed class SherpaKeywordSpotter(string modelFolder, IAudioCaptureSource
     private nint spotter;
     private nint stream;
     private bool listening;
+    private bool micOpen;
+    private long lastFrame;
+    private WakePhase? reported;
+    private Timer? stallWatch;
+
+    /// <summary>The peak (0..1) above which a frame counts as sound heard.</summary>
+    public const double SpeechPeak = 0.1;
+
+    /// <summary>How long the open microphone may send no frame before the audio counts as stalled.</summary>
+    public static readonly TimeSpan StallAfter = TimeSpan.FromSeconds(3);
 
     public event Action? Detected;
+
+    public event Action<WakePhase>? PhaseChanged;
 
     public void Start()
     {
@@ -28,6 +43,7 @@ public sealed class SherpaKeywordSpotter(string modelFolder, IAudioCaptureSource
             if (spotter == 0 && !Load())
                 return;
             listening = true;
+            stallWatch = new Timer(_ => CheckStall(), null, StallAfter, StallAfter);
         }
         mic.Captured += OnCaptured;
         _ = StartMicAsync();
@@ -40,6 +56,9 @@ public sealed class SherpaKeywordSpotter(string modelFolder, IAudioCaptureSource
             if (!listening)
                 return;
             listening = false;
+            micOpen = false;
+            stallWatch?.Dispose();
+            stallWatch = null;
         }
         mic.Captured -= OnCaptured;
         _ = mic.StopAsync();
@@ -76,6 +95,7 @@ public sealed class SherpaKeywordSpotter(string modelFolder, IAudioCaptureSource
         if (SherpaKwsModel.In(modelFolder) is not { } model)
         {
             log("[wake] keyword model missing folder=" + modelFolder);
+            Report(WakePhase.NeedsSetup);
             return false;
         }
         try
@@ -85,6 +105,7 @@ public sealed class SherpaKeywordSpotter(string modelFolder, IAudioCaptureSource
             if (spotter == 0)
             {
                 log("[wake] keyword spotter refused the model");
+                Report(WakePhase.Unavailable);
                 return false;
             }
             stream = SherpaOnlineNative.CreateKeywordStream(spotter);
@@ -93,6 +114,7 @@ public sealed class SherpaKeywordSpotter(string modelFolder, IAudioCaptureSource
         catch (Exception error) when (error is DllNotFoundException or EntryPointNotFoundException)
         {
             log("[wake] sherpa-onnx library unavailable error=" + error.GetType().Name);
+            Report(WakePhase.Unavailable);
             return false;
         }
     }
@@ -129,10 +151,19 @@ public sealed class SherpaKeywordSpotter(string modelFolder, IAudioCaptureSource
         try
         {
             await mic.StartAsync(CancellationToken.None).ConfigureAwait(false);
+            lock (gate)
+            {
+                if (!listening)
+                    return;
+                micOpen = true;
+                lastFrame = Environment.TickCount64;
+            }
+            Report(WakePhase.Listening);
         }
         catch (Exception error) when (error is not OutOfMemoryException)
         {
             log("[wake] microphone failed error=" + error.GetType().Name);
+            Report(WakePhase.MicUnavailable);
         }
     }
 
@@ -143,6 +174,7 @@ public sealed class SherpaKeywordSpotter(string modelFolder, IAudioCaptureSource
         {
             if (!listening || stream == 0)
                 return;
+            lastFrame = Environment.TickCount64;
             var samples = ToFloats(pcm.Span);
             SherpaOnlineNative.AcceptWaveform(stream, 16_000, samples, samples.Length);
             while (SherpaOnlineNative.IsKeywordStreamReady(spotter, stream) != 0)
@@ -160,7 +192,29 @@ public sealed class SherpaKeywordSpotter(string modelFolder, IAudioCaptureSource
                 }
             }
         }
+        Report(level >= SpeechPeak ? WakePhase.Hearing : WakePhase.Listening);
         if (heard)
             Detected?.Invoke();
+    }
+
+    private void CheckStall()
+    {
+        lock (gate)
+        {
+            if (!micOpen || Environment.TickCount64 - lastFrame < StallAfter.TotalMilliseconds)
+                return;
+        }
+        Report(WakePhase.AudioStalled);
+    }
+
+    private void Report(WakePhase phase)
+    {
+        lock (gate)
+        {
+            if (reported == phase)
+                return;
+            reported = phase;
+        }
+        PhaseChanged?.Invoke(phase);
     }
 }

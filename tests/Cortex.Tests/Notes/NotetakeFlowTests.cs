@@ -110,6 +110,7 @@ public sealed class NotetakeFlowTests
     private sealed class Ear : IWakeWordDetector
     {
         public event Action? Detected;
+        public event Action<WakePhase>? PhaseChanged { add { } remove { } }
         public bool Started;
         public void Start() => Started = true;
         public void Stop() => Started = false;
