@@ -65,14 +65,14 @@ public sealed class DesktopNotifications : IDisposable
         }
         Show(new DesktopNotification(NotificationKind.Desktop,
             notesOff ? "Your meeting recording is saved" : "Your meeting notes are ready",
-            title, new NotificationLink(NotificationLinkKind.Feed, noteId)), "meeting_notes");
+            title, NotificationLink.Note(noteId)), "meeting_notes");
     }
 
-    /// <summary>A meeting app started: offers to record the meeting.</summary>
+    /// <summary>A meeting app started: offers to record the meeting, which its link starts.</summary>
     public void ShowMeetingOffer(string app) =>
         Show(new DesktopNotification(NotificationKind.Desktop, "Record this meeting?",
             $"{app} is in a meeting. Open the assistant to take notes.",
-            new NotificationLink(NotificationLinkKind.Feed, null)), "meeting_offer");
+            NotificationLink.Meeting), "meeting_offer");
 
     /// <summary>The person signed out: notes of meetings still finishing are no longer announced.</summary>
     public void SignedOut() => signedOut = true;

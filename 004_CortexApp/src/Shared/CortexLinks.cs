@@ -22,6 +22,8 @@ public static class CortexLinks
         NotificationLinkKind.Job => Place("job", link.Id),
         NotificationLinkKind.Approvals => Place("approvals", link.Id),
         NotificationLinkKind.Briefing => Place("briefing", link.Id),
+        NotificationLinkKind.Note => Place("note", link.Id),
+        NotificationLinkKind.Meeting => Place("meeting", null),
         _ => Place("recent", link.Id),
     });
 

@@ -360,9 +360,10 @@ public sealed class ShellViewModel : ObservableObject, INavigator
         var detail = DetailFactory?.Invoke(opened);
         if (detail is null)
         {
-            // With no detail built, only "all-calls" still moves, to Recent. Other unbuilt targets
-            // leave the window as it is.
-            if (target.Kind == "all-calls") Destination = ShellDestination.Recent;
+            // With no detail built, "all-calls", "notes" and "approvals" with no id move to Recent, which lists the
+            // calls, the notes and the pending approvals. Other unbuilt targets leave the window as it is.
+            if (target is { Kind: "all-calls" or "notes" } or { Kind: "approvals", Id: null })
+                Destination = ShellDestination.Recent;
             return;
         }
         // Entering Detail from another destination starts a fresh trail and remembers where to

@@ -9,6 +9,12 @@ public sealed record NotificationLink(NotificationLinkKind Kind, string? Id)
     /// <summary>One research job.</summary>
     public static NotificationLink Job(string id) => new(NotificationLinkKind.Job, id);
 
+    /// <summary>Starts recording a meeting.</summary>
+    public static readonly NotificationLink Meeting = new(NotificationLinkKind.Meeting, null);
+
+    /// <summary>One note.</summary>
+    public static NotificationLink Note(string id) => new(NotificationLinkKind.Note, id);
+
     /// <summary>One briefing.</summary>
     public static NotificationLink Briefing(string id) => new(NotificationLinkKind.Briefing, id);
 }

@@ -14,4 +14,10 @@ public enum NotificationLinkKind
 
     /// <summary>The feed, optionally at one item.</summary>
     Feed,
+
+    /// <summary>A note's page.</summary>
+    Note,
+
+    /// <summary>A meeting to record, started by the link.</summary>
+    Meeting,
 }

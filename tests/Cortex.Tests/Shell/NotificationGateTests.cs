@@ -31,7 +31,8 @@ public sealed class NotificationGateTests
         gate.Clicked(NotificationLink.Job("42"), () => shown++);
         Assert.Equal((1, ShellDestination.Detail, "job 42"), (shown, shell.Destination, shell.Detail));
         gate.Clicked(NotificationLink.Approvals, () => shown++);
-        Assert.Equal((2, "job 42"), (shown, shell.Detail));
+        // The approvals link names no one approval: it opens Recent, which lists the pending ones.
+        Assert.Equal((2, ShellDestination.Recent), (shown, shell.Destination));
 
         shell.IsEventLocked = true;
         Assert.False(gate.Allows(research));
