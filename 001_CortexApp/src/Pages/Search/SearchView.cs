@@ -5,13 +5,13 @@ using Microsoft.UI.Xaml.Controls;
 
 namespace Cortex.App.Pages.Search;
 
-/// <summary>The Search page: the query over the app's settings and the one setting it names, which a press (or
-/// Enter in the query) opens through the shell.</summary>
+/// <summary>The Search page: the query over the app's settings, past calls and conversations, its results in their
+/// sections, each opened by a press through the shell; Enter in the query opens the one setting it names.</summary>
 public sealed class SearchView : UserControl
 {
-    private readonly TextBox query = new() { PlaceholderText = "Search settings", MinWidth = 320 };
+    private readonly TextBox query = new() { PlaceholderText = "Search settings, calls and conversations", MinWidth = 320 };
     private readonly TextBlock match = new() { TextWrapping = TextWrapping.Wrap };
-    private readonly HyperlinkButton result = new() { Visibility = Visibility.Collapsed };
+    private readonly StackPanel sections = new() { Spacing = 8 };
     private readonly Action<NavTarget> open;
 
     public SearchView(GlobalSearchViewModel viewModel, Action<NavTarget> open)
@@ -27,12 +27,11 @@ public sealed class SearchView : UserControl
                 e.Handled = OpenTop();
             }
         };
-        result.Click += (_, _) => OpenTop();
         var body = new StackPanel { Spacing = 12, Padding = new Thickness(24) };
         body.Children.Add(new TextBlock { Text = "Search", FontSize = 28 });
         body.Children.Add(query);
         body.Children.Add(match);
-        body.Children.Add(result);
+        body.Children.Add(sections);
         Content = body;
 
         Loaded += (_, _) =>
@@ -69,10 +68,22 @@ public sealed class SearchView : UserControl
         {
             query.Text = ViewModel.Query;
         }
-        var top = ViewModel.TopSetting(ViewModel.Query);
-        match.Text = top is null && ViewModel.Query.Trim().Length > 0 ? "No one setting matches." : "";
-        result.Content = top is null ? null : "Setting: " + (top.Id ?? top.Kind);
-        result.Visibility = top is null ? Visibility.Collapsed : Visibility.Visible;
+        var found = ViewModel.Sections;
+        match.Text = found.Count == 0 && ViewModel.Query.Trim().Length > 0 ? "Nothing matches." : "";
+        sections.Children.Clear();
+        foreach (var section in found)
+        {
+            sections.Children.Add(new TextBlock { Text = section.Title, FontSize = 18, Margin = new Thickness(0, 8, 0, 0) });
+            foreach (var item in section.Items)
+            {
+                var row = new HyperlinkButton { Content = GlobalSearchViewModel.Label(item) };
+                row.Click += (_, _) =>
+                {
+                    if (GlobalSearchViewModel.TargetOf(item) is { } target) open(target);
+                };
+                sections.Children.Add(row);
+            }
+        }
     }
 
     /// <summary>Opens the setting the query names; false when it names none.</summary>
