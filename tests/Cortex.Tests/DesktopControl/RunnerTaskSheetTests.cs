@@ -1,8 +1,11 @@
 using Cortex.App.TaskSheet;
 using Cortex.Core.Desktop.Plan;
+using Cortex.Core.Desktop.Relay;
+using Cortex.Core.Desktop.Status;
 using Cortex.Core.Desktop.Runner;
 using Cortex.Core.Desktop.Rung0;
 using Cortex.Core.Work;
+using Cortex.Wire.Desktop;
 
 namespace Cortex.Tests.DesktopControl;
 
@@ -42,18 +45,23 @@ public class RunnerTaskSheetTests
         // As App joins them.
         sheet.StepAnswered += runner.AnswerStep;
         sheet.StopRequested += runner.Stop;
-        Task<(string?, bool)> Close() => runner.RunAsync("close it", true, null, RunSurface.CommandBar, default, new ControlWindow(), false);
 
-        Assert.Equal(("Should I close Notes?", true), await Close());
+        // Asked by the agent: the call step hears it waits, then that it was left undone.
+        var told = new List<DesktopTaskStatus>();
+        var answer = await new DesktopFunctionCalls(runner, _ => { }).ExecuteLocalAsync("control_window", "{}", "task-1", told.Add);
+        Assert.Contains("Should I close Notes?", answer);
         Assert.Equal(TaskPhase.AwaitingStep, sheet.Snapshot.Phase);
         sheet.DeclineStep();
         Assert.Equal((TaskPhase.Finished, TaskRunner.NotNow), (sheet.Snapshot.Phase, sheet.Snapshot.Summary));
+        await Wait.Until(() => told.Count == 4);
+        Assert.Equal((DesktopTaskPhase.Stopped, TaskRunner.NotNow), (told[3].Phase, told[3].Summary));
         Assert.Empty(desk.Taken);
 
-        await Close();
+        var asked = await runner.RunAsync("close it", true, null, RunSurface.CommandBar, default, new ControlWindow(), false);
+        Assert.Equal(("Should I close Notes?", true), asked);
         var ended = runner.WaitingStepEnd!;
         sheet.ApproveStep();
-        var (end, taken) = await ended;
+        var (end, taken) = await ended.WaitAsync(TimeSpan.FromSeconds(5));
         Assert.True(taken && end.Succeeded);
         Assert.Equal("Closed Notes.", sheet.Snapshot.Summary);
         Assert.IsType<ControlWindow>(Assert.Single(desk.Taken));
@@ -62,7 +70,7 @@ public class RunnerTaskSheetTests
         var running = runner.RunAsync("open notes", true, null, RunSurface.CommandBar, default, new OpenApp("Notes"), false);
         Assert.True(runner.IsBusy);
         sheet.Stop();
-        Assert.Equal((null, false), await running);
+        Assert.Equal((null, false), await running.WaitAsync(TimeSpan.FromSeconds(5)));
         Assert.False(runner.IsBusy);
         Assert.Equal((TaskPhase.Finished, "Stopped"), (sheet.Snapshot.Phase, sheet.Snapshot.Summary));
     }
