@@ -29,6 +29,9 @@ public sealed class PersonalizeTreeTests
         Assert.Equal((true, PersonalizeLeaf.You, true), (tree.IsActive, tree.Selection, tree.Page.HostsScreen));
         Assert.Equal("places", ((Screen)tree.Page.Main!).Key);
 
+        hub.Open("mcp-connections");
+        Assert.Equal((PersonalizeLeaf.McpConnections, "mcp-connections"), (tree.Page.Leaf, ((Screen)tree.Page.Main!).Key));
+
         hub.Open(PersonalizeTree.LeafKey(PersonalizeLeaf.Developer));
         Assert.Equal((PersonalizeLeaf.Developer, false), (tree.Page.Leaf, tree.Page.HostsScreen));
     }

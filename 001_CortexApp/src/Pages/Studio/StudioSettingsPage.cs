@@ -76,10 +76,12 @@ public sealed class StudioSettingsPage : ContentControl
     }
 
     /// <summary>
-    /// The sound leaf lists the sound mode page only while the gates show it.
+    /// The sound leaf lists the sound mode page only while the gates show it; the modes list its sibling, the MCP connections.
     /// </summary>
     private StudioLeaf Dress(PersonalizeLeaf leaf) => leaf switch
     {
+        PersonalizeLeaf.Modes =>
+            new StudioLeaf(Shell.Studio.StudioPage.ModesAndKeys, [], [tree.PageFor(PersonalizeLeaf.McpConnections)]),
         PersonalizeLeaf.Visual =>
             new StudioLeaf(Shell.Studio.StudioPage.Account, [tree.PageFor(PersonalizeLeaf.WindowMaterial)], []),
         PersonalizeLeaf.Sound =>

@@ -200,7 +200,7 @@ public static class StudioPages
     {
         PersonalizeLeaf.You or PersonalizeLeaf.Account => StudioPage.Account,
         PersonalizeLeaf.Voice => StudioPage.Voice,
-        PersonalizeLeaf.Modes => StudioPage.ModesAndKeys,
+        PersonalizeLeaf.Modes or PersonalizeLeaf.McpConnections => StudioPage.ModesAndKeys,
         PersonalizeLeaf.Offline or PersonalizeLeaf.Privacy => StudioPage.Privacy,
         PersonalizeLeaf.Apps => StudioPage.Apps,
         PersonalizeLeaf.Everyday => StudioPage.Everyday,

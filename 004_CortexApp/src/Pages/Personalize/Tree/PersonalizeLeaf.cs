@@ -7,6 +7,7 @@ public enum PersonalizeLeaf
     Account,
     Voice,
     Modes,
+    McpConnections,
     Apps,
     Everyday,
     Desktop,

@@ -7,6 +7,7 @@ public static class PersonalizeTree
     public static string LeafKey(PersonalizeLeaf leaf) => leaf switch
     {
         PersonalizeLeaf.You => "personal",
+        PersonalizeLeaf.McpConnections => "mcp-connections",
         PersonalizeLeaf.Apps => "connected-apps",
         PersonalizeLeaf.Everyday => "routines",
         PersonalizeLeaf.Desktop => "desktop-control",
