@@ -1,3 +1,8 @@
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Text.Json;
+using System.Text.Json.Nodes;
 using Cortex.App.Pages.Personalize.Mcp;
 using Cortex.Core.Desktop.Relay;
 using Cortex.Core.Features.Mcp;
@@ -10,11 +15,12 @@ namespace Cortex.Tests.Composition;
 public sealed class LocalMcpRelayTests : IDisposable
 {
     private readonly LocalMcpStore store = new();
+    private readonly InMemoryUserSettings settings = new();
     private readonly List<string> log = [];
     private readonly LocalMcpRelay relay;
 
     public LocalMcpRelayTests() =>
-        relay = new LocalMcpRelay(store, new InMemoryUserSettings(), Directory.CreateTempSubdirectory("cortex-mcp-").FullName,
+        relay = new LocalMcpRelay(store, settings, Directory.CreateTempSubdirectory("cortex-mcp-").FullName,
             line => { lock (log) log.Add(line); });
 
     [Fact]
@@ -37,6 +43,13 @@ public sealed class LocalMcpRelayTests : IDisposable
         Assert.True(Assert.Single(local.Servers).IsRunning);
         Assert.Contains("add_slide", relay.ToolNames);
         Assert.Equal(local.ConsentLine, Assert.Single(relay.Allowed).Command);
+
+        Assert.Single(local.Servers).EditCommand.Execute(null);
+        local.ReviewCommand.Execute(null);
+        Assert.Null(local.ConsentChanged);
+        local.Folders = "/tmp";
+        Assert.Equal(LocalMcpText.Changed, local.ConsentChanged);
+        local.CloseCommand.Execute(null);
 
         Assert.Single(local.Servers).StartOrStopCommand.Execute(null);
 
@@ -103,6 +116,68 @@ public sealed class LocalMcpRelayTests : IDisposable
         for (var waited = 0; waited < 100 && Directory.Exists(agent); waited++) await Task.Delay(100);
         Assert.False(Directory.Exists(agent));
         Assert.Empty(store.Sessions);
+    }
+
+    [Fact]
+    public async Task A_server_url_on_this_computer_is_reached_for_its_tools_and_one_elsewhere_is_refused()
+    {
+        var port = new Func<int>(() =>
+        {
+            var probe = new TcpListener(IPAddress.Loopback, 0);
+            probe.Start();
+            try { return ((IPEndPoint)probe.LocalEndpoint).Port; } finally { probe.Stop(); }
+        })();
+        using var http = new HttpListener { Prefixes = { $"http://127.0.0.1:{port}/mcp/" } };
+        http.Start();
+        _ = Task.Run(async () =>
+        {
+            while (http.IsListening && await http.GetContextAsync() is { } context)
+            {
+                var request = context.Request.HttpMethod == "POST"
+                    ? JsonNode.Parse(await new StreamReader(context.Request.InputStream).ReadToEndAsync())!.AsObject()
+                    : null;
+                JsonNode? result = request?["method"]?.GetValue<string>() switch
+                {
+                    "initialize" => new JsonObject
+                    {
+                        ["protocolVersion"] = request!["params"]!["protocolVersion"]!.DeepClone(),
+                        ["capabilities"] = new JsonObject { ["tools"] = new JsonObject() },
+                        ["serverInfo"] = new JsonObject { ["name"] = "echo", ["version"] = "1" },
+                    },
+                    "tools/list" => JsonNode.Parse("""{"tools":[{"name":"echo","inputSchema":{"type":"object"}}]}"""),
+                    "tools/call" => new JsonObject
+                    {
+                        ["content"] = new JsonArray(new JsonObject { ["type"] = "text", ["text"] = request!["params"]!["arguments"]!["text"]!.DeepClone() }),
+                    },
+                    _ => null,
+                };
+                // A request this server does not know (the client's server/discover first) is refused, as JSON-RPC says.
+                var reply = request?["id"] is not { } id ? null
+                    : result is not null ? new JsonObject { ["jsonrpc"] = "2.0", ["id"] = id.DeepClone(), ["result"] = result }
+                    : new JsonObject { ["jsonrpc"] = "2.0", ["id"] = id.DeepClone(), ["error"] = new JsonObject { ["code"] = -32601, ["message"] = "Method not found" } };
+                context.Response.StatusCode = reply is null ? (request is null ? 405 : 202) : 200;
+                if (reply is not null)
+                {
+                    context.Response.ContentType = "application/json";
+                    await context.Response.OutputStream.WriteAsync(Encoding.UTF8.GetBytes(reply.ToJsonString()));
+                }
+                context.Response.Close();
+            }
+        });
+
+        await relay.AllowAsync(new LocalMcpServerConfig($"http://127.0.0.1:{port}/mcp/", []), null, CancellationToken.None);
+        settings.Set(LocalMcpApproval.AlwaysAllowKey, "true");
+        var echoed = await new LocalMcpServerTool("echo", relay).ExecuteAsync("""{"text":"hello"}""", CancellationToken.None);
+
+        Assert.Equal(LocalMcpStatus.Running, Assert.Single(store.Servers).Status);
+        Assert.Contains("hello", echoed);
+        Assert.Empty(store.Jobs);
+        await Assert.ThrowsAsync<LocalMcpException>(() =>
+            relay.AllowAsync(new LocalMcpServerConfig("http://example.com/mcp", []), null, CancellationToken.None));
+        Assert.Single(relay.Allowed);
+        settings.Set(LocalMcpRelay.ServersKey, JsonSerializer.Serialize(Enumerable.Range(0, 10).Select(at => new LocalMcpServerConfig($"server-{at}", [])).ToArray()));
+        await Assert.ThrowsAsync<LocalMcpException>(() => relay.AllowAsync(new LocalMcpServerConfig("server-10", []), null, CancellationToken.None));
+        http.Stop();
     }
 
     private bool Logged(string end)

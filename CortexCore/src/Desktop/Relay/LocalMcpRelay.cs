@@ -6,12 +6,16 @@ using Cortex.Core.Features.Mcp;
 using Cortex.Core.Features.Mcp.Coding;
 using Cortex.Core.Features.Privacy;
 using Cortex.Wire.Desktop;
+using ModelContextProtocol;
+using ModelContextProtocol.Client;
+using ModelContextProtocol.Protocol;
 
 namespace Cortex.Core.Desktop.Relay;
 
 /// <summary>
 /// The relay between the account's MCP reaches and this computer's local MCP servers: the servers the
-/// person allowed are saved, started (and started again at sign-in) and asked for their tools; the
+/// person allowed are saved, started (and started again at sign-in), or reached at their localhost
+/// address, and asked for their tools; the
 /// store shows which run; each call of one of their tools waits in the store for the person's answer;
 /// and the coding agents they run take coding sessions. It lives as long as the services do;
 /// disposing it stops every server and session for good.
@@ -27,7 +31,7 @@ public sealed class LocalMcpRelay : IDisposable
     private readonly Action<string> _log;
     private readonly ILocalMcpLauncher _launcher = new UnsandboxedLaunch();
     private readonly object _gate = new();
-    private readonly Dictionary<string, (StdioMcpTransport Transport, JsonArray Tools)> _running = new(StringComparer.Ordinal);
+    private readonly Dictionary<string, Running> _running = new(StringComparer.Ordinal);
     private readonly Dictionary<string, LocalMcpChild> _sessions = new(StringComparer.Ordinal);
     private readonly CancellationTokenSource _open = new();
 
@@ -48,14 +52,17 @@ public sealed class LocalMcpRelay : IDisposable
 
     /// <summary>
     /// Saves the server as the person allowed it, in place of <paramref name="replacing"/> when one is
-    /// edited, and starts it. More than <see cref="LocalMcpRelayLimits.ServersMax"/> servers, or one
-    /// that does not start and list its tools, throws <see cref="LocalMcpException"/>.
+    /// edited, and starts it. More than <see cref="LocalMcpRelayLimits.ServersMax"/> servers or an address
+    /// off this computer throws <see cref="LocalMcpException"/> before anything is saved; so does a server
+    /// that does not start and list its tools, which stays saved, stopped.
     /// </summary>
     public async Task AllowAsync(LocalMcpServerConfig config, LocalMcpServerConfig? replacing, CancellationToken ct)
     {
         var others = Allowed.Where(held => held.Command != config.Command && held.Command != replacing?.Command).ToList();
         if (others.Count >= LocalMcpRelayLimits.ServersMax)
             throw new LocalMcpException($"Up to {LocalMcpRelayLimits.ServersMax} local servers.");
+        if (config.Address() is { IsLoopback: false })
+            throw new LocalMcpException("Only servers on this computer (localhost) can be added by URL.");
         if (replacing is not null) Stop(replacing.Command);
         Stop(config.Command);
         Save([.. others, config]);
@@ -87,10 +94,10 @@ public sealed class LocalMcpRelay : IDisposable
     /// <summary>Ends the server's process; it stays allowed.</summary>
     public void Stop(string command)
     {
-        (StdioMcpTransport Transport, JsonArray Tools) server;
+        Running? server;
         lock (_gate)
             if (!_running.Remove(command, out server)) return;
-        server.Transport.Dispose();
+        server.Stop();
         Publish();
     }
 
@@ -128,16 +135,16 @@ public sealed class LocalMcpRelay : IDisposable
     public async Task<JsonObject> CallAsync(string tool, JsonObject arguments, CancellationToken ct)
     {
         string? command = null;
-        StdioMcpTransport? transport = null;
+        Running? server = null;
         JsonObject? entry = null;
         lock (_gate)
-            foreach (var (held, server) in _running)
-                if (server.Tools.OfType<JsonObject>().FirstOrDefault(offered => offered["name"]?.GetValue<string>() == tool) is { } found)
+            foreach (var (held, running) in _running)
+                if (running.Tools.OfType<JsonObject>().FirstOrDefault(offered => offered["name"]?.GetValue<string>() == tool) is { } found)
                 {
-                    (command, transport, entry) = (held, server.Transport, found);
+                    (command, server, entry) = (held, running, found);
                     break;
                 }
-        if (transport is null || entry is null || command is null)
+        if (server is null || entry is null || command is null)
             throw new LocalMcpException($"No local server offers {tool}.");
 
         var text = arguments.ToJsonString();
@@ -150,7 +157,7 @@ public sealed class LocalMcpRelay : IDisposable
                 ["isError"] = true,
                 ["content"] = new JsonArray(new JsonObject { ["type"] = "text", ["text"] = "The person did not allow this action." }),
             };
-        return await transport.CallAsync(entry, arguments, ct).ConfigureAwait(false);
+        return await server.Call(entry, arguments, ct).ConfigureAwait(false);
     }
 
     /// <summary>
@@ -250,6 +257,19 @@ public sealed class LocalMcpRelay : IDisposable
 
     private async Task StartAsync(LocalMcpServerConfig config, CancellationToken ct)
     {
+        var server = config.Address() is { } url ? await ConnectAsync(url, ct).ConfigureAwait(false) : await LaunchAsync(config, ct).ConfigureAwait(false);
+        lock (_gate)
+        {
+            if (_running.Remove(config.Command, out var earlier)) earlier.Stop();
+            _running[config.Command] = server;
+        }
+        _log($"[mcp] {Label(config)} runs with {server.Tools.Count} tools");
+        Publish();
+    }
+
+    /// <summary>Starts the server's command as the slides server is started, over its standard streams.</summary>
+    private async Task<Running> LaunchAsync(LocalMcpServerConfig config, CancellationToken ct)
+    {
         var words = LocalMcpServerConfig.Words(config.Command);
         if (words.Count == 0) throw new LocalMcpException("The command is empty.");
         var home = Home(config.Command);
@@ -258,24 +278,49 @@ public sealed class LocalMcpRelay : IDisposable
             config.Folders, []);
         Directory.CreateDirectory(home);
         var transport = new StdioMcpTransport(launch, _launcher, _log, null, null);
-        JsonArray tools;
         try
         {
-            tools = await transport.DiscoverAsync(ct).ConfigureAwait(false);
+            return new Running(await transport.DiscoverAsync(ct).ConfigureAwait(false), transport.CallAsync, transport.Dispose);
         }
         catch
         {
             transport.Dispose();
             throw;
         }
-        lock (_gate)
-        {
-            if (_running.Remove(config.Command, out var earlier)) earlier.Transport.Dispose();
-            _running[config.Command] = (transport, tools);
-        }
-        _log($"[mcp] {launch.Id} runs with {tools.Count} tools");
-        Publish();
     }
+
+    /// <summary>Reaches a server already running on this computer at its Streamable HTTP address.</summary>
+    private static async Task<Running> ConnectAsync(Uri url, CancellationToken ct)
+    {
+        McpClient client;
+        JsonArray tools;
+        try
+        {
+            client = await McpClient.CreateAsync(new HttpClientTransport(new HttpClientTransportOptions
+            {
+                Endpoint = url,
+                TransportMode = HttpTransportMode.StreamableHttp,
+            }), cancellationToken: ct).ConfigureAwait(false);
+            var listed = await client.ListToolsAsync(cancellationToken: ct).ConfigureAwait(false);
+            tools = new JsonArray([.. listed.Select(tool => JsonSerializer.SerializeToNode(tool.ProtocolTool, McpJsonUtilities.DefaultOptions))]);
+        }
+        catch (Exception e) when (e is HttpRequestException or McpException or IOException)
+        {
+            throw new LocalMcpException($"{url} did not answer: {e.Message}", e);
+        }
+        return new Running(tools, async (tool, arguments, token) =>
+        {
+            var result = await client.CallToolAsync(new CallToolRequestParams
+            {
+                Name = tool["name"]!.GetValue<string>(),
+                Arguments = arguments.Deserialize<Dictionary<string, JsonElement>>(),
+            }, token).ConfigureAwait(false);
+            return JsonSerializer.SerializeToNode(result, McpJsonUtilities.DefaultOptions)!.AsObject();
+        }, () => _ = client.DisposeAsync().AsTask());
+    }
+
+    /// <summary>A running server: its tools (each a tools/list entry), how to call one, and how to stop it.</summary>
+    private sealed record Running(JsonArray Tools, Func<JsonObject, JsonObject, CancellationToken, Task<JsonObject>> Call, Action Stop);
 
     private void Save(IReadOnlyList<LocalMcpServerConfig> servers)
     {

@@ -22,7 +22,10 @@ public sealed class McpConnectionsView : UserControl
         section.Children.Add(empty);
         section.Children.Add(servers);
         section.Children.Add(new TextBlock { Text = local.Limits, TextWrapping = TextWrapping.Wrap });
-        section.Children.Add(new Button { Content = local.AddCommandLabel, Command = local.AddCommandCommand });
+        var add = new StackPanel { Orientation = Orientation.Horizontal, Spacing = 8 };
+        add.Children.Add(new Button { Content = local.AddUrlLabel, Command = local.AddUrlCommand });
+        add.Children.Add(new Button { Content = local.AddCommandLabel, Command = local.AddCommandCommand });
+        section.Children.Add(add);
         var page = new StackPanel { Spacing = 12, Padding = new Thickness(24) };
         page.Children.Add(new TextBlock { Text = viewModel.Title, FontSize = 20, FontWeight = Microsoft.UI.Text.FontWeights.SemiBold });
         page.Children.Add(new TextBlock { Text = viewModel.Hint, TextWrapping = TextWrapping.Wrap });
@@ -49,6 +52,7 @@ public sealed class McpConnectionsView : UserControl
             case nameof(LocalMcpViewModel.IsAdding):
             case nameof(LocalMcpViewModel.Chosen):
             case nameof(LocalMcpViewModel.IsConsenting):
+            case nameof(LocalMcpViewModel.IsAddingUrl):
             case nameof(LocalMcpViewModel.Problem):
                 ShowDialog();
                 break;
@@ -108,6 +112,28 @@ public sealed class McpConnectionsView : UserControl
     private static UIElement DialogContent(LocalMcpViewModel local)
     {
         var panel = new StackPanel { Spacing = 8, MinWidth = 400 };
+        if (local.IsAddingUrl && !local.IsConsenting)
+        {
+            var url = new TextBox { Text = local.Url, Header = LocalMcpText.UrlHint };
+            url.TextChanged += (_, _) => local.Url = url.Text;
+            panel.Children.Add(url);
+            panel.Children.Add(new Button { Content = "Continue", Command = local.ReviewCommand });
+            return panel;
+        }
+        if (local.IsConsenting)
+        {
+            panel.Children.Add(new TextBlock { Text = LocalMcpText.ConsentTitle, FontWeight = Microsoft.UI.Text.FontWeights.SemiBold });
+            panel.Children.Add(new TextBlock { Text = LocalMcpText.ConsentHint, TextWrapping = TextWrapping.Wrap });
+            if (local.ConsentChanged is { } changed)
+                panel.Children.Add(new TextBlock { Text = changed, TextWrapping = TextWrapping.Wrap });
+            panel.Children.Add(new TextBlock { Text = local.ConsentLine, TextWrapping = TextWrapping.Wrap, IsTextSelectionEnabled = true });
+            if (!local.IsAddingUrl)
+                panel.Children.Add(new TextBlock { Text = local.FullAccess ? LocalMcpText.FullAccessBadge : LocalMcpText.Sandboxed });
+            if (local.Problem is { } problem)
+                panel.Children.Add(new TextBlock { Text = problem, TextWrapping = TextWrapping.Wrap });
+            panel.Children.Add(new Button { Content = LocalMcpText.Allow, Command = local.AllowCommand });
+            return panel;
+        }
         if (local.Chosen is not { } preset)
         {
             panel.Children.Add(new TextBlock { Text = local.PresetsTitle, FontWeight = Microsoft.UI.Text.FontWeights.SemiBold });
@@ -131,19 +157,6 @@ public sealed class McpConnectionsView : UserControl
         panel.Children.Add(new TextBlock { Text = preset.Name, FontWeight = Microsoft.UI.Text.FontWeights.SemiBold });
         if (preset.Needs is { } need)
             panel.Children.Add(new TextBlock { Text = LocalMcpText.PresetNeeds + ": " + need });
-        if (local.IsConsenting)
-        {
-            panel.Children.Add(new TextBlock { Text = LocalMcpText.ConsentTitle, FontWeight = Microsoft.UI.Text.FontWeights.SemiBold });
-            panel.Children.Add(new TextBlock { Text = LocalMcpText.ConsentHint, TextWrapping = TextWrapping.Wrap });
-            if (local.ConsentChanged is { } changed)
-                panel.Children.Add(new TextBlock { Text = changed, TextWrapping = TextWrapping.Wrap });
-            panel.Children.Add(new TextBlock { Text = local.ConsentLine, TextWrapping = TextWrapping.Wrap, IsTextSelectionEnabled = true });
-            panel.Children.Add(new TextBlock { Text = local.FullAccess ? LocalMcpText.FullAccessBadge : LocalMcpText.Sandboxed });
-            if (local.Problem is { } problem)
-                panel.Children.Add(new TextBlock { Text = problem, TextWrapping = TextWrapping.Wrap });
-            panel.Children.Add(new Button { Content = LocalMcpText.Allow, Command = local.AllowCommand });
-            return panel;
-        }
         var command = new TextBox { Text = local.Command, Header = "Program" };
         command.TextChanged += (_, _) => local.Command = command.Text;
         panel.Children.Add(command);

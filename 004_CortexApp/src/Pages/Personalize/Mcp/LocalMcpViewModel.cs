@@ -14,6 +14,8 @@ public sealed class LocalMcpViewModel : ObservableObject
     private readonly LocalMcpRelay relay;
     private IReadOnlyList<LocalMcpServerRow> servers = [];
     private bool isAdding;
+    private bool isAddingUrl;
+    private string url = "";
     private LocalMcpPreset? chosen;
     private LocalMcpServerConfig? editing;
     private string command = "";
@@ -35,11 +37,22 @@ public sealed class LocalMcpViewModel : ObservableObject
             editing = null;
             Chosen = null;
             IsConsenting = false;
+            IsAddingUrl = false;
+            IsAdding = true;
+        });
+        AddUrlCommand = new RelayCommand(() =>
+        {
+            editing = null;
+            Chosen = null;
+            IsConsenting = false;
+            Url = "";
+            IsAddingUrl = true;
             IsAdding = true;
         });
         CloseCommand = new RelayCommand(() =>
         {
             IsAdding = false;
+            IsAddingUrl = false;
             IsConsenting = false;
             Chosen = null;
         });
@@ -51,6 +64,7 @@ public sealed class LocalMcpViewModel : ObservableObject
     public string Intro => LocalMcpText.Intro;
     public string Limits => LocalMcpText.Limits;
     public string AddCommandLabel => LocalMcpText.AddCommand;
+    public string AddUrlLabel => LocalMcpText.AddUrl;
     public string PresetsTitle => LocalMcpText.Presets;
 
     /// <summary>The allowed servers and whether each runs, as the store last showed them.</summary>
@@ -68,6 +82,9 @@ public sealed class LocalMcpViewModel : ObservableObject
     /// <summary>Opens the add-command dialog on its preset list.</summary>
     public RelayCommand AddCommandCommand { get; }
 
+    /// <summary>Opens the dialog on the server URL's form.</summary>
+    public RelayCommand AddUrlCommand { get; }
+
     /// <summary>Closes the add-command dialog.</summary>
     public RelayCommand CloseCommand { get; }
 
@@ -84,6 +101,20 @@ public sealed class LocalMcpViewModel : ObservableObject
     {
         get => isAdding;
         private set => Set(ref isAdding, value);
+    }
+
+    /// <summary>Whether the dialog shows the server URL's form rather than the presets.</summary>
+    public bool IsAddingUrl
+    {
+        get => isAddingUrl;
+        private set => Set(ref isAddingUrl, value);
+    }
+
+    /// <summary>The address of a server already running on this computer (Streamable HTTP on localhost).</summary>
+    public string Url
+    {
+        get => url;
+        set => Set(ref url, value);
     }
 
     /// <summary>The preset whose form the dialog shows; null shows the preset list.</summary>
@@ -161,9 +192,11 @@ public sealed class LocalMcpViewModel : ObservableObject
         }
     }
 
-    /// <summary>The server the form describes: a preset that needs folders is given them as its last arguments.</summary>
+    /// <summary>The server the form describes (its address, or its command line: a preset that needs folders is given them as its last arguments).</summary>
     private LocalMcpServerConfig Config()
     {
+        if (isAddingUrl)
+            return new LocalMcpServerConfig(url.Trim(), []);
         static string[] Lines(string text) =>
             [.. text.Split('\n').Select(line => line.Trim()).Where(line => line.Length > 0)];
         var paths = Lines(folders);
@@ -187,6 +220,8 @@ public sealed class LocalMcpViewModel : ObservableObject
     /// <summary>Opens an allowed server's details in the form; a change is asked about again.</summary>
     private void Edit(LocalMcpServerConfig config)
     {
+        IsAddingUrl = config.Address() is not null;
+        Url = config.Command;
         var words = LocalMcpServerConfig.Words(config.Command);
         Command = words.FirstOrDefault() ?? "";
         Arguments = string.Join('\n', words.Skip(1));
@@ -218,7 +253,8 @@ public sealed class LocalMcpServerRow(LocalMcpServerState server, LocalMcpRelay 
     public bool IsRunning => Server.Status == LocalMcpStatus.Running;
 
     /// <summary>"Sandboxed" or "Full access".</summary>
-    public string Badge => Server.Config.Sandbox == LocalMcpSandbox.Sandboxed ? LocalMcpText.Sandboxed : LocalMcpText.FullAccessBadge;
+    public string Badge => Server.Config.Address() is not null ? "URL"
+        : Server.Config.Sandbox == LocalMcpSandbox.Sandboxed ? LocalMcpText.Sandboxed : LocalMcpText.FullAccessBadge;
 
     /// <summary>Starts a stopped server, stops a running one (its process ends).</summary>
     public RelayCommand StartOrStopCommand { get; } = new(() =>
