@@ -13,7 +13,7 @@ public sealed class UnsandboxedLaunch : ILocalMcpLauncher
     public LocalMcpChild Start(LocalMcpLaunch launch, Action<string> log)
     {
         Directory.CreateDirectory(launch.Home);
-        var info = new ProcessStartInfo(launch.Command)
+        var info = new ProcessStartInfo(Program(launch.Command))
         {
             UseShellExecute = false,
             CreateNoWindow = true,
@@ -53,5 +53,18 @@ public sealed class UnsandboxedLaunch : ILocalMcpLauncher
             }
             process.Dispose();
         });
+    }
+
+    /// <summary>
+    /// On Windows a bare program name is looked up on PATH with its extensions, as a shell does: the
+    /// filesystem preset's "npx" is npx.cmd there. Elsewhere, or when none is found, the name as given.
+    /// </summary>
+    private static string Program(string command)
+    {
+        if (!OperatingSystem.IsWindows() || Path.HasExtension(command) || Path.IsPathRooted(command)) return command;
+        var extensions = (Environment.GetEnvironmentVariable("PATHEXT") ?? ".EXE;.CMD;.BAT").Split(';', StringSplitOptions.RemoveEmptyEntries);
+        return (Environment.GetEnvironmentVariable("PATH") ?? "").Split(Path.PathSeparator, StringSplitOptions.RemoveEmptyEntries)
+            .SelectMany(folder => extensions.Select(extension => Path.Combine(folder, command + extension)))
+            .FirstOrDefault(File.Exists) ?? command;
     }
 }
