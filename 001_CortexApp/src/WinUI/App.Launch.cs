@@ -164,12 +164,14 @@ public partial class App
         if (StudioWindow.IsOn)
         {
             var hero = home.Studio = new StudioHeroViewModel(home, () => viewModel.Modes);
-            // The Tour slide starts the first tour the live shelf has ready, else opens Modes & Tours, which says why none is.
+            // The Tour slide starts the first tour the live shelf has ready, else opens Modes & Tours, which says why.
             hero.OfferTourBy(built.Flags, Marshal);
             hero.StartTour = () =>
             {
-                if (pages?.GuidedTourShelf().Offers.FirstOrDefault(offer => offer.Enabled) is { } ready) pages.StartGuidedTour(ready);
-                else viewModel.Open(new NavTarget("personalize", "modes"));
+                if (pages?.GuidedTourShelf().Offers.FirstOrDefault(offer => offer.Enabled) is { } ready)
+                    pages.StartGuidedTour(ready);
+                else
+                    viewModel.Open(new NavTarget("personalize", "modes"));
             };
             home.StudioSections = new StudioHomeSectionsViewModel(home, built.Features.Connectors, built.Features.Profile,
                 () => built.Auth.State is AuthState.SignedIn, studioRail.Open, Marshal);
@@ -182,8 +184,8 @@ public partial class App
         demoMode.OfferBy(built.Flags, Marshal);
         built.DemoModeOn = () => demoMode.IsOn;
         // Demo mode starts from the Studio card's Demo slide; Home shows its front and its settings.
-        home.Demo = new DemoFrontViewModel(demoMode, () => pages?.PosedDemoShelf ?? pages?.GuidedTourShelf() ?? TourShelf.Empty,
-            offer => pages?.StartGuidedTour(offer), () => _ = built.SpeechServer?.RefreshAsync(),
+        home.Demo = new DemoFrontViewModel(demoMode,
+            () => pages?.PosedDemoShelf ?? pages?.GuidedTourShelf() ?? TourShelf.Empty, offer => pages?.StartGuidedTour(offer), () => _ = built.SpeechServer?.RefreshAsync(),
             () => pages?.PosedDemoOnThisPc ?? DemoHere(built));
         home.DemoSettings = new DemoSettingsViewModel(viewModel,
             new AudioDevicesViewModel(built.DevicePicker, built.LevelProbe.Peak, built.SpeakerTest.Play,
