@@ -101,6 +101,18 @@ public sealed class ShellPagesTests : IAsyncLifetime
     }
 
     [Fact]
+    public void A_tour_on_the_live_shelf_starts_as_the_guided_tour_and_none_is_ready_while_it_runs()
+    {
+        Assert.Same(TourShelf.Empty, pages.GuidedTourShelf());
+        pages.GuidedTourContext = () => Ready;
+
+        pages.StartGuidedTour(pages.GuidedTourShelf().Offers.Single(offer => offer.Tour.Id == ModeTours.DictationId));
+
+        Assert.Equal(ModeTours.DictationId, pages.GuidedTour.Tour?.Id);
+        Assert.All(pages.GuidedTourShelf().Offers, offer => Assert.False(offer.Enabled));
+    }
+
+    [Fact]
     public void A_booth_event_ends_the_running_tour()
     {
         pages.GuidedTour.Start(ModeTours.Talk(Ready));
