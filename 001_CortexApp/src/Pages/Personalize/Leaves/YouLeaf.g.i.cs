@@ -29,5 +29,19 @@ namespace Cortex.App.Pages.Personalize.Leaves
             global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Pages/Personalize/Leaves/YouLeaf.xaml");
             global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Nested);
         }
+
+        [global::System.CodeDom.Compiler.GeneratedCodeAttribute("Microsoft.UI.Xaml.Markup.Compiler"," 3.0.0.0")]
+        private interface IYouLeaf_Bindings
+        {
+            void Initialize();
+            void Update();
+            void StopTracking();
+            void DisconnectUnloadedObject(int connectionId);
+        }
+#pragma warning disable 0169    //  Proactively suppress unused field warning in case Bindings is not used.
+#pragma warning disable 0649
+        private IYouLeaf_Bindings Bindings;
+#pragma warning restore 0649
+#pragma warning restore 0169
     }
 }

@@ -20,6 +20,18 @@ public sealed partial class YouLeaf : UserControl
         // If Main is not an AboutYouViewModel, the personal section stays empty.
         PersonalHost.Content = page.Main is AboutYou.AboutYouViewModel about
             ? new AboutYou.AboutYouView(about, true) : null;
+        // The account card follows the tree's account, which the profile sets once it has loaded.
+        Loaded += (_, _) =>
+        {
+            page.Tree.PropertyChanged -= OnTreeChanged;
+            page.Tree.PropertyChanged += OnTreeChanged;
+        };
+        Unloaded += (_, _) => page.Tree.PropertyChanged -= OnTreeChanged;
+    }
+
+    private void OnTreeChanged(object? sender, System.ComponentModel.PropertyChangedEventArgs e)
+    {
+        if (e.PropertyName == nameof(PersonalizeTreeViewModel.Account)) Bindings.Update();
     }
 
     public PersonalizeLeafPageViewModel Page { get; }
