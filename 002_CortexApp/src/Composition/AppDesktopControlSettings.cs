@@ -24,7 +24,7 @@ public sealed class AppDesktopControlSettings : IDesktopControlSettings, IDispos
     private const string AutoRunKey = "desktop.auto_run";
     private const string ControlAppsKey = "desktop.control_apps";
     private const string HandsVisibilityKey = "desktop.hands_visibility";
-    private const string MethodKey = "desktop.method";
+    internal const string MethodKey = "desktop.method";
     private const string PrimaryProjectKey = "desktop.primary_project";
     private const string MusicServiceKey = "desktop.music_service";
     private const string ModelPlanKey = "desktop.model_plan";

@@ -18,6 +18,7 @@ using Cortex.Core.Desktop.BrowserAgent;
 using Cortex.Core.Desktop.Hands;
 using Cortex.Core.Desktop.Kill;
 using Cortex.Core.Desktop.Link;
+using Cortex.Core.Desktop.Method;
 using Cortex.Core.Desktop.Observer;
 using Cortex.Core.Desktop.Offline.PhotoBooth;
 using Cortex.Core.Desktop.Offline;
@@ -212,7 +213,7 @@ public sealed partial class AppServices
         Hands = new UiaHands();
         RunLog = new Cortex.Core.Desktop.RunLog.RunLog();
         Sheet = new SheetHub(sheet);
-        Runner = new TaskRunner(Sheet, RunLog, new WindowsFastPath(), Hands);
+        Runner = new TaskRunner(Sheet, RunLog, new WindowsFastPath(), Hands) { GoalStep = VisionGoalStepAsync };
         Setup = new DesktopSetup(
             () => Task.FromResult(DesktopControlText.WindowsAccess(ForegroundWindowCapturer.IsSupported)),
             () => DesktopControlOn,
@@ -278,6 +279,32 @@ public sealed partial class AppServices
 
     /// <summary>UI-TARS and its vision projector from the models folder; null until both are there.</summary>
     LlamaFiles? VisionModelFiles() => UiTarsModel.Files(LocalModels);
+
+    /// <summary>
+    /// A goal no fast path takes, while the saved method is Vision (or See and click, which runs on it): UI-TARS's
+    /// step, its server started on the first request as the other local model servers are. Null otherwise, and
+    /// while the model isn't set up, so the fast path answers.
+    /// </summary>
+    async Task<FastPathResult?> VisionGoalStepAsync(string goal, CancellationToken ct)
+    {
+        if (!Enum.TryParse<DesktopMethod>(KeyValues.GetString(AppDesktopControlSettings.MethodKey), out var method)
+            || method is not (DesktopMethod.Vision or DesktopMethod.SeeAndClick))
+            return null;
+        if (!VisionModelServer.IsAvailable)
+        {
+            _log("[vision] step skipped: UI-TARS isn't set up");
+            return null;
+        }
+        try
+        {
+            return await VisionStep.RunAsync(Hands, VisionEngine, goal, ct).ConfigureAwait(false);
+        }
+        catch (Exception e) when (e is HttpRequestException or InvalidOperationException or TimeoutException)
+        {
+            _log($"[vision] step outcome=failed error={e.GetType().Name}");
+            return new FastPathResult.Miss("vision_failed");
+        }
+    }
 
     /// <summary>
     /// The browser agent drives a Chromium browser installed on this PC (Edge or Chrome); it is ready when

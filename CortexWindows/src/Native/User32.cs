@@ -56,17 +56,25 @@ public static class User32
     {
         [FieldOffset(0)] public uint Type;
         [FieldOffset(8)] public KeyInput Key;
-        [FieldOffset(8)] private MouseSize size;
+        [FieldOffset(8)] public MouseInput Mouse;
     }
 
-    /// <summary>The union's largest member (MOUSEINPUT), so the struct has the size SendInput checks.</summary>
+    /// <summary>A mouse act (MOUSEINPUT), the union's largest member, so the struct has the size SendInput checks.</summary>
     [StructLayout(LayoutKind.Sequential)]
-    private struct MouseSize
+    public struct MouseInput
     {
         public int X, Y;
         public uint Data, Flags, Time;
         public nint ExtraInfo;
     }
+
+    /// <summary>An <see cref="Input"/> that is a mouse act (INPUT_MOUSE), and its left button's press and release.</summary>
+    public const uint MouseInputType = 0;
+    public const uint LeftDown = 0x0002;
+    public const uint LeftUp = 0x0004;
+
+    [DllImport("user32.dll", SetLastError = true)]
+    public static extern bool SetCursorPos(int x, int y);
 
     [DllImport("user32.dll", SetLastError = true)]
     public static extern uint SendInput(uint count, Input[] inputs, int size);

@@ -112,6 +112,7 @@ sealed class FakeLlama : ILlamaLauncher
     public string Notes { get; set; } = "{}";
     public int Clips;
     public int NotesAsked;
+    public JsonNode? Asked { get; private set; }
     public int LateClips;
     public bool LateNotes;
     public TimeSpan LateBy { get; set; } = TimeSpan.FromSeconds(3);
@@ -120,6 +121,7 @@ sealed class FakeLlama : ILlamaLauncher
 
     async Task<string> Answer(JsonNode request)
     {
+        Asked = request;
         if (request["response_format"] is not null)
         {
             Interlocked.Increment(ref NotesAsked);

@@ -27,6 +27,12 @@ public sealed class TaskRunner(
     /// <summary>The smallest desktop acts (the windows on screen); null where there are none.</summary>
     public IAtomicHands? AtomicHands { get; } = atomicHands;
 
+    /// <summary>
+    /// The step a goal no fast path takes goes through first (the saved method's own, such as Vision); its
+    /// null answer leaves the goal to the fast path. Null where there is none.
+    /// </summary>
+    public Func<string, CancellationToken, Task<FastPathResult?>>? GoalStep { get; set; }
+
     /// <summary>The call's card for a desktop task, once the head has a call to show it in; null before.</summary>
     public ICallTaskCard? CallCard { get; set; }
 
@@ -133,7 +139,10 @@ public sealed class TaskRunner(
         FastPathResult result;
         try
         {
-            result = await FastPath.Run(
+            result = intent is HandOff handOff && GoalStep is { } goalStep
+                && await goalStep(handOff.Goal, ct).ConfigureAwait(false) is { } taken
+                ? taken
+                : await FastPath.Run(
                 intent, paths, () => ct.IsCancellationRequested,
                 _ => Task.FromResult(true),
                 token => Task.Delay(FastPath.PollInterval, token),
