@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using Cortex.App.Pages.Details;
 using Cortex.App.Pages.Notes;
-using Cortex.App.Pages.Recent;
 using Cortex.App.ViewModels;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
@@ -80,10 +79,8 @@ public sealed class DetailPage : UserControl
             null => null,
             UIElement view => view,
             NoteDetailViewModel note => new NoteDetailView(note),
-            JobDetailViewModel job => new JobDetailView(job),
-            CallDetailViewModel call => new CallDetailView(call),
-            BriefingDetailViewModel briefing => new BriefingDetailView(briefing),
             ApprovalsViewModel approval => new ApprovalsView(approval),
+            RecordDetailViewModel record => new RecordDetailPanel(record),
             _ => new TextBlock { Text = open.ToString(), TextWrapping = TextWrapping.Wrap },
         };
         (open as DetailsViewModel)?.Start();

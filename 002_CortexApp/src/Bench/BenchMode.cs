@@ -25,4 +25,11 @@ public static class BenchMode
         Microphone ??= new BenchMicrophone();
         return true;
     }
+
+    /// <summary>Ends the bench run: the process is no longer one.</summary>
+    internal static void Reset()
+    {
+        IsOn = false;
+        Microphone = null;
+    }
 }

@@ -411,16 +411,10 @@ public sealed class OfflineSettingsViewModel : Pages.Personalize.PersonalizeView
                 return;
             }
 
-            // Blank or whitespace removes the key, so the default address is used.
-            if (string.IsNullOrWhiteSpace(speechServer))
+            // Blank or whitespace removes the key, so the default address is used; an address on this computer is
+            // stored as the absolute URI that LocalServerAddress parsed, not as typed.
+            if (LocalServerAddress.Save(userSettings, speechServer))
             {
-                userSettings.Set("offline.serverUrl", null);
-                SpeechServerError = null;
-            }
-            else if (LocalServerAddress.TryParse(speechServer, out var address))
-            {
-                // Stored as the absolute URI that LocalServerAddress parsed, not as typed.
-                userSettings.Set("offline.serverUrl", address.AbsoluteUri);
                 SpeechServerError = null;
             }
             else

@@ -276,7 +276,7 @@ public sealed class ShellViewModel : ObservableObject, INavigator
     public Pages.Personalize.CortexComputer.CortexComputerViewModel Computer { get; set; }
 
     /// <summary>Builds the destination for a detail navigation target.</summary>
-    public Func<NavTarget, object> DetailFactory { get; set; }
+    public Func<NavTarget, object?> DetailFactory { get; set; }
 
     public Cortex.App.Shell.Studio.StudioRailViewModel Studio { get; set; }
     public Cortex.App.Shell.Studio.StudioTopBarViewModel StudioBar { get; set; }

@@ -102,6 +102,8 @@ public sealed class AppServicesTests : IDisposable
         server.Flags["meeting_recorder"] = false;
         server.Flags["translation_mode"] = true;
         await using var services = Build(SettingsFor(server));
+        services.DesktopSettings.DesktopControlEnabled = true;
+        Assert.False(CortexModes.Offered(CortexMode.Translate, services.ReadModes()));
 
         await services.StartAsync();
 
@@ -110,19 +112,10 @@ public sealed class AppServicesTests : IDisposable
         Assert.False(services.MeetingRecorderOn);
         Assert.Contains("start_translation", services.ClientTools);
         Assert.DoesNotContain("meeting_recorder", services.ClientTools);
-    }
-
-    [Fact]
-    public async Task The_modes_app_reads_offer_translate_once_its_switch_is_on()
-    {
-        await using var server = new AssistantServer();
-        await using var services = Build(SettingsFor(server));
-        Assert.False(CortexModes.Offered(CortexMode.Translate, services.ReadModes()));
-
-        server.Flags["translation_mode"] = true;
-        await services.StartAsync();
-
-        Assert.True(CortexModes.Offered(CortexMode.Translate, services.ReadModes()));
+        // The modes a call offers read the same switches.
+        var modes = services.ReadModes();
+        Assert.True(CortexModes.Offered(CortexMode.Translate, modes));
+        Assert.Equal(ModeSetup.None, CortexModes.SetupFor(CortexMode.Desktop, modes));
     }
 
     [Fact]

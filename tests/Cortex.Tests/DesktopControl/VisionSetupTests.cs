@@ -45,13 +45,15 @@ public sealed class VisionSetupTests
         Assert.NotNull(files);
         Assert.Equal(Path.Combine(root, "models", "ui-tars-1.5-7b.gguf"), files.ModelPath);
         Assert.Equal(["--mmproj", Path.Combine(root, "models", "ui-tars-1.5-7b.mmproj.gguf")], files.Extra);
+        Assert.Equal(ModelFileServer.FileAt("/model.gguf"), File.ReadAllBytes(files.ModelPath));
+        Assert.Equal(ModelFileServer.FileAt("/mmproj.gguf"), File.ReadAllBytes(files.Extra[1]));
     }
 
-    /// <summary>A model file host on 127.0.0.1: each file is GGUF's magic and some bytes; while it holds, it sends
+    /// <summary>A model file host on 127.0.0.1: each file is GGUF's magic and its own path; while it holds, it sends
     /// the first bytes and keeps the rest back.</summary>
     sealed class ModelFileServer : IDisposable
     {
-        static readonly byte[] File = [.. "GGUF"u8, .. new byte[60]];
+        public static byte[] FileAt(string path) => [.. "GGUF"u8, .. System.Text.Encoding.ASCII.GetBytes(path.PadRight(60))];
         readonly HttpListener listener = new();
         readonly TaskCompletionSource closing = new();
 
@@ -79,16 +81,17 @@ public sealed class VisionSetupTests
         {
             try
             {
-                context.Response.ContentLength64 = File.Length;
+                var file = FileAt(context.Request.Url!.AbsolutePath);
+                context.Response.ContentLength64 = file.Length;
                 if (Holds)
                 {
-                    await context.Response.OutputStream.WriteAsync(File.AsMemory(0, 8));
+                    await context.Response.OutputStream.WriteAsync(file.AsMemory(0, 8));
                     await context.Response.OutputStream.FlushAsync();
                     await closing.Task;
                 }
                 else
                 {
-                    await context.Response.OutputStream.WriteAsync(File);
+                    await context.Response.OutputStream.WriteAsync(file);
                 }
                 context.Response.Close();
             }

@@ -35,13 +35,14 @@ public class HomePageTests
         var shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
         var starts = new List<CallStartRequest>();
         shell.CallStartRequested += starts.Add;
+        var calls = new CallHistoryStore(server.Client());
+        // What the fetches post to the UI thread waits for it; the test is that thread, and shows the rows on a Tick.
         var home = shell.Home = HomeOnShell.Build(shell, new BriefingStore(server.Client()), new InMemoryUserSettings(),
-            () => true, () => true, new CallHistoryStore(server.Client()), meetings, work => work(), owner: () => "u1");
-        var shown = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
-        home.Recent.Rows.CollectionChanged += (_, _) => { if (home.Recent.Rows.Count > 0) shown.TrySetResult(); };
+            () => true, () => true, calls, meetings, _ => { }, owner: () => "u1");
 
         home.Start();
-        await shown.Task.WaitAsync(TimeSpan.FromSeconds(10));
+        await calls.Loaded.WaitAsync(TimeSpan.FromSeconds(10));
+        home.Tick();
 
         // A call with nothing said is left out, as Recent leaves it out.
         var call = Assert.Single(home.Recent.Rows);

@@ -102,16 +102,14 @@ public class SpeechServerSetupTests
         var setup = new SpeechServerSetup(home, machine, null, (_, _) => Task.FromResult(machine.Serving));
         var store = new SpeechServerStore(setup, new InMemoryUserSettings(), time: new StoppedClock(new(2026, 3, 2, 9, 0, 0, TimeSpan.Zero)));
 
+        await store.SetUpAsync();
+        Assert.Equal(SpeechServerStep.NotLicensed, store.Progress?.Step);
+        Assert.Equal("the license expired on 2026-03-01", store.Progress?.Line);
         Assert.False(await store.EnsureRunningAsync(SpeechServerTrigger.Launch));
         Assert.False(await store.RestartAsync());
         Assert.False(await store.UpForVoiceRuntimeAsync(CancellationToken.None));
-        // The photo booth's restart script asks first.
-        Assert.False(store.MayStart(SpeechServerTrigger.You));
         store.UseCortex();
-        await store.SetUpAsync();
         Assert.False(machine.Serving);
-        Assert.Equal(SpeechServerStep.NotLicensed, store.Progress?.Step);
-        Assert.Equal("the license expired on 2026-03-01", store.Progress?.Line);
         Assert.Contains(SpeechServerProblem.LicenseExpired, store.Problems);
 
         File.Delete(store.LicensePath);

@@ -50,8 +50,7 @@ public sealed class StartModesTests : IDisposable
         finally
         {
             // The bench is process-wide: the rest of the run is not a bench run.
-            typeof(BenchMode).GetProperty(nameof(BenchMode.IsOn))!.SetValue(null, false);
-            typeof(BenchMode).GetProperty(nameof(BenchMode.Microphone))!.SetValue(null, null);
+            BenchMode.Reset();
         }
     }
 

@@ -23,4 +23,10 @@ public sealed class SingleInstanceTests
             Assert.Equal(["cortex://job/42"], await received.Task.WaitAsync(TimeSpan.FromSeconds(5)));
         }
     }
+
+    [Fact]
+    public void Forwarding_with_no_running_instance_fails()
+    {
+        Assert.False(SingleInstance.Forward(["--smoke"], "cortex-test-" + Guid.NewGuid().ToString("N")));
+    }
 }

@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using Cortex.App.Shared;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
@@ -34,33 +33,10 @@ public sealed class RecordDetailPanel : UserControl
         }
         Content = new ScrollViewer { Content = body };
 
-        Loaded += (_, _) =>
-        {
-            ViewModel.PropertyChanged -= OnChanged;
-            ViewModel.PropertyChanged += OnChanged;
-            Reflect();
-        };
-        Unloaded += (_, _) =>
-        {
-            if (!IsLoaded)
-            {
-                ViewModel.PropertyChanged -= OnChanged;
-            }
-        };
-        Reflect();
+        LoadedReflect.Attach(this, viewModel, Reflect);
     }
 
     public RecordDetailViewModel ViewModel { get; }
-
-    private void OnChanged(object? sender, PropertyChangedEventArgs e)
-    {
-        if (!DispatcherQueue.HasThreadAccess)
-        {
-            DispatcherQueue.TryEnqueue(Reflect);
-            return;
-        }
-        Reflect();
-    }
 
     private void Reflect()
     {

@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using Cortex.App.Shared;
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
@@ -35,33 +34,10 @@ public sealed class SearchView : UserControl
         body.Children.Add(result);
         Content = body;
 
-        Loaded += (_, _) =>
-        {
-            ViewModel.PropertyChanged -= OnChanged;
-            ViewModel.PropertyChanged += OnChanged;
-            Reflect();
-        };
-        Unloaded += (_, _) =>
-        {
-            if (!IsLoaded)
-            {
-                ViewModel.PropertyChanged -= OnChanged;
-            }
-        };
-        Reflect();
+        LoadedReflect.Attach(this, viewModel, Reflect);
     }
 
     public GlobalSearchViewModel ViewModel { get; }
-
-    private void OnChanged(object? sender, PropertyChangedEventArgs e)
-    {
-        if (!DispatcherQueue.HasThreadAccess)
-        {
-            DispatcherQueue.TryEnqueue(Reflect);
-            return;
-        }
-        Reflect();
-    }
 
     private void Reflect()
     {

@@ -1,4 +1,6 @@
 using System.Net;
+using Cortex.Core.Desktop.Offline.LocalSpeech;
+using Cortex.Core.Features.Privacy;
 
 namespace Cortex.Core.Desktop.Offline;
 
@@ -23,5 +25,17 @@ public static class LocalServerAddress
 
         address = null!;
         return false;
+    }
+
+    /// <summary>
+    /// Saves a typed speech server address (<see cref="LocalVoiceConfig.SavedKey"/>): blank removes it, so the default
+    /// decides; one on this computer is saved as parsed, not as typed. False, with nothing saved, for any other.
+    /// </summary>
+    public static bool Save(IUserSettings settings, string typed)
+    {
+        if (string.IsNullOrWhiteSpace(typed)) settings.Set(LocalVoiceConfig.SavedKey, null);
+        else if (TryParse(typed, out var address)) settings.Set(LocalVoiceConfig.SavedKey, address.AbsoluteUri);
+        else return false;
+        return true;
     }
 }

@@ -3,6 +3,7 @@ using Cortex.App.Pages.Personalize.VoiceStyle;
 using Cortex.App.Settings;
 using Cortex.App.Shared;
 using Cortex.Core.Desktop.Offline;
+using Cortex.Core.Desktop.Offline.LocalSpeech;
 using Cortex.Core.Features.Privacy;
 using Cortex.Core.Voice;
 
@@ -20,7 +21,6 @@ public sealed class AIToolsViewModel : ObservableObject
     public const string BuiltInToolsKey = "aiTools.builtInTools";
     public const string ToolDiscoveryKey = "aiTools.toolDiscovery";
     public const string LocalAgentServerKey = "aiTools.localAgentServer";
-    private const string SpeechServerKey = "offline.serverUrl";
 
     private readonly IUserSettings settings;
     private readonly Func<Uri, CancellationToken, Task<LocalAgentCheckResult>> checkAgent;
@@ -64,7 +64,7 @@ public sealed class AIToolsViewModel : ObservableObject
         this.speechServerChanged = speechServerChanged;
         localAgentUrl = settings.Get(CallAIConfiguration.AgentUrlKey) ?? "";
         localAgentServer = settings.Get(LocalAgentServerKey) ?? "";
-        speechServerAddress = settings.Get(SpeechServerKey) ?? "";
+        speechServerAddress = settings.Get(LocalVoiceConfig.SavedKey) ?? "";
         TestLocalAgentCommand = new RelayCommand(() => _ = TestLocalAgentAsync());
         ShowCodingFolderCommand = new RelayCommand(() => showCodingFolder?.Invoke());
     }
@@ -207,10 +207,7 @@ public sealed class AIToolsViewModel : ObservableObject
         set
         {
             speechServerAddress = value ?? "";
-            SpeechServerAddressError = null;
-            if (string.IsNullOrWhiteSpace(speechServerAddress)) settings.Set(SpeechServerKey, null);
-            else if (LocalServerAddress.TryParse(speechServerAddress, out var address)) settings.Set(SpeechServerKey, address.AbsoluteUri);
-            else SpeechServerAddressError = PersonalizeText.SpeechServerInvalid;
+            SpeechServerAddressError = LocalServerAddress.Save(settings, speechServerAddress) ? null : PersonalizeText.SpeechServerInvalid;
             RaiseAll();
             if (SpeechServerAddressError is null) speechServerChanged?.Invoke();
         }

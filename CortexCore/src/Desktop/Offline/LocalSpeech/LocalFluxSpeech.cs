@@ -165,7 +165,9 @@ public sealed class LocalFluxSpeech(Func<Uri> url, Action<string>? log = null) :
                 case "TurnInfo":
                     var transcript = frame["transcript"]?.GetValue<string>() ?? "";
                     var final = frame["event"]?.GetValue<string>() == "EndOfTurn";
-                    Heard?.Invoke(words.Hear(transcript, final));
+                    // Kept whether or not anyone listens: offline listening reads only the finished words.
+                    var heard = words.Hear(transcript, final);
+                    Heard?.Invoke(heard);
                     break;
                 case "Error":
                     log("[ptt] local hearing error code=" + (frame["code"]?.ToString() ?? "-"));

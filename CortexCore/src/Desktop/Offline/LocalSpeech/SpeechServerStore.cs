@@ -135,7 +135,7 @@ public sealed class SpeechServerStore
 
     public DateOnly? LicenseExpiry => SpeechServerSetup.LicenseExpiry(License);
 
-    public bool LicenseExpired => LicenseExpiry is { } expiry && expiry < DateOnly.FromDateTime(Now.UtcDateTime);
+    public bool LicenseExpired => Expired(LicenseExpiry);
 
     /// <summary>The picked models folder, else the copied one; null when there is neither.</summary>
     public string? Models
@@ -440,7 +440,7 @@ public sealed class SpeechServerStore
     {
         var expiry = SpeechServerSetup.LicenseExpiry(license);
         var refused = license is null || !File.Exists(license) ? "there is no license"
-            : expiry is { } day && day < DateOnly.FromDateTime(Now.UtcDateTime) ? $"the license expired on {day:yyyy-MM-dd}"
+            : Expired(expiry) ? $"the license expired on {expiry:yyyy-MM-dd}"
             : null;
         if (refused is null) return true;
         Progress = Step(SpeechServerStep.NotLicensed, line: refused);
@@ -448,6 +448,9 @@ public sealed class SpeechServerStore
         Changed?.Invoke();
         return false;
     }
+
+    /// <summary>Whether a license's expiry has passed by the store's clock.</summary>
+    private bool Expired(DateOnly? expiry) => expiry is { } day && day < DateOnly.FromDateTime(Now.UtcDateTime);
 
     private void Find(bool again = false)
     {
