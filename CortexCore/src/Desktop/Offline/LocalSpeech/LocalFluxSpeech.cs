@@ -136,9 +136,11 @@ public sealed class LocalFluxSpeech(Func<Uri> url, Action<string>? log = null) :
                     {
                         continue;
                     }
-                    if (received.MessageType == WebSocketMessageType.Text)
+                    // An error from the server ends the hearing with the stretches it finished.
+                    if (received.MessageType == WebSocketMessageType.Text
+                        && !OnText(Encoding.UTF8.GetString(message.GetBuffer(), 0, (int)message.Length)))
                     {
-                        OnText(Encoding.UTF8.GetString(message.GetBuffer(), 0, (int)message.Length));
+                        break;
                     }
                     message.SetLength(0);
                 }
@@ -149,7 +151,8 @@ public sealed class LocalFluxSpeech(Func<Uri> url, Action<string>? log = null) :
             }
         }
 
-        private void OnText(string text)
+        /// <summary>Takes one event in; false when it is the server's error.</summary>
+        private bool OnText(string text)
         {
             JsonNode? frame;
             try
@@ -158,21 +161,24 @@ public sealed class LocalFluxSpeech(Func<Uri> url, Action<string>? log = null) :
             }
             catch (System.Text.Json.JsonException)
             {
-                return;
+                return true;
             }
             switch (frame?["type"]?.GetValue<string>())
             {
                 case "TurnInfo":
                     var transcript = frame["transcript"]?.GetValue<string>() ?? "";
                     var final = frame["event"]?.GetValue<string>() == "EndOfTurn";
-                    // Kept whether or not anyone listens: offline listening reads only the finished words.
+                    // Kept whether or not anyone listens: offline listening reads the words when the hearing ends.
                     var heard = words.Hear(transcript, final);
                     Heard?.Invoke(heard);
                     break;
                 case "Error":
                     log("[ptt] local hearing error code=" + (frame["code"]?.ToString() ?? "-"));
-                    break;
+                    // The stretch still being heard is not kept: the hearing ends with the finished ones.
+                    words.Hear("", final: false);
+                    return false;
             }
+            return true;
         }
 
         public async ValueTask DisposeAsync()
