@@ -37,7 +37,7 @@ public class HomePageTests
         var starts = new List<CallStartRequest>();
         shell.CallStartRequested += starts.Add;
         var calls = new CallHistoryStore(server.Client());
-        // What the fetches post to the UI thread waits for it; the test is that thread, and shows the rows on a Tick.
+        // What the fetches hand to the UI thread is left undone: the test is that thread, and its Tick shows the rows.
         var home = shell.Home = HomeOnShell.Build(shell, new BriefingStore(server.Client()), new InMemoryUserSettings(),
             () => true, () => true, calls, meetings, _ => { }, owner: () => "u1");
 
