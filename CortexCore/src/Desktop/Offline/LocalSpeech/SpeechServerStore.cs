@@ -136,7 +136,7 @@ public sealed class SpeechServerStore
     public DateOnly? LicenseExpiry => SpeechServerSetup.LicenseExpiry(License);
 
     /// <summary>Whether the license's expiry has passed or can't be read.</summary>
-    public bool LicenseExpired => SpeechServerSetup.LicenseExpired(License, DateOnly.FromDateTime(Now.UtcDateTime));
+    public bool LicenseExpired => Expired(License);
 
     /// <summary>The picked models folder, else the copied one; null when there is neither.</summary>
     public string? Models
@@ -440,7 +440,7 @@ public sealed class SpeechServerStore
     private bool Licensed(string? license, SpeechServerTrigger why)
     {
         var refused = license is null || !File.Exists(license) ? "there is no license"
-            : !SpeechServerSetup.LicenseExpired(license, DateOnly.FromDateTime(Now.UtcDateTime)) ? null
+            : !Expired(license) ? null
             : SpeechServerSetup.LicenseExpiry(license) is { } day ? $"the license expired on {day:yyyy-MM-dd}"
             : "the license's expiry can't be read";
         if (refused is null) return true;
@@ -449,6 +449,9 @@ public sealed class SpeechServerStore
         Changed?.Invoke();
         return false;
     }
+
+    /// <summary>Whether a license's expiry has passed by the store's clock, or can't be read.</summary>
+    private bool Expired(string? license) => SpeechServerSetup.LicenseExpired(license, DateOnly.FromDateTime(Now.UtcDateTime));
 
     private void Find(bool again = false)
     {
