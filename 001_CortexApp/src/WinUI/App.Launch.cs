@@ -141,10 +141,11 @@ public partial class App
                 built.CodingFolder, built.ShowCodingFolder, () => _ = built.SpeechServerIfMade?.RefreshAsync()),
             _ => null,
         });
-        // The search finds the Personalize leaves the hub gives a page to (asked when a query names one, not at launch).
+        // The search finds the Personalize leaves the hub gives a page to (asked when a query names one, not at launch),
+        // and the calls and conversations of the stores Recent reads.
         var search = viewModel.Search = new GlobalSearchViewModel(Enum.GetValues<PersonalizeLeaf>()
             .Select(leaf => new GlobalSearchSetting(leaf.ToString(), new NavTarget("personalize", PersonalizeTree.LeafKey(leaf))))
-            .ToList(), personalize.HasPage);
+            .ToList(), personalize.HasPage, callHistory, noteHistory, Marshal);
         // The Studio rail, its top bar and tour store: the shell's seam for the rail (ShellView hosts the two views).
         // No page holds the island's settings, so its row is not listed.
         var studioGates = new StudioGates(Island: false, CortexComputer: viewModel.ShowsCortexComputer,
@@ -164,12 +165,14 @@ public partial class App
         if (StudioWindow.IsOn)
         {
             var hero = home.Studio = new StudioHeroViewModel(home, () => viewModel.Modes);
-            // The Tour slide starts the first tour the live shelf has ready, else opens Modes & Tours, which says why none is.
+            // The Tour slide starts the first tour the live shelf has ready, else opens Modes & Tours, which says why.
             hero.OfferTourBy(built.Flags, Marshal);
             hero.StartTour = () =>
             {
-                if (pages?.GuidedTourShelf().Offers.FirstOrDefault(offer => offer.Enabled) is { } ready) pages.StartGuidedTour(ready);
-                else viewModel.Open(new NavTarget("personalize", "modes"));
+                if (pages?.GuidedTourShelf().Offers.FirstOrDefault(offer => offer.Enabled) is { } ready)
+                    pages.StartGuidedTour(ready);
+                else
+                    viewModel.Open(new NavTarget("personalize", "modes"));
             };
             home.StudioSections = new StudioHomeSectionsViewModel(home, built.Features.Connectors, built.Features.Profile,
                 () => built.Auth.State is AuthState.SignedIn, studioRail.Open, Marshal);
@@ -182,8 +185,8 @@ public partial class App
         demoMode.OfferBy(built.Flags, Marshal);
         built.DemoModeOn = () => demoMode.IsOn;
         // Demo mode starts from the Studio card's Demo slide; Home shows its front and its settings.
-        home.Demo = new DemoFrontViewModel(demoMode, () => pages?.PosedDemoShelf ?? pages?.GuidedTourShelf() ?? TourShelf.Empty,
-            offer => pages?.StartGuidedTour(offer), () => _ = built.SpeechServer?.RefreshAsync(),
+        home.Demo = new DemoFrontViewModel(demoMode,
+            () => pages?.PosedDemoShelf ?? pages?.GuidedTourShelf() ?? TourShelf.Empty, offer => pages?.StartGuidedTour(offer), () => _ = built.SpeechServer?.RefreshAsync(),
             () => pages?.PosedDemoOnThisPc ?? DemoHere(built));
         home.DemoSettings = new DemoSettingsViewModel(viewModel,
             new AudioDevicesViewModel(built.DevicePicker, built.LevelProbe.Peak, built.SpeakerTest.Play,

@@ -40,16 +40,16 @@ public class HomePageTests
         var shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
         var starts = new List<CallStartRequest>();
         shell.CallStartRequested += starts.Add;
+        var calls = new CallHistoryStore(server.Client());
+        var notes = new NotetakeHistoryStore(new NotetakeService(new ApiClient(server.Client(), new Uri("https://assistant.example/"))));
+        // What the fetches hand to the UI thread is left undone: the test is that thread, and its Tick shows the rows.
         var home = shell.Home = HomeOnShell.Build(shell, new BriefingStore(server.Client()), new InMemoryUserSettings(),
-            () => true, () => true, new CallHistoryStore(server.Client()), meetings, work => work(), owner: () => "u1",
-            notes: new NotetakeHistoryStore(new NotetakeService(new ApiClient(server.Client(), new Uri("https://assistant.example/")))));
-        var shown = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
-        home.Recent.Rows.CollectionChanged += (_, _) => { if (home.Recent.Rows.Count > 0) shown.TrySetResult(); };
-        var listed = new TaskCompletionSource(TaskCreationOptions.RunContinuationsAsynchronously);
-        home.Notes.Rows.CollectionChanged += (_, _) => { if (home.Notes.Rows.Count > 1) listed.TrySetResult(); };
+            () => true, () => true, calls, meetings, _ => { }, owner: () => "u1", notes: notes);
 
         home.Start();
-        await Task.WhenAll(shown.Task, listed.Task).WaitAsync(TimeSpan.FromSeconds(10));
+        await calls.Loaded.WaitAsync(TimeSpan.FromSeconds(10));
+        for (var tries = 0; tries < 250 && notes.Recent.Count == 0; tries++) await Task.Delay(20);
+        home.Tick();
 
         // A call with nothing said is left out, as Recent leaves it out.
         var call = Assert.Single(home.Recent.Rows);

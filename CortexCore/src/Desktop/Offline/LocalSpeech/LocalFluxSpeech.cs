@@ -136,7 +136,7 @@ public sealed class LocalFluxSpeech(Func<Uri> url, Action<string>? log = null) :
                     {
                         continue;
                     }
-                    // An error from the server ends the hearing with the words made out so far.
+                    // An error from the server ends the hearing with the stretches it finished.
                     if (received.MessageType == WebSocketMessageType.Text
                         && !OnText(Encoding.UTF8.GetString(message.GetBuffer(), 0, (int)message.Length)))
                     {
@@ -168,10 +168,14 @@ public sealed class LocalFluxSpeech(Func<Uri> url, Action<string>? log = null) :
                 case "TurnInfo":
                     var transcript = frame["transcript"]?.GetValue<string>() ?? "";
                     var final = frame["event"]?.GetValue<string>() == "EndOfTurn";
-                    Heard?.Invoke(words.Hear(transcript, final));
+                    // Kept whether or not anyone listens: offline listening reads the words when the hearing ends.
+                    var heard = words.Hear(transcript, final);
+                    Heard?.Invoke(heard);
                     break;
                 case "Error":
                     log("[ptt] local hearing error code=" + (frame["code"]?.ToString() ?? "-"));
+                    // The stretch still being heard is not kept: the hearing ends with the finished ones.
+                    words.Hear("", final: false);
                     return false;
             }
             return true;
