@@ -46,7 +46,7 @@ public class StudioSectionsTests
 
         sections.NeedsYou[0].Command.Execute(null);
         Assert.EndsWith("connector%3Agmail", Assert.Single(browser.Opened).ToString());
-        home.ReviewPendingCommand.Execute(sections.NeedsYou[1]);
+        sections.NeedsYou[1].Command.Execute(null);
         Assert.Equal([StudioPage.Account], opened);
 
         // Pinned prompts lead, and the pool fills in behind them without repeating one.

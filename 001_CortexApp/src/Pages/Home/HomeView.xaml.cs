@@ -33,8 +33,6 @@ public sealed partial class HomeView : UserControl
     public HomeView(HomeViewModel viewModel)
     {
         ViewModel = viewModel;
-        // The needs-you Review binds the page's DataContext (its d:DataContext): the view model.
-        DataContext = viewModel;
         InitializeComponent();
 
         EmptyState.Title = "Talk to the assistant";

@@ -154,7 +154,6 @@ public sealed class HomeViewModel : ObservableObject
             if (row is not null) openList?.Invoke(row);
         });
         OpenNoteCommand = new RelayCommand<NoteRow>(row => row?.Open.Execute(null));
-        ReviewPendingCommand = new RelayCommand<StudioNeedsYouCard>(card => card?.Command.Execute(null));
         OpenImproveCommand = new RelayCommand<ImproveCard>(card =>
         {
             if (card is not null) openImprove?.Invoke(card);
@@ -273,9 +272,6 @@ public sealed class HomeViewModel : ObservableObject
     public RelayCommand<ListRow> OpenListCommand { get; }
 
     public RelayCommand<NoteRow> OpenNoteCommand { get; }
-
-    /// <summary>A needs-you card's Review: runs the card's own command (reconnect, add a detail).</summary>
-    public RelayCommand<StudioNeedsYouCard> ReviewPendingCommand { get; }
 
     public RelayCommand<ImproveCard> OpenImproveCommand { get; }
 
