@@ -254,15 +254,23 @@ public sealed class TaskRunner(
     }
 
     /// <summary>
-    /// A background job's outcome reached the running task: a task still going finishes with it.
-    /// False when no task was going.
+    /// A background job's outcome reached the running task: a task still going finishes with it (a step
+    /// waiting on the person is left undone). False when no task was going.
     /// </summary>
     public bool FinishFromJob(string summary, bool succeeded)
     {
         bool live;
-        lock (_gate) live = _phase.IsBusy || _phase.IsAwaitingPerson;
+        WaitingStep? waiting;
+        lock (_gate)
+        {
+            live = _phase.IsBusy || _phase.IsAwaitingPerson;
+            waiting = live ? _waiting : null;
+            if (live) _waiting = null;
+        }
         if (!live) return false;
-        Move(new RunPhase.Finished(summary, succeeded));
+        var end = new RunPhase.Finished(summary, succeeded);
+        Move(end);
+        waiting?.Ended.TrySetResult((end, false));
         return true;
     }
 
