@@ -15,6 +15,9 @@ public sealed partial class YouLeaf : UserControl
         Preferences = (Personalize.Preferences.PreferencesViewModel)page.Second;
         Notifications = (Personalize.Notifications.NotificationsViewModel)page.Third;
         InitializeComponent();
+        // The pages beside the leaf load and follow their stores while it shows, as the hub's other views do.
+        PersonalizeScreens.HoldWhileShown(this, Preferences);
+        PersonalizeScreens.HoldWhileShown(this, Notifications);
         // The named hosts exist only after InitializeComponent, so their content is set below it.
         NextStepHost.Content = NextStepRow.For(page.Tree, PersonalizeLeaf.You);
         // If Main is not an AboutYouViewModel, the personal section stays empty.
