@@ -48,8 +48,9 @@ public static class HomeOnShell
             {
                 ImproveCardKind.VerifyPhone => new NavTarget(NavKinds.VerifyPhone),
                 ImproveCardKind.AddContact => new NavTarget(NavKinds.Personalize, "sms"),
-                // The briefing's reminders open the page that turns the Daily briefing on.
-                _ => new NavTarget(NavKinds.Personalize, "notifications"),
+                // The briefing's reminders open the You leaf, whose notifications turn the Daily briefing on (the
+                // notifications key has no view of its own).
+                _ => new NavTarget(NavKinds.Personalize, "personal"),
             }),
             createAccount: () => shell.ShowsSignIn = true,
             owner: owner,
