@@ -3,8 +3,9 @@
 // talks to: the sign-in service (Cognito's InitiateAuth, at /cognito/), the API that mints voice
 // sessions (POST /v1/voice/sessions), the feature flags (GET /v1/flags), the voice agent's
 // WebSocket (/agent) and the call history the agent keeps (GET /v1/calls, DELETE /v1/calls/{id}).
-// The call's card frames (weather_card, email_card, calendar_card, result_link, video_cards) are
-// the service's to send; this stand-in sends none, and tests push them as any frame.
+// The call's card frames (weather_card, email_card, calendar_card, movie_card, score_card,
+// result_link, video_cards) are the service's to send; this stand-in sends none, and tests push
+// them as any frame.
 using System.Collections.Concurrent;
 using System.Net;
 using System.Net.Sockets;
