@@ -48,9 +48,9 @@ public static class HomeOnShell
             {
                 ImproveCardKind.VerifyPhone => new NavTarget(NavKinds.VerifyPhone),
                 ImproveCardKind.AddContact => new NavTarget(NavKinds.Personalize, "sms"),
-                // The briefing's reminders open the You leaf, whose notifications (beside it) turn the Daily briefing on:
-                // the notifications have no view of their own.
-                _ => new NavTarget(NavKinds.Personalize, NavKinds.Personal),
+                // The briefing's reminders open the You leaf, whose notifications turn the Daily briefing on (the
+                // notifications key has no view of its own).
+                _ => new NavTarget(NavKinds.Personalize, "personal"),
             }),
             createAccount: () => shell.ShowsSignIn = true,
             owner: owner,
