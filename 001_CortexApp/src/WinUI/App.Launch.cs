@@ -144,7 +144,8 @@ public partial class App
         // The search finds the Personalize leaves the hub gives a page to (asked when a query names one, not at launch),
         // and the calls and conversations of the stores Recent reads.
         var search = viewModel.Search = new GlobalSearchViewModel(Enum.GetValues<PersonalizeLeaf>()
-            .Select(leaf => new GlobalSearchSetting(leaf.ToString(), new NavTarget("personalize", PersonalizeTree.LeafKey(leaf))))
+            .Select(leaf => new GlobalSearchSetting(PersonalizeTree.Title(leaf),
+                new NavTarget("personalize", PersonalizeTree.LeafKey(leaf))))
             .ToList(), personalize.HasPage, callHistory, noteHistory, Marshal);
         // The Studio rail, its top bar and tour store: the shell's seam for the rail (ShellView hosts the two views).
         // No page holds the island's settings, so its row is not listed.
