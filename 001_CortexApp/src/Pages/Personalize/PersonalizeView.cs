@@ -103,8 +103,7 @@ public sealed class PersonalizeView : UserControl
         }
         var wanted = Hub.Index.Query.Trim();
         keys.Clear();
-        foreach (var leaf in Enum.GetValues<PersonalizeLeaf>().Where(tree.Gates.Shows)
-                     .Where(leaf => Hub.PageFor(PersonalizeTree.LeafKey(leaf)) is not null))
+        foreach (var leaf in Enum.GetValues<PersonalizeLeaf>().Where(tree.Gates.Shows).Where(tree.HasPage))
         {
             keys[PersonalizeTree.Title(leaf)] = PersonalizeTree.LeafKey(leaf);
         }
