@@ -149,8 +149,9 @@ public sealed class HomeViewModel : ObservableObject
         {
             if (pendingDelete is { } row)
             {
-                deleteCall?.Invoke(row);
+                // The row goes before the delete is sent, so the history's change that the delete raises finds it gone.
                 Recent.Remove(row);
+                deleteCall?.Invoke(row);
             }
             pendingDelete = null;
             IsConfirmingDelete = false;
