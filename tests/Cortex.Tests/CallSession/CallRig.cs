@@ -36,10 +36,23 @@ sealed class CallRig : IAsyncDisposable
     public static async Task Until(Func<bool> shown, string what)
     {
         var deadline = DateTime.UtcNow + TimeSpan.FromSeconds(5);
-        while (!shown())
+        while (!Seen(shown))
         {
             if (DateTime.UtcNow > deadline) throw new TimeoutException("never saw: " + what);
             await Task.Delay(10);
+        }
+    }
+
+    /// <summary>The call's lines change on the socket's thread (InlineContext): a look taken mid-change is taken again.</summary>
+    private static bool Seen(Func<bool> shown)
+    {
+        try
+        {
+            return shown();
+        }
+        catch (InvalidOperationException)
+        {
+            return false;
         }
     }
 
