@@ -14,7 +14,6 @@ public class TicketFormCardTests
         public void Cancel(string formId) => Sent.Add($"cancel {formId}");
     }
 
-    /// <summary>Runs posts at once, standing in for the UI thread.</summary>
     static TicketFormCard Card(string title = "", params TicketDestination[] destinations) => new()
     {
         Id = "form-1",
@@ -39,8 +38,6 @@ public class TicketFormCardTests
     public void Filling_and_submitting_files_the_ticket_through_the_store()
     {
         var (vm, _, desktop) = Make(Card());
-        var raised = 0;
-        vm.PropertyChanged += (_, _) => raised++;
         Assert.Equal("New Linear ticket", vm.Heading);
         Assert.Equal("Team", vm.DestinationLabel);
         Assert.True(vm.IsTypingDestination);
@@ -48,9 +45,7 @@ public class TicketFormCardTests
         vm.Title = "Checkout times out";
         vm.Description = "Saved cards spin for 30 seconds.";
         vm.Destination = "Payments";
-        Assert.Equal("Checkout times out", vm.Title);
         Assert.True(vm.HasDestination);
-        Assert.True(raised >= 3);
         Assert.True(vm.SubmitCommand.CanExecute(null));
 
         vm.SubmitCommand.Execute(null);

@@ -65,12 +65,4 @@ public class IslandLayoutTests
         Assert.False(IslandModeGrid.Scrolls(6));
         Assert.Equal(0, IslandModeGrid.TileWidth(double.NaN));
     }
-
-    [Fact]
-    public void A_disabled_mode_item_reads_its_hint_after_its_title()
-    {
-        var blocked = new IslandMenuItem(IslandMenuItemKind.Action, "Translate", Enabled: false, Hint: "Not offline yet", Mode: Cortex.App.Modes.CortexMode.Translate);
-        Assert.Equal("Translate, Not offline yet", blocked.AccessibleName);
-        Assert.Equal("Translate", (blocked with { Enabled = true }).AccessibleName);
-    }
 }

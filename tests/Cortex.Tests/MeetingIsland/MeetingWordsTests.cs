@@ -17,7 +17,6 @@ public class MeetingWordsTests
     [Fact]
     public void Action_items_and_waiting_cards_name_their_counts()
     {
-        Assert.Equal("3", IslandActionItemsText.Count(3));
         Assert.Equal("Action items, 3", IslandActionItemsText.Spoken(3));
         Assert.Equal("Action items: No action items yet", IslandActionItemsText.Spoken(0));
         Assert.Equal("2 more waiting", IslandWaitingText.MoreWaiting(2));

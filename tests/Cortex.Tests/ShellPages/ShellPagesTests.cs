@@ -1,4 +1,5 @@
 using System.Collections.Concurrent;
+using System.Text.Json.Nodes;
 using Cortex.App.Call;
 using Cortex.App.Composition;
 using Cortex.App.DemoMode;
@@ -10,6 +11,7 @@ using Cortex.Core.Desktop.ScreenText;
 using Cortex.Core.Features.Briefing;
 using Cortex.Core.Features.Privacy;
 using Cortex.Core.Features.ResearchJobs;
+using Cortex.Tests.HomeRecent;
 using Cortex.Tests.PhotoBoothEvent;
 using Cortex.Windows.Storage;
 
@@ -23,10 +25,14 @@ public sealed class ShellPagesTests : IAsyncLifetime
     private readonly string root = Directory.CreateTempSubdirectory("cortex-pages-").FullName;
     private readonly ConcurrentQueue<string> log = new();
     private readonly PhotoBoothChatSession chat = new();
+    private readonly AssistantServer server = new();
+    private readonly ResearchJobsStore jobs;
     private AppServices services = null!;
     private ShellViewModel shell = null!;
     private DemoModeStore demo = null!;
     private ShellPages pages = null!;
+
+    public ShellPagesTests() => jobs = new ResearchJobsStore(server.Client());
 
     static ShellPagesTests()
     {
@@ -48,7 +54,7 @@ public sealed class ShellPagesTests : IAsyncLifetime
         demo = new DemoModeStore(services.KeyValues, offered: true);
         var booth = new PhotoBoothEventMode(new PhotoBoothEventHost(services, shell, chat, log.Enqueue),
             TimeProvider.System, work => work(), log.Enqueue);
-        pages = new ShellPages(home, null!, null!, null!, new ResearchJobsStore(new HttpClient(new RefusingNetwork())),
+        pages = new ShellPages(home, null!, null!, null!, jobs,
             demo, booth, shell, services.KeyValues, log.Enqueue);
         return Task.CompletedTask;
     }
@@ -123,32 +129,37 @@ public sealed class ShellPagesTests : IAsyncLifetime
     }
 
     [Fact]
-    public void A_step_points_at_the_islands_card_for_the_island_and_at_the_main_windows_part_otherwise()
+    public void A_step_points_at_the_main_windows_part_it_names_and_nothing_without_a_tour()
     {
-        var card = new PixelRect(1, 2, 3, 4);
         var part = new PixelRect(5, 6, 7, 8);
+        pages.GuidedTourIslandBounds = () => new PixelRect(1, 2, 3, 4);
+        pages.GuidedTourPartBounds = asked => asked == ModeTourTarget.CallView ? part : null;
+        Assert.Null(pages.GuidedTourTarget());
 
-        Assert.Equal(card, ShellPages.TargetBounds(ModeTourTarget.Island, () => card, _ => part));
-        Assert.Equal(part, ShellPages.TargetBounds(ModeTourTarget.CallView, () => card, asked => asked == ModeTourTarget.CallView ? part : null));
-        Assert.Null(ShellPages.TargetBounds(ModeTourTarget.None, () => card, _ => part));
-        Assert.Null(ShellPages.TargetBounds(ModeTourTarget.Field, null, null));
+        pages.GuidedTour.Start(ModeTours.Talk(Ready));
+
+        Assert.Equal(part, pages.GuidedTourTarget());
     }
 
     [Fact]
-    public void The_last_job_result_is_the_newest_finished_jobs_summary()
+    public async Task The_last_job_result_is_the_newest_finished_jobs_summary()
     {
-        var state = ResearchJobsState.Empty with
-        {
-            Jobs =
-            [
-                new ResearchJob("a", "brief", "done", Summary: "older", CompletedAt: "2026-01-01T10:00:00Z"),
-                new ResearchJob("b", "brief", "done", Summary: "newest", CompletedAt: "2026-01-02T10:00:00Z"),
-                new ResearchJob("c", "brief", "error", Summary: "failed later", CompletedAt: "2026-01-03T10:00:00Z"),
-                new ResearchJob("d", "brief", "done", Summary: " ", CompletedAt: "2026-01-04T10:00:00Z"),
-            ],
-        };
+        Assert.Null(pages.LastJobResult());
+        server.Jobs =
+        [
+            Job("a", "done", "older", "2026-01-01T10:00:00Z"),
+            Job("b", "done", "newest", "2026-01-02T10:00:00Z"),
+            Job("c", "error", "failed later", "2026-01-03T10:00:00Z"),
+            Job("d", "done", " ", "2026-01-04T10:00:00Z"),
+        ];
 
-        Assert.Equal("newest", ShellPages.NewestResult(state));
-        Assert.Null(ShellPages.NewestResult(ResearchJobsState.Empty));
+        await jobs.FetchJobsAsync();
+
+        Assert.Equal("newest", pages.LastJobResult());
     }
+
+    static JsonObject Job(string id, string status, string summary, string completed) => new()
+    {
+        ["id"] = id, ["type"] = "brief", ["status"] = status, ["summary"] = summary, ["completed_at"] = completed,
+    };
 }

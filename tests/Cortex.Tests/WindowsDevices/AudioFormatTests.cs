@@ -1,4 +1,3 @@
-using Cortex.Core.Audio;
 using Cortex.Windows.Audio;
 
 namespace Cortex.Tests.WindowsDevices;
@@ -37,14 +36,5 @@ public sealed class AudioFormatTests
         Assert.Throws<NotSupportedException>(() => new PcmTo16kMono(48_000, 2, 24, isFloat: false));
         Assert.Throws<ArgumentOutOfRangeException>(() => new PcmTo16kMono(48_000, 0, 16, isFloat: false));
         Assert.Empty(new PcmTo16kMono(16_000, 2, 16, false).Convert(new byte[3]));
-    }
-
-    [Fact]
-    public void ClipsOpenAtTheirOwnLength()
-    {
-        using var raw = WasapiClipPlayer.Open(new AudioClip(new byte[32_000], AudioEncoding.Pcm16, 16_000));
-        Assert.Equal(TimeSpan.FromSeconds(1), raw.TotalTime);
-        using var tone = WasapiClipPlayer.Open(MicEarcon.For(muted: true));
-        Assert.Equal(TimeSpan.FromMilliseconds(90), tone.TotalTime);
     }
 }

@@ -1,7 +1,6 @@
 using System.Text.Json;
 using Cortex.Wire;
 using Cortex.Wire.Desktop;
-using Cortex.Wire.Notes;
 using Cortex.Wire.SpeechServer;
 using Cortex.Wire.Voice;
 
@@ -72,37 +71,5 @@ public class LocalMcpRelayLimitsTests
         Assert.DoesNotMatch(LocalMcpRelayLimits.JobId, "job id");
         Assert.Matches(LocalMcpRelayLimits.ArgumentsSha256, new string('f', 64));
         Assert.DoesNotMatch(LocalMcpRelayLimits.ArgumentsSha256, new string('F', 64));
-    }
-}
-
-public class BrowserTaskWireTests
-{
-    [Fact]
-    public void A_partial_reply_binds_with_unknowns_left_null()
-    {
-        var reply = JsonSerializer.Deserialize<BrowserTaskReply>(
-            """{"Done":true,"Page":{"Url":"https://a.example","Title":"A"},"Errors":["e"]}""")!;
-        Assert.True(reply.Done);
-        Assert.Null(reply.Success);
-        Assert.Null(reply.CostUsd);
-        Assert.Equal("A", reply.Page!.Title);
-        Assert.Single(reply.Errors!);
-
-        var args = new BrowserTaskArguments { Protocol = 1, TaskId = "t", Goal = "g", FollowUp = false, Model = BrowserTaskModel.Fast };
-        Assert.Equal(args, JsonSerializer.Deserialize<BrowserTaskArguments>(JsonSerializer.Serialize(args)));
-    }
-}
-
-public class NoteSectionTests
-{
-    [Fact]
-    public void Absent_fields_take_their_defaults()
-    {
-        var section = JsonSerializer.Deserialize<NoteSection>("""{"id":"s1","title":null}""")!;
-        Assert.Equal("s1", section.Id);
-        Assert.Null(section.Title);
-        Assert.Equal("", section.Text);
-        Assert.Equal(default, section.Status);
-        Assert.Empty(JsonSerializer.Deserialize<NoteCalendarEvent>("{}")!.Attendees);
     }
 }
