@@ -67,28 +67,4 @@ public sealed class SlidesMcpToolsTests
             });
         }
     }
-
-    /// <summary>A presentation on paper, standing in for PowerPoint.</summary>
-    private sealed class PaperDeck : ISlideDeck
-    {
-        private readonly List<SlideDeckSlide> slides = [];
-
-        public IReadOnlyList<string> Titles => slides.Select(slide => slide.Title).ToList();
-
-        public SlideDeckState Read() => new(slides.Select((slide, at) => slide with { Slide = at + 1 }).ToList(), null);
-
-        public int Add(int? after, string title, IReadOnlyList<string> bullets, string notes)
-        {
-            slides.Insert(after ?? slides.Count, new SlideDeckSlide(0, title, bullets, notes, "content"));
-            return slides.Count;
-        }
-
-        public void Edit(int slide, string? title, IReadOnlyList<string>? bullets, string? notes) => throw new SlideDeckException("Not on paper.");
-
-        public void Delete(int slide) => slides.RemoveAt(slide - 1);
-
-        public void GoTo(int slide)
-        {
-        }
-    }
 }

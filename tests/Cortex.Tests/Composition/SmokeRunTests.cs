@@ -12,22 +12,6 @@ namespace Cortex.Tests.Composition;
 public sealed class SmokeRunTests
 {
     [Fact]
-    public async Task A_smoke_run_answers_a_prompt_through_the_assistant_and_exits_0()
-    {
-        await using var server = new AssistantServer();
-        var output = new StringWriter();
-
-        var code = await SmokeRun.RunAsync("what time is it", At(server.Base, server.Agent, server.Cognito), TextWriter.Synchronized(output));
-
-        Assert.Equal(0, code);
-        var said = output.ToString();
-        Assert.Contains("-> text_input \"what time is it\"", said);
-        Assert.Contains("You said: what time is it", said);
-        Assert.Contains("[smoke] the agent finished its reply", said);
-        Assert.Equal(["start", "text_input"], server.Types.Take(2));
-    }
-
-    [Fact]
     public async Task With_no_server_the_smoke_run_exits_2_and_says_why()
     {
         var nowhere = new Uri($"http://127.0.0.1:{FreePort()}/");

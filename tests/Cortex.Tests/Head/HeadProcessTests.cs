@@ -1,6 +1,8 @@
 using System.Diagnostics;
 using Cortex.Core.Config;
 using Cortex.Stubs.Assistant;
+using Cortex.Windows.Offline.WindowsMl;
+using Cortex.Windows.Shell;
 
 namespace Cortex.Tests.Head;
 
@@ -46,6 +48,38 @@ public sealed class HeadProcessTests
         Assert.Contains("\"id\":1", reply);
         Assert.Contains("serverInfo", reply);
         Assert.Equal(0, process.ExitCode);
+    }
+
+    [Fact]
+    public async Task The_windows_ml_host_answers_every_line_even_without_a_model_and_exits_0_when_its_input_ends()
+    {
+        using var process = Process.Start(Start("--winml-host"))!;
+        await process.StandardInput.WriteAsync("{\"op\":\"complete\",\"request\":{}}\nnot json\n{\"op\":\"dance\"}\n");
+        process.StandardInput.Close();
+        var answers = (await process.StandardOutput.ReadToEndAsync().WaitAsync(TimeSpan.FromSeconds(60)))
+            .Split('\n', StringSplitOptions.RemoveEmptyEntries);
+        await process.WaitForExitAsync().WaitAsync(TimeSpan.FromSeconds(30));
+
+        Assert.Equal(0, process.ExitCode);
+        Assert.Equal(3, answers.Length);
+        Assert.All(answers, answer => Assert.Throws<InvalidOperationException>(() => WindowsMlWire.Read(answer)));
+    }
+
+    [Fact]
+    public async Task Uninstalling_removes_the_checks_shortcut_through_the_installers_hook()
+    {
+        // Off Windows the Start menu has no folder, so the shortcut's path is under the working directory.
+        var start = Start("--veloapp-uninstall", "1.0.0");
+        start.WorkingDirectory = start.Environment["CORTEX_DATA_ROOT"];
+        var shortcut = Path.Combine(start.WorkingDirectory!, ChecksShortcut.Path);
+        Directory.CreateDirectory(Path.GetDirectoryName(shortcut)!);
+        File.WriteAllText(shortcut, "");
+
+        using var process = Process.Start(start)!;
+        await process.WaitForExitAsync().WaitAsync(TimeSpan.FromSeconds(60));
+
+        Assert.Equal(0, process.ExitCode);
+        Assert.False(File.Exists(shortcut));
     }
 
     private static async Task<(int Code, string Output)> RunAsync(AssistantServer server, params string[] args)

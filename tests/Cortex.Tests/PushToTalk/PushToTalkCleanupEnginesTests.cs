@@ -1,5 +1,3 @@
-using System.Net;
-using System.Text;
 using System.Text.Json.Nodes;
 using Cortex.App.PushToTalk;
 using Cortex.Core.Desktop.Offline;
@@ -22,7 +20,7 @@ public sealed class PushToTalkCleanupEnginesTests : InstalledModels
     public async Task The_gpu_choice_loads_its_llama_server_on_127_0_0_1_and_tidies_the_words()
     {
         var llama = new FakeLlama("The meeting is at three.");
-        await using var engines = Engines(llama, new FakeHosts());
+        await using var engines = Engines(llama, new FakeWindowsMlHosts());
 
         var gpu = engines.EngineFor(new PushToTalkCleanupChoice(PushToTalkCleanupDevice.Gpu, Gguf))!;
         Assert.Equal("gpu", gpu.Name);
@@ -46,8 +44,8 @@ public sealed class PushToTalkCleanupEnginesTests : InstalledModels
     [Fact]
     public async Task The_npu_choice_loads_its_windows_ml_host_and_tidies_the_words()
     {
-        var host = new FakeHost("{\"ok\":true}", "{\"ok\":true,\"text\":\"The meeting is at three.\"}");
-        await using var engines = Engines(new FakeLlama(""), new FakeHosts(host));
+        var host = new FakeWindowsMlHost("{\"ok\":true}", "{\"ok\":true,\"text\":\"The meeting is at three.\"}");
+        await using var engines = Engines(new FakeLlama(), new FakeWindowsMlHosts(host));
 
         var npu = engines.EngineFor(new PushToTalkCleanupChoice(PushToTalkCleanupDevice.Npu, Npu.Id))!;
         Assert.Equal("npu", npu.Name);
@@ -68,7 +66,7 @@ public sealed class PushToTalkCleanupEnginesTests : InstalledModels
     public async Task Off_or_a_missing_model_gives_no_cleanup_and_a_failed_server_is_started_afresh()
     {
         var llama = new FakeLlama("Tidied.") { DiesWhileLoading = 1 };
-        await using var engines = Engines(llama, new FakeHosts());
+        await using var engines = Engines(llama, new FakeWindowsMlHosts());
         Assert.Null(engines.EngineFor(PushToTalkCleanupChoice.Off));
         Assert.Null(engines.EngineFor(new PushToTalkCleanupChoice(PushToTalkCleanupDevice.Gpu, null)));
 
@@ -76,7 +74,7 @@ public sealed class PushToTalkCleanupEnginesTests : InstalledModels
         Assert.False(missing.IsReady);
         await Assert.ThrowsAsync<InvalidOperationException>(() => missing.CompleteAsync(Heard, default));
         Assert.Equal(0, llama.Starts);
-        await using (var switchedOff = new PushToTalkCleanupEngines(models, onnx, new FakeHosts(), () => false, log.Add, llama))
+        await using (var switchedOff = new PushToTalkCleanupEngines(models, onnx, new FakeWindowsMlHosts(), () => false, log.Add, llama))
             Assert.False(switchedOff.EngineFor(new PushToTalkCleanupChoice(PushToTalkCleanupDevice.Npu, Npu.Id))!.IsReady);
 
         // The first server dies loading: that request fails, and the next starts a new server.
@@ -90,80 +88,5 @@ public sealed class PushToTalkCleanupEnginesTests : InstalledModels
         models.DeleteModel(Gguf);
         Assert.False(gpu.IsWarm);
         Assert.False(gpu.IsReady);
-    }
-
-    /// <summary>llama.cpp's server, an outside program, stood in by an HTTP listener on the port it is given.</summary>
-    sealed class FakeLlama(string answer) : ILlamaLauncher
-    {
-        public List<string> Bodies { get; } = [];
-        public LlamaFiles? Files { get; private set; }
-        public Running? Running { get; private set; }
-        public int Starts { get; private set; }
-        public int DiesWhileLoading { get; init; }
-
-        public ILlamaProcess Start(LlamaFiles files, int port)
-        {
-            Files = files;
-            Starts++;
-            return Running = new Running(port, answer, Bodies, dead: Starts <= DiesWhileLoading);
-        }
-    }
-
-    sealed class Running : ILlamaProcess
-    {
-        readonly HttpListener listener = new();
-
-        public Running(int port, string answer, List<string> bodies, bool dead)
-        {
-            Id = port;
-            if (dead)
-                return;
-            listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-            listener.Start();
-            _ = Task.Run(async () =>
-            {
-                while (listener.IsListening)
-                {
-                    HttpListenerContext context;
-                    try { context = await listener.GetContextAsync(); }
-                    catch (Exception) { return; }
-                    var body = await new StreamReader(context.Request.InputStream).ReadToEndAsync();
-                    var reply = context.Request.Url!.AbsolutePath switch
-                    {
-                        "/health" => "{\"status\":\"ok\"}",
-                        "/completion" => "{\"content\":\"\"}",
-                        _ => new JsonObject { ["choices"] = new JsonArray(new JsonObject { ["message"] = new JsonObject { ["content"] = answer } }) }.ToJsonString(),
-                    };
-                    if (context.Request.Url.AbsolutePath == "/v1/chat/completions")
-                        lock (bodies) bodies.Add(body);
-                    var bytes = Encoding.UTF8.GetBytes(reply);
-                    context.Response.ContentType = "application/json";
-                    await context.Response.OutputStream.WriteAsync(bytes);
-                    context.Response.Close();
-                }
-            });
-        }
-
-        public int Id { get; }
-        public bool HasExited => !listener.IsListening;
-        public void Dispose() => listener.Close();
-    }
-
-    /// <summary>The Windows ML host, an outside process, answering with the lines it was given.</summary>
-    sealed class FakeHosts(params FakeHost[] hosts) : IWindowsMlLauncher
-    {
-        int next;
-        public IWindowsMlHost Start(Action<string> log) => hosts[next++];
-    }
-
-    sealed class FakeHost(params string[] answers) : IWindowsMlHost
-    {
-        readonly StringWriter input = new();
-        public List<string> Sent => input.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries).ToList();
-        public bool Disposed { get; private set; }
-        public TextWriter Input => input;
-        public TextReader Output { get; } = new StringReader(string.Join('\n', answers) + "\n");
-        public bool HasExited => Disposed;
-        public void Dispose() => Disposed = true;
     }
 }

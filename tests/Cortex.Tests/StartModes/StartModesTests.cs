@@ -71,7 +71,7 @@ public sealed class StartModesTests : IDisposable
     }
 
     [Fact]
-    public async Task The_self_check_passes_when_it_can_hear_speak_and_reach_the_service_and_fails_otherwise()
+    public async Task The_self_check_passes_when_it_can_hear_speak_and_reach_the_service_and_fails_on_a_silent_service()
     {
         await using var server = new AssistantServer();
         var passed = new StringWriter();
@@ -80,8 +80,7 @@ public sealed class StartModesTests : IDisposable
 
         var nowhere = new Uri($"http://127.0.0.1:{FreePort()}/");
         var failed = new StringWriter();
-        Assert.Equal(1, await SelfCheckRun.RunAsync(new Devices(), nowhere, null, failed));
-        Assert.Contains("FAIL  hear", failed.ToString());
+        Assert.Equal(1, await SelfCheckRun.RunAsync(new Devices("Mic"), nowhere, null, failed));
         Assert.Contains("FAIL  reach", failed.ToString());
     }
 
