@@ -10,9 +10,7 @@ using Cortex.Core.Desktop.PushToTalk;
 using Cortex.Core.Desktop.Rung0;
 using Cortex.Core.Desktop.Runner;
 using Cortex.Core.Sessions.Dictation;
-using Cortex.Core.Updates;
 using Cortex.Tests.CallSession;
-using Cortex.Tests.Personalize;
 using Cortex.Wire.Desktop;
 
 namespace Cortex.Tests.AppGaps;
@@ -20,22 +18,6 @@ namespace Cortex.Tests.AppGaps;
 /// <summary>The rules written for what App and Program call.</summary>
 public class AppGapsTests
 {
-    [Fact]
-    public async Task A_ready_update_asks_the_app_to_quit_once_it_is_handed_to_the_installer()
-    {
-        var feed = new UpdateFeed("1.3.0");
-        using var updates = new UpdateService(feed);
-        var asked = 0;
-        updates.RestartRequested += () => asked++;
-        updates.RestartToUpdate();
-        Assert.Equal(0, asked);
-
-        await updates.CheckNowAsync();
-        updates.RestartToUpdate();
-        Assert.True(feed.Restarted);
-        Assert.Equal(1, asked);
-    }
-
     [Fact]
     public async Task A_typed_run_is_logged_with_its_surface_and_goes_to_the_route()
     {

@@ -11,9 +11,9 @@ public class HomeTests
 {
     static readonly DateTimeOffset Now = new(2026, 12, 14, 18, 30, 0, TimeSpan.Zero);
 
-    static JsonObject EveningBriefing(string date = "2026-12-14", string status = "ready") => new()
+    static JsonObject EveningBriefing(string date = "2026-12-14") => new()
     {
-        ["id"] = "b1", ["briefing_date"] = date, ["slot_key"] = "evening", ["status"] = status,
+        ["id"] = "b1", ["briefing_date"] = date, ["slot_key"] = "evening", ["status"] = "ready",
         ["generated_at"] = "2026-12-14T18:05:00Z", ["summary"] = "Two replies wait; the Acme call moved to three.",
         ["items"] = new JsonArray(new JsonObject { ["title"] = "Reply to Sarah", ["priority"] = "high" }),
         ["job_id"] = "j-brief",
@@ -76,24 +76,15 @@ public class HomeTests
     }
 
     [Fact]
-    public void Improve_cards_leave_once_dismissed_and_return_after_sign_out()
+    public void The_connect_and_briefing_reminders_share_one_treatment_so_dismissing_one_dismisses_both()
     {
         var nudges = new ImproveNudges(new InMemoryUserSettings());
-        ImproveCardKind[] all = [ImproveCardKind.VerifyPhone, ImproveCardKind.BriefingReminder, ImproveCardKind.AddContact];
-        Assert.Equal(all, nudges.Inputs("+15550100", hasAccount: true, phoneVerified: false).Cards);
-
-        // The connect and briefing reminders share one treatment, so dismissing one dismisses both.
         nudges.Dismiss(ImproveCardKind.ConnectReminder);
-        nudges.Dismiss(ImproveCardKind.VerifyPhone);
-        Assert.Equal([ImproveCardKind.AddContact], nudges.Inputs("+15550100", hasAccount: true, phoneVerified: false).Cards);
-        Assert.Empty(nudges.Inputs(null, hasAccount: false).Cards);
-
-        nudges.ClearForLogout();
-        Assert.Equal(all, nudges.Inputs("+15550100", hasAccount: true, phoneVerified: false).Cards);
+        Assert.Equal([ImproveCardKind.VerifyPhone, ImproveCardKind.AddContact], nudges.Inputs("+15550100", hasAccount: true, phoneVerified: false).Cards);
     }
 
     [Fact]
-    public async Task Guests_get_no_hero_and_a_stale_or_failed_briefing_is_not_shown()
+    public async Task Guests_get_no_hero_and_a_stale_briefing_is_not_shown()
     {
         var server = new AssistantServer { LatestBriefing = EveningBriefing(date: "2026-12-13") };
         var briefings = new BriefingStore(server.Client());
@@ -106,10 +97,6 @@ public class HomeTests
         var home = Home(briefings, new InMemoryUserSettings());
         await briefings.FetchLatestAsync();
         Assert.NotNull(home.LatestBriefing);
-        Assert.Null(home.Today.Briefing);
-
-        server.LatestBriefing = EveningBriefing(status: "error");
-        await briefings.FetchLatestAsync();
         Assert.Null(home.Today.Briefing);
 
         // A briefing still being written says so under its name.

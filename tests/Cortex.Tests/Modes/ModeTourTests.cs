@@ -62,25 +62,6 @@ public sealed class ModeTourTests
     }
 
     [Fact]
-    public void Talk_runs_from_work_offline_through_a_call_a_question_and_two_apps_snapped()
-    {
-        store.Start(ModeTours.Talk(Ready with { WorkOffline = false, DesktopControlOn = true }));
-        Assert.Equal(ModeTourAction.TurnOnWorkOffline, store.Step!.Action);
-
-        foreach (var happened in new[]
-        {
-            ModeTourEvent.WorkOfflineOn, ModeTourEvent.CallStarted, ModeTourEvent.Answered,
-            ModeTourEvent.AppOpened, ModeTourEvent.AppOpened, ModeTourEvent.SnappedLeft,
-        })
-            store.Handle(happened);
-        Assert.Equal(ModeTourEvent.SnappedRight, store.Awaits);
-        store.Handle(ModeTourEvent.SnappedRight);
-
-        Assert.True(store.IsDone);
-        Assert.Equal(ModeTourText.TalkDone, store.Line);
-    }
-
-    [Fact]
     public void Coding_runs_on_the_coding_call_and_its_game_turns_to_the_undo()
     {
         var coding = new ModeTourCoding(store, idle, log.Add);

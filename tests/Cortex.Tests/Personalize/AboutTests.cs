@@ -6,10 +6,13 @@ namespace Cortex.Tests.Personalize;
 public class AboutTests
 {
     [Fact]
-    public async Task The_update_button_checks_then_restarts_into_the_downloaded_version()
+    public async Task The_update_button_checks_then_restarts_into_the_downloaded_version_and_asks_the_app_to_quit()
     {
         var feed = new UpdateFeed("1.3.0");
-        using var about = new AboutViewModel("1.2", "45", _ => { }, new UpdateService(feed));
+        using var updates = new UpdateService(feed);
+        var quits = 0;
+        updates.RestartRequested += () => quits++;
+        using var about = new AboutViewModel("1.2", "45", _ => { }, updates);
         about.Start();
         Assert.Equal("cortex 1.2 (45)", about.VersionLine);
         Assert.Equal("Check for updates", about.UpdateActionLabel);
@@ -21,6 +24,7 @@ public class AboutTests
 
         about.UpdateCommand.Execute(null);
         Assert.True(feed.Restarted);
+        Assert.Equal(1, quits);
     }
 
     [Fact]
