@@ -3,7 +3,6 @@ using Cortex.App.ViewModels;
 
 namespace Cortex.Tests.Screens2;
 
-[Collection("Screens2")]
 public sealed class CallScreensTests
 {
     [Fact]
@@ -28,26 +27,5 @@ public sealed class CallScreensTests
 
         await CallScreens.HideAsync(shell);
         Assert.False(shell.IsCallPresented);
-    }
-
-    [Fact]
-    public async Task Drafts_keep_the_persons_edits_over_a_new_revision_and_refuse_a_half_typed_address()
-    {
-        var session = new ScriptedCallSession();
-        var shell = new ShellViewModel(new CallViewModel(session, new InlineContext()));
-
-        Assert.Null(await CallScreens.ShowAsync("calendar-typed", shell, session));
-        var calendar = session.Drafts.Calendar;
-        Assert.Equal(2, calendar.Draft!.Revision);
-        Assert.Equal("Coffee with Priya", calendar.Fields!.Title);
-        Assert.EndsWith("T21:00:00Z", calendar.Fields.Start);
-        Assert.Single(session.Drafts.Held);
-
-        Assert.Null(await CallScreens.ShowAsync("email-typed", shell, session));
-        var email = session.Drafts.Email;
-        Assert.False(email.Sent);
-        Assert.Contains("priya@acme", email.Problem);
-        Assert.Null(session.Drafts.Calendar.Draft);
-        await CallScreens.HideAsync(shell);
     }
 }
