@@ -70,6 +70,4 @@ sealed class CallRig : IAsyncDisposable
         await Server.DisposeAsync();
         Http.Dispose();
     }
-
-    /// <summary>Runs posted work at once, on the thread that posts it.</summary>
 }

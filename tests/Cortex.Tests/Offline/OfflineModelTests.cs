@@ -28,7 +28,7 @@ public class OfflineModelTests
         Assert.Equal(OfflineModelAction.Cancel, row.Action);
 
         disk.Gate.SetResult();
-        await Until(() => row.Phase == LocalModelPhase.Installed);
+        await Wait.Until(() => row.Phase == LocalModelPhase.Installed);
         Assert.Equal(OfflineModelAction.Remove, row.Action);
 
         model.ActionCommand.Execute(null);
@@ -42,15 +42,17 @@ public class OfflineModelTests
         var disk = new ModelDisk { Fails = new HttpRequestException("No internet") };
         var row = new OfflineModelRow([Small], disk, new MemoryStore());
 
-        row.Act();
+        var download = row.Act();
         disk.Gate.SetResult();
-        await Until(() => row.Phase == LocalModelPhase.Failed);
+        await download;
+        Assert.Equal(LocalModelPhase.Failed, row.Phase);
         Assert.Equal((OfflineModelAction.Retry, "No internet"), (row.Action, row.Status.Error));
 
         disk.Fails = null;
-        row.Act();
-        row.Act();
-        await Until(() => row.Phase == LocalModelPhase.Canceled);
+        var resumed = row.Act();
+        await row.Act();
+        await resumed;
+        Assert.Equal(LocalModelPhase.Canceled, row.Phase);
         Assert.Equal(OfflineModelAction.Resume, row.Action);
     }
 
@@ -66,12 +68,5 @@ public class OfflineModelTests
         row.ShowFixed(null);
         Assert.Equal(OfflineModelAction.Download, row.Action);
         Assert.Equal(new OfflineModelSnapshot(LocalModelPhase.Missing, 1_100_000_000, null), OfflineModelSnapshot.From(row));
-    }
-
-    /// <summary>The download finishes on the thread that let it go; waits a little for it.</summary>
-    static async Task Until(Func<bool> done)
-    {
-        for (int i = 0; i < 200 && !done(); i++) await Task.Delay(10);
-        Assert.True(done());
     }
 }

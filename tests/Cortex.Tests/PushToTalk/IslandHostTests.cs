@@ -87,11 +87,11 @@ public sealed class IslandHostTests
     {
         public event EventHandler<IslandClickedEventArgs>? Clicked;
         public event EventHandler? Shrunk;
-        public event EventHandler? ModeTabClicked;
-        public event EventHandler? StopDictationClicked;
-        public event Action<IslandMenuItemKind>? MenuChosen;
-        public event Action<CortexMode>? ModeChosen;
-        public event Action<IslandWingButton>? WingPressed;
+        public event EventHandler? ModeTabClicked { add { } remove { } }
+        public event EventHandler? StopDictationClicked { add { } remove { } }
+        public event Action<IslandMenuItemKind>? MenuChosen { add { } remove { } }
+        public event Action<CortexMode>? ModeChosen { add { } remove { } }
+        public event Action<IslandWingButton>? WingPressed { add { } remove { } }
 
         public Func<IslandMenuState?>? MenuState { get; set; }
         public bool IsVisible { get; private set; }

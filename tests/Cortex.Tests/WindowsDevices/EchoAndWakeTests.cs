@@ -67,7 +67,7 @@ public sealed class EchoAndWakeTests
     {
         public bool Started { get; private set; }
 
-        public event Action<ReadOnlyMemory<byte>, double>? Captured;
+        public event Action<ReadOnlyMemory<byte>, double>? Captured { add { } remove { } }
 
         public Task StartAsync(CancellationToken ct)
         {
