@@ -29,32 +29,11 @@ sealed class CallRig : IAsyncDisposable
         var minter = new SessionMinter(new ApiClient(Http, Server.Base));
         var adapter = new CallSessionAdapter(() => Engine = new CallEngine(
             () => new ClientWebSocketVoiceSocket(), Audio, minter, new CallEngineOptions(Server.Agent)));
-        Call = new CallViewModel(adapter, new InlineContext());
+        Call = new CallViewModel(adapter, new Screen());
     }
 
-    /// <summary>Waits for the call screen to show something, failing after five seconds.</summary>
-    public static async Task Until(Func<bool> shown, string what)
-    {
-        var deadline = DateTime.UtcNow + TimeSpan.FromSeconds(5);
-        while (!Seen(shown))
-        {
-            if (DateTime.UtcNow > deadline) throw new TimeoutException("never saw: " + what);
-            await Task.Delay(10);
-        }
-    }
-
-    /// <summary>The call's lines change on the socket's thread (InlineContext): a look taken mid-change is taken again.</summary>
-    private static bool Seen(Func<bool> shown)
-    {
-        try
-        {
-            return shown();
-        }
-        catch (InvalidOperationException)
-        {
-            return false;
-        }
-    }
+    /// <summary>Waits for the call screen to show something, looking in turn with the call's own changes.</summary>
+    public static Task Until(Func<bool> shown, string what) => Wait.Until(() => { lock (Screen.Turn) return shown(); }, what);
 
     /// <summary>Starts a call and waits until it listens.</summary>
     public async Task<CallViewModel> LiveAsync()
@@ -69,5 +48,17 @@ sealed class CallRig : IAsyncDisposable
         await Call.DisposeAsync();
         await Server.DisposeAsync();
         Http.Dispose();
+    }
+
+    /// <summary>The call screen's UI thread: a post runs at once on the posting thread (the socket's), one at a
+    /// time, and a look at the screen takes its turn with them.</summary>
+    sealed class Screen : SynchronizationContext
+    {
+        public static readonly object Turn = new();
+
+        public override void Post(SendOrPostCallback d, object? state)
+        {
+            lock (Turn) d(state);
+        }
     }
 }

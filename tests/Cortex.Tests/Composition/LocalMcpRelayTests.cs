@@ -55,8 +55,7 @@ public sealed class LocalMcpRelayTests : IDisposable
 
         Assert.False(Assert.Single(local.Servers).IsRunning);
         Assert.Empty(relay.ToolNames);
-        for (var waited = 0; waited < 100 && !Logged("ended"); waited++) await Task.Delay(100);
-        Assert.True(Logged("ended"));
+        await Wait.Until(() => Logged("ended"), "the server's end");
     }
 
     [Fact]
@@ -71,7 +70,7 @@ public sealed class LocalMcpRelayTests : IDisposable
         var refused = readDeck.ExecuteAsync("{}", stop.Token);
         store.Decide(Assert.Single(store.Jobs).Id, approve: false);
         var allowed = readDeck.ExecuteAsync("{}", stop.Token);
-        await Task.Delay(200);
+        await Wait.Until(() => store.Jobs.Any(job => job.Status == "pending"), "the second ask");
         Assert.False(allowed.IsCompleted);
         store.Decide(store.Jobs.Single(job => job.Status == "pending").Id, approve: true);
 
@@ -102,7 +101,7 @@ public sealed class LocalMcpRelayTests : IDisposable
         await relay.AllowAsync(new LocalMcpServerConfig(claude + " mcp serve", [project], LocalMcpSandbox.Unsandboxed), null, CancellationToken.None);
 
         var session = relay.StartCoding("Add a dark mode toggle", Path.GetFileName(project))!;
-        for (var waited = 0; waited < 100 && session.Trace.Todos.Count == 0; waited++) await Task.Delay(100);
+        await Wait.Until(() => session.Trace.Todos.Count > 0, "the agent's plan");
 
         Assert.Equal(["claude_code"], store.CodingAgentMarkers);
         Assert.Same(session, store.LatestSession(session.StartedAt));
@@ -113,8 +112,7 @@ public sealed class LocalMcpRelayTests : IDisposable
 
         store.StopSession(session.Id);
 
-        for (var waited = 0; waited < 100 && Directory.Exists(agent); waited++) await Task.Delay(100);
-        Assert.False(Directory.Exists(agent));
+        await Wait.Until(() => !Directory.Exists(agent), "the agent's end");
         Assert.Empty(store.Sessions);
     }
 

@@ -48,7 +48,7 @@ public class HomePageTests
 
         home.Start();
         await calls.Loaded.WaitAsync(TimeSpan.FromSeconds(10));
-        for (var tries = 0; tries < 250 && notes.Recent.Count == 0; tries++) await Task.Delay(20);
+        await Wait.Until(() => notes.Recent.Count > 0, "the notes");
         home.Tick();
 
         // A call with nothing said is left out, as Recent leaves it out.

@@ -84,11 +84,3 @@ internal sealed class FakeServer : HttpMessageHandler
     }
 }
 
-internal static class Wait
-{
-    public static async Task Until(Func<bool> condition)
-    {
-        for (var i = 0; i < 200 && !condition(); i++) await Task.Delay(10);
-        Assert.True(condition());
-    }
-}

@@ -29,7 +29,7 @@ public class OfflineSettingsTests
         page.ActionCommand.Execute(null);
         Assert.Equal((DesktopControlText.OfflineGettingReady(50), true), (page.ReadinessLine, page.ShowsProgress));
         disk.Gate.SetResult();
-        for (int i = 0; i < 200 && page.ReadinessLine != DesktopControlText.OfflineReady; i++) await Task.Delay(10);
+        await Wait.Until(() => page.ReadinessLine == DesktopControlText.OfflineReady);
         Assert.Equal((DesktopControlText.OfflineReady, "Ready"), (page.ReadinessLine, page.ModelLine));
 
         page.WorkOffline = true;

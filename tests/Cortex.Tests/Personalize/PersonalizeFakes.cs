@@ -82,17 +82,6 @@ sealed class UpdateFeed(string? newer) : IUpdateSource
     public void ApplyAndRestart() => Restarted = true;
 }
 
-static class Wait
-{
-    /// <summary>Waits for background saves the view models start without awaiting.</summary>
-    public static async Task Until(Func<bool> done)
-    {
-        for (var i = 0; i < 200 && !done(); i++)
-            await Task.Delay(10);
-        Assert.True(done());
-    }
-}
-
 /// <summary>The system's notification channel, at a fixed access.</summary>
 sealed class Toasts(Cortex.Core.Notifications.NotificationAccess access) : Cortex.Core.Notifications.INotificationChannel
 {

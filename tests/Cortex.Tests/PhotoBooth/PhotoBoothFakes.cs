@@ -59,16 +59,3 @@ internal sealed class BoothFolder : IDisposable
     public void Dispose() => Directory.Delete(Root, recursive: true);
 }
 
-internal static class Eventually
-{
-    /// <summary>Waits for work finishing on another thread to show; fails after five seconds.</summary>
-    public static async Task Until(Func<bool> done)
-    {
-        var until = DateTime.UtcNow.AddSeconds(5);
-        while (!done())
-        {
-            Assert.True(DateTime.UtcNow < until, "timed out");
-            await Task.Delay(10);
-        }
-    }
-}

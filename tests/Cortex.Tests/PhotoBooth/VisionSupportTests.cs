@@ -20,7 +20,7 @@ public class VisionSupportTests
 
         row.ActionCommand.Execute(null);
         Assert.True(await got!);
-        await Eventually.Until(() => row.ActionLabel == "Remove");
+        await Wait.Until(() => row.ActionLabel == "Remove");
         Assert.Equal(VisionSupportText.Ready, row.StatusLine);
         Assert.Equal(Tone.Success, row.StatusTone);
         Assert.Equal(folder.Server.Files[folder.Files[0].Url], File.ReadAllBytes(folder.Files[0].Path));
@@ -44,7 +44,7 @@ public class VisionSupportTests
 
         row.ActionCommand.Execute(null);
         Assert.False(await got!);
-        await Eventually.Until(() => row.ActionLabel == "Retry");
+        await Wait.Until(() => row.ActionLabel == "Retry");
         Assert.Equal(VisionSupportText.Unreachable, row.StatusLine);
         Assert.Equal(Tone.Warning, row.StatusTone);
     }

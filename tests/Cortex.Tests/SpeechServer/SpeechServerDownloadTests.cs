@@ -38,7 +38,7 @@ public class SpeechServerDownloadTests
         Assert.Equal("Download", rig.View.ActionLabel);
 
         rig.View.ActionCommand.Execute(null);
-        await SpeechServerScratch.Until(() => rig.Store.Server is not null);
+        await Wait.Until(() => rig.Store.Server is not null);
 
         Assert.Equal(Version, rig.Store.Server.Version);
         Assert.Equal(Version, rig.Download.DownloadedVersion);

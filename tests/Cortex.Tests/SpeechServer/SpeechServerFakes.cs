@@ -56,13 +56,6 @@ static class SpeechServerScratch
         ExpiresAt = DateTimeOffset.UtcNow.AddDays(1).ToString("O"),
     };
 
-    /// <summary>Waits for a condition the code under test reaches on its own tasks.</summary>
-    public static async Task Until(Func<bool> done)
-    {
-        for (var tries = 0; tries < 500 && !done(); tries++) await Task.Delay(10);
-        Assert.True(done());
-    }
-
     static void Entry(ZipArchive zip, string name, string text)
     {
         using var writer = new StreamWriter(zip.CreateEntry(name).Open());

@@ -38,7 +38,7 @@ public class SpeechServerSetupTests
         Assert.Equal("Ready to set up", view.StatusLine);
         view.PickedAll();
 
-        await SpeechServerScratch.Until(() => view.StatusLine == "Ready");
+        await Wait.Until(() => view.StatusLine == "Ready");
         Assert.True(machine.Serving);
         Assert.True(File.Exists(Path.Combine(store.Home, "models", "flux-stt-general-en.dg")));
         Assert.StartsWith("Running at 127.0.0.1:8000. Started after setup", view.DetailLine);
@@ -78,13 +78,13 @@ public class SpeechServerSetupTests
         Assert.True(await store.EnsureRunningAsync(SpeechServerTrigger.Launch));
 
         view.StopCommand.Execute(null);
-        await SpeechServerScratch.Until(() => store.StoppedByYouAt is not null);
+        await Wait.Until(() => store.StoppedByYouAt is not null);
         Assert.False(await store.EnsureRunningAsync(SpeechServerTrigger.NoAnswer));
         Assert.Equal("Stopped", view.StatusLine);
         Assert.Equal("Start", view.ActionLabel);
 
         view.ActionCommand.Execute(null);
-        await SpeechServerScratch.Until(() => view.StatusLine == "Ready");
+        await Wait.Until(() => view.StatusLine == "Ready");
         Assert.True(machine.Serving);
     }
 

@@ -2,13 +2,13 @@ namespace Cortex.Tests;
 
 internal static class Wait
 {
-    /// <summary>Waits for work finishing on another thread to show; fails after five seconds.</summary>
-    public static async Task Until(Func<bool> done)
+    /// <summary>Waits for work finishing on another thread to show; fails after ten seconds, naming what it waited for.</summary>
+    public static async Task Until(Func<bool> done, string what = "the work to finish")
     {
-        var until = DateTime.UtcNow.AddSeconds(5);
+        var until = DateTime.UtcNow.AddSeconds(10);
         while (!done())
         {
-            Assert.True(DateTime.UtcNow < until, "timed out");
+            if (DateTime.UtcNow > until) throw new TimeoutException("never saw: " + what);
             await Task.Delay(10);
         }
     }

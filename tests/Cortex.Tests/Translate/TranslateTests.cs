@@ -20,7 +20,7 @@ public class TranslateTests
         var picker = call.TranslatePicker;
 
         await call.StartTranslationAsync(new TranslateLanguagePair("en", "es"));
-        await Until(() => call.Phase == CallPhase.Live && !call.IsAwaitingReply && call.TranslationCaptionsEmpty, "a live translation");
+        await Wait.Until(() => call.Phase == CallPhase.Live && !call.IsAwaitingReply && call.TranslationCaptionsEmpty, "a live translation");
         var start = rig.Server.Last("start");
         Assert.Equal("translate", start.GetProperty("mode").GetString());
         Assert.Equal("es", start.GetProperty("theirs").GetString());
@@ -29,24 +29,24 @@ public class TranslateTests
         picker.OpenCommand.Execute(null);
         picker.Choose(new TranslateLanguagePair("en", "auto"));
         Assert.False(picker.IsOpen);
-        await Until(() => rig.Server.Types.Contains("translate_languages"), "the new pair");
+        await Wait.Until(() => rig.Server.Types.Contains("translate_languages"), "the new pair");
         rig.Audio.Feed(new byte[640]);
-        await Until(() => rig.Server.AudioFrames == 1, "the mic's audio");
+        await Wait.Until(() => rig.Server.AudioFrames == 1, "the mic's audio");
 
         await rig.Server.SendAsync(new { type = "translate_turn", id = "t1", speaker = "them", language = "fr",
             heard = "Bonjour", translated = "Hello", final = true });
-        await Until(() => call.HasTranslationCaption && call.Transcript.Count == 1, "the caption and its line");
+        await Wait.Until(() => call.HasTranslationCaption && call.Transcript.Count == 1, "the caption and its line");
         Assert.Equal("Hello", call.TranslationCaption);
         Assert.Equal("Bonjour", call.TranslationCaptionHeard);
         Assert.Equal("English", call.TranslationCaptionLanguage);
         Assert.Equal(" · English ↔ French (detected)", call.TranslatePlace);
         Assert.Equal("Bonjour", call.Transcript[^1].Text);
         call.SayLineAgainCommand.Execute(call.Transcript[^1]);
-        await Until(() => rig.Server.Types.Contains("translate_line_action"), "the line action");
+        await Wait.Until(() => rig.Server.Types.Contains("translate_line_action"), "the line action");
         Assert.Equal("t1", rig.Server.Last("translate_line_action").GetProperty("turn_id").GetString());
 
         picker.EndCommand.Execute(null);
-        await Until(() => call.Phase == CallPhase.Ended && rig.Server.Types[^1] == "end", "the end");
+        await Wait.Until(() => call.Phase == CallPhase.Ended && rig.Server.Types[^1] == "end", "the end");
         Assert.False(call.TranslateModeOn);
         Assert.Equal([new TranslateLanguagePair("en", "auto")], picker.Recent);
     }
@@ -59,20 +59,10 @@ public class TranslateTests
 
         await rig.Call.StartTranslationAsync(new TranslateLanguagePair("en", "es"));
 
-        await Until(() => rig.Call.Phase == CallPhase.Ended, "the failure");
+        await Wait.Until(() => rig.Call.Phase == CallPhase.Ended, "the failure");
         Assert.Equal("Couldn't start translating: the voice service didn't answer.", rig.Call.ErrorMessage);
         Assert.False(rig.Call.TranslateModeOn);
         Assert.False(rig.Audio.Capturing);
-    }
-
-    private static async Task Until(Func<bool> shown, string what)
-    {
-        var deadline = DateTime.UtcNow + TimeSpan.FromSeconds(5);
-        while (!shown())
-        {
-            if (DateTime.UtcNow > deadline) throw new TimeoutException("never saw: " + what);
-            await Task.Delay(10);
-        }
     }
 
     /// <summary>
