@@ -20,6 +20,7 @@ namespace Cortex.Tests.CompositionRoot;
 /// AppServices built as the program builds it (App.BuildServices): the settings file, the saved server, a quiet
 /// run, pointed at the stand-in assistant server.
 /// </summary>
+[Collection(nameof(NetworkPreflight))]
 public sealed class AppServicesTests : IDisposable
 {
     readonly string folder = Directory.CreateTempSubdirectory("cortex-app-").FullName;
@@ -310,3 +311,8 @@ public sealed class AppServicesTests : IDisposable
         return port;
     }
 }
+
+/// <summary>A test of the meeting's entry sets NetworkPreflight's kept answer, which every AppServices reads: the
+/// composition root's tests run apart from the others.</summary>
+[CollectionDefinition(nameof(NetworkPreflight), DisableParallelization = true)]
+public sealed class NetworkPreflightCollection;

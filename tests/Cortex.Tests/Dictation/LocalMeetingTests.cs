@@ -95,7 +95,8 @@ public sealed class LocalMeetingTests : IAsyncLifetime
     [Fact]
     public async Task A_line_or_notes_the_model_answers_too_late_are_left_out_and_the_meeting_is_still_kept()
     {
-        // The model's requests give up after a second (AppServices gives the notes model's ten minutes).
+        // The model's requests give up after the second they are given (AppServices gives the notes model's ten minutes);
+        // the late ones are never answered.
         using var http = new HttpClient { Timeout = TimeSpan.FromSeconds(1) };
         await using var slow = new LlamaServer(() => new LlamaFiles("llama-server", "notes.gguf", "tiny-notes", 4096), llama, http);
         llama.LateClips = 1;

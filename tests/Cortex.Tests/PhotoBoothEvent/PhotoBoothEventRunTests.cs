@@ -29,14 +29,6 @@ public sealed class PhotoBoothEventRunTests : IAsyncLifetime
     private ShellViewModel shell = null!;
     private PhotoBoothEventMode mode = null!;
 
-    static PhotoBoothEventRunTests()
-    {
-        // AppServices keeps its models and the booth's album under the data root; it is
-        // process-wide, so one temporary root is set once for the whole run.
-        if (Environment.GetEnvironmentVariable(CortexPaths.RootVariable) is not { Length: > 0 })
-            Environment.SetEnvironmentVariable(CortexPaths.RootVariable, Directory.CreateTempSubdirectory("cortex-data-").FullName);
-    }
-
     /// <summary>The program's own parts, built as the head builds them; the network refuses every request.</summary>
     public Task InitializeAsync()
     {

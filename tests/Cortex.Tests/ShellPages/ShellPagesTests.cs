@@ -34,12 +34,6 @@ public sealed class ShellPagesTests : IAsyncLifetime
 
     public ShellPagesTests() => jobs = new ResearchJobsStore(server.Client());
 
-    static ShellPagesTests()
-    {
-        if (Environment.GetEnvironmentVariable(CortexPaths.RootVariable) is not { Length: > 0 })
-            Environment.SetEnvironmentVariable(CortexPaths.RootVariable, Directory.CreateTempSubdirectory("cortex-data-").FullName);
-    }
-
     public Task InitializeAsync()
     {
         var settings = new JsonSettingsStore(Path.Combine(root, "settings.json"));

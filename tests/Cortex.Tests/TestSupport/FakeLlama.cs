@@ -8,7 +8,7 @@ namespace Cortex.Tests;
 /// <summary>llama.cpp's server, an outside program, stood in by an HTTP listener on the port it is started on:
 /// a chat request gets the next line of <see cref="Lines"/>, else <paramref name="answer"/>; a notes request gets
 /// <see cref="Notes"/>. The first <see cref="LateClips"/> chat requests, and the notes when <see cref="LateNotes"/>,
-/// are answered only after <see cref="LateBy"/>. The first <see cref="DiesWhileLoading"/> servers never listen.</summary>
+/// are never answered, so the time the caller gives runs out. The first <see cref="DiesWhileLoading"/> servers never listen.</summary>
 sealed class FakeLlama(string answer = "") : ILlamaLauncher
 {
     public Queue<string> Lines { get; } = new();
@@ -19,11 +19,12 @@ sealed class FakeLlama(string answer = "") : ILlamaLauncher
     public List<string> Bodies { get; } = [];
     public int LateClips;
     public bool LateNotes;
-    public TimeSpan LateBy { get; set; } = TimeSpan.FromSeconds(3);
     public int DiesWhileLoading { get; init; }
     public LlamaFiles? Files { get; private set; }
     public Process? Running { get; private set; }
     public int Starts { get; private set; }
+
+    static Task Never => new TaskCompletionSource().Task;
 
     public ILlamaProcess Start(LlamaFiles files, int port)
     {
@@ -40,13 +41,12 @@ sealed class FakeLlama(string answer = "") : ILlamaLauncher
         if (request["response_format"] is not null)
         {
             Interlocked.Increment(ref NotesAsked);
-            if (LateNotes) await Task.Delay(LateBy);
+            if (LateNotes) await Never;
             return Notes;
         }
         if (Interlocked.Increment(ref Clips) <= LateClips)
         {
-            await Task.Delay(LateBy);
-            return "too late";
+            await Never;
         }
         lock (Lines) return Lines.Count > 0 ? Lines.Dequeue() : answer;
     }
