@@ -45,18 +45,11 @@ public class DictationHoldTests
         public bool CaptureSettled(TimeSpan quiet) => Settled;
     }
 
-    sealed class Clock : TimeProvider
-    {
-        DateTimeOffset now = new(2026, 1, 1, 9, 0, 0, TimeSpan.Zero);
-        public override DateTimeOffset GetUtcNow() => now;
-        public void Advance(TimeSpan by) => now += by;
-    }
-
-    static (DictationHold Hold, Call Call, CaptureKeyGate Gate, Clock Clock) Make(Func<bool> keyStillDown = null)
+    static (DictationHold Hold, Call Call, CaptureKeyGate Gate, ManualTime Clock) Make(Func<bool> keyStillDown = null)
     {
         var call = new Call();
         var gate = new CaptureKeyGate();
-        var clock = new Clock();
+        var clock = new ManualTime();
         return (new DictationHold(call, gate, () => true, keyStillDown, clock), call, gate, clock);
     }
 

@@ -146,7 +146,7 @@ public class CallSessionTests
     {
         await using var rig = new CallRig();
         var call = rig.Call;
-        var clock = new Clock();
+        var clock = new ManualTime();
         var port = new DictationHoldCall(call,
             () => { call.StartNextCallIn(Cortex.Wire.Voice.CallStartMode.Dictate); _ = call.StartAsync(); return true; },
             _ => true, () => false, () => { }, () => false);
@@ -246,13 +246,6 @@ public class CallSessionTests
         public void AcceptReplacement() { }
         public void Dismiss() { }
         public string RunLogText() => "";
-    }
-
-    sealed class Clock : TimeProvider
-    {
-        DateTimeOffset now = new(2026, 1, 1, 9, 0, 0, TimeSpan.Zero);
-        public override DateTimeOffset GetUtcNow() => now;
-        public void Advance(TimeSpan by) => now += by;
     }
 
     sealed class Following(Action stop) : IDisposable

@@ -1,5 +1,4 @@
 using System.Net;
-using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -119,12 +118,7 @@ public sealed class LocalMcpRelayTests : IDisposable
     [Fact]
     public async Task A_server_url_on_this_computer_is_reached_for_its_tools_and_one_elsewhere_is_refused()
     {
-        var port = new Func<int>(() =>
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            try { return ((IPEndPoint)probe.LocalEndpoint).Port; } finally { probe.Stop(); }
-        })();
+        var port = Loopback.FreePort();
         using var http = new HttpListener { Prefixes = { $"http://127.0.0.1:{port}/mcp/" } };
         http.Start();
         _ = Task.Run(async () =>

@@ -1,5 +1,3 @@
-using System.Net;
-using System.Net.Sockets;
 using Cortex.App.Composition;
 using Cortex.Core.Auth;
 using Cortex.Core.Config;
@@ -14,7 +12,7 @@ public sealed class SmokeRunTests
     [Fact]
     public async Task With_no_server_the_smoke_run_exits_2_and_says_why()
     {
-        var nowhere = new Uri($"http://127.0.0.1:{FreePort()}/");
+        var nowhere = new Uri($"http://127.0.0.1:{Loopback.FreePort()}/");
         var output = new StringWriter();
 
         var code = await SmokeRun.RunAsync("hello", At(nowhere, new Uri($"ws://{nowhere.Authority}/agent"), nowhere), TextWriter.Synchronized(output));
@@ -62,15 +60,6 @@ public sealed class SmokeRunTests
             [AppConfig.VoiceAgentWsUrlKey] = agent.ToString(),
             [AppConfig.CognitoUrlKey] = cognito.ToString(),
         }, out _);
-
-    private static int FreePort()
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        return port;
-    }
 
     /// <summary>The token file, kept in memory instead of on disk.</summary>
     internal sealed class MemoryTokenStore : ITokenStore

@@ -1,5 +1,3 @@
-using System.Net;
-using System.Net.Sockets;
 using Cortex.App.Composition;
 using Cortex.App.Modes;
 using Cortex.App.Pages.Notes;
@@ -225,7 +223,7 @@ public sealed class AppServicesTests : IDisposable
     [Fact]
     public async Task A_launch_whose_flag_read_fails_goes_on_with_no_flags()
     {
-        var nowhere = new Uri($"http://127.0.0.1:{FreePort()}/");
+        var nowhere = new Uri($"http://127.0.0.1:{Loopback.FreePort()}/");
         await using var services = Build(SettingsAt(nowhere, new Uri($"ws://{nowhere.Authority}/agent"), new Uri(nowhere, "cognito/")));
         services.SetDesktopControlEnabled(true);
         var changed = 0;
@@ -242,7 +240,7 @@ public sealed class AppServicesTests : IDisposable
     [Fact]
     public async Task A_call_that_cannot_reach_the_server_hands_over_to_the_offline_commands()
     {
-        var nowhere = new Uri($"http://127.0.0.1:{FreePort()}/");
+        var nowhere = new Uri($"http://127.0.0.1:{Loopback.FreePort()}/");
         await using var services = Build(SettingsAt(nowhere, new Uri($"ws://{nowhere.Authority}/agent"), new Uri(nowhere, "cognito/")), new Microphone());
         var handedOver = 0;
         services.CallStartedOffline += () => Interlocked.Increment(ref handedOver);
@@ -276,7 +274,7 @@ public sealed class AppServicesTests : IDisposable
     [Fact]
     public async Task A_meeting_begins_through_the_note_taker_given_the_entry_the_services_give()
     {
-        var nowhere = new Uri($"http://127.0.0.1:{FreePort()}/");
+        var nowhere = new Uri($"http://127.0.0.1:{Loopback.FreePort()}/");
         await using var services = Build(SettingsAt(nowhere, new Uri($"ws://{nowhere.Authority}/agent"), new Uri(nowhere, "cognito/")), new Microphone());
         services.KeyValues.SetString(NotetakeViewModel.MeetingDisclosureKey, "true");
         var notes = new NotetakeViewModel(services.CreateNotetakeSession, services.KeyValues, marshal: run => run(),
@@ -300,15 +298,6 @@ public sealed class AppServicesTests : IDisposable
         {
             NetworkPreflight.LooksOffline(null);
         }
-    }
-
-    static int FreePort()
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        return port;
     }
 }
 

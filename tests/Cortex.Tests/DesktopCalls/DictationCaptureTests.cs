@@ -66,7 +66,7 @@ public class DictationCaptureTests
         Assert.False(capture.Settled(TimeSpan.Zero));
 
         keys.KeyUp();
-        time.Fire();
+        time.Advance(CaptureController.HoldPoll);
         await Wait.Until(() => states.Count(state => state.Status == "typed") == 2);
         Assert.Equal(["hello", "world"], desk.Typed);
     }
@@ -130,31 +130,5 @@ public class DictationCaptureTests
         }
 
         public Task<CaptureTarget?> ReachAsync(CancellationToken ct) => Task.FromResult<CaptureTarget?>(new CaptureTarget("notepad", null));
-    }
-
-    /// <summary>A clock whose timers fire only when told.</summary>
-    sealed class ManualTime : TimeProvider
-    {
-        readonly ConcurrentQueue<(TimerCallback Callback, object? State)> timers = new();
-
-        public int Waiting => timers.Count;
-
-        public override ITimer CreateTimer(TimerCallback callback, object? state, TimeSpan dueTime, TimeSpan period)
-        {
-            timers.Enqueue((callback, state));
-            return new Timer();
-        }
-
-        public void Fire()
-        {
-            while (timers.TryDequeue(out var timer)) timer.Callback(timer.State);
-        }
-
-        sealed class Timer : ITimer
-        {
-            public bool Change(TimeSpan dueTime, TimeSpan period) => true;
-            public void Dispose() { }
-            public ValueTask DisposeAsync() => ValueTask.CompletedTask;
-        }
     }
 }

@@ -1,6 +1,5 @@
 using System.Diagnostics;
 using System.Net;
-using System.Net.Sockets;
 using System.Net.WebSockets;
 using System.Text;
 using System.Text.Json.Nodes;
@@ -11,17 +10,6 @@ using Cortex.Core.Desktop.PushToTalk;
 using Cortex.Core.Voice;
 
 namespace Cortex.Tests.Dictation;
-
-static class Loopback
-{
-    public static int FreePort()
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        try { return ((IPEndPoint)probe.LocalEndpoint).Port; }
-        finally { probe.Stop(); }
-    }
-}
 
 /// <summary>The Flux speech server on this PC, stood in on 127.0.0.1: every audio frame is answered
 /// with "hello" still being heard; CloseStream is answered with the finished turn (an error when it
@@ -184,15 +172,6 @@ sealed class UnreachableCloud : IPushToTalkSpeech
     public string Name => "cloud";
     public Task<IPushToTalkHearing> OpenAsync(IReadOnlyList<string> keyterms, CancellationToken ct) =>
         throw new HttpRequestException("the voice service is not reachable from a test");
-}
-
-/// <summary>A clock that moves only when told to, for telling a hold from a tap.</summary>
-sealed class ManualClock : TimeProvider
-{
-    long now = 1_000_000;
-    public override long TimestampFrequency => Stopwatch.Frequency;
-    public override long GetTimestamp() => Interlocked.Read(ref now);
-    public void Advance(TimeSpan by) => Interlocked.Add(ref now, (long)(by.TotalSeconds * Stopwatch.Frequency));
 }
 
 /// <summary>Where a meeting's note file would go.</summary>

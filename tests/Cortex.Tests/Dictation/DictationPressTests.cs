@@ -15,7 +15,7 @@ public sealed class DictationPressTests : IAsyncLifetime
     readonly FakeMic mic = new();
     readonly FakeHands hands = new();
     readonly CaptureKeyGate key = new();
-    readonly ManualClock clock = new();
+    readonly ManualTime clock = new();
     readonly MemoryStore store = new();
     readonly List<PushToTalkLanded> landed = [];
     readonly List<PushToTalkCue> cues = [];

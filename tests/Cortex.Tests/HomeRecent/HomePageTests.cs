@@ -151,7 +151,7 @@ public class HomePageTests
         };
         var briefings = new BriefingStore(server.Client());
         var home = new HomeViewModel(briefings, new InMemoryUserSettings(),
-            () => true, () => false, _ => { }, () => { }, () => true, new StoppedClock(Now), TimeZoneInfo.Utc);
+            () => true, () => false, _ => { }, () => { }, () => true, new ManualTime(Now), TimeZoneInfo.Utc);
         Assert.Equal(TodayRows.DateLine(Now.UtcDateTime), home.Today.DateLine);
         Assert.False(home.Today.ShowsStatus);
 

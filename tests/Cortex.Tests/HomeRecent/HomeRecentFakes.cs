@@ -60,13 +60,6 @@ sealed class AssistantServer : HttpMessageHandler
         new(HttpStatusCode.OK) { Content = new StringContent(node.ToJsonString(), Encoding.UTF8, "application/json") };
 }
 
-/// <summary>A clock stopped at one moment, in UTC.</summary>
-sealed class StoppedClock(DateTimeOffset now) : TimeProvider
-{
-    public override DateTimeOffset GetUtcNow() => now;
-    public override TimeZoneInfo LocalTimeZone => TimeZoneInfo.Utc;
-}
-
 /// <summary>The shell's navigation, remembering where it was sent.</summary>
 sealed class Navigator : INavigator
 {

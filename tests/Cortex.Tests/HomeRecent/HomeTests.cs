@@ -23,7 +23,7 @@ public class HomeTests
         null, null, new TodayCalendar(connected, []), new TodayEmail(connected, [], false), null, actions, null);
 
     static HomeViewModel Home(BriefingStore briefings, IUserSettings settings, bool account = true, bool guest = false) =>
-        new(briefings, settings, () => account, () => guest, _ => { }, () => { }, () => true, new StoppedClock(Now), TimeZoneInfo.Utc);
+        new(briefings, settings, () => account, () => guest, _ => { }, () => { }, () => true, new ManualTime(Now), TimeZoneInfo.Utc);
 
     [Fact]
     public async Task Home_and_the_studio_hero_follow_the_days_briefing_and_what_needs_the_user()
@@ -31,7 +31,7 @@ public class HomeTests
         var server = new AssistantServer { LatestBriefing = EveningBriefing() };
         var briefings = new BriefingStore(server.Client());
         var home = Home(briefings, new InMemoryUserSettings());
-        var hero = new StudioHeroViewModel(home, () => ModesEnvironment.None, new StoppedClock(Now), TimeZoneInfo.Utc);
+        var hero = new StudioHeroViewModel(home, () => ModesEnvironment.None, new ManualTime(Now), TimeZoneInfo.Utc);
 
         // Signed in, nothing loaded yet: Today shows and the deck offers the Day beside the Island.
         Assert.Equal(HomeHeroSlot.Today, home.HeroSlot);
@@ -89,7 +89,7 @@ public class HomeTests
         var server = new AssistantServer { LatestBriefing = EveningBriefing(date: "2026-12-13") };
         var briefings = new BriefingStore(server.Client());
         var guest = Home(briefings, new InMemoryUserSettings(), guest: true);
-        var hero = new StudioHeroViewModel(guest, () => ModesEnvironment.None, new StoppedClock(Now), TimeZoneInfo.Utc);
+        var hero = new StudioHeroViewModel(guest, () => ModesEnvironment.None, new ManualTime(Now), TimeZoneInfo.Utc);
         Assert.Equal(HomeHeroSlot.None, guest.HeroSlot);
         Assert.Equal([StudioHeroSlide.Island], hero.Slides);
         Assert.False(hero.ShowsDots);

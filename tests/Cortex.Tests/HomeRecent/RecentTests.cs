@@ -43,8 +43,8 @@ public sealed class RecentTests : IDisposable
     };
 
     RecentViewModel Recent() => new(
-        new ResearchJobsStore(server.Client(), new StoppedClock(Now)), approvals, new CallHistoryStore(server.Client()),
-        new BriefingStore(server.Client()), navigator, new SchedulesStore(server.Client()), new StoppedClock(Now), TimeZoneInfo.Utc,
+        new ResearchJobsStore(server.Client(), new ManualTime(Now)), approvals, new CallHistoryStore(server.Client()),
+        new BriefingStore(server.Client()), navigator, new SchedulesStore(server.Client()), new ManualTime(Now), TimeZoneInfo.Utc,
         marshal: action => action(), defer: action => action(), localMeetings: meetings, owner: () => "u1");
 
     [Fact]

@@ -8,7 +8,7 @@ namespace Cortex.Tests.Modes;
 /// <summary>The rules the tours rest on: skipping, ending, nudges, idleness, what was lost, keyterms, the shelf.</summary>
 public sealed class ModeTourRuleTests
 {
-    private readonly ManualClock clock = new();
+    private readonly ManualTime clock = new();
     private readonly List<string> log = [];
 
     private static readonly ModeTourContext Ready = new(SignedIn: true, DictationKeyOn: true, LocalSpeechAnswers: true, MeetingRecording: false)

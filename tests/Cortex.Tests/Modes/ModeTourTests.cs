@@ -8,7 +8,7 @@ namespace Cortex.Tests.Modes;
 /// <summary>Each mode's tour, walked from its first step to its end on the events that drive it.</summary>
 public sealed class ModeTourTests
 {
-    private readonly ManualClock clock = new();
+    private readonly ManualTime clock = new();
     private readonly List<ModeTourAction> actions = [];
     private readonly List<string> log = [];
     private readonly ModeTourStore store;

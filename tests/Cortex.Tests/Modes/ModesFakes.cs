@@ -4,17 +4,6 @@ using Cortex.Core.Desktop.Offline.Coding;
 
 namespace Cortex.Tests.Modes;
 
-
-/// <summary>A clock that moves only when told to.</summary>
-internal sealed class ManualClock : TimeProvider
-{
-    private DateTimeOffset now = new(2026, 12, 14, 9, 0, 0, TimeSpan.Zero);
-
-    public override DateTimeOffset GetUtcNow() => now;
-
-    public void Advance(TimeSpan by) => now += by;
-}
-
 /// <summary>
 /// The machine a tour teardown acts on, faked (the seam <see cref="IModeTourDesk{TWindow}"/> names
 /// for tests): switches, Notepad windows and a clipboard with a sequence number.

@@ -23,7 +23,7 @@ public sealed class MeetingIslandTests
     {
         var (notes, session, store) = Recording();
         var faces = new MeetingParticipantsViewModel(notes, new MeetingTilesPreference(store),
-            new FixedClock(DateTimeOffset.UnixEpoch.AddSeconds(1)));
+            new ManualTime(DateTimeOffset.UnixEpoch.AddSeconds(1)));
         var call = new NotesCallSession(notes);
 
         session.Push(_ => FakeNotetakeSession.Live("m1") with
@@ -83,10 +83,5 @@ public sealed class MeetingIslandTests
 
         Assert.Equal(["Who owns the checklist?"], session.Asked);
         Assert.NotEqual(MeetingActivity.Thinking, notes.MeetingActivity);
-    }
-
-    private sealed class FixedClock(DateTimeOffset now) : TimeProvider
-    {
-        public override DateTimeOffset GetUtcNow() => now;
     }
 }

@@ -4,21 +4,15 @@ namespace Cortex.Tests.Offline;
 
 public class DownloadPaceTests
 {
-    sealed class Clock : TimeProvider
-    {
-        public long Ticks;
-        public override long TimestampFrequency => TimeSpan.TicksPerSecond;
-        public override long GetTimestamp() => Ticks;
-    }
 
     [Fact]
     public void Rate_and_time_left_come_from_recent_progress()
     {
-        var clock = new Clock();
+        var clock = new ManualTime();
         var pace = new DownloadPace(clock);
 
         Assert.Equal((null, null), pace.Read(0, 60_000_000));
-        clock.Ticks = TimeSpan.FromSeconds(4).Ticks;
+        clock.Advance(TimeSpan.FromSeconds(4));
         Assert.Equal((2_500_000, TimeSpan.FromSeconds(20)), pace.Read(10_000_000, 60_000_000));
     }
 }

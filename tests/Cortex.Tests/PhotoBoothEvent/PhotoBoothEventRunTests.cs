@@ -1,6 +1,4 @@
 using System.Collections.Concurrent;
-using System.Net;
-using System.Net.Sockets;
 using Cortex.App.Call;
 using Cortex.App.Composition;
 using Cortex.App.ViewModels;
@@ -34,7 +32,7 @@ public sealed class PhotoBoothEventRunTests : IAsyncLifetime
     {
         var settings = new JsonSettingsStore(Path.Combine(root, "settings.json"));
         // The booth's speech server: a port on this machine nothing listens on.
-        new SettingsKeyValueStore(settings).SetString("offline.serverUrl", $"http://127.0.0.1:{ClosedPort()}");
+        new SettingsKeyValueStore(settings).SetString("offline.serverUrl", $"http://127.0.0.1:{Loopback.FreePort()}");
         var server = new ServerSettingsStore(new SettingsKeyValueStore(settings));
         var config = AppConfig.LoadWithSaved(server.AsConfigValues(), out _);
         var sheet = new NoSheet();
@@ -158,13 +156,4 @@ public sealed class PhotoBoothEventRunTests : IAsyncLifetime
     private bool Logged(string part) => log.Any(line => line.Contains(part));
 
     private int Count(string part) => log.Count(line => line.Contains(part));
-
-    private static int ClosedPort()
-    {
-        var probe = new TcpListener(IPAddress.Loopback, 0);
-        probe.Start();
-        var port = ((IPEndPoint)probe.LocalEndpoint).Port;
-        probe.Stop();
-        return port;
-    }
 }

@@ -100,7 +100,7 @@ public class SpeechServerSetupTests
         File.WriteAllText(Path.Combine(home, "license", "license.dg"), "expires: 2026-03-01");
         File.WriteAllBytes(Path.Combine(home, "models", "flux.dg"), new byte[16]);
         var setup = new SpeechServerSetup(home, machine, null, (_, _) => Task.FromResult(machine.Serving));
-        var store = new SpeechServerStore(setup, new InMemoryUserSettings(), time: new StoppedClock(new(2026, 3, 2, 9, 0, 0, TimeSpan.Zero)));
+        var store = new SpeechServerStore(setup, new InMemoryUserSettings(), time: new ManualTime(new(2026, 3, 2, 9, 0, 0, TimeSpan.Zero)));
 
         await store.SetUpAsync();
         Assert.Equal(SpeechServerStep.NotLicensed, store.Progress?.Step);

@@ -1,5 +1,3 @@
-using System.Net;
-using System.Net.Sockets;
 using Cortex.App.WinUI.Bench;
 using Cortex.App.WinUI.SelfCheck;
 using Cortex.Core.Audio.Devices;
@@ -78,7 +76,7 @@ public sealed class StartModesTests : IDisposable
         Assert.Equal(0, await SelfCheckRun.RunAsync(new Devices("Mic"), server.Base, null, passed));
         Assert.Equal(3, passed.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries).Length);
 
-        var nowhere = new Uri($"http://127.0.0.1:{FreePort()}/");
+        var nowhere = new Uri($"http://127.0.0.1:{Loopback.FreePort()}/");
         var failed = new StringWriter();
         Assert.Equal(1, await SelfCheckRun.RunAsync(new Devices("Mic"), nowhere, null, failed));
         Assert.Contains("FAIL  reach", failed.ToString());
@@ -92,14 +90,5 @@ public sealed class StartModesTests : IDisposable
         Assert.Equal(CallKeyTap.Started, toggle.Tap());
         Assert.Equal(CallKeyTap.Ended, toggle.Tap());
         Assert.False(live);
-    }
-
-    static int FreePort()
-    {
-        var listener = new TcpListener(IPAddress.Loopback, 0);
-        listener.Start();
-        var port = ((IPEndPoint)listener.LocalEndpoint).Port;
-        listener.Stop();
-        return port;
     }
 }

@@ -30,22 +30,13 @@ public sealed class WakePreRollTests
     [Fact]
     public void WakeGoesStale()
     {
-        var time = new Clock();
+        var time = new ManualTime();
         var preRoll = new WakePreRoll(TimeSpan.FromSeconds(1), TimeSpan.FromSeconds(5), time);
         Assert.False(preRoll.IsFresh());
         preRoll.Woke();
-        time.Now += TimeSpan.FromSeconds(4).Ticks;
+        time.Advance(TimeSpan.FromSeconds(4));
         Assert.True(preRoll.IsFresh());
-        time.Now += TimeSpan.FromSeconds(2).Ticks;
+        time.Advance(TimeSpan.FromSeconds(2));
         Assert.False(preRoll.IsFresh());
-    }
-
-    private sealed class Clock : TimeProvider
-    {
-        public long Now;
-
-        public override long TimestampFrequency => TimeSpan.TicksPerSecond;
-
-        public override long GetTimestamp() => Now;
     }
 }
