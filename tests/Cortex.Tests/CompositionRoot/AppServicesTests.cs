@@ -25,14 +25,6 @@ public sealed class AppServicesTests : IDisposable
 
     public void Dispose() => Directory.Delete(folder, recursive: true);
 
-    /// <summary>The head's task sheet and window numbers: the UI, which is not here.</summary>
-    sealed class NoHead : IRunnerSheet, IWindowNumbers
-    {
-        public void Report(RunProgress progress) { }
-        public void Show(IReadOnlyList<NumberedWindow> windows) { }
-        public void Hide() { }
-    }
-
     /// <summary>A microphone that plays out one utterance (speech, then 800 ms of quiet) once capture starts.</summary>
     sealed class Microphone : IAudioDevice
     {
@@ -82,14 +74,9 @@ public sealed class AppServicesTests : IDisposable
     /// <summary>App.BuildServices, quiet, with no UI behind it.</summary>
     static Cortex.App.Composition.AppServices Build(JsonSettingsStore settings, IAudioDevice? microphone = null)
     {
-        var server = new ServerSettingsStore(new SettingsKeyValueStore(settings));
-        var config = AppConfig.LoadWithSaved(server.AsConfigValues(), out _);
-        var head = new NoHead();
-        return new Cortex.App.Composition.AppServices(config, _ => { }, head, (_, _, _) => [], settings, server,
-            quiet: true, network: null, microphone: microphone, head)
-        {
-            IslandHostsCall = () => false,
-        };
+        var services = ProgramServices.Build(settings, microphone: microphone);
+        services.IslandHostsCall = () => false;
+        return services;
     }
 
     JsonSettingsStore SettingsFor(AssistantServer server) => SettingsAt(server.Base, server.Agent, server.Cognito);

@@ -22,7 +22,7 @@ public class HomePageTests
     [Fact]
     public async Task Home_as_the_program_builds_it_lists_the_recent_calls_and_starts_a_call_from_a_suggestion()
     {
-        var server = new AssistantServer();
+        var server = new AssistantApi();
         server.Calls.Add(new JsonObject
         {
             ["id"] = Guid.NewGuid(), ["start_time"] = "2026-12-14T09:00:00Z", ["kind"] = "outgoing", ["status"] = "completed",
@@ -108,7 +108,7 @@ public class HomePageTests
     [Fact]
     public async Task Improve_shows_the_cards_the_profile_and_account_decide_until_one_is_dismissed()
     {
-        var server = new AssistantServer
+        var server = new AssistantApi
         {
             Profile = new JsonObject { ["sms"] = new JsonObject { ["phone_verified"] = false, ["sms_reply_number"] = "+15550100" } },
         };
@@ -141,7 +141,7 @@ public class HomePageTests
     [Fact]
     public async Task A_failed_briefing_shows_on_the_today_card_with_a_retry()
     {
-        var server = new AssistantServer
+        var server = new AssistantApi
         {
             LatestBriefing = new JsonObject
             {

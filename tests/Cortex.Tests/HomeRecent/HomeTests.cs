@@ -28,7 +28,7 @@ public class HomeTests
     [Fact]
     public async Task Home_and_the_studio_hero_follow_the_days_briefing_and_what_needs_the_user()
     {
-        var server = new AssistantServer { LatestBriefing = EveningBriefing() };
+        var server = new AssistantApi { LatestBriefing = EveningBriefing() };
         var briefings = new BriefingStore(server.Client());
         var home = Home(briefings, new InMemoryUserSettings());
         var hero = new StudioHeroViewModel(home, () => ModesEnvironment.None, new ManualTime(Now), TimeZoneInfo.Utc);
@@ -62,7 +62,7 @@ public class HomeTests
     public void Nothing_connected_offers_the_connect_nudge_until_it_is_dismissed()
     {
         var settings = new InMemoryUserSettings();
-        var home = Home(new BriefingStore(new AssistantServer().Client()), settings);
+        var home = Home(new BriefingStore(new AssistantApi().Client()), settings);
         home.ShowFixedToday(Day(TodaySourceState.NotConnected));
         Assert.Equal(HomeHeroSlot.ConnectNudge, home.HeroSlot);
 
@@ -86,7 +86,7 @@ public class HomeTests
     [Fact]
     public async Task Guests_get_no_hero_and_a_stale_briefing_is_not_shown()
     {
-        var server = new AssistantServer { LatestBriefing = EveningBriefing(date: "2026-12-13") };
+        var server = new AssistantApi { LatestBriefing = EveningBriefing(date: "2026-12-13") };
         var briefings = new BriefingStore(server.Client());
         var guest = Home(briefings, new InMemoryUserSettings(), guest: true);
         var hero = new StudioHeroViewModel(guest, () => ModesEnvironment.None, new ManualTime(Now), TimeZoneInfo.Utc);

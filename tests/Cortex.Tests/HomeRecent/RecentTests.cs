@@ -15,7 +15,7 @@ public sealed class RecentTests : IDisposable
     static readonly DateTimeOffset Now = new(2026, 12, 14, 18, 30, 0, TimeSpan.Zero);
 
     readonly string folder = Path.Combine(Path.GetTempPath(), "cortex-recent-" + Guid.NewGuid().ToString("N"));
-    readonly AssistantServer server = new();
+    readonly AssistantApi server = new();
     readonly Navigator navigator = new();
     readonly ApprovalStore approvals;
     readonly LocalMeetingStore meetings;

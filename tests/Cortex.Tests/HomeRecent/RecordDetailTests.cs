@@ -16,7 +16,7 @@ namespace Cortex.Tests.HomeRecent;
 /// <summary>A job, a past call, a briefing or an approval opened as the program sets the shell's detail factory.</summary>
 public sealed class RecordDetailTests
 {
-    readonly AssistantServer server = new();
+    readonly AssistantApi server = new();
     readonly ShellViewModel shell = new(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
 
     public RecordDetailTests()

@@ -26,7 +26,7 @@ public class StudioSectionsTests
     [Fact]
     public async Task Studio_home_lists_what_needs_the_user_and_the_prompts_then_says_all_is_ready()
     {
-        var server = new AssistantServer
+        var server = new AssistantApi
         {
             Connectors = [App("Gmail", reauth: true), App("Calendar", reauth: false)],
             Profile = new JsonObject { ["name"] = "Ada", ["phone"] = "" },

@@ -17,7 +17,7 @@ public class AboutYouTests
         ["validation_json"] = new JsonObject { ["type"] = "string" },
     };
 
-    static (AboutYouViewModel Page, ProfileStore Profile) Open(AssistantServer server)
+    static (AboutYouViewModel Page, ProfileStore Profile) Open(AssistantApi server)
     {
         var http = server.Client();
         var profile = new ProfileStore(http);
@@ -30,7 +30,7 @@ public class AboutYouTests
     [Fact]
     public async Task An_edited_name_and_answer_are_saved_and_read_back()
     {
-        var server = new AssistantServer { Preferences = [CityQuestion()] };
+        var server = new AssistantApi { Preferences = [CityQuestion()] };
         var (page, _) = Open(server);
         await Wait.Until(() => page.HasName && page.HasSections);
         Assert.Equal("(555) 010-0123", page.Phone);
@@ -53,7 +53,7 @@ public class AboutYouTests
     [Fact]
     public async Task A_blank_name_cannot_be_saved_and_a_refused_answer_shows_failed()
     {
-        var server = new AssistantServer { Preferences = [CityQuestion()] };
+        var server = new AssistantApi { Preferences = [CityQuestion()] };
         server.Refuse.Add("POST v1/interview/answers");
         var (page, _) = Open(server);
         await Wait.Until(() => page.HasSections);
@@ -72,7 +72,7 @@ public class AboutYouTests
     [Fact]
     public async Task A_profile_that_does_not_load_shows_the_error()
     {
-        var server = new AssistantServer();
+        var server = new AssistantApi();
         server.Refuse.Add("GET v1/profile");
         var (page, profile) = Open(server);
         await Wait.Until(() => page.HasError);

@@ -12,14 +12,14 @@ namespace Cortex.Tests.Personalize;
 
 public class NextStepTests
 {
-    static AssistantServer Server() => new()
+    static AssistantApi Server() => new()
     {
         Profile = new JsonObject { ["sms"] = new JsonObject() },
         Connectors = [new JsonObject { ["id"] = "google_calendar", ["name"] = "Google Calendar", ["is_connected"] = false, ["example"] = "What's on tomorrow?" }],
         Catalog = [new JsonObject { ["id"] = "linear", ["name"] = "Linear", ["is_connected"] = false, ["example"] = "What's assigned to me?" }],
     };
 
-    static (PersonalizeNextStepViewModel Card, ProfileStore Profile, Browser Browser) Open(AssistantServer server)
+    static (PersonalizeNextStepViewModel Card, ProfileStore Profile, Browser Browser) Open(AssistantApi server)
     {
         var http = server.Client();
         var profile = new ProfileStore(http);

@@ -10,7 +10,7 @@ public class NotificationsTests
     [Fact]
     public async Task Switches_are_kept_on_this_device_and_answering_texts_on_the_server()
     {
-        var server = new AssistantServer();
+        var server = new AssistantApi();
         var profile = new ProfileStore(server.Client());
         var saved = new MemoryStore();
         var toasts = new Toasts(NotificationAccess.Allowed);
@@ -35,7 +35,7 @@ public class NotificationsTests
     [Fact]
     public void A_sender_blocked_in_windows_offers_its_settings()
     {
-        var profile = new ProfileStore(new AssistantServer().Client());
+        var profile = new ProfileStore(new AssistantApi().Client());
         using var page = new NotificationsViewModel(profile, new Navigator(),
             new NotificationPreferences(new MemoryStore()), new Toasts(NotificationAccess.OffInWindowsSettings));
         Assert.Equal("Off in Windows Settings", page.AccessStatus);

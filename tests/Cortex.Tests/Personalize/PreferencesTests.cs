@@ -6,7 +6,7 @@ namespace Cortex.Tests.Personalize;
 
 public class PreferencesTests
 {
-    static (PreferencesViewModel Page, ProfileStore Profile) Open(AssistantServer server)
+    static (PreferencesViewModel Page, ProfileStore Profile) Open(AssistantApi server)
     {
         var http = server.Client();
         var profile = new ProfileStore(http);
@@ -18,7 +18,7 @@ public class PreferencesTests
     [Fact]
     public async Task Reach_and_ride_app_are_saved_and_read_back()
     {
-        var server = new AssistantServer();
+        var server = new AssistantApi();
         var (page, _) = Open(server);
         await Wait.Until(() => page.IsReachLoaded && page.IsRideAppLoaded);
         Assert.Equal("uber", page.SelectedRideApp!.Value);
@@ -39,7 +39,7 @@ public class PreferencesTests
     [Fact]
     public async Task A_refused_ride_app_shows_the_save_error_and_keeps_the_old_one()
     {
-        var server = new AssistantServer();
+        var server = new AssistantApi();
         server.Refuse.Add("PATCH v1/profile");
         var (page, _) = Open(server);
         await Wait.Until(() => page.IsRideAppLoaded);
@@ -53,7 +53,7 @@ public class PreferencesTests
     [Fact]
     public async Task Nothing_loading_shows_the_load_error()
     {
-        var server = new AssistantServer();
+        var server = new AssistantApi();
         server.Refuse.UnionWith(["GET v1/profile", "GET v1/reach"]);
         var (page, _) = Open(server);
         await Wait.Until(() => page.HasLoadError);

@@ -12,7 +12,7 @@ public class PrivacyTests : IDisposable
 
     public void Dispose() => Directory.Delete(root, recursive: true);
 
-    PrivacyViewModel Open(AssistantServer server, InMemoryUserSettings settings)
+    PrivacyViewModel Open(AssistantApi server, InMemoryUserSettings settings)
     {
         var http = server.Client();
         var conversations = Directory.CreateDirectory(Path.Combine(root, "conversations")).FullName;
@@ -31,7 +31,7 @@ public class PrivacyTests : IDisposable
     [Fact]
     public async Task Stopping_transcripts_asks_first_then_deletes_and_the_choices_are_kept()
     {
-        var server = new AssistantServer();
+        var server = new AssistantApi();
         var settings = new InMemoryUserSettings();
         using var page = Open(server, settings);
 
@@ -51,7 +51,7 @@ public class PrivacyTests : IDisposable
     [Fact]
     public async Task Clearing_this_pcs_conversations_and_photos_empties_them()
     {
-        using var page = Open(new AssistantServer(), new InMemoryUserSettings());
+        using var page = Open(new AssistantApi(), new InMemoryUserSettings());
         Assert.Equal("1 conversation · 2 B", page.LocalConversationsUsage);
 
         page.ClearLocalConversationsCommand.Execute(null);
@@ -66,7 +66,7 @@ public class PrivacyTests : IDisposable
     [Fact]
     public async Task A_failed_deletion_keeps_transcripts_on_and_says_so()
     {
-        var server = new AssistantServer();
+        var server = new AssistantApi();
         server.Refuse.UnionWith(["DELETE v1/transcripts", "DELETE v1/account"]);
         using var page = Open(server, new InMemoryUserSettings());
         var deleted = false;

@@ -7,7 +7,7 @@ namespace Cortex.Tests.Personalize;
 
 public class RolesTests
 {
-    static AssistantServer Server() => new()
+    static AssistantApi Server() => new()
     {
         Preferences =
         [
@@ -27,7 +27,7 @@ public class RolesTests
         ],
     };
 
-    static RolesViewModel Roles(AssistantServer server)
+    static RolesViewModel Roles(AssistantApi server)
     {
         var http = server.Client();
         return new RolesViewModel(new InterviewService(http), new ProfileStore(http));
@@ -70,7 +70,7 @@ public class RolesTests
     [Fact]
     public async Task A_missing_question_or_a_failed_load_shows_a_load_error()
     {
-        var unseeded = new AssistantServer();
+        var unseeded = new AssistantApi();
         var roles = Roles(unseeded);
         await roles.LoadAsync();
         Assert.Equal("Persona Question hasn't been seeded yet — try again in a moment.", roles.LoadError);

@@ -6,7 +6,7 @@ namespace Cortex.Tests.Personalize;
 
 public class SmsTests
 {
-    static AssistantServer Server() => new()
+    static AssistantApi Server() => new()
     {
         Profile = new JsonObject
         {

@@ -1,10 +1,6 @@
 using System.Collections.Concurrent;
-using System.Net;
 using Cortex.App.Composition;
-using Cortex.Core.Desktop.Hands;
 using Cortex.Core.Desktop.Offline.PhotoBooth;
-using Cortex.Core.Desktop.Runner;
-using Cortex.Core.Desktop.Rung0;
 using Cortex.Windows.PhotoBooth;
 
 namespace Cortex.Tests.PhotoBoothEvent;
@@ -61,19 +57,4 @@ internal sealed class FakeBoothWindow : IPhotoBoothWindow
 
     /// <summary>The person closes the window from its title bar.</summary>
     public void CloseByPerson() => ClosedByPerson?.Invoke();
-}
-
-/// <summary>The network, faked: every request is refused with 503.</summary>
-internal sealed class RefusingNetwork : HttpMessageHandler
-{
-    protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken) =>
-        Task.FromResult(new HttpResponseMessage(HttpStatusCode.ServiceUnavailable) { RequestMessage = request });
-}
-
-/// <summary>The head's task sheet and window numbers: nothing shown.</summary>
-internal sealed class NoSheet : IRunnerSheet, IWindowNumbers
-{
-    public void Report(RunProgress progress) { }
-    public void Show(IReadOnlyList<NumberedWindow> windows) { }
-    public void Hide() { }
 }

@@ -33,11 +33,7 @@ public sealed class PhotoBoothEventRunTests : IAsyncLifetime
         var settings = new JsonSettingsStore(Path.Combine(root, "settings.json"));
         // The booth's speech server: a port on this machine nothing listens on.
         new SettingsKeyValueStore(settings).SetString("offline.serverUrl", $"http://127.0.0.1:{Loopback.FreePort()}");
-        var server = new ServerSettingsStore(new SettingsKeyValueStore(settings));
-        var config = AppConfig.LoadWithSaved(server.AsConfigValues(), out _);
-        var sheet = new NoSheet();
-        services = new AppServices(config, log.Enqueue, sheet, (_, _, _) => [], settings, server,
-            quiet: true, network: new RefusingNetwork(), microphone: null, sheet);
+        services = ProgramServices.Build(settings, log.Enqueue, new RefusingNetwork());
         shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
         mode = new PhotoBoothEventMode(new PhotoBoothEventHost(services, shell, chat, log.Enqueue), time, Ui, log.Enqueue)
         {

@@ -53,7 +53,7 @@ public sealed class DemoModeTests
     public async Task Demo_mode_is_offered_once_the_flags_are_fetched_and_a_saved_on_waits_for_them_after_a_restart()
     {
         var keys = new MemoryStore();
-        var server = new Personalize.AssistantServer { Flags = new() { [DemoModeStore.Flag] = true } };
+        var server = new AssistantApi { Flags = new() { [DemoModeStore.Flag] = true } };
         async Task<DemoModeStore> Launch()
         {
             var flags = new Cortex.Core.Flags.FeatureFlagStore(server.Client(), keys);

@@ -11,7 +11,6 @@ using Cortex.Core.Desktop.ScreenText;
 using Cortex.Core.Features.Briefing;
 using Cortex.Core.Features.Privacy;
 using Cortex.Core.Features.ResearchJobs;
-using Cortex.Tests.HomeRecent;
 using Cortex.Tests.PhotoBoothEvent;
 using Cortex.Windows.Storage;
 
@@ -25,7 +24,7 @@ public sealed class ShellPagesTests : IAsyncLifetime
     private readonly string root = Directory.CreateTempSubdirectory("cortex-pages-").FullName;
     private readonly ConcurrentQueue<string> log = new();
     private readonly PhotoBoothChatSession chat = new();
-    private readonly AssistantServer server = new();
+    private readonly AssistantApi server = new();
     private readonly ResearchJobsStore jobs;
     private AppServices services = null!;
     private ShellViewModel shell = null!;
@@ -37,11 +36,7 @@ public sealed class ShellPagesTests : IAsyncLifetime
     public Task InitializeAsync()
     {
         var settings = new JsonSettingsStore(Path.Combine(root, "settings.json"));
-        var server = new ServerSettingsStore(new SettingsKeyValueStore(settings));
-        var config = AppConfig.LoadWithSaved(server.AsConfigValues(), out _);
-        var sheet = new NoSheet();
-        services = new AppServices(config, log.Enqueue, sheet, (_, _, _) => [], settings, server,
-            quiet: true, network: new RefusingNetwork(), microphone: null, sheet);
+        services = ProgramServices.Build(settings, log.Enqueue, new RefusingNetwork());
         shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
         var home = new HomeViewModel(new BriefingStore(new HttpClient(new RefusingNetwork())), new InMemoryUserSettings(),
             () => true, () => false, _ => { }, () => { }, () => false);

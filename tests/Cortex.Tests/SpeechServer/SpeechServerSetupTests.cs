@@ -2,7 +2,6 @@ using Cortex.App.Screens;
 using Cortex.App.Settings;
 using Cortex.Core.Desktop.Offline.LocalSpeech;
 using Cortex.Core.Features.Privacy;
-using Cortex.Tests.HomeRecent;
 
 namespace Cortex.Tests.SpeechServer;
 
