@@ -224,6 +224,8 @@ public partial class App
         // builds on it, and every subscriber before AttachShell hands on the launch's own links.
         AttachTaskSheet(sheet, main, viewModel, built);
         AttachDesktop(main, viewModel, built, screensRun);
+        // The tours follow the app's own events once AttachDesktop has handed the shell its switches.
+        tours.AttachGuidedTour(built, Marshal);
         AttachDemoMode(pages);
         AttachPhotoBoothEvent(main, built, pages);
         AttachShell(main, viewModel, built, sheet, toasts, screensRun);

@@ -81,6 +81,7 @@ public sealed partial class AppServices : IAsyncDisposable
         CameraAllowed = CameraAllowed,
         BoothModelReady = PhotoBoothModelReady,
         BoothDownloadBytes = PhotoBoothStillToDownload,
+        MeetingDisclosed = KeyValues.GetString(Cortex.App.Pages.Notes.NotetakeViewModel.MeetingDisclosureKey) == "true",
     };
 
     /// <summary>The fired command's ids.</summary>

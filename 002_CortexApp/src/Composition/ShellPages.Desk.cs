@@ -1,3 +1,4 @@
+using System.Diagnostics;
 using Cortex.App.Modes.Tour;
 using Cortex.App.Shared;
 using Cortex.Core.Desktop.Offline.Coding;
@@ -9,8 +10,8 @@ public sealed partial class ShellPages
 {
     /// <summary>
     /// The doors the tours' putting back acts through, as far as the Studio pages reach: the switches, dictation,
-    /// the clip player and Modes. The doors nobody has handed over (Notepad, the clipboard, the coding stage,
-    /// the conversation) are not here; the reset logs each such step as failed.
+    /// the clip player, Notepad, the tour's booth and Modes. The doors nobody has handed over (the clipboard, the
+    /// coding stage, the conversation) are not here; the reset logs each such step as failed.
     /// </summary>
     private sealed class GuidedTourDesk(ShellPages pages) : IModeTourDesk<object>
     {
@@ -56,9 +57,20 @@ public sealed partial class ShellPages
             return true;
         }
 
-        public Task<object> OpenNotepadAsync() => throw new NotSupportedException("no Notepad door");
+        // Notepad on the tour's own file, empty for each tour.
+        public async Task<object> OpenNotepadAsync()
+        {
+            var file = Path.Combine(Path.GetTempPath(), ModeTours.NotepadFile);
+            await File.WriteAllTextAsync(file, "");
+            return Process.Start(new ProcessStartInfo("notepad.exe", "\"" + file + "\""))
+                ?? throw new InvalidOperationException("Notepad did not start");
+        }
 
-        public Task<bool> CloseNotepadAsync(object window) => throw new NotSupportedException("no Notepad door");
+        public Task<bool> CloseNotepadAsync(object window)
+        {
+            using var notepad = (Process)window;
+            return Task.FromResult(notepad.HasExited || notepad.CloseMainWindow());
+        }
 
         public Task<ModeTourClipboard> ReadClipboardAsync() => throw new NotSupportedException("no clipboard door");
 
@@ -72,5 +84,13 @@ public sealed partial class ShellPages
         public PreviewClosed CloseArcade() => throw new NotSupportedException("no arcade door");
 
         public void OpenModes() => pages.shell.Open(new NavTarget("personalize", "modes"));
+
+        public bool? CloseBooth()
+        {
+            if (pages.tourBoothWindow is not { } booth) return null;
+            pages.tourBoothWindow = null;
+            booth.Close();
+            return true;
+        }
     }
 }

@@ -1,6 +1,11 @@
+using Cortex.App.Modes;
 using Cortex.App.Modes.Tour;
+using Cortex.App.Shared;
 using Cortex.Core.Desktop;
+using Cortex.Core.Desktop.Offline;
 using Cortex.Core.Desktop.ScreenText;
+using Cortex.Core.Sessions.Notetake;
+using Cortex.Windows.PhotoBooth;
 
 namespace Cortex.App.Composition;
 
@@ -10,6 +15,14 @@ public sealed partial class ShellPages
     private static readonly TimeSpan QuitWithin = TimeSpan.FromSeconds(2);
 
     private ModeTourReset<object> guidedTourReset;
+    private ModeTourBooth guidedTourBooth;
+    // What AttachGuidedTour hands over: the app's own parts, and its UI thread.
+    private AppServices? tourServices;
+    private Action<Action> tourUi = work => work();
+    private IPhotoBoothWindow? tourBoothWindow;
+
+    /// <summary>The sample meeting the live-audio tour plays: a silent placeholder clip shipped beside the app.</summary>
+    public static string SampleClip => Path.Combine(AppContext.BaseDirectory, "Tour", "sample-meeting.wav");
 
     /// <summary>The context the guided tours on Modes &amp; Tours are posed with for the screens probe; null when none is posed.</summary>
     public ModeTourContext? PosedGuidedTours { get; private set; }
@@ -47,6 +60,9 @@ public sealed partial class ShellPages
 
     /// <summary>Follows the coding tour's session; CodingOn while the tour owns one.</summary>
     public ModeTourCoding GuidedTourCoding { get; private set; }
+
+    /// <summary>Follows the talk tour's call and its offline listener.</summary>
+    public ModeTourTalk GuidedTourTalk { get; private set; }
 
     /// <summary>Follows the live-audio tour's sample meeting.</summary>
     public ModeTourLiveAudio GuidedTourLiveAudio { get; private set; }
@@ -111,11 +127,61 @@ public sealed partial class ShellPages
             noInternet: () => GuidedTourNoInternet?.Invoke() ?? false);
         GuidedTourDictation = new ModeTourDictation(GuidedTour, idle, log);
         GuidedTourCoding = new ModeTourCoding(GuidedTour, idle, log);
+        GuidedTourTalk = new ModeTourTalk(GuidedTour, idle, log);
         GuidedTourLiveAudio = new ModeTourLiveAudio(GuidedTour, idle, log);
+        guidedTourBooth = new ModeTourBooth(idle, work => tourUi(work));
         GuidedTourClip = new TourClipStage();
         guidedTourReset = new ModeTourReset<object>(new GuidedTourDesk(this), settings, log);
         // A finished tour leaves none of its meeting's state for the next.
         GuidedTour.Ended += _ => GuidedTourLiveAudio.Reset();
+        // An ended tour puts back what it turned (a quit does so itself, in EndGuidedTourForQuit); Modes opens
+        // again unless another tour takes its place.
+        GuidedTour.Ended += why =>
+        {
+            if (why != ModeTourEndWhy.Quit)
+                _ = guidedTourReset.Ended(why, GuidedTourDictation.TakeCopied(), openModes: why != ModeTourEndWhy.TryAnother);
+        };
+        GuidedTourLiveAudio.RecordingBegan += FollowSampleClip;
+    }
+
+    /// <summary>
+    /// Joins the tours to the app's own events: the shell's switches (handed over by then), the offline session
+    /// and its game turns, the call, the meeting and its cue, and the booth's closer look.
+    /// </summary>
+    public void AttachGuidedTour(AppServices services, Action<Action> ui)
+    {
+        tourServices = services;
+        tourUi = ui;
+        var call = shell.Call;
+        shell.DesktopControlSettings.Changed += () => ui(ReportGuidedTourSwitches);
+        services.OfflineSessionChanged += state => ui(() =>
+        {
+            var endedBy = ModeTourCoding.EndedBy(state, call.EndAskedBy);
+            GuidedTourCoding.Changed(state.IsActive && state.Coding, state.Phase == OfflineSessionPhase.Writing, state.Heard, endedBy);
+            GuidedTourTalk.OfflineChanged(state.IsActive, endedBy);
+        });
+        services.GameTurned += turn => ui(() => GuidedTourCoding.Turned(turn));
+        call.PropertyChanged += (_, _) => GuidedTourTalk.Changed(call.TalksOnThisPc, call.Transcript,
+            call.IsAgentSpeaking, ModeTourTalk.EndedBy(call.Snapshot, call.EndAskedBy));
+        services.TalkCommandRan += ids => ui(() => GuidedTourTalk.Ran(ids));
+        services.OfflineTalkAnswered += () => ui(GuidedTourTalk.Answered);
+        if (shell.Notes is { } notes)
+            notes.PropertyChanged += (_, _) => GuidedTourLiveAudio.Changed(notes.State, notes.HasMeetingSession,
+                notes.RecordingMeetingId, call.EndAskedBy);
+        // The card's 'Say "next"', heard in the tour's meeting.
+        services.TourCueHeard += () => ui(() => GuidedTour.Next("voice"));
+        services.LocalMeetingNotesReady += meeting => ui(() => TourMeetingKept(meeting));
+        services.PhotoBoothLookedCloser += () => ui(() => GuidedTour.Handle(ModeTourEvent.LookedCloser));
+    }
+
+    /// <summary>A switch the step waits to see on is reported once it is.</summary>
+    private void ReportGuidedTourSwitches()
+    {
+        var switches = shell.DesktopControlSettings;
+        if (GuidedTour.Awaits == ModeTourEvent.WorkOfflineOn && switches.WorkOffline)
+            GuidedTour.Handle(ModeTourEvent.WorkOfflineOn);
+        if (GuidedTour.Awaits == ModeTourEvent.DictationKeyOn && switches.DictationKeyEnabled)
+            GuidedTour.Handle(ModeTourEvent.DictationKeyOn);
     }
 
     /// <summary>Runs a step's action: the switches a tour turns on, recorded so they are put back.</summary>
@@ -125,15 +191,144 @@ public sealed partial class ShellPages
         {
             case ModeTourAction.TurnOnDictationKey:
                 guidedTourReset.Turn(ModeTourSwitch.DictationKey, true);
+                ReportGuidedTourSwitches();
                 break;
             case ModeTourAction.TurnOnWorkOffline:
                 guidedTourReset.Turn(ModeTourSwitch.WorkOffline, true);
+                ReportGuidedTourSwitches();
+                break;
+            case ModeTourAction.OpenNotepad:
+                _ = OpenGuidedTourNotepadAsync();
+                break;
+            case ModeTourAction.StartTalk:
+                shell.ChooseMode(CortexMode.Talk, TourSource);
+                break;
+            case ModeTourAction.StartCoding:
+                shell.ChooseMode(CortexMode.Coding, TourSource);
+                break;
+            case ModeTourAction.WarmCoding:
+                tourServices?.WarmCodingGames();
+                break;
+            case ModeTourAction.StartMeeting or ModeTourAction.PlayOpeningTurns:
+                PlayGuidedTourSample();
+                break;
+            case ModeTourAction.OpenMic:
+                shell.Notes?.AskOutLoud();
+                break;
+            case ModeTourAction.ResumeSample:
+                // The placeholder has no turns after the visitor's: its end already counted.
+                GuidedTourClip.Resume();
+                GuidedTourLiveAudio.TurnOver();
+                GuidedTourLiveAudio.CatchUp();
+                break;
+            case ModeTourAction.EndSample:
+                GuidedTourLiveAudio.SampleFinished(skipped: true);
+                break;
+            case ModeTourAction.EndMeeting:
+                GuidedTourLiveAudio.EndRequested();
+                _ = shell.Notes?.EndAsync(finalize: true);
+                break;
+            case ModeTourAction.ReadyPhotoBooth:
+                _ = ReadyGuidedTourBoothAsync();
+                break;
+            case ModeTourAction.StartPhotoBooth:
+                _ = StartGuidedTourBoothAsync();
                 break;
             case ModeTourAction.None:
                 break;
             default:
                 log("[tour] action=" + action + " has no door here");
                 break;
+        }
+    }
+
+    private const string TourSource = "tour";
+
+    /// <summary>Opens the dictation tour's Notepad through the reset, which closes it when the tour ends.</summary>
+    private async Task OpenGuidedTourNotepadAsync() =>
+        log("[tour] notepad=" + (await guidedTourReset.OpenNotepadAsync()).ToString().ToLowerInvariant());
+
+    /// <summary>
+    /// Starts the tour's meeting over the sample clip (the meeting hears the clip instead of the PC's sound) and
+    /// shows the clip on the card.
+    /// </summary>
+    private void PlayGuidedTourSample()
+    {
+        tourServices?.RecordNextMeetingForTour(SampleClip);
+        GuidedTourClip.Show(SampleClip, ModeTourText.SampleClipTitle, ModeTourText.SampleClipCaption);
+        shell.ChooseMode(CortexMode.Meeting, TourSource);
+        GuidedTourShowMeetingCard?.Invoke();
+    }
+
+    /// <summary>The sample's progress as the tour's meeting hears its clip: halfway, then its end.</summary>
+    private void FollowSampleClip()
+    {
+        if (tourServices?.TourClip is not { } clip) return;
+        var half = (long)(clip.Length.TotalSeconds * 16_000);
+        long heard = 0;
+        clip.Captured += (frame, _) =>
+        {
+            var now = Interlocked.Add(ref heard, frame.Length);
+            if (now >= half && now - frame.Length < half) tourUi(GuidedTourLiveAudio.SampleHalfway);
+        };
+        clip.Finished += () => tourUi(() => GuidedTourLiveAudio.SampleFinished());
+    }
+
+    /// <summary>The tour's meeting was kept with its notes: the notes step is met, and its page opens once.</summary>
+    private void TourMeetingKept(LocalMeeting meeting)
+    {
+        if (meeting.Id != GuidedTourLiveAudio.MeetingId) return;
+        GuidedTourLiveAudio.Kept(meeting.Status);
+        if (!GuidedTourLiveAudio.WantsPage) return;
+        shell.Open(new NavTarget("note", LocalMeetingNote.NoteId(meeting)));
+        GuidedTourLiveAudio.PageOpened();
+    }
+
+    /// <summary>Readies the booth's model, reporting whether it is here.</summary>
+    private async Task ReadyGuidedTourBoothAsync()
+    {
+        if (tourServices is not { } services) return;
+        var ready = await services.ReadyPhotoBoothAsync();
+        tourUi(() => GuidedTour.Handle(ready ? ModeTourEvent.BoothModelReady : ModeTourEvent.BoothModelFailed));
+    }
+
+    /// <summary>
+    /// Opens the booth's window and, with the camera on, its call: what the camera, the call, its answers and
+    /// the photo do is reported, and the call is followed for the tour's idle clock while it lasts.
+    /// </summary>
+    private async Task StartGuidedTourBoothAsync()
+    {
+        if (tourServices is not { } services || GuidedTourBooth?.Invoke() is not { } window) return;
+        tourBoothWindow = window;
+        var camera = await window.OpenAsync();
+        var opened = camera switch
+        {
+            PhotoBoothCameraState.ShutterClosed => ModeTourEvent.CameraShut,
+            PhotoBoothCameraState.NoCamera or PhotoBoothCameraState.AccessDenied or PhotoBoothCameraState.InUse
+                or PhotoBoothCameraState.Unavailable => ModeTourEvent.CameraRefused,
+            _ => ModeTourEvent.BoothOpened,
+        };
+        tourUi(() => GuidedTour.Handle(opened));
+        if (opened != ModeTourEvent.BoothOpened) return;
+        var call = services.PhotoBoothCall(window);
+        tourUi(() => guidedTourBooth.Attach(call));
+        call.Started += () => tourUi(() => GuidedTour.Handle(ModeTourEvent.CallStarted));
+        call.Said += _ => tourUi(() => GuidedTour.Handle(ModeTourEvent.Answered));
+        call.Ended += dropped => tourUi(() =>
+        {
+            guidedTourBooth.Detach();
+            if (dropped) GuidedTour.Handle(ModeTourEvent.CallDropped);
+        });
+        window.Taken += _ => tourUi(() => GuidedTour.Handle(ModeTourEvent.PhotoTaken));
+        try
+        {
+            await call.ListenAsync();
+            window.Ready();
+        }
+        catch (Exception e) when (e is not OutOfMemoryException)
+        {
+            log("[tour] booth call failed error=" + e.GetType().Name);
+            tourUi(() => GuidedTour.Handle(ModeTourEvent.CallDropped));
         }
     }
 }
