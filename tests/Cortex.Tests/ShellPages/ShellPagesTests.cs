@@ -123,6 +123,46 @@ public sealed class ShellPagesTests : IAsyncLifetime
     }
 
     [Fact]
+    public void The_coding_tour_moves_past_work_offline_when_the_apps_own_switch_turns_on()
+    {
+        shell.DesktopControlSettings = new AppDesktopControlSettings(services, null, log.Enqueue, () => { }, () => null);
+        pages.AttachGuidedTour(services, work => work());
+        pages.GuidedTour.Start(ModeTours.Coding(Ready));
+        Assert.Equal(ModeTourEvent.WorkOfflineOn, pages.GuidedTour.Awaits);
+
+        services.WorkOffline.IsOn = true;
+
+        Assert.Equal(ModeTourEvent.CodingStarted, pages.GuidedTour.Awaits);
+    }
+
+    [Fact]
+    public async Task The_talk_tour_moves_past_its_call_when_an_offline_session_starts_listening()
+    {
+        pages.AttachGuidedTour(services, work => work());
+        pages.GuidedTour.Start(ModeTours.Talk(Ready with { WorkOffline = true }));
+        Assert.Equal(ModeTourEvent.CallStarted, pages.GuidedTour.Awaits);
+
+        var session = services.CreateOfflineSession();
+        var run = session.StartAsync();
+
+        Assert.Equal("Ask a question:", pages.GuidedTour.Step?.Line);
+        session.Stop();
+        await run.WaitAsync(TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public async Task The_booth_tours_download_step_reports_the_apps_own_readying_failing_with_its_retry()
+    {
+        pages.AttachGuidedTour(services, work => work());
+
+        pages.GuidedTour.Start(ModeTours.PhotoBooth(Ready with { WorkOffline = true, BoothModelReady = false }));
+
+        await Wait.Until(() => pages.GuidedTour.HasReaction);
+        Assert.Equal("Retry", pages.GuidedTour.PrimaryText);
+        Assert.Equal(ModeTourEvent.BoothModelReady, pages.GuidedTour.Awaits);
+    }
+
+    [Fact]
     public void A_step_points_at_the_islands_card_for_the_island_and_at_the_main_windows_part_otherwise()
     {
         var card = new PixelRect(1, 2, 3, 4);
