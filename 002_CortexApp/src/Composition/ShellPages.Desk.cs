@@ -89,6 +89,9 @@ public sealed partial class ShellPages
         {
             if (pages.tourBoothWindow is not { } booth) return null;
             pages.tourBoothWindow = null;
+            // The booth's call hangs up with its window.
+            if (pages.tourBoothCall is { } call) _ = call.DisposeAsync();
+            pages.tourBoothCall = null;
             booth.Close();
             return true;
         }

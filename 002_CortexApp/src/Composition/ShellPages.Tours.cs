@@ -20,6 +20,7 @@ public sealed partial class ShellPages
     private AppServices? tourServices;
     private Action<Action> tourUi = work => work();
     private IPhotoBoothWindow? tourBoothWindow;
+    private Cortex.Core.Desktop.Offline.PhotoBooth.PhotoBoothCall? tourBoothCall;
 
     /// <summary>The sample meeting the live-audio tour plays: a silent placeholder clip shipped beside the app.</summary>
     public static string SampleClip => Path.Combine(AppContext.BaseDirectory, "Tour", "sample-meeting.wav");
@@ -310,7 +311,7 @@ public sealed partial class ShellPages
         };
         tourUi(() => GuidedTour.Handle(opened));
         if (opened != ModeTourEvent.BoothOpened) return;
-        var call = services.PhotoBoothCall(window);
+        var call = tourBoothCall = services.PhotoBoothCall(window);
         tourUi(() => guidedTourBooth.Attach(call));
         call.Started += () => tourUi(() => GuidedTour.Handle(ModeTourEvent.CallStarted));
         call.Said += _ => tourUi(() => GuidedTour.Handle(ModeTourEvent.Answered));
