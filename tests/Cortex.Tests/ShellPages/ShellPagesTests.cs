@@ -4,12 +4,15 @@ using Cortex.App.Composition;
 using Cortex.App.DemoMode;
 using Cortex.App.Modes.Tour;
 using Cortex.App.Pages.Home;
+using Cortex.App.Pages.Notes;
 using Cortex.App.ViewModels;
 using Cortex.Core.Config;
 using Cortex.Core.Desktop.ScreenText;
 using Cortex.Core.Features.Briefing;
+using Cortex.Core.Features.Notetake;
 using Cortex.Core.Features.Privacy;
 using Cortex.Core.Features.ResearchJobs;
+using Cortex.Tests.Notes;
 using Cortex.Tests.PhotoBoothEvent;
 using Cortex.Windows.Storage;
 
@@ -23,6 +26,7 @@ public sealed class ShellPagesTests : IAsyncLifetime
     private readonly string root = Directory.CreateTempSubdirectory("cortex-pages-").FullName;
     private readonly ConcurrentQueue<string> log = new();
     private readonly PhotoBoothChatSession chat = new();
+    private readonly FakeNotetakeSession meeting = new();
     private AppServices services = null!;
     private ShellViewModel shell = null!;
     private DemoModeStore demo = null!;
@@ -42,7 +46,9 @@ public sealed class ShellPagesTests : IAsyncLifetime
         var sheet = new NoSheet();
         services = new AppServices(config, log.Enqueue, sheet, (_, _, _) => [], settings, server,
             quiet: true, network: new RefusingNetwork(), microphone: null, sheet);
-        shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
+        shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()), notes:
+            new NotetakeViewModel(() => meeting, services.KeyValues, marshal: run => run(), meetings: () => meeting,
+                meetingEntry: () => MeetingEntry.Begins));
         var home = new HomeViewModel(new BriefingStore(new HttpClient(new RefusingNetwork())), new InMemoryUserSettings(),
             () => true, () => false, _ => { }, () => { }, () => false);
         demo = new DemoModeStore(services.KeyValues, offered: true);
@@ -148,6 +154,22 @@ public sealed class ShellPagesTests : IAsyncLifetime
         Assert.Equal("Ask a question:", pages.GuidedTour.Step?.Line);
         session.Stop();
         await run.WaitAsync(TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public void The_live_audio_tour_moves_past_the_recording_notice_once_the_shells_meeting_records_and_holds_it_as_its_own()
+    {
+        pages.AttachGuidedTour(services, work => work());
+        pages.GuidedTour.Start(ModeTours.LiveAudio(Ready with { MeetingDisclosed = false }));
+        Assert.Equal(ModeTourEvent.RecordingStarted, pages.GuidedTour.Awaits);
+
+        // The person chooses Record on the notice.
+        shell.Notes.BeginMeeting();
+        shell.Notes.ConsentStartCommand.Execute(null);
+        meeting.Push(_ => FakeNotetakeSession.Live("m1"));
+
+        Assert.Equal(ModeTourEvent.TurnsSeparated, pages.GuidedTour.Awaits);
+        Assert.True(pages.HoldsTourMeeting);
     }
 
     [Fact]
