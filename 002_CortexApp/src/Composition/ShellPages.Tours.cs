@@ -21,6 +21,7 @@ public sealed partial class ShellPages
     private Action<Action> tourUi = work => work();
     private IPhotoBoothWindow? tourBoothWindow;
     private Cortex.Core.Desktop.Offline.PhotoBooth.PhotoBoothCall? tourBoothCall;
+    private Cortex.Core.Audio.ClipAudioSource? followedClip;
 
     /// <summary>The sample meeting the live-audio tour plays: a silent placeholder clip shipped beside the app.</summary>
     public static string SampleClip => Path.Combine(AppContext.BaseDirectory, "Tour", "sample-meeting.wav");
@@ -185,7 +186,10 @@ public sealed partial class ShellPages
             GuidedTour.Handle(ModeTourEvent.DictationKeyOn);
     }
 
-    /// <summary>Runs a step's action: the switches a tour turns on, recorded so they are put back.</summary>
+    /// <summary>
+    /// Runs a step's action as the app does it: the switches a tour turns on (recorded so they are put back), Notepad,
+    /// the modes, the tour's meeting and its sample, and the photo booth.
+    /// </summary>
     private void RunTourAction(ModeTourAction action)
     {
         switch (action)
@@ -259,12 +263,15 @@ public sealed partial class ShellPages
         GuidedTourClip.Show(SampleClip, ModeTourText.SampleClipTitle, ModeTourText.SampleClipCaption);
         shell.ChooseMode(CortexMode.Meeting, TourSource);
         GuidedTourShowMeetingCard?.Invoke();
+        // A meeting begun at once has its clip now; one behind the notice has it once it records.
+        FollowSampleClip();
     }
 
     /// <summary>The sample's progress as the tour's meeting hears its clip: halfway, then its end.</summary>
     private void FollowSampleClip()
     {
-        if (tourServices?.TourClip is not { } clip) return;
+        if (tourServices?.TourClip is not { } clip || clip == followedClip) return;
+        followedClip = clip;
         var half = (long)(clip.Length.TotalSeconds * 16_000);
         long heard = 0;
         clip.Captured += (frame, _) =>
