@@ -5,12 +5,14 @@ namespace Cortex.Wire.Voice;
 /// <summary>The JSON text frames the client sends the voice agent.</summary>
 public static class ClientFrames
 {
-    public static string Start(string? mode, string? resumeMeeting, string? displayName, bool firstEver = false) => Frame("start", new()
+    public static string Start(string? mode, string? resumeMeeting, string? displayName, bool firstEver = false,
+        IReadOnlyList<string>? clientTools = null) => Frame("start", new()
     {
         ["mode"] = mode,
         ["resume_meeting"] = resumeMeeting,
         ["display_name"] = displayName,
         ["first_ever"] = firstEver ? true : null,
+        ["client_tools"] = clientTools,
     });
 
     /// <summary>Starts a translation: the two languages, the voice it speaks in, and whether it introduces itself first.</summary>

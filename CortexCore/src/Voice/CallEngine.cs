@@ -194,7 +194,7 @@ public sealed class CallEngine : IAsyncDisposable
             _session = session;
         }
         await socket.SendTextAsync(ClientFrames.Start(_mode, resumeMeeting, _options.DisplayName,
-            firstEver: _options.ClaimFirstEver?.Invoke() == true), ct).ConfigureAwait(false);
+            firstEver: _options.ClaimFirstEver?.Invoke() == true, clientTools: _options.ClientTools), ct).ConfigureAwait(false);
 
         try
         {
@@ -346,7 +346,7 @@ public sealed class CallEngine : IAsyncDisposable
                 _socket = next;
                 _session = session;
             }
-            await next.SendTextAsync(ClientFrames.Start(_mode, null, _options.DisplayName), within.Token).ConfigureAwait(false);
+            await next.SendTextAsync(ClientFrames.Start(_mode, null, _options.DisplayName, clientTools: _options.ClientTools), within.Token).ConfigureAwait(false);
             Mutate(call, state => state with { Phase = CallPhase.Live });
         }
         catch (Exception ex)

@@ -252,6 +252,22 @@ public sealed class AppServicesTests : IDisposable
     }
 
     [Fact]
+    public async Task A_calls_start_frame_names_the_client_tools_it_offers_the_agent()
+    {
+        await using var server = new AssistantServer();
+        await using var services = Build(SettingsFor(server), new Microphone());
+        services.SetDesktopControlEnabled(true);
+
+        await using var engine = services.CreateEngine();
+        await engine.StartAsync().WaitAsync(TimeSpan.FromSeconds(30));
+        await Wait.Until(() => server.Types.Contains("start"));
+
+        var offered = server.Last("start").GetProperty("client_tools").EnumerateArray().Select(tool => tool.GetString());
+        Assert.Contains("work_on_my_mac", offered);
+        Assert.Equal(services.ClientTools, offered);
+    }
+
+    [Fact]
     public async Task The_next_launch_asks_for_the_same_installs_flags_and_keeps_the_persons_switches()
     {
         await using var server = new AssistantServer();
