@@ -3,10 +3,12 @@ using System.Net.Sockets;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
+using Cortex.App.Call.Coding;
 using Cortex.App.Pages.Personalize.Mcp;
 using Cortex.Core.Desktop.Relay;
 using Cortex.Core.Features.Mcp;
 using Cortex.Core.Features.Privacy;
+using Cortex.Tests.CallSession;
 using Cortex.Tests.Head;
 
 namespace Cortex.Tests.Composition;
@@ -116,6 +118,42 @@ public sealed class LocalMcpRelayTests : IDisposable
         for (var waited = 0; waited < 100 && Directory.Exists(agent); waited++) await Task.Delay(100);
         Assert.False(Directory.Exists(agent));
         Assert.Empty(store.Sessions);
+    }
+
+    [Fact]
+    public async Task A_coding_agents_output_gives_the_calls_panel_its_summary_plan_and_changed_files()
+    {
+        if (OperatingSystem.IsWindows()) return;
+        var claude = Path.Combine(Directory.CreateTempSubdirectory("cortex-agent-").FullName, "claude");
+        File.WriteAllText(claude, $$$"""
+            #!/bin/sh
+            if [ "$1" = "-p" ]; then
+              echo '{"type":"assistant","message":{"content":[{"type":"tool_use","id":"p1","name":"TodoWrite","input":{"todos":[{"content":"Add the toggle","status":"completed"},{"content":"Save the choice","status":"in_progress"}]}}]}}'
+              echo '{"type":"assistant","message":{"content":[{"type":"tool_use","id":"w1","name":"Write","input":{"file_path":"toggle.ts"}},{"type":"tool_use","id":"e1","name":"Edit","input":{"file_path":"settings.ts"}}]}}'
+              echo '{"type":"assistant","message":{"content":[{"type":"text","text":"Saving the choice."}]}}'
+              echo '{"type":"result","result":"Added a dark mode toggle."}'
+              exit 0
+            fi
+            exec dotnet "{{{HeadProcessTests.HeadDll()}}}" --slides-mcp
+            """);
+        File.SetUnixFileMode(claude, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+        var project = Directory.CreateTempSubdirectory("web-").FullName;
+        await relay.AllowAsync(new LocalMcpServerConfig(claude + " mcp serve", [project], LocalMcpSandbox.Unsandboxed), null, CancellationToken.None);
+        await using var rig = new CallRig();
+        // As App joins it, before the call.
+        rig.Call.AttachCoding(store);
+        var call = await rig.LiveAsync();
+        await rig.Server.SendAsync(new { type = "coding_mode", on = true, layer = "claude", asks = 1 });
+        await CallRig.Until(() => call.CodingModeShown, "coding mode");
+
+        relay.StartCoding("Add a dark mode toggle", null);
+        await CallRig.Until(() => call.CodingPanel?.Summary == "Added a dark mode toggle.", "the agent's result");
+
+        var parts = call.CodingPanel!.Parts;
+        Assert.Equal([CodingPanelText.Plan, CodingPanelText.Changes], parts.Select(part => part.Heading));
+        Assert.Equal(["Add the toggle", "Save the choice"], parts[0].Lines);
+        Assert.Equal(["toggle.ts · " + CodingPanelText.NewFile, "settings.ts"], parts[1].Lines);
+        Assert.Equal("Added a dark mode toggle.", call.CodingModeDetail);
     }
 
     [Fact]

@@ -14,6 +14,8 @@ public sealed class CodingSessionPanelViewModel : ObservableObject
     private readonly Action<Uri> _openLink;
     private CodingSession? _session;
     private CodingLayer _layer;
+    private CodingPanelPart _plan = Part(CodingPanelText.Plan, [], CodingPanelText.PlanEmpty);
+    private CodingPanelPart _changes = Part(CodingPanelText.Changes, [], CodingPanelText.ChangesEmpty);
 
     public CodingSessionPanelViewModel(Action<string> stop, Action<Uri> openLink)
     {
@@ -22,11 +24,14 @@ public sealed class CodingSessionPanelViewModel : ObservableObject
         StopCommand = new RelayCommand(() => { if (_session is { } session) _stop(session.Id); }, () => _session is not null);
     }
 
-    /// <summary>What the panel shows first.</summary>
+    /// <summary>What the panel shows first: the agent's own words lead with its plan, the files with the changes.</summary>
     public CodingLayer Layer
     {
         get => _layer;
-        set => Set(ref _layer, value);
+        set
+        {
+            if (Set(ref _layer, value)) Raise(nameof(Parts));
+        }
     }
 
     public CodingSession? Session => _session;
@@ -38,6 +43,13 @@ public sealed class CodingSessionPanelViewModel : ObservableObject
 
     public string? Summary => _session?.Summary;
 
+    /// <summary>The plan's items and the changed files, in the layer's order, each with the line that stands in while it has none.</summary>
+    public IReadOnlyList<CodingPanelPart> Parts => _layer == CodingLayer.Claude ? [_plan, _changes] : [_changes, _plan];
+
+    public string StopLabel => CodingPanelText.Stop;
+
+    public string StopHelp => CodingPanelText.StopHelp;
+
     public RelayCommand StopCommand { get; }
 
     /// <summary>Opens an address the session links to.</summary>
@@ -47,10 +59,19 @@ public sealed class CodingSessionPanelViewModel : ObservableObject
     public void Show(CodingSession session)
     {
         _session = session;
+        _plan = Part(CodingPanelText.Plan, [.. session.Trace.Todos.Select(todo => todo.Content)], CodingPanelText.PlanEmpty);
+        _changes = Part(CodingPanelText.Changes, [.. session.Trace.Edits.GroupBy(edit => edit.FilePath)
+            .Select(file => file.First().Tool == "Write" ? $"{file.Key} · {CodingPanelText.NewFile}" : file.Key)], CodingPanelText.ChangesEmpty);
         Raise(nameof(Session));
         Raise(nameof(Title));
         Raise(nameof(Prompt));
         Raise(nameof(Summary));
+        Raise(nameof(Parts));
         StopCommand.RaiseCanExecuteChanged();
     }
+
+    private static CodingPanelPart Part(string heading, string[] lines, string empty) => new(heading, lines.Length > 0 ? lines : [empty]);
 }
+
+/// <summary>One part of the coding panel under its heading: its lines, or the one that stands in while it has none.</summary>
+public sealed record CodingPanelPart(string Heading, IReadOnlyList<string> Lines);

@@ -207,7 +207,11 @@ public sealed class LocalMcpRelay : IDisposable
                 lock (_gate)
                 {
                     held = _sessions.ContainsKey(session.Id);
-                    if (held) session.Trace.Apply(line);
+                    if (held)
+                    {
+                        session.Trace.Apply(line);
+                        session.Summary = session.Trace.Said;
+                    }
                 }
                 if (held) _store.Report(session);
             }

@@ -9,8 +9,8 @@ public sealed record CodingTodo(string Content, string Status);
 public sealed record CodingEdit(string Id, string Tool, string FilePath, bool Done);
 
 /// <summary>
-/// What a coding agent's stream-json output says it is doing: its latest to-do plan and the files
-/// it edits. Lines are applied in the order the agent wrote them; lines that are not JSON, or
+/// What a coding agent's stream-json output says it is doing: its latest to-do plan, the files
+/// it edits and what it last said of its work. Lines are applied in the order the agent wrote them; lines that are not JSON, or
 /// say nothing of these, change nothing.
 /// </summary>
 public sealed class CodingTrace
@@ -24,6 +24,9 @@ public sealed class CodingTrace
 
     /// <summary>The file edits, in the order the agent made them.</summary>
     public IReadOnlyList<CodingEdit> Edits => _edits;
+
+    /// <summary>What the agent last reported of its work: its output's latest text, or its final result; null before any.</summary>
+    public string? Said { get; private set; }
 
     /// <summary>Takes in one line of the agent's output.</summary>
     public void Apply(string line)
@@ -41,6 +44,7 @@ public sealed class CodingTrace
         using (document)
         {
             var root = document.RootElement;
+            if (Text(root, "type") == "result" && Text(root, "result") is { Length: > 0 } result) Said = result;
             if (root.ValueKind != JsonValueKind.Object
                 || !root.TryGetProperty("message", out var message) || message.ValueKind != JsonValueKind.Object
                 || !message.TryGetProperty("content", out var content) || content.ValueKind != JsonValueKind.Array)
@@ -54,6 +58,9 @@ public sealed class CodingTrace
                 {
                     case "tool_use":
                         Use(part);
+                        break;
+                    case "text" when Text(part, "text") is { Length: > 0 } text:
+                        Said = text;
                         break;
                     case "tool_result" when Text(part, "tool_use_id") is { } id:
                         var at = _edits.FindIndex(edit => edit.Id == id);
