@@ -60,11 +60,15 @@ public sealed class RunnerTaskSheet : IRunnerSheet, ITaskSheet
                         log.Clear();
                         open = !progress.InCall;
                     }
-                    snapshot = was with { Phase = TaskPhase.Running, StepPrompt = null, RunSerial = serial, ErrorMessage = null };
+                    snapshot = was with
+                    {
+                        Phase = TaskPhase.Running, Goal = progress.Goal, Activity = progress.Line, StepPrompt = null,
+                        RunSerial = serial, ErrorMessage = null,
+                    };
                     log.AppendLine("running");
                     break;
                 case RunPhase.AwaitingPerson:
-                    snapshot = was with { Phase = TaskPhase.AwaitingStep, RunSerial = serial };
+                    snapshot = was with { Phase = TaskPhase.AwaitingStep, Goal = progress.Goal, StepPrompt = progress.Line, RunSerial = serial };
                     log.AppendLine("waiting on you");
                     open = !progress.InCall;
                     break;

@@ -76,6 +76,26 @@ public class RunnerTaskSheetTests
     }
 
     [Fact]
+    public async Task The_sheet_shows_the_runs_goal_the_question_it_waits_on_and_what_it_then_does()
+    {
+        var sheet = new RunnerTaskSheet();
+        var runner = new TaskRunner(new SheetHub(sheet), new Cortex.Core.Desktop.RunLog.RunLog(), new Desk());
+        // As App joins them.
+        sheet.StepAnswered += runner.AnswerStep;
+        var shown = new List<TaskSheetSnapshot>();
+        sheet.Changed += () => shown.Add(sheet.Snapshot);
+
+        await runner.RunAsync("close my notes", true, null, RunSurface.CommandBar, default, new ControlWindow(), false);
+        Assert.Equal(("close my notes", "Should I close Notes?"), (sheet.Snapshot.Goal, sheet.Snapshot.StepPrompt));
+
+        var ended = runner.WaitingStepEnd!;
+        sheet.ApproveStep();
+        await ended.WaitAsync(TimeSpan.FromSeconds(5));
+        Assert.Contains(shown, now => now is { Phase: TaskPhase.Running, Activity: "Closing the window.", Goal: "close my notes" });
+        Assert.Equal((TaskPhase.Finished, "close my notes"), (sheet.Snapshot.Phase, sheet.Snapshot.Goal));
+    }
+
+    [Fact]
     public void A_screenshot_of_an_older_run_is_not_kept()
     {
         var sheet = new RunnerTaskSheet();

@@ -185,7 +185,7 @@ public sealed class TaskRunner(
             WaitingStep? replaced;
             lock (_gate) (replaced, _waiting) = (_waiting, new WaitingStep(intent, sink, text, callStep));
             replaced?.Ended.TrySetResult((new RunPhase.Finished("Not done: a newer step asked first", false), false));
-            Move(new RunPhase.AwaitingPerson(), await InCallAsync(callStep).ConfigureAwait(false));
+            Move(new RunPhase.AwaitingPerson(), await InCallAsync(callStep).ConfigureAwait(false), text, question);
             sink?.Invoke(question);
             return (question, true);
         }
@@ -201,7 +201,7 @@ public sealed class TaskRunner(
         if (capture is { IsActiveOrStarting: true })
             capture.EndForCall();
 
-        Move(new RunPhase.Running(), await InCallAsync(callStep).ConfigureAwait(false));
+        Move(new RunPhase.Running(), await InCallAsync(callStep).ConfigureAwait(false), text, before);
         FastPathResult result;
         try
         {
@@ -290,13 +290,13 @@ public sealed class TaskRunner(
         callStep is { Length: > 0 } && CallCard is { } card
         && await card.ShowsAsync(callStep, Cortex.Wire.Desktop.DesktopTaskPhase.Acting).ConfigureAwait(false);
 
-    private void Move(RunPhase phase, bool inCall = false)
+    private void Move(RunPhase phase, bool inCall = false, string? goal = null, string? line = null)
     {
         lock (_gate) _phase = phase;
         log.Append(phase is RunPhase.Finished finished
             ? $"finished ({(finished.Succeeded ? "ok" : "failed")}): {finished.Summary}"
             : phase.GetType().Name.ToLowerInvariant());
-        sheet.Report(new RunProgress(phase) { InCall = inCall });
+        sheet.Report(new RunProgress(phase) { InCall = inCall, Goal = goal, Line = line });
     }
 
     /// <summary>A step that asked the person first: what it is, where its lines go, and how it ended.</summary>
