@@ -285,8 +285,6 @@ public sealed partial class AppServices : IAsyncDisposable
             if (!Quiet)
             {
                 WakeWord.Activate();
-                // The local MCP servers the person allowed start again at sign-in.
-                _ = LocalMcpRelay.StartAllowedAsync();
                 if (DesktopControlOn)
                     OfflineRecognizer.BeginDownload();
             }
@@ -315,6 +313,8 @@ public sealed partial class AppServices : IAsyncDisposable
             if (!Quiet)
             {
                 WakeWord.Activate();
+                // The local MCP servers the person allowed start again at sign-in, here alone: a restored
+                // session signs in through here too, so each starts once.
                 _ = LocalMcpRelay.StartAllowedAsync();
             }
             return;
