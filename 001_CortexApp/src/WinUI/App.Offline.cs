@@ -53,10 +53,7 @@ public partial class App
             VisionSupport = new VisionSupportViewModel(camera ?? built.PhotoBoothDownloads, NetworkInterface.GetIsNetworkAvailable,
                 () => camera is null ? built.GetPhotoBoothModelsAsync() : camera.GetAsync(default),
                 () => built.PhotoBoothModelsInUse, marshal, async () => await built.PhotoBoothUnfitAsync()),
-            PhotoBoothBundle = PhotoBoothModelsScreens.Bundle ?? (camera is null
-                ? new PhotoBoothOfflineBundle(built.PhotoBoothDownloads, built.KeyValues,
-                    async () => await built.PhotoBoothUnfitAsync(), built.GetPhotoBoothModelsAsync)
-                : null),
+            PhotoBoothBundle = PhotoBoothModelsScreens.Bundle ?? (camera is null ? built.PhotoBoothBundle : null),
         };
     }
 }

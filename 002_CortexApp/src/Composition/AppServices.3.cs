@@ -295,6 +295,11 @@ public sealed partial class AppServices : IAsyncDisposable
             // Every flags change prepares the browser agent again. This is only wired when not
             // Quiet.
             Flags.Changed += () => BrowserAgent.PrepareAsync();
+            // Turning Work offline on, wherever it is turned on, fetches the booth's vision support when it comes along.
+            WorkOffline.Changed += () =>
+            {
+                if (WorkOffline.IsOn) _ = PhotoBoothBundle.WorkOfflineTurnedOnAsync();
+            };
         }
     }
 
@@ -566,6 +571,12 @@ public sealed partial class AppServices : IAsyncDisposable
     }
 
     public Task<bool> GetPhotoBoothModelsAsync() => PhotoBoothDownloads.GetAsync(CancellationToken.None);
+
+    Cortex.App.Settings.PhotoBoothOfflineBundle? _photoBoothBundle;
+
+    /// <summary>The booth's vision support that comes along with Work offline: the offline page's, fetched when Work offline turns on.</summary>
+    public Cortex.App.Settings.PhotoBoothOfflineBundle PhotoBoothBundle => _photoBoothBundle ??= new(PhotoBoothDownloads, KeyValues,
+        async () => await PhotoBoothUnfitAsync(), GetPhotoBoothModelsAsync, _log);
 
     /// <summary>
     /// A server that was never created is not reported as down. Only one that exists but is neither
