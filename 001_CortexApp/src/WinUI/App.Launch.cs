@@ -159,6 +159,8 @@ public partial class App
                 () => OpenLeaf("mcp-connections"), _ => Task.FromResult(McpCatalogConnectResult.Failed), () => true),
             () => built.Auth.Claims?.Email, Marshal, Log);
         var studioRail = viewModel.Studio = new StudioRailViewModel(viewModel, studioTree, studioGates);
+        // The rail's Activity row counts what Recent counts (pending approvals and unread rows).
+        recent.UnreadBadgeCountChanged += count => viewModel.PendingCount = count;
         var studioBar = viewModel.StudioBar = new StudioTopBarViewModel(() => viewModel.StartInIsland("studio"),
             () => viewModel.Open(new NavTarget("personalize", "desktop-control")));
         var studioTour = viewModel.StudioTour = new StudioTourStore();
