@@ -161,6 +161,9 @@ public partial class App
         var studioRail = viewModel.Studio = new StudioRailViewModel(viewModel, studioTree, studioGates);
         // The rail's Activity row counts what Recent counts (pending approvals and unread rows).
         recent.UnreadBadgeCountChanged += count => viewModel.PendingCount = count;
+        // Its next-step mark is on the page of the setup step the tree leads with, and off once no step is left.
+        if (studioTree.NextStep is { } next)
+            next.PropertyChanged += (_, _) => studioRail.NextStep = next.MarkedPage is { } leaf ? StudioPages.From(leaf) : null;
         var studioBar = viewModel.StudioBar = new StudioTopBarViewModel(() => viewModel.StartInIsland("studio"),
             () => viewModel.Open(new NavTarget("personalize", "desktop-control")));
         var studioTour = viewModel.StudioTour = new StudioTourStore();
