@@ -113,7 +113,7 @@ public sealed class PersonalizeView : UserControl
         var current = Hub.Current;
         index.Visibility = current is null ? Visibility.Visible : Visibility.Collapsed;
         open.Visibility = current is null ? Visibility.Collapsed : Visibility.Visible;
-        openTitle.Text = PersonalizeTree.LeafFor(Hub.OpenKey) is { } openLeaf ? PersonalizeTree.Title(openLeaf) : Hub.OpenKey ?? "";
+        openTitle.Text = Hub.OpenKey is { } openKey ? PersonalizeTree.Title(openKey) : "";
         // A leaf, or a screen the tree opened from one, shows on the Studio's settings page; any other screen alone.
         leafPage.Visibility = tree.IsActive ? Visibility.Visible : Visibility.Collapsed;
         var screen = tree.IsActive ? null : current;

@@ -23,6 +23,7 @@ public static class PersonalizeTree
         PersonalizeLeaf.Account => PersonalizeText.TreeAccount,
         PersonalizeLeaf.Voice => PersonalizeText.Voice,
         PersonalizeLeaf.Modes => PersonalizeText.Modes,
+        PersonalizeLeaf.McpConnections => PersonalizeText.McpConnections,
         PersonalizeLeaf.Apps => PersonalizeText.PersonalizeApps,
         PersonalizeLeaf.Everyday => PersonalizeText.TreeEveryday,
         PersonalizeLeaf.Desktop => PersonalizeText.TreeDesktop,
@@ -31,6 +32,17 @@ public static class PersonalizeTree
         PersonalizeLeaf.Developer => PersonalizeText.TreeDeveloper,
         PersonalizeLeaf.Visual => PersonalizeText.PersonalizeTreeAppearance,
         _ => leaf.ToString(),
+    };
+
+    /// <summary>The title of the page a hub key opens: its leaf's, else the screen's in the texts that name it, else the key.</summary>
+    public static string Title(string key) => LeafFor(key) is { } leaf ? Title(leaf) : key switch
+    {
+        "sms" => PersonalizeText.Sms,
+        "roles" => PersonalizeText.YourRoles,
+        "apps" => PersonalizeText.ConnectedApps,
+        "preferences" => PersonalizeText.Preferences,
+        "notifications" => PersonalizeText.Notifications,
+        _ => key,
     };
 
     /// <summary>The hub keys of the pages a leaf shows beside its own: the You leaf's preferences and notifications.</summary>
