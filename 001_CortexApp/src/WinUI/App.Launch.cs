@@ -125,8 +125,9 @@ public partial class App
                 new ProfileGraphStore(built.Http), viewModel),
             "preferences" => new PreferencesViewModel(new ReachStore(built.Http, built.Features.Profile), built.Features.Profile,
                 Marshal, viewModel),
+            // Turning the Daily briefing on there is the work Home's briefing card offers, done.
             "notifications" => new NotificationsViewModel(built.Features.Profile, viewModel, built.Notifications,
-                new ToastChannel(pageToasts!), Marshal),
+                new ToastChannel(pageToasts!), Marshal, briefingTurnedOn: home.CompleteBriefing),
             "sms" => new SmsViewModel(built.Features.Profile, viewModel, uri => built.Features.Browser.Open(new Uri(uri)), Marshal),
             "roles" => new RolesViewModel(interview, built.Features.Profile),
             "connected-apps" => new ConnectorsViewModel(built.Features.Connectors, Marshal),

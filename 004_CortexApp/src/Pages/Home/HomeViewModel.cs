@@ -297,6 +297,9 @@ public sealed class HomeViewModel : ObservableObject
     /// <summary>The user signs out: the cards and nudges they dismissed are offered again to whoever signs in next.</summary>
     public void SignOut() => nudges.ClearForLogout();
 
+    /// <summary>The Daily briefing was turned on: the Improve card no longer offers it.</summary>
+    public void CompleteBriefing() => nudges.CompleteBriefing();
+
     /// <summary>The pinned suggestions.</summary>
     public HomeSectionViewModel<SuggestionRow> Suggestions { get; }
 

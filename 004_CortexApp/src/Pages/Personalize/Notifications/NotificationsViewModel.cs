@@ -16,11 +16,12 @@ public sealed class NotificationsViewModel : PersonalizeViewModel
     private readonly NotificationPreferences preferences;
     private readonly INotificationChannel channel;
     private readonly bool showsAlertCategories;
+    private readonly Action? briefingTurnedOn;
     private bool loadRequested;
 
     /// <summary>
     /// The base class receives marshal. Alert category toggles stay hidden unless a caller passes
-    /// showsAlertCategories as true.
+    /// showsAlertCategories as true. briefingTurnedOn runs when the Daily briefing switch is turned on.
     /// </summary>
     public NotificationsViewModel(
         ProfileStore profile,
@@ -28,7 +29,8 @@ public sealed class NotificationsViewModel : PersonalizeViewModel
         NotificationPreferences preferences,
         INotificationChannel channel,
         Action<Action>? marshal = null,
-        bool showsAlertCategories = false)
+        bool showsAlertCategories = false,
+        Action? briefingTurnedOn = null)
         : base(marshal)
     {
         this.profile = profile;
@@ -36,6 +38,7 @@ public sealed class NotificationsViewModel : PersonalizeViewModel
         this.preferences = preferences;
         this.channel = channel;
         this.showsAlertCategories = showsAlertCategories;
+        this.briefingTurnedOn = briefingTurnedOn;
 
         OpenSmsCommand = new RelayCommand(() =>
             navigator.Open(new NavTarget("personalize", "sms")));
@@ -136,7 +139,11 @@ public sealed class NotificationsViewModel : PersonalizeViewModel
     public bool BriefingAlertsEnabled
     {
         get => preferences.Briefing;
-        set => Write(() => { preferences.Briefing = value; });
+        set => Write(() =>
+        {
+            if (value && !preferences.Briefing) briefingTurnedOn?.Invoke();
+            preferences.Briefing = value;
+        });
     }
 
     public bool ThreadAlertsEnabled
