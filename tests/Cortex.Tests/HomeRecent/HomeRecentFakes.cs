@@ -2,6 +2,7 @@ using System.Net;
 using System.Text;
 using System.Text.Json.Nodes;
 using Cortex.App.Shared;
+using Cortex.Core.Features.CallHistory;
 
 namespace Cortex.Tests.HomeRecent;
 
@@ -44,7 +45,10 @@ sealed class AssistantServer : HttpMessageHandler
                 ["unread_count"] = Jobs.Count(job => job!["viewed_at"] is null && (string)job["status"]! == "done"),
             }),
             "GET v1/approvals/pending" => Json(Approvals),
-            "GET v1/calls" => Json(new JsonObject { ["calls"] = Calls.DeepClone() }),
+            // The first page of the calls, and the calls whose title holds the query.
+            "GET v1/calls" => Json(new JsonObject { ["calls"] = new JsonArray([.. Calls.Take(CallHistoryStore.PageSize).Select(call => call!.DeepClone())]) }),
+            "GET v1/calls/search" => Json(new JsonObject { ["calls"] = new JsonArray([.. Calls.Where(call => ((string?)call!["title"])?.Contains(
+                System.Web.HttpUtility.ParseQueryString(request.RequestUri.Query)["q"]!, StringComparison.OrdinalIgnoreCase) == true).Select(call => call!.DeepClone())]) }),
             "GET v1/connectors" => Json(Connectors),
             "GET v1/notetake/sessions" => Json(Notes),
             "GET v1/profile" => Json(Profile),

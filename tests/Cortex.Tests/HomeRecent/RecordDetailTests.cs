@@ -2,6 +2,7 @@ using System.Text.Json.Nodes;
 using Cortex.App.Call;
 using Cortex.App.Pages.Details;
 using Cortex.App.Pages.Recent;
+using Cortex.App.Pages.Search;
 using Cortex.App.Shared;
 using Cortex.App.ViewModels;
 using Cortex.Core.Features.Approvals;
@@ -18,13 +19,14 @@ public sealed class RecordDetailTests
 {
     readonly AssistantServer server = new();
     readonly ShellViewModel shell = new(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
+    readonly CallHistoryStore calls;
 
     public RecordDetailTests()
     {
         var http = server.Client();
         shell.DetailFactory = new DetailTargets(new NotetakeService(new(http, http.BaseAddress!)),
             new LocalMeetingStore(Directory.CreateTempSubdirectory("cortex-details-").FullName), new ResearchJobsStore(http),
-            new CallHistoryStore(http), new BriefingStore(http), new ApprovalStore(http), shell, run => run()).Open;
+            calls = new CallHistoryStore(http), new BriefingStore(http), new ApprovalStore(http), shell, run => run()).Open;
     }
 
     RecordDetailViewModel Open(string kind, string id)
@@ -58,6 +60,33 @@ public sealed class RecordDetailTests
         await Wait.Until(() => call.Lines.Count > 0);
         Assert.Equal(["user: Book a table for two"], call.Lines);
         Assert.Null(call.Problem);
+    }
+
+    [Fact]
+    public async Task A_call_the_search_found_beyond_the_first_page_opens_its_record()
+    {
+        for (var hour = 0; hour < CallHistoryStore.PageSize; hour++)
+            server.Calls.Add(new JsonObject
+            {
+                ["id"] = Guid.NewGuid(), ["start_time"] = $"2026-12-13T{hour:00}:00:00Z", ["kind"] = "outgoing",
+                ["status"] = "completed", ["entries"] = new JsonArray(), ["title"] = "Weather",
+            });
+        var old = Guid.NewGuid();
+        server.Calls.Add(new JsonObject
+        {
+            ["id"] = old, ["start_time"] = "2026-11-02T09:00:00Z", ["kind"] = "outgoing", ["status"] = "completed",
+            ["entries"] = new JsonArray(new JsonObject { ["speaker"] = "user", ["text"] = "Book the dentist" }), ["title"] = "Dentist booking",
+        });
+        // The Search page over the call history the details read, as App shares it.
+        var search = new GlobalSearchViewModel([], calls: calls);
+        search.Query = "dentist";
+        await Wait.Until(() => search.Sections.Count == 1);
+
+        shell.Open(GlobalSearchViewModel.TargetOf(search.Sections[0].Items[0])!);
+        var call = Assert.IsType<CallDetailViewModel>(shell.Detail);
+        call.Start();
+        await Wait.Until(() => call.Call is not null || call.Problem is not null);
+        Assert.Equal((old, "Dentist booking", null), (call.Call?.Id, call.Title, call.Problem));
     }
 
     [Fact]

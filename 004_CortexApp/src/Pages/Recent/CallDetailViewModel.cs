@@ -28,7 +28,8 @@ public sealed class CallDetailViewModel : RecordDetailViewModel
 
     protected override bool Find()
     {
-        call = calls.Records.FirstOrDefault(record => record.Id.ToString() == Id);
+        // A call a search found may lie beyond the pages paged in.
+        call = calls.Records.Concat(calls.Found).FirstOrDefault(record => record.Id.ToString() == Id);
         return call is not null;
     }
 

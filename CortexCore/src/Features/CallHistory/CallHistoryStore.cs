@@ -4,7 +4,8 @@ namespace Cortex.Core.Features.CallHistory;
 
 /// <summary>
 /// The user's finished calls, read from the assistant's server (<c>v1/calls</c>, paged on by
-/// cursor), searched there (<c>v1/calls/search</c>) and deleted there (<c>v1/calls/{id}</c>). Changed fires after every change, on
+/// cursor), searched there (<c>v1/calls/search</c>, the calls found kept for their records to open) and deleted there
+/// (<c>v1/calls/{id}</c>). Changed fires after every change, on
 /// whatever thread finished it. A failed fetch leaves the records as they were and throws.
 /// </summary>
 public sealed class CallHistoryStore
@@ -14,6 +15,7 @@ public sealed class CallHistoryStore
     private readonly HttpClient http;
     private readonly object gate = new();
     private List<CallRecord> records = [];
+    private readonly Dictionary<Guid, CallRecord> found = [];
     private string? cursor;
     private readonly TaskCompletionSource loaded = new(TaskCreationOptions.RunContinuationsAsynchronously);
 
@@ -26,6 +28,12 @@ public sealed class CallHistoryStore
     public IReadOnlyList<CallRecord> Records
     {
         get { lock (gate) return records.ToList(); }
+    }
+
+    /// <summary>The calls the searches found, which may lie beyond the pages paged in.</summary>
+    public IReadOnlyList<CallRecord> Found
+    {
+        get { lock (gate) return found.Values.ToList(); }
     }
 
     /// <summary>The calls as last shown: what the server sent, or what was shown locally in its place.</summary>
@@ -103,14 +111,22 @@ public sealed class CallHistoryStore
         {
             return false;
         }
-        lock (gate) records = [.. records.Where(call => call.Id != id)];
+        lock (gate)
+        {
+            records = [.. records.Where(call => call.Id != id)];
+            found.Remove(id);
+        }
         Changed?.Invoke();
         return true;
     }
 
-    /// <summary>The server's calls matching a query; the stored records are left alone.</summary>
+    /// <summary>The server's calls matching a query, kept among the found; the stored records are left alone.</summary>
     public async Task<IReadOnlyList<CallRecord>> SearchAsync(string query)
-        => (await GetPageAsync($"v1/calls/search?q={Uri.EscapeDataString(query)}&limit={PageSize}").ConfigureAwait(false)).Calls;
+    {
+        var calls = (await GetPageAsync($"v1/calls/search?q={Uri.EscapeDataString(query)}&limit={PageSize}").ConfigureAwait(false)).Calls;
+        lock (gate) foreach (var call in calls) found[call.Id] = call;
+        return calls;
+    }
 
     private async Task<CallsPage> GetPageAsync(string path)
         => await http.GetFromJsonAsync<CallsPage>(path, FeatureJson.Options).ConfigureAwait(false) ?? new CallsPage([], null);
