@@ -6,8 +6,8 @@ using Microsoft.UI.Xaml.Controls;
 namespace Cortex.App.Pages.Recent;
 
 /// <summary>
-/// The Recent page: what is in progress, what is unread and the history, with the search over them,
-/// the load error and its retry, and the page's toast.
+/// The Recent page: the approvals waiting on the person, what is in progress, what is unread and the history, with
+/// the search over them, the load error and its retry, and the page's toast.
 /// </summary>
 public sealed class RecentView : UserControl
 {
@@ -18,6 +18,8 @@ public sealed class RecentView : UserControl
     private readonly Button loadMore = new() { Content = "Load more" };
     private readonly TextBlock toast = new() { TextWrapping = TextWrapping.Wrap };
     private readonly ProgressRing spinner = new() { IsActive = true, Width = 20, Height = 20 };
+    private readonly StackPanel approvals = new() { Spacing = 12 };
+    private IReadOnlyList<ApprovalCardViewModel> shownApprovals = [];
     private readonly TextBlock inProgressTitle = Heading("In progress");
     private readonly TextBlock unreadTitle = Heading("Unread");
     private readonly TextBlock historyTitle = Heading("History");
@@ -49,6 +51,7 @@ public sealed class RecentView : UserControl
         body.Children.Add(toast);
         body.Children.Add(status);
         body.Children.Add(retry);
+        body.Children.Add(approvals);
         body.Children.Add(inProgressTitle);
         body.Children.Add(inProgress);
         body.Children.Add(unreadTitle);
@@ -98,6 +101,32 @@ public sealed class RecentView : UserControl
         return list;
     }
 
+    /// <summary>An approval's card: what it is for, and its Confirm and Reject while it can still be answered.</summary>
+    private UIElement Card(ApprovalCardViewModel card)
+    {
+        var confirm = new Button { Command = card.ConfirmCommand };
+        var error = new TextBlock { TextWrapping = TextWrapping.Wrap };
+        var answers = new StackPanel { Orientation = Orientation.Horizontal, Spacing = 8, Visibility = Visible(!card.IsExpired) };
+        answers.Children.Add(confirm);
+        answers.Children.Add(new Button { Content = card.RejectLabel, Command = card.RejectCommand });
+        var body = new StackPanel { Spacing = 4 };
+        body.Children.Add(new TextBlock { Text = card.Heading, Opacity = 0.7 });
+        body.Children.Add(new TextBlock { Text = card.Title, FontSize = 16, TextWrapping = TextWrapping.Wrap });
+        body.Children.Add(new TextBlock { Text = card.Detail ?? "", TextWrapping = TextWrapping.Wrap, Visibility = Show.IfText(card.Detail) });
+        body.Children.Add(error);
+        body.Children.Add(answers);
+        // The answer's progress and failure show as the card reports them.
+        void Answer()
+        {
+            confirm.Content = card.ConfirmLabel;
+            error.Text = card.Error ?? "";
+            error.Visibility = Show.IfText(card.Error);
+        }
+        card.PropertyChanged += (_, _) => DispatcherQueue.TryEnqueue(Answer);
+        Answer();
+        return body;
+    }
+
     private void OnChanged(object? sender, PropertyChangedEventArgs e)
     {
         if (!DispatcherQueue.HasThreadAccess)
@@ -125,6 +154,13 @@ public sealed class RecentView : UserControl
         retry.Visibility = Visible(vm.HasLoadError);
         toast.Text = vm.Toast ?? "";
         toast.Visibility = Visible(vm.HasToast);
+        if (!shownApprovals.SequenceEqual(vm.Approvals))
+        {
+            shownApprovals = [.. vm.Approvals];
+            approvals.Children.Clear();
+            foreach (var card in shownApprovals) approvals.Children.Add(Card(card));
+        }
+        approvals.Visibility = Visible(vm.HasApprovals);
         inProgressTitle.Visibility = inProgress.Visibility = Visible(vm.HasInProgress);
         unreadTitle.Visibility = unread.Visibility = Visible(vm.HasUnread);
         historyTitle.Visibility = history.Visibility = Visible(vm.HasHistory);
