@@ -125,8 +125,9 @@ public partial class App
                 new ProfileGraphStore(built.Http), viewModel),
             "preferences" => new PreferencesViewModel(new ReachStore(built.Http, built.Features.Profile), built.Features.Profile,
                 Marshal, viewModel),
+            // Turning the Daily briefing on there is the work Home's briefing card offers, done.
             "notifications" => new NotificationsViewModel(built.Features.Profile, viewModel, built.Notifications,
-                new ToastChannel(pageToasts!), Marshal),
+                new ToastChannel(pageToasts!), Marshal, briefingTurnedOn: home.CompleteBriefing),
             "sms" => new SmsViewModel(built.Features.Profile, viewModel, uri => built.Features.Browser.Open(new Uri(uri)), Marshal),
             "roles" => new RolesViewModel(interview, built.Features.Profile),
             "connected-apps" => new ConnectorsViewModel(built.Features.Connectors, Marshal),
@@ -159,6 +160,11 @@ public partial class App
                 () => OpenLeaf("mcp-connections"), _ => Task.FromResult(McpCatalogConnectResult.Failed), () => true),
             () => built.Auth.Claims?.Email, Marshal, Log);
         var studioRail = viewModel.Studio = new StudioRailViewModel(viewModel, studioTree, studioGates);
+        // The rail's Activity row counts what Recent counts (pending approvals and unread rows).
+        recent.UnreadBadgeCountChanged += count => viewModel.PendingCount = count;
+        // Its next-step mark is on the page of the setup step the tree leads with, and off once no step is left.
+        if (studioTree.NextStep is { } next)
+            next.PropertyChanged += (_, _) => studioRail.NextStep = next.MarkedPage is { } leaf ? StudioPages.From(leaf) : null;
         var studioBar = viewModel.StudioBar = new StudioTopBarViewModel(() => viewModel.StartInIsland("studio"),
             () => viewModel.Open(new NavTarget("personalize", "desktop-control")));
         var studioTour = viewModel.StudioTour = new StudioTourStore();
