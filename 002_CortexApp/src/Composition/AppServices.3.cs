@@ -285,8 +285,6 @@ public sealed partial class AppServices : IAsyncDisposable
             if (!Quiet)
             {
                 WakeWord.Activate();
-                // The local MCP servers the person allowed start again at sign-in.
-                _ = LocalMcpRelay.StartAllowedAsync();
                 if (DesktopControlOn)
                     OfflineRecognizer.BeginDownload();
             }
@@ -297,6 +295,11 @@ public sealed partial class AppServices : IAsyncDisposable
             // Every flags change prepares the browser agent again. This is only wired when not
             // Quiet.
             Flags.Changed += () => BrowserAgent.PrepareAsync();
+            // Turning Work offline on, wherever it is turned on, fetches the booth's vision support when it comes along.
+            WorkOffline.Changed += () =>
+            {
+                if (WorkOffline.IsOn) _ = PhotoBoothBundle.WorkOfflineTurnedOnAsync();
+            };
         }
     }
 
@@ -315,6 +318,8 @@ public sealed partial class AppServices : IAsyncDisposable
             if (!Quiet)
             {
                 WakeWord.Activate();
+                // The local MCP servers the person allowed start again at sign-in, here alone: a restored
+                // session signs in through here too, so each starts once.
                 _ = LocalMcpRelay.StartAllowedAsync();
             }
             return;
@@ -566,6 +571,12 @@ public sealed partial class AppServices : IAsyncDisposable
     }
 
     public Task<bool> GetPhotoBoothModelsAsync() => PhotoBoothDownloads.GetAsync(CancellationToken.None);
+
+    Cortex.App.Settings.PhotoBoothOfflineBundle? _photoBoothBundle;
+
+    /// <summary>The booth's vision support that comes along with Work offline: the offline page's, fetched when Work offline turns on.</summary>
+    public Cortex.App.Settings.PhotoBoothOfflineBundle PhotoBoothBundle => _photoBoothBundle ??= new(PhotoBoothDownloads, KeyValues,
+        async () => await PhotoBoothUnfitAsync(), GetPhotoBoothModelsAsync, _log);
 
     /// <summary>
     /// A server that was never created is not reported as down. Only one that exists but is neither

@@ -5,12 +5,15 @@ using Cortex.App.Composition;
 using Cortex.App.DemoMode;
 using Cortex.App.Modes.Tour;
 using Cortex.App.Pages.Home;
+using Cortex.App.Pages.Notes;
 using Cortex.App.ViewModels;
 using Cortex.Core.Config;
 using Cortex.Core.Desktop.ScreenText;
 using Cortex.Core.Features.Briefing;
+using Cortex.Core.Features.Notetake;
 using Cortex.Core.Features.Privacy;
 using Cortex.Core.Features.ResearchJobs;
+using Cortex.Tests.Notes;
 using Cortex.Tests.PhotoBoothEvent;
 using Cortex.Windows.Storage;
 
@@ -26,6 +29,7 @@ public sealed class ShellPagesTests : IAsyncLifetime
     private readonly PhotoBoothChatSession chat = new();
     private readonly AssistantApi server = new();
     private readonly ResearchJobsStore jobs;
+    private readonly FakeNotetakeSession meeting = new();
     private AppServices services = null!;
     private ShellViewModel shell = null!;
     private DemoModeStore demo = null!;
@@ -37,7 +41,9 @@ public sealed class ShellPagesTests : IAsyncLifetime
     {
         var settings = new JsonSettingsStore(Path.Combine(root, "settings.json"));
         services = ProgramServices.Build(settings, log.Enqueue, new RefusingNetwork());
-        shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
+        shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()), notes:
+            new NotetakeViewModel(() => meeting, services.KeyValues, marshal: run => run(), meetings: () => meeting,
+                meetingEntry: () => MeetingEntry.Begins));
         var home = new HomeViewModel(new BriefingStore(new HttpClient(new RefusingNetwork())), new InMemoryUserSettings(),
             () => true, () => false, _ => { }, () => { }, () => false);
         demo = new DemoModeStore(services.KeyValues, offered: true);
@@ -115,6 +121,62 @@ public sealed class ShellPagesTests : IAsyncLifetime
         pages.PhotoBoothEvent.EndTour();
 
         Assert.False(pages.GuidedTour.IsRunning);
+    }
+
+    [Fact]
+    public void The_coding_tour_moves_past_work_offline_when_the_apps_own_switch_turns_on()
+    {
+        shell.DesktopControlSettings = new AppDesktopControlSettings(services, null, log.Enqueue, () => { }, () => null);
+        pages.AttachGuidedTour(services, work => work());
+        pages.GuidedTour.Start(ModeTours.Coding(Ready));
+        Assert.Equal(ModeTourEvent.WorkOfflineOn, pages.GuidedTour.Awaits);
+
+        services.WorkOffline.IsOn = true;
+
+        Assert.Equal(ModeTourEvent.CodingStarted, pages.GuidedTour.Awaits);
+    }
+
+    [Fact]
+    public async Task The_talk_tour_moves_past_its_call_when_an_offline_session_starts_listening()
+    {
+        pages.AttachGuidedTour(services, work => work());
+        pages.GuidedTour.Start(ModeTours.Talk(Ready with { WorkOffline = true }));
+        Assert.Equal(ModeTourEvent.CallStarted, pages.GuidedTour.Awaits);
+
+        var session = services.CreateOfflineSession();
+        var run = session.StartAsync();
+
+        Assert.Equal("Ask a question:", pages.GuidedTour.Step?.Line);
+        session.Stop();
+        await run.WaitAsync(TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public void The_live_audio_tour_moves_past_the_recording_notice_once_the_shells_meeting_records_and_holds_it_as_its_own()
+    {
+        pages.AttachGuidedTour(services, work => work());
+        pages.GuidedTour.Start(ModeTours.LiveAudio(Ready with { MeetingDisclosed = false }));
+        Assert.Equal(ModeTourEvent.RecordingStarted, pages.GuidedTour.Awaits);
+
+        // The person chooses Record on the notice.
+        shell.Notes.BeginMeeting();
+        shell.Notes.ConsentStartCommand.Execute(null);
+        meeting.Push(_ => FakeNotetakeSession.Live("m1"));
+
+        Assert.Equal(ModeTourEvent.TurnsSeparated, pages.GuidedTour.Awaits);
+        Assert.True(pages.HoldsTourMeeting);
+    }
+
+    [Fact]
+    public async Task The_booth_tours_download_step_reports_the_apps_own_readying_failing_with_its_retry()
+    {
+        pages.AttachGuidedTour(services, work => work());
+
+        pages.GuidedTour.Start(ModeTours.PhotoBooth(Ready with { WorkOffline = true, BoothModelReady = false }));
+
+        await Wait.Until(() => pages.GuidedTour.HasReaction);
+        Assert.Equal("Retry", pages.GuidedTour.PrimaryText);
+        Assert.Equal(ModeTourEvent.BoothModelReady, pages.GuidedTour.Awaits);
     }
 
     [Fact]

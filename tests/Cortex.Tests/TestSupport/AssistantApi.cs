@@ -1,6 +1,7 @@
 using System.Net;
 using System.Text;
 using System.Text.Json.Nodes;
+using Cortex.Core.Features.CallHistory;
 
 namespace Cortex.Tests;
 
@@ -50,7 +51,11 @@ sealed class AssistantApi : HttpMessageHandler
                     ["unread_count"] = Jobs.Count(job => job!["viewed_at"] is null && (string)job["status"]! == "done"),
                 });
             case "GET v1/approvals/pending": return Json(Approvals);
-            case "GET v1/calls": return Json(new JsonObject { ["calls"] = Calls.DeepClone() });
+            // The first page of the calls, and the calls whose title holds the query.
+            case "GET v1/calls": return Json(new JsonObject { ["calls"] = new JsonArray([.. Calls.Take(CallHistoryStore.PageSize).Select(call => call!.DeepClone())]) });
+            case "GET v1/calls/search":
+                return Json(new JsonObject { ["calls"] = new JsonArray([.. Calls.Where(call => ((string?)call!["title"])?.Contains(
+                    System.Web.HttpUtility.ParseQueryString(request.RequestUri.Query)["q"]!, StringComparison.OrdinalIgnoreCase) == true).Select(call => call!.DeepClone())]) });
             case "GET v1/notetake/sessions": return Json(Notes);
             case "GET v1/profile": return Json(Profile);
             case "PATCH v1/profile": Merge(Profile, body!); return Json(Profile);
