@@ -1,43 +1,58 @@
-using Cortex.Core.Features.CallHistory;
-using Cortex.Core.Voice.ClientTools;
-using Cortex.Tests.CallSession;
+using Cortex.Core.Features.Privacy;
+using Cortex.Core.Voice;
+using Cortex.Stubs.Assistant;
 
 namespace Cortex.Tests.AppServicesGaps;
 
-public class ClientToolCallTests
+public sealed class ClientToolCallTests : IDisposable
 {
-    static readonly CallRecord Dentist = new(Guid.NewGuid(), DateTimeOffset.Now.AddDays(-1), CallRecordKind.Assistant, "completed",
-        [new CallRecordEntry("user", "Move my dentist appointment to Friday")], Title: "Dentist");
+    readonly string folder = Directory.CreateTempSubdirectory("cortex-tools-").FullName;
 
-    static readonly CallRecord Groceries = new(Guid.NewGuid(), DateTimeOffset.Now.AddDays(-2), CallRecordKind.Assistant, "completed",
-        [new CallRecordEntry("user", "Add milk to the list")], Title: "Groceries");
+    public void Dispose() => Directory.Delete(folder, recursive: true);
 
     /// <summary>
-    /// The agent calls a client tool on a live call: the engine raises it, the dispatcher runs the
-    /// tool and the answer goes back to the agent as a tool_result; with transcripts off nothing is recalled.
+    /// The agent calls a client tool on a live call, as AppServices.CreateEngine joins the tools to the call: the
+    /// tool runs here over the call history and its answer goes back as a tool_result; with transcripts off nothing
+    /// is recalled.
     /// </summary>
     [Fact]
     public async Task A_tool_call_from_the_agent_is_run_here_and_answered_on_the_call()
     {
-        await using var rig = new CallRig();
-        await rig.LiveAsync();
-        var kept = true;
-        var tools = new ClientToolDispatcher(
-            [new RecallLocalConversationsTool(() => [Dentist, Groceries], () => kept)], null, _ => { });
-        var engine = rig.Engine!;
-        engine.FunctionCallRequested += request =>
-            _ = tools.DispatchAsync(request.Id, request.Name, request.ArgumentsJson, default, engine);
+        await using var server = new AssistantServer();
+        await using var services = ProgramServices.Build(ProgramServices.SettingsAt(folder, server.Base, server.Agent, server.Cognito),
+            microphone: new SilentAudioDevice());
+        // An earlier call, which the service keeps in the history once its line closes.
+        await using (var earlier = await LiveAsync(services))
+        {
+            earlier.SendText("Move my dentist appointment to Friday");
+            await Wait.Until(() => server.Types.Contains("text_input"), "the typed words");
+            await earlier.StopAsync();
+        }
+        await Wait.Until(async () =>
+        {
+            await services.Features.Calls.FetchFromServerAsync();
+            return services.Features.Calls.Published.Count == 1;
+        }, "the kept call");
+        await using var engine = await LiveAsync(services);
 
-        await rig.Server.SendAsync(new { type = "function_call", id = "t1", name = "recall_local_conversations", arguments = new { query = "dentist" } });
-        await CallRig.Until(() => rig.Server.Types.Contains("tool_result"), "the tool's answer");
-        var answer = rig.Server.Last("tool_result");
+        await server.SendAsync(new { type = "function_call", id = "t1", name = "recall_local_conversations", arguments = new { query = "dentist" } });
+        await Wait.Until(() => server.Types.Contains("tool_result"), "the tool's answer");
+        var answer = server.Last("tool_result");
         Assert.Equal("t1", answer.GetProperty("id").GetString());
-        var found = answer.GetProperty("result").GetProperty("conversations");
-        Assert.Equal("Dentist", Assert.Single(found.EnumerateArray()).GetProperty("title").GetString());
+        var found = Assert.Single(answer.GetProperty("result").GetProperty("conversations").EnumerateArray());
+        Assert.Contains("user: Move my dentist appointment to Friday", found.GetProperty("lines").EnumerateArray().Select(line => line.GetString()));
 
-        kept = false;
-        await rig.Server.SendAsync(new { type = "function_call", id = "t2", name = "recall_local_conversations", arguments = "{}" });
-        await CallRig.Until(() => rig.Server.Types.Count(type => type == "tool_result") == 2, "the second answer");
-        Assert.True(rig.Server.Last("tool_result").GetProperty("result").TryGetProperty("error", out _));
+        services.Features.UserSettings.Set(PrivacyStore.SaveTranscriptsKey, "false");
+        await server.SendAsync(new { type = "function_call", id = "t2", name = "recall_local_conversations", arguments = "{}" });
+        await Wait.Until(() => server.Types.Count(type => type == "tool_result") == 2, "the second answer");
+        Assert.True(server.Last("tool_result").GetProperty("result").TryGetProperty("error", out _));
+    }
+
+    static async Task<CallEngine> LiveAsync(Cortex.App.Composition.AppServices services)
+    {
+        var engine = services.CreateEngine();
+        await engine.StartAsync();
+        await Wait.Until(() => engine.State.Listening, "a live call");
+        return engine;
     }
 }

@@ -60,24 +60,11 @@ public sealed class AppServicesTests : IDisposable
         }
     }
 
-    /// <summary>The settings file, with the server saved in it as the settings page saves it.</summary>
-    JsonSettingsStore SettingsAt(Uri api, Uri agent, Uri cognito)
-    {
-        var settings = new JsonSettingsStore(Path.Combine(folder, "settings.json"));
-        var values = new SettingsKeyValueStore(settings);
-        values.SetString("server." + AppConfig.ApiBaseUrlKey, api.ToString());
-        values.SetString("server." + AppConfig.VoiceAgentWsUrlKey, agent.ToString());
-        values.SetString("server." + AppConfig.CognitoUrlKey, cognito.ToString());
-        return settings;
-    }
+    JsonSettingsStore SettingsAt(Uri api, Uri agent, Uri cognito) => ProgramServices.SettingsAt(folder, api, agent, cognito);
 
     /// <summary>App.BuildServices, quiet, with no UI behind it.</summary>
-    static Cortex.App.Composition.AppServices Build(JsonSettingsStore settings, IAudioDevice? microphone = null)
-    {
-        var services = ProgramServices.Build(settings, microphone: microphone);
-        services.IslandHostsCall = () => false;
-        return services;
-    }
+    static Cortex.App.Composition.AppServices Build(JsonSettingsStore settings, IAudioDevice? microphone = null) =>
+        ProgramServices.Build(settings, microphone: microphone);
 
     JsonSettingsStore SettingsFor(AssistantServer server) => SettingsAt(server.Base, server.Agent, server.Cognito);
 

@@ -81,11 +81,11 @@ public class HomePageTests
         var shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
         var home = HomeOnShell.Build(shell, new BriefingStore(http), new InMemoryUserSettings(),
             () => true, () => false, calls, null, work => work());
-        for (var tries = 0; tries < 250 && calls.Records.Count == 0; tries++)
+        await Wait.Until(async () =>
         {
-            await Task.Delay(20);
             await calls.FetchFromServerAsync();
-        }
+            return calls.Records.Count > 0;
+        }, "the kept call");
         var row = Assert.Single(home.Recent.Rows);
         Assert.Equal("user: Plan the offsite\nassistant: You said: Plan the offsite", home.CopyTranscript(row));
 
