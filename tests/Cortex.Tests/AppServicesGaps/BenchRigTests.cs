@@ -9,44 +9,6 @@ namespace Cortex.Tests.AppServicesGaps;
 
 public class BenchRigTests
 {
-    /// <summary>A microphone that plays out a fixed list of frames once capture starts.</summary>
-    internal sealed class Microphone(params (int Bytes, double Level)[] frames) : IAudioDevice
-    {
-        public event Action<ReadOnlyMemory<byte>, double>? Captured;
-        public bool OutputMuted { get; set; }
-        public Task StartCaptureAsync(CancellationToken ct)
-        {
-            foreach (var (bytes, level) in frames) Captured?.Invoke(new byte[bytes], level);
-            return Task.CompletedTask;
-        }
-        public Task StopCaptureAsync() => Task.CompletedTask;
-        public void Play(ReadOnlyMemory<byte> pcm) { }
-        public void StopPlayback() { }
-        public ValueTask DisposeAsync() => ValueTask.CompletedTask;
-    }
-
-    /// <summary>The bench's on-device recognizer: it hears the scripted words for each utterance.</summary>
-    internal sealed class Script(params string?[] lines) : IOfflineRecognizer
-    {
-        readonly Queue<string?> left = new(lines);
-        public List<int> Lengths { get; } = [];
-        public Task<string?> RecognizeAsync(ReadOnlyMemory<byte> pcm, string language, CancellationToken ct)
-        {
-            Lengths.Add(pcm.Length);
-            return Task.FromResult(left.Count > 0 ? left.Dequeue() : null);
-        }
-    }
-
-    sealed class Mouth : IOfflineSpeaker
-    {
-        public List<string> Said { get; } = [];
-        public Task SpeakAsync(string text, string? voice, CancellationToken ct)
-        {
-            Said.Add(text);
-            return Task.CompletedTask;
-        }
-    }
-
     // Two utterances of speech, each closed by 800 ms of quiet (25,600 bytes at 32 bytes a ms).
     static Microphone TwoUtterances() => new(
         (3_200, 0.5), (25_600, 0.0), (6_400, 0.4), (25_600, 0.0));

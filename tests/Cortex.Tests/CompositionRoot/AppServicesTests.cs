@@ -21,44 +21,12 @@ namespace Cortex.Tests.CompositionRoot;
 [Collection(nameof(NetworkPreflight))]
 public sealed class AppServicesTests : IDisposable
 {
+    /// <summary>One utterance: speech, then 800 ms of quiet.</summary>
+    static readonly (int, double)[] Utterance = [(3_200, 0.5), (25_600, 0.0)];
+
     readonly string folder = Directory.CreateTempSubdirectory("cortex-app-").FullName;
 
     public void Dispose() => Directory.Delete(folder, recursive: true);
-
-    /// <summary>A microphone that plays out one utterance (speech, then 800 ms of quiet) once capture starts.</summary>
-    sealed class Microphone : IAudioDevice
-    {
-        public event Action<ReadOnlyMemory<byte>, double>? Captured;
-        public bool OutputMuted { get; set; }
-        public Task StartCaptureAsync(CancellationToken ct)
-        {
-            Captured?.Invoke(new byte[3_200], 0.5);
-            Captured?.Invoke(new byte[25_600], 0.0);
-            return Task.CompletedTask;
-        }
-        public Task StopCaptureAsync() => Task.CompletedTask;
-        public void Play(ReadOnlyMemory<byte> pcm) { }
-        public void StopPlayback() { }
-        public ValueTask DisposeAsync() => ValueTask.CompletedTask;
-    }
-
-    /// <summary>The bench's on-device recognizer: it hears the scripted line, then nothing.</summary>
-    sealed class Script(string line) : IOfflineRecognizer
-    {
-        int asked;
-        public Task<string?> RecognizeAsync(ReadOnlyMemory<byte> pcm, string language, CancellationToken ct) =>
-            Task.FromResult(Interlocked.Increment(ref asked) == 1 ? line : null);
-    }
-
-    sealed class Mouth : IOfflineSpeaker
-    {
-        public List<string> Said { get; } = [];
-        public Task SpeakAsync(string text, string? voice, CancellationToken ct)
-        {
-            lock (Said) Said.Add(text);
-            return Task.CompletedTask;
-        }
-    }
 
     JsonSettingsStore SettingsAt(Uri api, Uri agent, Uri cognito) => ProgramServices.SettingsAt(folder, api, agent, cognito);
 
@@ -95,7 +63,7 @@ public sealed class AppServicesTests : IDisposable
     public async Task A_command_heard_offline_under_a_bench_rig_becomes_a_desktop_step()
     {
         await using var server = new AssistantServer();
-        await using var services = Build(SettingsFor(server), new Microphone());
+        await using var services = Build(SettingsFor(server), new Microphone(Utterance));
         var steps = new List<FastIntent>();
         var mouth = new Mouth();
         services.Bench = new BenchRig(new Script("Hey Cortex, copy that"),
@@ -215,7 +183,7 @@ public sealed class AppServicesTests : IDisposable
     public async Task A_call_that_cannot_reach_the_server_hands_over_to_the_offline_commands()
     {
         var nowhere = new Uri($"http://127.0.0.1:{Loopback.FreePort()}/");
-        await using var services = Build(SettingsAt(nowhere, new Uri($"ws://{nowhere.Authority}/agent"), new Uri(nowhere, "cognito/")), new Microphone());
+        await using var services = Build(SettingsAt(nowhere, new Uri($"ws://{nowhere.Authority}/agent"), new Uri(nowhere, "cognito/")), new Microphone(Utterance));
         var handedOver = 0;
         services.CallStartedOffline += () => Interlocked.Increment(ref handedOver);
 
@@ -228,7 +196,7 @@ public sealed class AppServicesTests : IDisposable
     public async Task A_calls_start_frame_names_the_client_tools_it_offers_the_agent()
     {
         await using var server = new AssistantServer();
-        await using var services = Build(SettingsFor(server), new Microphone());
+        await using var services = Build(SettingsFor(server), new Microphone(Utterance));
         services.SetDesktopControlEnabled(true);
 
         await using var engine = services.CreateEngine();
@@ -265,7 +233,7 @@ public sealed class AppServicesTests : IDisposable
     public async Task A_meeting_begins_through_the_note_taker_given_the_entry_the_services_give()
     {
         var nowhere = new Uri($"http://127.0.0.1:{Loopback.FreePort()}/");
-        await using var services = Build(SettingsAt(nowhere, new Uri($"ws://{nowhere.Authority}/agent"), new Uri(nowhere, "cognito/")), new Microphone());
+        await using var services = Build(SettingsAt(nowhere, new Uri($"ws://{nowhere.Authority}/agent"), new Uri(nowhere, "cognito/")), new Microphone(Utterance));
         services.KeyValues.SetString(NotetakeViewModel.MeetingDisclosureKey, "true");
         var notes = new NotetakeViewModel(services.CreateNotetakeSession, services.KeyValues, marshal: run => run(),
             meetings: services.CreateMeetingSession, meetingEntry: services.MeetingEntry,

@@ -101,16 +101,6 @@ public class CallRulesTests
         public ValueTask DisposeAsync() => ValueTask.CompletedTask;
     }
 
-    sealed class Mouth : IOfflineSpeaker
-    {
-        public List<string> Said { get; } = [];
-        public Task SpeakAsync(string text, string? voice, CancellationToken ct)
-        {
-            Said.Add(text);
-            return Task.CompletedTask;
-        }
-    }
-
     /// <summary>The text field in front that dictation types into.</summary>
     sealed class Field : IDictationField
     {

@@ -11,9 +11,9 @@ public class OfflineListeningTests
     public async Task An_utterance_is_heard_by_the_speech_server_while_it_answers_and_on_this_pc_once_it_is_gone()
     {
         var server = new FluxServer();
-        var onDevice = new BenchRigTests.Script("open notepad");
+        var onDevice = new Script("open notepad");
         await using var hearing = new LocalFirstRecognizer(onDevice, new LocalSpeechSettings(server.Url), "en",
-            () => new BenchRigTests.Microphone((3_200, 0.5), (25_600, 0.0), (6_400, 0.5), (25_600, 0.0)));
+            () => new Microphone((3_200, 0.5), (25_600, 0.0), (6_400, 0.5), (25_600, 0.0)));
 
         Assert.Equal("hello world", await hearing.NextAsync(CancellationToken.None).WaitAsync(TimeSpan.FromSeconds(10)));
         Assert.Empty(onDevice.Lengths);
@@ -27,9 +27,9 @@ public class OfflineListeningTests
     public async Task An_utterance_the_speech_server_errs_on_is_heard_on_this_pc()
     {
         await using var server = new FluxServer { Errs = true };
-        var onDevice = new BenchRigTests.Script("open notepad");
+        var onDevice = new Script("open notepad");
         await using var hearing = new LocalFirstRecognizer(onDevice, new LocalSpeechSettings(server.Url), "en",
-            () => new BenchRigTests.Microphone((3_200, 0.5), (25_600, 0.0)));
+            () => new Microphone((3_200, 0.5), (25_600, 0.0)));
 
         Assert.Equal("open notepad", await hearing.NextAsync(CancellationToken.None).WaitAsync(TimeSpan.FromSeconds(10)));
         Assert.Equal(1, server.Frames);

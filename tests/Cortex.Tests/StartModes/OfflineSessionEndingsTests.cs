@@ -14,11 +14,6 @@ public sealed class OfflineSessionEndingsTests
             Task.FromResult<string?>(null);
     }
 
-    sealed class Mouth : IOfflineSpeaker
-    {
-        public Task SpeakAsync(string text, string? voice, CancellationToken ct) => Task.CompletedTask;
-    }
-
     [Fact]
     public async Task A_session_handed_in_twice_is_stopped_once_and_exit_waits_until_it_has_ended()
     {
