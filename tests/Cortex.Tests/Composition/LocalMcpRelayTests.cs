@@ -83,21 +83,14 @@ public sealed class LocalMcpRelayTests : IDisposable
     }
 
     [Fact]
-    public async Task A_coding_session_reports_its_agents_plan_and_stopping_it_ends_the_agent()
+    public async Task A_coding_session_is_kept_for_its_folder_and_stopping_it_ends_the_agent()
     {
-        // The stand-in agent is a shell script: an MCP server (the head's slides server) that runs a session on "-p".
         if (OperatingSystem.IsWindows()) return;
-        var claude = Path.Combine(Directory.CreateTempSubdirectory("cortex-agent-").FullName, "claude");
-        File.WriteAllText(claude, $$$"""
-            #!/bin/sh
-            if [ "$1" = "-p" ]; then
+        var claude = Agent("""
               echo $$ > "$0.pid"
               echo '{"type":"assistant","message":{"content":[{"type":"tool_use","id":"p1","name":"TodoWrite","input":{"todos":[{"content":"Add the toggle","status":"in_progress"}]}}]}}'
               exec sleep 60
-            fi
-            exec dotnet "{{{HeadProcessTests.HeadDll()}}}" --slides-mcp
             """);
-        File.SetUnixFileMode(claude, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
         var project = Directory.CreateTempSubdirectory("web-").FullName;
         await relay.AllowAsync(new LocalMcpServerConfig(claude + " mcp serve", [project], LocalMcpSandbox.Unsandboxed), null, CancellationToken.None);
 
@@ -107,7 +100,6 @@ public sealed class LocalMcpRelayTests : IDisposable
         Assert.Equal(["claude_code"], store.CodingAgentMarkers);
         Assert.Same(session, store.LatestSession(session.StartedAt));
         Assert.Equal(project, session.Folder);
-        Assert.Equal("Add the toggle", Assert.Single(session.Trace.Todos).Content);
         var agent = $"/proc/{File.ReadAllText(claude + ".pid").Trim()}";
         Assert.True(Directory.Exists(agent));
 
@@ -121,19 +113,13 @@ public sealed class LocalMcpRelayTests : IDisposable
     public async Task A_coding_agents_output_gives_the_calls_panel_its_summary_plan_and_changed_files()
     {
         if (OperatingSystem.IsWindows()) return;
-        var claude = Path.Combine(Directory.CreateTempSubdirectory("cortex-agent-").FullName, "claude");
-        File.WriteAllText(claude, $$$"""
-            #!/bin/sh
-            if [ "$1" = "-p" ]; then
+        var claude = Agent("""
               echo '{"type":"assistant","message":{"content":[{"type":"tool_use","id":"p1","name":"TodoWrite","input":{"todos":[{"content":"Add the toggle","status":"completed"},{"content":"Save the choice","status":"in_progress"}]}}]}}'
               echo '{"type":"assistant","message":{"content":[{"type":"tool_use","id":"w1","name":"Write","input":{"file_path":"toggle.ts"}},{"type":"tool_use","id":"e1","name":"Edit","input":{"file_path":"settings.ts"}}]}}'
               echo '{"type":"assistant","message":{"content":[{"type":"text","text":"Saving the choice."}]}}'
               echo '{"type":"result","result":"Added a dark mode toggle."}'
               exit 0
-            fi
-            exec dotnet "{{{HeadProcessTests.HeadDll()}}}" --slides-mcp
             """);
-        File.SetUnixFileMode(claude, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
         var project = Directory.CreateTempSubdirectory("web-").FullName;
         await relay.AllowAsync(new LocalMcpServerConfig(claude + " mcp serve", [project], LocalMcpSandbox.Unsandboxed), null, CancellationToken.None);
         await using var rig = new CallRig();
@@ -216,4 +202,14 @@ public sealed class LocalMcpRelayTests : IDisposable
     }
 
     public void Dispose() => relay.Dispose();
+
+    /// <summary>The stand-in coding agent, a shell script: an MCP server (the head's slides server) that runs
+    /// <paramref name="session"/> on "-p".</summary>
+    static string Agent(string session)
+    {
+        var claude = Path.Combine(Directory.CreateTempSubdirectory("cortex-agent-").FullName, "claude");
+        File.WriteAllText(claude, $"#!/bin/sh\nif [ \"$1\" = \"-p\" ]; then\n{session}\nfi\nexec dotnet \"{HeadProcessTests.HeadDll()}\" --slides-mcp\n");
+        File.SetUnixFileMode(claude, UnixFileMode.UserRead | UnixFileMode.UserWrite | UnixFileMode.UserExecute);
+        return claude;
+    }
 }

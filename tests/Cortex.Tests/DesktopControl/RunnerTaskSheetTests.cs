@@ -57,13 +57,18 @@ public class RunnerTaskSheetTests
         Assert.Equal((DesktopTaskPhase.Stopped, TaskRunner.NotNow), (told[3].Phase, told[3].Summary));
         Assert.Empty(desk.Taken);
 
-        var asked = await runner.RunAsync("close it", true, null, RunSurface.CommandBar, default, new ControlWindow(), false);
+        // The sheet shows the run's goal, the question it waits on and what it then does.
+        var shown = new List<TaskSheetSnapshot>();
+        sheet.Changed += () => shown.Add(sheet.Snapshot);
+        var asked = await runner.RunAsync("close my notes", true, null, RunSurface.CommandBar, default, new ControlWindow(), false);
         Assert.Equal(("Should I close Notes?", true), asked);
+        Assert.Equal(("close my notes", "Should I close Notes?"), (sheet.Snapshot.Goal, sheet.Snapshot.StepPrompt));
         var ended = runner.WaitingStepEnd!;
         sheet.ApproveStep();
         var (end, taken) = await ended.WaitAsync(TimeSpan.FromSeconds(5));
         Assert.True(taken && end.Succeeded);
-        Assert.Equal("Closed Notes.", sheet.Snapshot.Summary);
+        Assert.Contains(shown, now => now is { Phase: TaskPhase.Running, Activity: "Closing the window.", Goal: "close my notes" });
+        Assert.Equal(("Closed Notes.", "close my notes"), (sheet.Snapshot.Summary, sheet.Snapshot.Goal));
         Assert.IsType<ControlWindow>(Assert.Single(desk.Taken));
 
         desk.Hangs = true;
@@ -73,26 +78,6 @@ public class RunnerTaskSheetTests
         Assert.Equal((null, false), await running.WaitAsync(TimeSpan.FromSeconds(5)));
         Assert.False(runner.IsBusy);
         Assert.Equal((TaskPhase.Finished, "Stopped"), (sheet.Snapshot.Phase, sheet.Snapshot.Summary));
-    }
-
-    [Fact]
-    public async Task The_sheet_shows_the_runs_goal_the_question_it_waits_on_and_what_it_then_does()
-    {
-        var sheet = new RunnerTaskSheet();
-        var runner = new TaskRunner(new SheetHub(sheet), new Cortex.Core.Desktop.RunLog.RunLog(), new Desk());
-        // As App joins them.
-        sheet.StepAnswered += runner.AnswerStep;
-        var shown = new List<TaskSheetSnapshot>();
-        sheet.Changed += () => shown.Add(sheet.Snapshot);
-
-        await runner.RunAsync("close my notes", true, null, RunSurface.CommandBar, default, new ControlWindow(), false);
-        Assert.Equal(("close my notes", "Should I close Notes?"), (sheet.Snapshot.Goal, sheet.Snapshot.StepPrompt));
-
-        var ended = runner.WaitingStepEnd!;
-        sheet.ApproveStep();
-        await ended.WaitAsync(TimeSpan.FromSeconds(5));
-        Assert.Contains(shown, now => now is { Phase: TaskPhase.Running, Activity: "Closing the window.", Goal: "close my notes" });
-        Assert.Equal((TaskPhase.Finished, "close my notes"), (sheet.Snapshot.Phase, sheet.Snapshot.Goal));
     }
 
     [Fact]
