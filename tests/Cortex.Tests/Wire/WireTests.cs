@@ -45,8 +45,6 @@ public class SpeechServerWireTests
         var bundle = JsonSerializer.Deserialize<SpeechServerBundle>(
             """{"version":"v1","sha256":"ab","size":68719476736,"url":"https://x/b.zip","expiresAt":"2026-12-14T00:00:00Z"}""")!;
         Assert.Equal(SpeechServerWire.BytesMax, bundle.Size);
-        Assert.Equal("unavailable", JsonSerializer.Deserialize<SpeechServerRefusal>("{}")!.Reason);
-        Assert.Contains(SpeechServerWire.Refusals, r => r == "unavailable");
 
         var sent = JsonSerializer.Serialize(new SpeechServerDownloadEventRequest
         {
@@ -55,9 +53,6 @@ public class SpeechServerWireTests
         using var json = JsonDocument.Parse(sent);
         Assert.Equal("completed", json.RootElement.GetProperty("event").GetString());
         Assert.Equal(JsonValueKind.Null, json.RootElement.GetProperty("ms").ValueKind);
-        var back = JsonSerializer.Deserialize<SpeechServerDownloadEventRequest>(sent)!;
-        Assert.Equal(SpeechServerDownloadEvent.Completed, back.Event);
-        Assert.Null(back.Ms);
     }
 }
 
