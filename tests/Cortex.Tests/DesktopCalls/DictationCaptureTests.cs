@@ -10,7 +10,8 @@ public class DictationCaptureTests
     /// <summary>
     /// The agent starts dictation on a live call, its dictation input is typed into the program in
     /// front and each outcome goes back as dictation_state; joined as AppServices.CreateCapture and
-    /// CreateClientTools join the capture, its tools and the call.
+    /// CreateClientTools join the capture, its tools and the call (there over UI Automation, which does not run off
+    /// Windows).
     /// </summary>
     [Fact]
     public async Task The_agent_starts_dictation_and_its_words_are_typed_into_the_program_in_front()

@@ -8,6 +8,8 @@ namespace Cortex.Tests.Dictation;
 /// <summary>
 /// The dictation key as AppServices.CreatePushToTalk joins it (the local Flux speech, the landing, cleanup,
 /// the route and the hands-free preference), with the microphone, the desktop and the speech server outside.
+/// Built here as it joins them: AppServices makes it over the PC's WASAPI microphone and UI Automation, which have no
+/// stand-in seam and do not run off Windows.
 /// </summary>
 public sealed class DictationPressTests : IAsyncLifetime
 {

@@ -6,7 +6,8 @@ namespace Cortex.Tests.Dictation;
 /// <summary>
 /// A meeting recorded and noted on this PC as AppServices.CreateLocalMeetingSession joins it (an engine and a
 /// recognizer per side, the notes, the store), with the microphone, the PC's sound and the local model's
-/// llama.cpp process outside.
+/// llama.cpp process outside. Built here as it joins them: AppServices starts the model's real llama-server, which
+/// has no stand-in seam (AppServicesTests begins a meeting through AppServices itself).
 /// </summary>
 public sealed class LocalMeetingTests : IAsyncLifetime
 {
