@@ -305,7 +305,7 @@ public sealed partial class AppServices : IAsyncDisposable
 
     /// <summary>
     /// The signed-in path repeats StartAsync's signed-in branch, except that it does not start the
-    /// offline recognizer download. Any other state tears down the wake word, the pending setup
+    /// offline recognizer download and alone starts the allowed local MCP servers. Any other state tears down the wake word, the pending setup
     /// task, flags and the link, and forgets saved screenshots and unsaved call pictures.
     /// </summary>
     void OnAuthChanged(AuthState state)

@@ -22,6 +22,7 @@ public sealed partial class ShellPages
     private IPhotoBoothWindow? tourBoothWindow;
     private Cortex.Core.Desktop.Offline.PhotoBooth.PhotoBoothCall? tourBoothCall;
     private Cortex.Core.Audio.ClipAudioSource? followedClip;
+    private OfflineSessionState tourOfflineNow = OfflineSessionState.Idle;
 
     /// <summary>The sample meeting the live-audio tour plays: a silent placeholder clip shipped beside the app.</summary>
     public static string SampleClip => Path.Combine(AppContext.BaseDirectory, "Tour", "sample-meeting.wav");
@@ -137,11 +138,12 @@ public sealed partial class ShellPages
         // A finished tour leaves none of its meeting's state for the next.
         GuidedTour.Ended += _ => GuidedTourLiveAudio.Reset();
         // An ended tour puts back what it turned (a quit does so itself, in EndGuidedTourForQuit); Modes opens
-        // again unless another tour takes its place.
+        // again unless another tour takes its place, and Work offline stays on for a session the visitor moved on to.
         GuidedTour.Ended += why =>
         {
             if (why != ModeTourEndWhy.Quit)
-                _ = guidedTourReset.Ended(why, GuidedTourDictation.TakeCopied(), openModes: why != ModeTourEndWhy.TryAnother);
+                _ = guidedTourReset.Ended(why, GuidedTourDictation.TakeCopied(), openModes: why != ModeTourEndWhy.TryAnother,
+                    movedOn: ModeTourCoding.MovedOn(GuidedTour.LastEndBy, tourOfflineNow));
         };
         GuidedTourLiveAudio.RecordingBegan += FollowSampleClip;
     }
@@ -158,6 +160,7 @@ public sealed partial class ShellPages
         shell.DesktopControlSettings.Changed += () => ui(ReportGuidedTourSwitches);
         services.OfflineSessionChanged += state => ui(() =>
         {
+            tourOfflineNow = state;
             var endedBy = ModeTourCoding.EndedBy(state, call.EndAskedBy);
             GuidedTourCoding.Changed(state.IsActive && state.Coding, state.Phase == OfflineSessionPhase.Writing, state.Heard, endedBy);
             GuidedTourTalk.OfflineChanged(state.IsActive, endedBy);
