@@ -68,7 +68,9 @@ public sealed class HeadProcessTests
     [Fact]
     public async Task Uninstalling_removes_the_checks_shortcut_through_the_installers_hook()
     {
-        // Off Windows the Start menu has no folder, so the shortcut's path is under the working directory.
+        // Off Windows the Start menu has no folder, so the shortcut's path is under the working directory; on
+        // Windows it is the person's own Start menu, which a test leaves alone.
+        if (OperatingSystem.IsWindows()) return;
         var start = Start("--veloapp-uninstall", "1.0.0");
         start.WorkingDirectory = start.Environment["CORTEX_DATA_ROOT"];
         var shortcut = Path.Combine(start.WorkingDirectory!, ChecksShortcut.Path);
