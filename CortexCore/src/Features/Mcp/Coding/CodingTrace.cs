@@ -22,8 +22,9 @@ public sealed class CodingTrace
     /// <summary>The agent's latest to-do plan.</summary>
     public IReadOnlyList<CodingTodo> Todos { get; private set; } = [];
 
-    /// <summary>The file edits, in the order the agent made them.</summary>
-    public IReadOnlyList<CodingEdit> Edits => _edits;
+    /// <summary>The file edits, in the order the agent made them: a copy taken as each line is applied (the relay
+    /// applies each under its lock), so a reader never walks the list the agent's next line adds to.</summary>
+    public IReadOnlyList<CodingEdit> Edits { get; private set; } = [];
 
     /// <summary>What the agent last reported of its work: its output's latest text, or its final result; null before any.</summary>
     public string? Said { get; private set; }
@@ -68,6 +69,7 @@ public sealed class CodingTrace
                         break;
                 }
             }
+            Edits = [.. _edits];
         }
     }
 
