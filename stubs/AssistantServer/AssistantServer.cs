@@ -2,7 +2,7 @@
 // network. It is not the product's code. It serves, on 127.0.0.1 only, the five parts the app
 // talks to: the sign-in service (Cognito's InitiateAuth, at /cognito/), the API that mints voice
 // sessions (POST /v1/voice/sessions), the feature flags (GET /v1/flags), the voice agent's
-// WebSocket (/agent) and the call history the agent keeps (GET /v1/calls, DELETE /v1/calls/{id}).
+// WebSocket (/agent) and the call history the agent keeps (GET /v1/calls, POST /v1/calls, DELETE /v1/calls/{id}).
 // The call's card frames (weather_card, email_card, calendar_card, movie_card, score_card,
 // result_link, video_cards) are the service's to send; this stand-in sends none, and tests push
 // them as any frame.
@@ -24,7 +24,7 @@ namespace Cortex.Stubs.Assistant;
 /// refused. The agent's socket takes a minted session's token; it says ready on the start frame
 /// and answers a typed line with a spoken reply built from it. Tests can push any other frame.
 /// Each session that started is kept as a finished call with what was typed and answered, listed
-/// newest first (paged by cursor) until it is deleted.
+/// newest first (paged by cursor) until it is deleted, as is each call the app saves.
 /// </summary>
 public sealed class AssistantServer : IAsyncDisposable
 {
@@ -163,6 +163,15 @@ public sealed class AssistantServer : IAsyncDisposable
                 case "/v1/calls" when context.Request.HttpMethod == "GET":
                     await AnswerAsync(context.Response, 200, CallsPage(context.Request.QueryString));
                     return;
+                case "/v1/calls" when context.Request.HttpMethod == "POST":
+                {
+                    var saved = JsonNode.Parse(await ReadAsync(context.Request))!;
+                    lock (_calls) _calls.Add(new Call((Guid)saved["id"]!, (DateTimeOffset)saved["start_time"]!,
+                        [.. saved["entries"]!.AsArray().Select(entry => new CallEntry((string)entry!["speaker"]!, (string)entry["text"]!))],
+                        (string?)saved["title"]));
+                    await AnswerAsync(context.Response, 201, new { id = (Guid)saved["id"]! });
+                    return;
+                }
                 case var call when call.StartsWith("/v1/calls/", StringComparison.Ordinal) && context.Request.HttpMethod == "DELETE":
                 {
                     lock (_calls) context.Response.StatusCode = _calls.RemoveAll(kept => kept.Id.ToString() == call["/v1/calls/".Length..]) > 0 ? 204 : 404;
@@ -335,7 +344,7 @@ public sealed class AssistantServer : IAsyncDisposable
     }
 
     /// <summary>A finished call as the history keeps it, and one line of its transcript.</summary>
-    private sealed record Call(Guid Id, DateTimeOffset StartTime, List<CallEntry> Entries);
+    private sealed record Call(Guid Id, DateTimeOffset StartTime, List<CallEntry> Entries, string? Title = null);
 
     private sealed record CallEntry(string Speaker, string Text);
 
@@ -354,6 +363,7 @@ public sealed class AssistantServer : IAsyncDisposable
                 start_time = call.StartTime,
                 kind = "assistant",
                 status = "completed",
+                title = call.Title,
                 entries = call.Entries.Select(entry => new { speaker = entry.Speaker, text = entry.Text }),
             }),
             next_cursor = from + limit < calls.Count ? (from + limit).ToString() : null,

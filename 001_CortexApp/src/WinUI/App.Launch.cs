@@ -187,6 +187,9 @@ public partial class App
         // The photo booth's call runs on its own chat session, shown as the booth cover.
         var chat = new PhotoBoothChatSession();
         viewModel.BoothCall = new CallViewModel(chat, ui, built.Features.Browser.Open) { Devices = built.DevicePicker };
+        // A call, a meeting or notes asked for while the booth holds the microphone is refused there, and the booth's
+        // chat says why.
+        viewModel.BoothBusy += () => chat.Notice(PhotoBoothChatSession.MicBusy);
         // The flags are fetched after the launch: demo mode is offered as they say, and a saved on waits for them.
         var demoMode = new DemoModeStore(built.KeyValues, offered: null, Log);
         demoMode.OfferBy(built.Flags, Marshal);
@@ -235,6 +238,23 @@ public partial class App
         AttachDemoMode(pages);
         AttachPhotoBoothEvent(main, built, pages);
         AttachShell(main, viewModel, built, sheet, toasts, screensRun);
+        // Translation the call's agent asks for is handed over to the shell, which shows it and starts the pair; an MCP
+        // connect link opens the MCP connections page; Work offline turned on, wherever, turns Desktop control on.
+        built.TranslateRequested += (request, callUp) => Marshal(() => _ = viewModel.HandOverToTranslateAsync(request, callUp, built.KeyValues));
+        built.McpRequested += () => Marshal(() => OpenLeaf("mcp-connections"));
+        built.WorkOffline.Changed += () => WorkOfflineConsent.Switching(desktopControlSettings!, built.WorkOffline.IsOn, Log);
+        // A finished call is saved to the call history on the service (Recent's), then no longer held; at sign-in the
+        // translated calls still held (left open when the app closed) are offered for saving again.
+        async Task SaveCall(CallRecord record)
+        {
+            if (await callHistory.SaveAsync(record)) built.CallSaved(record.Id);
+        }
+        built.CallFinished += record => _ = SaveCall(record);
+        built.Auth.StateChanged += state =>
+        {
+            if (state is AuthState.SignedIn)
+                _ = built.RecoverHeldCallsAsync(id => callHistory.Records.Any(call => call.Id == id), SaveCall);
+        };
         // Recent refreshes while it is the page shown, so a change of page is reflected as a change of auth is.
         viewModel.PropertyChanged += (_, e) =>
         {
@@ -262,8 +282,13 @@ public partial class App
 
     private static PrivacyViewModel Privacy(AppServices built, ShellViewModel shell, Action<Action> marshal)
     {
+        // The booth's saved photos show on the page, with its clear and its folder.
         var privacy = new PrivacyViewModel(built.Features.Privacy, built.Features.Profile,
-            uri => built.Features.Browser.Open(new Uri(uri)), marshal);
+            uri => built.Features.Browser.Open(new Uri(uri)), marshal)
+        {
+            BoothPhotos = built.PhotoBoothWall,
+            OpenBoothPhotos = built.OpenPhotoBoothFolder,
+        };
         privacy.AccountDeleted += () => shell.Open(new NavTarget("account-deleted"));
         return privacy;
     }

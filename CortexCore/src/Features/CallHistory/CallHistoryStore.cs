@@ -4,8 +4,8 @@ namespace Cortex.Core.Features.CallHistory;
 
 /// <summary>
 /// The user's finished calls, read from the assistant's server (<c>v1/calls</c>, paged on by
-/// cursor), searched there (<c>v1/calls/search</c>, the calls found kept for their records to open) and deleted there
-/// (<c>v1/calls/{id}</c>). Changed fires after every change, on
+/// cursor), searched there (<c>v1/calls/search</c>, the calls found kept for their records to open), saved there
+/// (<c>POST v1/calls</c>) and deleted there (<c>v1/calls/{id}</c>). Changed fires after every change, on
 /// whatever thread finished it. A failed fetch leaves the records as they were and throws.
 /// </summary>
 public sealed class CallHistoryStore
@@ -96,6 +96,24 @@ public sealed class CallHistoryStore
         }
         loaded.TrySetResult();
         Changed?.Invoke();
+    }
+
+    /// <summary>Saves a finished call on the server, then among the records; false, with the records as they were, when
+    /// the server refused or could not be reached.</summary>
+    public async Task<bool> SaveAsync(CallRecord record)
+    {
+        try
+        {
+            using var response = await http.PostAsJsonAsync("v1/calls", record, FeatureJson.Options).ConfigureAwait(false);
+            response.EnsureSuccessStatusCode();
+        }
+        catch (Exception error) when (error is not OperationCanceledException)
+        {
+            return false;
+        }
+        lock (gate) records = [.. records.Where(call => call.Id != record.Id).Append(record).OrderByDescending(call => call.StartTime)];
+        Changed?.Invoke();
+        return true;
     }
 
     /// <summary>Deletes the call on the server, then from the records; false, with the records as they were, when the

@@ -7,7 +7,8 @@ namespace Cortex.App.Pages.Personalize.Privacy;
 
 /// <summary>
 /// The privacy page, built in code: saving transcripts and sharing usage data, each asking before it stops and deletes,
-/// the privacy policy, and deleting the account after a confirmation.
+/// the privacy policy, the photo booth's saved photos (cleared after a confirmation, or opened in their folder), and
+/// deleting the account after a confirmation.
 /// </summary>
 public sealed class PrivacyView : UserControl
 {
@@ -43,6 +44,24 @@ public sealed class PrivacyView : UserControl
         if (page.HasTranscriptsError) column.Children.Add(new TextBlock { Text = page.TranscriptsError, TextWrapping = TextWrapping.Wrap });
         column.Children.Add(Switch("Share usage data", page.ShareUsageData, true, on => page.ShareUsageData = on));
         column.Children.Add(new HyperlinkButton { Content = PersonalizeText.PrivacyPolicy, Command = page.OpenPrivacyPolicyCommand });
+        if (page.ShowsBoothPhotos)
+        {
+            column.Children.Add(new TextBlock { Text = page.BoothPhotosTitle, FontSize = 16 });
+            column.Children.Add(new TextBlock { Text = page.BoothPhotosUsage, TextWrapping = TextWrapping.Wrap });
+            column.Children.Add(new StackPanel
+            {
+                Orientation = Orientation.Horizontal,
+                Spacing = 8,
+                Children =
+                {
+                    new Button { Content = "Clear", Command = page.ClearBoothPhotosCommand },
+                    new Button { Content = page.BoothOpenFolderLabel, Command = page.OpenBoothPhotosCommand },
+                },
+            });
+            if (page.ConfirmingClearBooth)
+                column.Children.Add(Confirm(page.ClearBoothConfirmTitle + " " + page.ClearBoothConfirmBody, "Clear",
+                    page.ConfirmClearBoothCommand, page.CancelClearBoothCommand));
+        }
         column.Children.Add(new Button
         {
             Content = page.DeleteAccountLabel,

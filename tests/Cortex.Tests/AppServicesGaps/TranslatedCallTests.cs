@@ -1,0 +1,80 @@
+using Cortex.App.Composition;
+using Cortex.App.ViewModels;
+using Cortex.Core.Features.CallHistory;
+using Cortex.Core.Sessions.Translate;
+using Cortex.Core.Voice;
+using Cortex.Stubs.Assistant;
+using CallPhase = Cortex.App.ViewModels.CallPhase;
+
+namespace Cortex.Tests.AppServicesGaps;
+
+/// <summary>A call's translation, through AppServices and the shell as App joins them, over the stand-in server.</summary>
+public sealed class TranslatedCallTests : IAsyncDisposable
+{
+    readonly string folder = Directory.CreateTempSubdirectory("cortex-translated-").FullName;
+    readonly AssistantServer server = new();
+    readonly AppServices services;
+    readonly ShellViewModel shell;
+
+    public TranslatedCallTests()
+    {
+        services = ProgramServices.Build(ProgramServices.SettingsAt(folder, server.Base, server.Agent, server.Cognito),
+            microphone: new SilentAudioDevice());
+        shell = new ShellViewModel(new CallViewModel(services.CreateCallSession(), new InlineContext()));
+    }
+
+    public async ValueTask DisposeAsync()
+    {
+        await shell.Call.DisposeAsync();
+        await services.DisposeAsync();
+        await server.DisposeAsync();
+        Directory.Delete(folder, recursive: true);
+    }
+
+    [Fact]
+    public async Task The_agents_start_translation_hands_the_call_over_and_the_shell_starts_the_pair()
+    {
+        // As App joins them.
+        services.TranslateRequested += (request, callUp) => _ = shell.HandOverToTranslateAsync(request, callUp, services.KeyValues);
+        await LiveAsync();
+
+        await server.SendAsync(new { type = "function_call", id = "t1", name = StartTranslationTool.ToolName,
+            arguments = new { yours = "en", theirs = "fr" } });
+
+        await Wait.Until(() => shell.Call.TranslateModeOn && server.Types.Count(type => type == "start") == 2, "the translation's start");
+        Assert.Equal(("translate", "fr"), (server.Last("start").GetProperty("mode").GetString(), server.Last("start").GetProperty("theirs").GetString()));
+        Assert.True(shell.IsCallPresented);
+    }
+
+    [Fact]
+    public async Task A_finished_translated_call_is_saved_with_the_calls_lines_and_listed_by_the_call_history()
+    {
+        // As App joins them: a finished call is saved to the call history on the service, then no longer held.
+        var history = new CallHistoryStore(services.Http);
+        async Task SaveCall(CallRecord record)
+        {
+            if (await history.SaveAsync(record)) services.CallSaved(record.Id);
+        }
+        services.CallFinished += record => _ = SaveCall(record);
+        await LiveAsync();
+        shell.Call.Draft = "Help me talk to Amélie";
+        shell.Call.SendCommand.Execute(null);
+        await Wait.Until(() => shell.Call.Transcript.Count == 2, "the typed line and its answer");
+
+        await shell.Call.StartTranslationAsync(new TranslateLanguagePair("en", "fr"));
+        await Wait.Until(() => shell.Call.Phase == CallPhase.Live && shell.Call.TranslateModeOn, "a live translation");
+        shell.Call.TranslatePicker.EndCommand.Execute(null);
+
+        await Wait.Until(() => history.Records.Any(call => call.Title == "Translation en–fr"), "the saved translation");
+        await history.FetchFromServerAsync();
+        var saved = Assert.Single(history.Records, call => call.Title == "Translation en–fr");
+        Assert.Equal([new CallRecordEntry("user", "Help me talk to Amélie"), new CallRecordEntry("assistant", "You said: Help me talk to Amélie")],
+            saved.Entries);
+    }
+
+    async Task LiveAsync()
+    {
+        await shell.Call.StartAsync();
+        await Wait.Until(() => shell.Call.Phase == CallPhase.Live && shell.Call.IsListening, "a live call");
+    }
+}
