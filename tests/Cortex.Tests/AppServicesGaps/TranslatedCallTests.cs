@@ -72,6 +72,34 @@ public sealed class TranslatedCallTests : IAsyncDisposable
             saved.Entries);
     }
 
+    [Fact]
+    public async Task A_translation_whose_saving_failed_stays_held_and_is_saved_once_at_the_next_recovery()
+    {
+        var api = new AssistantApi { Refuse = { "POST v1/calls" } };
+        var history = new CallHistoryStore(api.Client());
+        // As App joins them, the save kept to be awaited.
+        async Task SaveCall(CallRecord record)
+        {
+            if (await history.SaveAsync(record)) services.CallSaved(record.Id);
+        }
+        Task? saving = null;
+        services.CallFinished += record => saving = SaveCall(record);
+
+        await shell.Call.StartTranslationAsync(new TranslateLanguagePair("en", "de"));
+        await Wait.Until(() => shell.Call.Phase == CallPhase.Live && shell.Call.TranslateModeOn, "a live translation");
+        shell.Call.TranslatePicker.EndCommand.Execute(null);
+        await Wait.Until(() => saving is not null, "the translation's save");
+        await saving!;
+        Assert.Empty(history.Records);
+
+        api.Refuse.Clear();
+        await services.RecoverHeldCallsAsync(id => history.Records.Any(call => call.Id == id), SaveCall);
+        await services.RecoverHeldCallsAsync(id => history.Records.Any(call => call.Id == id), SaveCall);
+
+        Assert.Equal("Translation en–de", Assert.Single(history.Records).Title);
+        Assert.Equal(2, api.Requests.Count(route => route == "POST v1/calls"));
+    }
+
     async Task LiveAsync()
     {
         await shell.Call.StartAsync();
