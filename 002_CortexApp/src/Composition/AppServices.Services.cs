@@ -133,7 +133,8 @@ public sealed partial class AppServices
         AudioChoice = new AudioDeviceChoice(KeyValues);
         Audio = new WasapiAudioDevice(AudioChoice, CallRoute, log);
         AudioEndpoints = new WindowsAudioEndpoints();
-        DevicePicker = new AudioDevicePicker(AudioEndpoints, AudioChoice);
+        DevicePicker = new AudioDevicePicker(AudioEndpoints, AudioChoice) { Refused = Audio.Refused };
+        DevicePicker.RetryRequested += Audio.Retry;
         LevelProbe = new WasapiLevelProbe();
         SpeakerTest = new WasapiSpeakerTest();
         MicOwnership = new SwitchingMicOwnership(AudioChoice, log);

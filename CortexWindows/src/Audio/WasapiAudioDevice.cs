@@ -27,6 +27,14 @@ public sealed class WasapiAudioDevice(AudioDeviceChoice choice, Func<CallOutputR
     /// <summary>Whether this device failed to open when it was picked for the flow.</summary>
     public bool Refused(AudioFlow flow, string id) => refused.ContainsKey((flow, id));
 
+    /// <summary>Forgets that the device picked for the flow was refused, so that it is opened again, now if the call's audio is open.</summary>
+    public void Retry(AudioFlow flow)
+    {
+        if (choice.Saved(flow) is { } picked)
+            refused.TryRemove((flow, picked), out _);
+        Reselect();
+    }
+
     /// <summary>Reopens both devices on what is picked now, when the call's audio is open.</summary>
     public void Reselect() => _ = Task.Run(async () =>
     {

@@ -1,5 +1,6 @@
 using Microsoft.UI.Xaml;
 using Microsoft.UI.Xaml.Controls;
+using Windows.System;
 
 namespace Cortex.App.Call.TicketForm;
 
@@ -19,6 +20,13 @@ public sealed partial class TicketFormCardView : UserControl
             box.GotFocus += (_, _) => Card?.SetEditing(true);
             box.LostFocus += (_, _) => Card?.SetEditing(false);
         }
+        // Enter files the ticket and Escape cancels it, as the buttons do.
+        KeyDown += (_, e) => e.Handled = e.Key switch
+        {
+            VirtualKey.Enter => Card?.Handle(TicketFormKeyAction.Submit) ?? false,
+            VirtualKey.Escape => Card?.Handle(TicketFormKeyAction.Cancel) ?? false,
+            _ => false,
+        };
     }
 
     public TicketFormCardViewModel? Card
