@@ -17,6 +17,9 @@ public sealed class RecentView : UserControl
     private readonly Button retry = new() { Content = "Retry" };
     private readonly Button loadMore = new() { Content = "Load more" };
     private readonly TextBlock toast = new() { TextWrapping = TextWrapping.Wrap };
+    private readonly Button getLocalNews = new();
+    private readonly TextBox city = new() { Header = RecentText.CityTitle, PlaceholderText = RecentText.CityPlaceholder, MinWidth = 240 };
+    private readonly StackPanel cityForm = new() { Spacing = 8 };
     private readonly ProgressRing spinner = new() { IsActive = true, Width = 20, Height = 20 };
     private readonly StackPanel approvals = new() { Spacing = 12 };
     private IReadOnlyList<ApprovalCardViewModel> shownApprovals = [];
@@ -38,6 +41,16 @@ public sealed class RecentView : UserControl
         markAllRead.Command = viewModel.MarkAllReadCommand;
         retry.Command = viewModel.RetryCommand;
         loadMore.Command = viewModel.LoadMoreCommand;
+        // The empty page's one action: the local news briefing, asking for the city inline.
+        getLocalNews.Command = viewModel.GetLocalNewsCommand;
+        city.Text = viewModel.CityText;
+        city.TextChanged += (_, _) => ViewModel.CityText = city.Text;
+        var cityAnswers = new StackPanel { Orientation = Orientation.Horizontal, Spacing = 8 };
+        cityAnswers.Children.Add(new Button { Content = RecentText.CityConfirm, Command = viewModel.ConfirmCityCommand });
+        cityAnswers.Children.Add(new Button { Content = RecentText.Cancel, Command = viewModel.CancelCityCommand });
+        cityForm.Children.Add(city);
+        cityForm.Children.Add(new TextBlock { Text = RecentText.CityMessage, Opacity = 0.7 });
+        cityForm.Children.Add(cityAnswers);
 
         var top = new StackPanel { Orientation = Orientation.Horizontal, Spacing = 8 };
         top.Children.Add(new TextBlock { Text = viewModel.Title, FontSize = 28, VerticalAlignment = VerticalAlignment.Center });
@@ -51,6 +64,8 @@ public sealed class RecentView : UserControl
         body.Children.Add(toast);
         body.Children.Add(status);
         body.Children.Add(retry);
+        body.Children.Add(getLocalNews);
+        body.Children.Add(cityForm);
         body.Children.Add(approvals);
         body.Children.Add(inProgressTitle);
         body.Children.Add(inProgress);
@@ -148,10 +163,18 @@ public sealed class RecentView : UserControl
         spinner.Visibility = Visible(vm.IsRefreshing || vm.IsFirstLoad || vm.ShowsSearchSpinner || vm.IsLoadingMore);
         status.Text = vm.HasLoadError ? vm.LoadError ?? ""
             : vm.ShowsNoMatches ? vm.NoMatchesTitle
-            : vm.IsEmpty ? vm.EmptyPrimaryLabel
+            : vm.IsEmpty ? RecentText.EmptyTitle
             : "";
         status.Visibility = Show.IfText(status.Text);
         retry.Visibility = Visible(vm.HasLoadError);
+        if (city.Text != vm.CityText)
+        {
+            city.Text = vm.CityText;
+        }
+        // While the briefing is being set up the form gives way to the button, which says so.
+        getLocalNews.Content = vm.EmptyPrimaryLabel;
+        getLocalNews.Visibility = Visible(vm.IsEmpty && (!vm.IsAskingCity || vm.IsSettingUp));
+        cityForm.Visibility = Visible(vm.IsEmpty && vm.IsAskingCity && !vm.IsSettingUp);
         toast.Text = vm.Toast ?? "";
         toast.Visibility = Visible(vm.HasToast);
         if (!shownApprovals.SequenceEqual(vm.Approvals))
