@@ -135,6 +135,14 @@ public sealed partial class ShellPages
         guidedTourBooth = new ModeTourBooth(idle, work => tourUi(work));
         GuidedTourClip = new TourClipStage();
         guidedTourReset = new ModeTourReset<object>(new GuidedTourDesk(this), settings, log);
+        // A tour starts from the state the app is in (a session or call already on is not its own), and the coding
+        // tour stages its own game, which its end clears.
+        GuidedTour.Started += tour =>
+        {
+            GuidedTourCoding.Reset(tourOfflineNow.IsActive && tourOfflineNow.Coding);
+            GuidedTourTalk.Reset(shell.Call.TalksOnThisPc, tourOfflineNow.IsActive);
+            guidedTourReset.Began(stage: tour.Id == ModeTours.CodingId);
+        };
         // A finished tour leaves none of its meeting's state for the next.
         GuidedTour.Ended += _ => GuidedTourLiveAudio.Reset();
         // An ended tour puts back what it turned (a quit does so itself, in EndGuidedTourForQuit); Modes opens

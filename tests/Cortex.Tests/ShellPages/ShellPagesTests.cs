@@ -152,6 +152,34 @@ public sealed class ShellPagesTests : IAsyncLifetime
     }
 
     [Fact]
+    public async Task A_second_talk_tour_in_the_same_run_moves_past_its_call_though_the_first_ended_while_its_session_was_on()
+    {
+        pages.AttachGuidedTour(services, work => work());
+        var talk = ModeTours.Talk(Ready with { WorkOffline = true });
+        // The visitor ends the first tour as soon as its session is on; the session ends after it.
+        void EndFirst(Cortex.Core.Desktop.Offline.OfflineSessionState state)
+        {
+            if (!state.IsActive) return;
+            services.OfflineSessionChanged -= EndFirst;
+            pages.GuidedTour.End(ModeTourEndWhy.EndTour);
+        }
+        services.OfflineSessionChanged += EndFirst;
+        pages.GuidedTour.Start(talk);
+        var first = services.CreateOfflineSession();
+        var firstRun = first.StartAsync();
+        first.Stop();
+        await firstRun.WaitAsync(TimeSpan.FromSeconds(10));
+
+        pages.GuidedTour.Start(talk);
+        var second = services.CreateOfflineSession();
+        var run = second.StartAsync();
+
+        Assert.Equal("Ask a question:", pages.GuidedTour.Step?.Line);
+        second.Stop();
+        await run.WaitAsync(TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
     public void The_live_audio_tour_moves_past_the_recording_notice_once_the_shells_meeting_records_and_holds_it_as_its_own()
     {
         pages.AttachGuidedTour(services, work => work());
