@@ -3,15 +3,16 @@ using Cortex.App.Modes.Tour;
 using Cortex.App.Shared;
 using Cortex.Core.Desktop.Offline.Coding;
 using Cortex.Core.Voice;
+using Cortex.Windows.Shell;
 
 namespace Cortex.App.Composition;
 
 public sealed partial class ShellPages
 {
     /// <summary>
-    /// The doors the tours' putting back acts through, as far as the Studio pages reach: the switches, dictation,
-    /// the clip player, Notepad, the tour's booth and Modes. The doors nobody has handed over (the clipboard, the
-    /// coding stage, the conversation) are not here; the reset logs each such step as failed.
+    /// The doors the tours' putting back acts through: the switches, dictation, the conversation, the tour's meeting,
+    /// the clip player, Notepad, the clipboard, the coding stage and its arcade, Cortex's place beside a preview, the
+    /// tour's booth and Modes. The app's own doors are AttachGuidedTour's; before it there are none.
     /// </summary>
     private sealed class GuidedTourDesk(ShellPages pages) : IModeTourDesk<object>
     {
@@ -43,10 +44,23 @@ public sealed partial class ShellPages
             }
         }
 
-        public Task<bool> ClearConversationAsync() => throw new NotSupportedException("no conversation door");
+        public Task<bool> ClearConversationAsync() => pages.shell.Call.EndAndClearAsync();
 
-        // The pages hold no notetaker.
-        public Task<bool?> StopMeetingAsync() => Task.FromResult<bool?>(null);
+        // The tour has let go of its meeting's id by now: the app knows the meeting as the tour's. A meeting the tour
+        // asked for and never began is not taken as the tour's later, and its sample meetings but a kept one go.
+        public async Task<bool?> StopMeetingAsync()
+        {
+            if (pages.tourServices is not { } services) return null;
+            services.ForgetNextMeetingForTour();
+            bool? stopped = null;
+            if (pages.shell.Notes is { RecordingMeetingId: { } id } notes && (services.IsTourSession(id) || services.IsTourMeeting(id)))
+            {
+                await notes.EndAsync(finalize: false);
+                stopped = !notes.HasMeetingSession;
+            }
+            services.RemoveTourMeetings();
+            return stopped;
+        }
 
         public bool? ClosePlayer()
         {
@@ -72,16 +86,24 @@ public sealed partial class ShellPages
             return Task.FromResult(notepad.HasExited || notepad.CloseMainWindow());
         }
 
-        public Task<ModeTourClipboard> ReadClipboardAsync() => throw new NotSupportedException("no clipboard door");
+        public Task<ModeTourClipboard> ReadClipboardAsync() => Task.FromResult(SystemClipboard.TryRead() is var (text, sequence)
+            ? new ModeTourClipboard(text, sequence)
+            : throw new IOException("another app holds the clipboard"));
 
-        public Task<bool> ClearClipboardAsync(long sequence) => throw new NotSupportedException("no clipboard door");
+        public Task<bool> ClearClipboardAsync(long sequence) => Task.FromResult(SystemClipboard.TryClear(sequence));
 
-        // The pages move no window.
-        public bool? PutWindowBack() => null;
+        public bool? PutWindowBack() => Services.PutCortexBack() switch
+        {
+            SideBySideBack.NothingMoved => null,
+            SideBySideBack.PutBack => true,
+            _ => false,
+        };
 
-        public int ClearStage() => throw new NotSupportedException("no coding stage door");
+        public int ClearStage() => Services.ClearCodingStage();
 
-        public PreviewClosed CloseArcade() => throw new NotSupportedException("no arcade door");
+        public PreviewClosed CloseArcade() => Services.CloseCodingArcade();
+
+        private AppServices Services => pages.tourServices ?? throw new InvalidOperationException("the tours are not attached");
 
         public void OpenModes() => pages.shell.Open(new NavTarget("personalize", "modes"));
 

@@ -164,6 +164,8 @@ public sealed partial class ShellPages
     {
         tourServices = services;
         tourUi = ui;
+        // An earlier run's sample meetings go at launch.
+        services.RemoveTourMeetings(atLaunch: true);
         var call = shell.Call;
         shell.DesktopControlSettings.Changed += () => ui(ReportGuidedTourSwitches);
         services.OfflineSessionChanged += state => ui(() =>
@@ -297,6 +299,8 @@ public sealed partial class ShellPages
     private void TourMeetingKept(LocalMeeting meeting)
     {
         if (meeting.Id != GuidedTourLiveAudio.MeetingId) return;
+        // Kept with its notes, it is not removed with the tour's other sample meetings.
+        tourServices?.KeepTourMeeting(meeting.Id);
         GuidedTourLiveAudio.Kept(meeting.Status);
         if (!GuidedTourLiveAudio.WantsPage) return;
         shell.Open(new NavTarget("note", LocalMeetingNote.NoteId(meeting)));

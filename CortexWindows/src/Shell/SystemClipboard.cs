@@ -36,8 +36,54 @@ public static class SystemClipboard
         return false;
     }
 
+    /// <summary>The clipboard's text ("" when it holds none) and its sequence number; null when another app holds it.</summary>
+    public static (string Text, long Sequence)? TryRead()
+    {
+        if (!OpenClipboard(IntPtr.Zero)) return null;
+        try
+        {
+            var sequence = GetClipboardSequenceNumber();
+            var memory = GetClipboardData(UnicodeText);
+            if (memory == IntPtr.Zero) return ("", sequence);
+            var source = GlobalLock(memory);
+            try
+            {
+                return (Marshal.PtrToStringUni(source) ?? "", sequence);
+            }
+            finally
+            {
+                GlobalUnlock(memory);
+            }
+        }
+        finally
+        {
+            CloseClipboard();
+        }
+    }
+
+    /// <summary>Empties the clipboard while it is still at <paramref name="sequence"/>; false once it changed or another
+    /// app holds it.</summary>
+    public static bool TryClear(long sequence)
+    {
+        if (!OpenClipboard(IntPtr.Zero)) return false;
+        try
+        {
+            return GetClipboardSequenceNumber() == sequence && EmptyClipboard();
+        }
+        finally
+        {
+            CloseClipboard();
+        }
+    }
+
     [DllImport("user32.dll", SetLastError = true)]
     private static extern bool OpenClipboard(IntPtr owner);
+
+    [DllImport("user32.dll")]
+    private static extern uint GetClipboardSequenceNumber();
+
+    [DllImport("user32.dll")]
+    private static extern IntPtr GetClipboardData(uint format);
 
     [DllImport("user32.dll")]
     private static extern bool CloseClipboard();

@@ -13,6 +13,7 @@ using Cortex.Core.Features.Briefing;
 using Cortex.Core.Features.Notetake;
 using Cortex.Core.Features.Privacy;
 using Cortex.Core.Features.ResearchJobs;
+using Cortex.Core.Sessions.Notetake;
 using Cortex.Tests.Notes;
 using Cortex.Tests.PhotoBoothEvent;
 using Cortex.Windows.Storage;
@@ -30,6 +31,8 @@ public sealed class ShellPagesTests : IAsyncLifetime
     private readonly AssistantApi server = new();
     private readonly ResearchJobsStore jobs;
     private readonly FakeNotetakeSession meeting = new();
+    // The meetings the shell's notes begin: the stand-in session, unless a test takes them from AppServices as App does.
+    private Func<INotetakeSession>? meetings;
     private AppServices services = null!;
     private ShellViewModel shell = null!;
     private DemoModeStore demo = null!;
@@ -42,7 +45,7 @@ public sealed class ShellPagesTests : IAsyncLifetime
         var settings = new JsonSettingsStore(Path.Combine(root, "settings.json"));
         services = ProgramServices.Build(settings, log.Enqueue, new RefusingNetwork());
         shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()), notes:
-            new NotetakeViewModel(() => meeting, services.KeyValues, marshal: run => run(), meetings: () => meeting,
+            new NotetakeViewModel(() => meeting, services.KeyValues, marshal: run => run(), meetings: () => meetings?.Invoke() ?? meeting,
                 meetingEntry: () => MeetingEntry.Begins));
         var home = new HomeViewModel(new BriefingStore(new HttpClient(new RefusingNetwork())), new InMemoryUserSettings(),
             () => true, () => false, _ => { }, () => { }, () => false);
@@ -177,6 +180,23 @@ public sealed class ShellPagesTests : IAsyncLifetime
         Assert.Equal("Ask a question:", pages.GuidedTour.Step?.Line);
         second.Stop();
         await run.WaitAsync(TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public async Task A_tour_ended_during_its_meeting_stops_that_meeting_and_clears_the_conversation()
+    {
+        meetings = services.CreateMeetingSession;
+        pages.AttachGuidedTour(services, work => work());
+        pages.GuidedTour.Start(ModeTours.LiveAudio(Ready with { MeetingDisclosed = false }));
+        shell.Notes.BeginMeeting();
+        shell.Notes.ConsentStartCommand.Execute(null);
+        await Wait.Until(() => shell.Notes.RecordingMeetingId is not null);
+
+        pages.GuidedTour.End(ModeTourEndWhy.EndTour);
+
+        await Wait.Until(() => log.Any(line => line.StartsWith("[tour] reset ")), "the tour's reset");
+        Assert.Contains("conversation=cleared meeting=removed", log.Single(line => line.StartsWith("[tour] reset ")));
+        Assert.False(shell.Notes.HasMeetingSession);
     }
 
     [Fact]
