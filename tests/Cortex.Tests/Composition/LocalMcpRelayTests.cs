@@ -1,4 +1,5 @@
 using System.Net;
+using System.Runtime.Versioning;
 using System.Text;
 using System.Text.Json;
 using System.Text.Json.Nodes;
@@ -205,6 +206,7 @@ public sealed class LocalMcpRelayTests : IDisposable
 
     /// <summary>The stand-in coding agent, a shell script: an MCP server (the head's slides server) that runs
     /// <paramref name="session"/> on "-p".</summary>
+    [UnsupportedOSPlatform("windows")]
     static string Agent(string session)
     {
         var claude = Path.Combine(Directory.CreateTempSubdirectory("cortex-agent-").FullName, "claude");

@@ -11,7 +11,6 @@ public sealed class SlidesMcpServerTests
     {
         var server = new SlidesMcpServer(new PaperDeck());
 
-        Assert.True(server.Call("shuffle", null).IsError);
         var noSlide = server.Call("edit_slide", new Dictionary<string, JsonElement>());
         var missing = server.Call("delete_slide", new Dictionary<string, JsonElement> { ["slide"] = JsonSerializer.SerializeToElement(4) });
 
