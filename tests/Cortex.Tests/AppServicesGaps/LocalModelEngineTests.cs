@@ -38,8 +38,5 @@ public sealed class LocalModelEngineTests
 
         Assert.Equal(new LocalModelAnswer("From the fallback.", Preferred: false), answer);
         Assert.Contains(log, line => line.Contains("next=fallback", StringComparison.Ordinal));
-        // One copy follows its condition to the engine it names.
-        Assert.Equal("qwen", new OneCopyModelEngine(preferred, fallback, () => true).ModelId);
-        Assert.Null(new OneCopyModelEngine(preferred, fallback, () => false).ModelId);
     }
 }

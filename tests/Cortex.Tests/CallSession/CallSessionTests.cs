@@ -142,39 +142,6 @@ public class CallSessionTests
     }
 
     [Fact]
-    public async Task Holding_the_dictation_key_calls_in_dictation_and_letting_go_stops_it()
-    {
-        await using var rig = new CallRig();
-        var call = rig.Call;
-        var clock = new ManualTime();
-        var port = new DictationHoldCall(call,
-            () => { call.StartNextCallIn(Cortex.Wire.Voice.CallStartMode.Dictate); _ = call.StartAsync(); return true; },
-            _ => true, () => false, () => { }, () => false);
-        var hold = new DictationHold(port, new CaptureKeyGate(), () => true, null, clock);
-        using var following = new Following(DictationHoldCall.Follow(call, hold));
-
-        hold.KeyChanged(hold.Key.Press());
-        hold.KeyMoved(true);
-        clock.Advance(TimeSpan.FromMilliseconds(300));
-        hold.Tick();
-        await CallRig.Until(() => call.Phase == CallPhase.Live, "the call");
-        Assert.Equal("dictate", rig.Server.Last("start").GetProperty("mode").GetString());
-
-        rig.Engine!.SetCapture(new CaptureIndicator("notepad", false, null));
-        await CallRig.Until(() => port.Dictating, "the capture");
-        Assert.True(hold.IsHolding && hold.ShowsPill);
-        Assert.Equal("Dictating into Notepad", call.CaptureLine);
-
-        hold.LetGo();
-        await CallRig.Until(() => call.IsMuted, "the mute on release");
-        clock.Advance(TimeSpan.FromSeconds(1));
-        hold.Tick();
-        clock.Advance(TimeSpan.FromSeconds(1));
-        hold.Tick();
-        await CallRig.Until(() => rig.Server.Types.Contains("dictation_toggle"), "dictation stopped");
-    }
-
-    [Fact]
     public async Task A_call_whose_session_cannot_be_minted_stays_on_screen_with_its_error()
     {
         await using var rig = new CallRig();

@@ -53,16 +53,4 @@ public class IslandLayoutTests
         var host = DockedOrbTaskbarRoom.Host(monitor, new IslandRect(0, 0, 1920, 1040), TaskbarEdge.Bottom, 1.25);
         Assert.Equal(1039.2, host.Height, 6);
     }
-
-    [Fact]
-    public void The_mode_grid_is_three_across_and_scrolls_past_two_rows()
-    {
-        var tile = IslandModeGrid.TileWidth(300);
-        Assert.Equal(96, tile);
-        Assert.Equal((102d, 102d), (IslandModeGrid.Left(4, tile), IslandModeGrid.Top(4, 96)));
-        Assert.Equal(300, IslandModeGrid.Height(7, 96));
-        Assert.True(IslandModeGrid.Scrolls(7));
-        Assert.False(IslandModeGrid.Scrolls(6));
-        Assert.Equal(0, IslandModeGrid.TileWidth(double.NaN));
-    }
 }

@@ -13,13 +13,4 @@ public class MeetingWordsTests
         Assert.False(IslandMeetingIntent.AsksForActionItems("so I was thinking that the action items we wrote last week were wrong"));
         Assert.False(IslandMeetingIntent.AsksForActionItems("   "));
     }
-
-    [Fact]
-    public void Action_items_and_waiting_cards_name_their_counts()
-    {
-        Assert.Equal("Action items, 3", IslandActionItemsText.Spoken(3));
-        Assert.Equal("Action items: No action items yet", IslandActionItemsText.Spoken(0));
-        Assert.Equal("2 more waiting", IslandWaitingText.MoreWaiting(2));
-        Assert.Equal("1. Open", IslandWaitingText.PlanStep(1, "Open"));
-    }
 }

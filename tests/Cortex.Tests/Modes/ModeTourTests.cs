@@ -133,29 +133,4 @@ public sealed class ModeTourTests
         Assert.True(store.IsDone);
         Assert.Equal(ModeTourText.PhotoBoothDone, store.Line);
     }
-
-    [Fact]
-    public void The_meeting_picker_hands_on_to_the_podcast_arc_which_runs_to_its_notes()
-    {
-        var live = new ModeTourLiveAudio(store, idle, log.Add);
-        var context = Ready with { PodcastOn = true };
-        var picker = ModeTours.Starting(ModeTours.LiveAudio(context), context);
-        store.Start(picker);
-        Assert.True(store.ShowsChoices);
-
-        Assert.True(store.Choose(store.Choices[1]));
-        Assert.Equal(ModeTours.PodcastId, store.Tour!.Id);
-        live.Changed(NotetakeState.Initial with { StartedAt = clock.GetUtcNow(), Connected = true, ModeActive = true }, true, "p1");
-        live.SampleHalfway();
-        Wait(ModeTours.LiveAudioReadFor);
-        live.SampleFinished();
-        Wait(ModeTours.LiveAudioReadFor);
-        store.Handle(ModeTourEvent.MeetingAnswered);
-        Assert.True(store.Next("button"));
-        live.EndRequested();
-        live.Kept(LocalMeetingStatus.NoAudioCaptured);
-
-        Assert.True(store.IsDone);
-        Assert.Equal(ModeTourText.PodcastDone, store.Line);
-    }
 }

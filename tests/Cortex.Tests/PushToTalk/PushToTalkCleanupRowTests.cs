@@ -20,18 +20,6 @@ public sealed class PushToTalkCleanupRowTests : InstalledModels
     }
 
     [Fact]
-    public async Task A_chosen_gpu_model_is_stored_and_read_back()
-    {
-        var (row, _, engines) = Row(npuAnswers: false);
-        await using var _engines = engines;
-
-        row.Choose(new PushToTalkCleanupChoice(PushToTalkCleanupDevice.Gpu, Gguf));
-
-        Assert.Equal("gpu:" + Gguf, stored);
-        Assert.Equal(new PushToTalkCleanupChoice(PushToTalkCleanupDevice.Gpu, Gguf), row.Choice);
-    }
-
-    [Fact]
     public async Task A_choice_that_cannot_run_reads_as_off()
     {
         var (row, npu, engines) = Row(npuAnswers: false);

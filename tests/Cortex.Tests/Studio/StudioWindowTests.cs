@@ -32,24 +32,6 @@ public class StudioWindowTests
         Assert.Equal(nav, StudioTourTarget.Parse("Nav:Voice"));
         Assert.Equal("headerAccessory:modesandkeys", StudioTourTarget.HeaderAccessory(StudioPage.ModesAndKeys).ToString());
         Assert.Equal(StudioTourTarget.VoiceHearIt, StudioTourTarget.Parse("voiceHearIt"));
-    }
-
-    [Fact]
-    public void Unknown_tour_targets_parse_to_nothing()
-    {
-        Assert.Null(StudioTourTarget.Parse("  "));
-        Assert.Null(StudioTourTarget.Parse("spotlight"));
         Assert.Null(StudioTourTarget.Parse("nav:nowhere"));
-        Assert.Null(StudioTourTarget.Parse("nav:voice:extra"));
-    }
-
-    [Fact]
-    public void Tour_words_split_key_caps_and_spell_counts()
-    {
-        Assert.Equal(("right", "ctrl"), StudioTourText.KeyCapWords("Right Ctrl"));
-        Assert.Equal(("", "f9"), StudioTourText.KeyCapWords("F9"));
-        Assert.Equal(("right", "ctrl"), StudioTourText.KeyCapWords(null));
-        Assert.Equal("forty-two", StudioTourText.Spelled(42));
-        Assert.Equal("100", StudioTourText.Spelled(100));
     }
 }

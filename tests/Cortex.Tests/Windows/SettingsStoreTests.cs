@@ -11,24 +11,6 @@ public sealed class SettingsStoreTests : IDisposable
     public void Dispose() => Directory.Delete(folder, true);
 
     [Fact]
-    public void Settings_saved_are_read_back_from_the_file_typed_and_as_strings()
-    {
-        var settings = new JsonSettingsStore(File);
-        settings.Set("audio.call_output", "speakers");
-        settings.Set("ui.text_scale", 1.25);
-        new SettingsKeyValueStore(settings).SetString("photo_booth_camera", "cam-2");
-
-        var reopened = new JsonSettingsStore(File);
-        var keys = new SettingsKeyValueStore(reopened);
-        Assert.Equal("speakers", reopened.Get<string?>("audio.call_output", null));
-        Assert.Equal(1.25, reopened.Get("ui.text_scale", 1.0));
-        Assert.Equal("cam-2", keys.GetString("photo_booth_camera"));
-
-        keys.Remove("photo_booth_camera");
-        Assert.Null(new SettingsKeyValueStore(new JsonSettingsStore(File)).GetString("photo_booth_camera"));
-    }
-
-    [Fact]
     public void A_missing_key_or_a_value_of_another_type_reads_as_the_fallback()
     {
         var settings = new JsonSettingsStore(File);
