@@ -9,7 +9,6 @@ using Cortex.Core.Features.CallHistory;
 using Cortex.Core.Features.Notetake;
 using Cortex.Core.Features.Privacy;
 using Cortex.Core.Features.Profile;
-using Cortex.Core.Net;
 using Cortex.Core.Sessions.Notetake;
 using Cortex.Tests.CallSession;
 
@@ -41,7 +40,7 @@ public class HomePageTests
         var starts = new List<CallStartRequest>();
         shell.CallStartRequested += starts.Add;
         var calls = new CallHistoryStore(server.Client());
-        var notes = new NotetakeHistoryStore(new NotetakeService(new ApiClient(server.Client(), new Uri("https://assistant.example/"))));
+        var notes = new NotetakeHistoryStore(new NotetakeService(server.Api()));
         // What the fetches hand to the UI thread is left undone: the test is that thread, and its Tick shows the rows.
         var home = shell.Home = HomeOnShell.Build(shell, new BriefingStore(server.Client()), new InMemoryUserSettings(),
             () => true, () => true, calls, meetings, _ => { }, owner: () => "u1", notes: notes);

@@ -24,7 +24,7 @@ public sealed class RecordDetailTests
     public RecordDetailTests()
     {
         var http = server.Client();
-        shell.DetailFactory = new DetailTargets(new NotetakeService(new(http, http.BaseAddress!)),
+        shell.DetailFactory = new DetailTargets(new NotetakeService(server.Api()),
             new LocalMeetingStore(Directory.CreateTempSubdirectory("cortex-details-").FullName), new ResearchJobsStore(http),
             calls = new CallHistoryStore(http), new BriefingStore(http), new ApprovalStore(http), shell, run => run()).Open;
     }

@@ -1,4 +1,4 @@
-using System.Net;
+using System.Text.Json.Nodes;
 using Cortex.App.Call;
 using Cortex.App.Composition;
 using Cortex.App.Pages.Details;
@@ -16,7 +16,7 @@ namespace Cortex.Tests.Notes;
 
 public sealed class NoteDetailTests
 {
-    private const string Path = "/v1/notetake/sessions/n1";
+    private const string Path = "v1/notetake/sessions/n1";
 
     private const string Note = """
         {
@@ -40,10 +40,9 @@ public sealed class NoteDetailTests
         public void Open(NavTarget target) => Opened.Add(target);
     }
 
-    private static async Task<(NoteDetailViewModel Note, FakeServer Server)> Open(FakeServer? server = null)
+    private static async Task<(NoteDetailViewModel Note, AssistantApi Server)> Open(AssistantApi? server = null)
     {
-        server ??= new FakeServer();
-        server.Routes.TryAdd("GET " + Path, _ => FakeServer.Json(Note));
+        server ??= new AssistantApi { Notes = [JsonNode.Parse(Note)] };
         var service = new NotetakeService(server.Api());
         var note = new NoteDetailViewModel(service, new NotetakeHistoryStore(service), "n1", new Nowhere(),
             post: run => run(), zone: TimeZoneInfo.Utc);
@@ -55,9 +54,7 @@ public sealed class NoteDetailTests
     [Fact]
     public async Task A_saved_note_shows_its_sections_and_a_speaker_can_be_renamed()
     {
-        var server = new FakeServer();
-        server.Routes["PUT " + Path + "/speakers/1"] = _ => new HttpResponseMessage(HttpStatusCode.NoContent);
-        var (note, _) = await Open(server);
+        var (note, server) = await Open();
 
         Assert.Equal("MEETING · TUE, DEC 1 · 10:02–10:46 AM · 44 MIN", note.Eyebrow);
         Assert.Equal("Launch to 10% on Monday.", note.Summary);
@@ -84,6 +81,7 @@ public sealed class NoteDetailTests
     public async Task A_refused_change_is_put_back_with_a_reason_and_a_failed_load_offers_retry()
     {
         var (note, server) = await Open();
+        server.Refuse.UnionWith(["PATCH " + Path, "PATCH " + Path + "/action-items/a1"]);
 
         await note.ToggleActionItemAsync(note.ActionRows[0]);
         Assert.False(note.ActionRows[0].Done);
@@ -97,9 +95,7 @@ public sealed class NoteDetailTests
         await Wait.Until(() => note.ActionError == NotetakeText.RenameFailed);
         Assert.Equal("Launch review", note.Title);
 
-        var missing = new FakeServer();
-        missing.Routes["GET " + Path] = _ => new HttpResponseMessage(HttpStatusCode.NotFound);
-        var (failed, _) = await Open(missing);
+        var (failed, _) = await Open(new AssistantApi());
         Assert.True(failed.HasError);
         Assert.False(failed.HasDetail);
     }
@@ -107,8 +103,7 @@ public sealed class NoteDetailTests
     [Fact]
     public async Task A_note_target_opens_the_detail_of_that_note_as_the_program_sets_the_shells_factory()
     {
-        var server = new FakeServer();
-        server.Routes["GET " + Path] = _ => FakeServer.Json(Note);
+        var server = new AssistantApi { Notes = [JsonNode.Parse(Note)] };
         var http = server.Client();
         var shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()));
         shell.DetailFactory = new DetailTargets(new NotetakeService(server.Api()),

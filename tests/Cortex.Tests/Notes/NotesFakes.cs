@@ -1,5 +1,3 @@
-using System.Net;
-using System.Text;
 using Cortex.Core.Desktop;
 using Cortex.Core.Sessions.Notetake;
 
@@ -59,28 +57,3 @@ internal sealed class FakeNotetakeSession : INotetakeSession
         SessionId = id,
     };
 }
-
-/// <summary>The assistant's server as the notes service sees it: answers each request by path and method.</summary>
-internal sealed class FakeServer : HttpMessageHandler
-{
-    public readonly Dictionary<string, Func<HttpRequestMessage, HttpResponseMessage>> Routes = new();
-    public readonly List<string> Requests = [];
-
-    public static HttpResponseMessage Json(string json) =>
-        new(HttpStatusCode.OK) { Content = new StringContent(json, Encoding.UTF8, "application/json") };
-
-    public HttpClient Client() => new(this) { BaseAddress = new Uri("https://api.example.test/") };
-
-    /// <summary>The assistant's API over this server, as the notes service takes it.</summary>
-    public Cortex.Core.Net.ApiClient Api() => new(Client(), new Uri("https://api.example.test/"));
-
-    protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
-    {
-        var key = request.Method.Method + " " + request.RequestUri!.AbsolutePath;
-        Requests.Add(key);
-        return Task.FromResult(Routes.TryGetValue(key, out var answer)
-            ? answer(request)
-            : new HttpResponseMessage(HttpStatusCode.InternalServerError));
-    }
-}
-

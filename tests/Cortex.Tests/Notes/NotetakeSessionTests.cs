@@ -90,7 +90,7 @@ public sealed class NotetakeSessionTests
     }
 
     private static NotetakeSession Session(Agent agent, Mic mic, bool down = false) =>
-        new(() => agent, mic, new Minter(down), new NotetakeService(new FakeServer().Api()),
+        new(() => agent, mic, new Minter(down), new NotetakeService(new AssistantApi().Api()),
             new NotetakeSessionOptions(new Uri("wss://agent.example.test/")) { Meeting = true });
 
     [Fact]

@@ -1,9 +1,9 @@
+using System.Text.Json.Nodes;
 using Cortex.App.Pages.Search;
 using Cortex.App.Shared;
 using Cortex.Core.Features.CallHistory;
 using Cortex.Core.Features.Notetake;
 using Cortex.Core.Models;
-using Cortex.Tests.Notes;
 
 namespace Cortex.Tests.Shell;
 
@@ -13,13 +13,13 @@ public sealed class GlobalSearchTests
     [Fact]
     public async Task The_search_finds_a_call_and_a_conversation_in_their_sections_and_a_pick_opens_its_record()
     {
-        var server = new FakeServer();
         var call = Guid.NewGuid();
-        server.Routes["GET /v1/calls/search"] = request => FakeServer.Json(request.RequestUri!.Query.Contains("q=dentist")
-            ? $$"""{ "calls": [ { "id": "{{call}}", "start_time": "2026-12-14T08:00:00Z", "kind": "outgoing", "status": "completed", "entries": [], "title": "Dentist booking" } ] }"""
-            : """{ "calls": [] }""");
-        server.Routes["GET /v1/notetake/sessions"] = request => FakeServer.Json(request.RequestUri!.Query.Contains("q=dentist")
-            ? """[ { "id": "n1", "title": "Dentist follow-up" } ]""" : "[]");
+        var server = new AssistantApi
+        {
+            Calls = [new JsonObject { ["id"] = call.ToString(), ["start_time"] = "2026-12-14T08:00:00Z", ["kind"] = "outgoing",
+                ["status"] = "completed", ["entries"] = new JsonArray(), ["title"] = "Dentist booking" }],
+            Notes = [new JsonObject { ["id"] = "n1", ["title"] = "Dentist follow-up" }, new JsonObject { ["id"] = "n2", ["title"] = "Standup" }],
+        };
         var search = new GlobalSearchViewModel([new GlobalSearchSetting("Dictation", new NavTarget("personalize", "dictation"))],
             calls: new CallHistoryStore(server.Client()), conversations: new NotetakeHistoryStore(new NotetakeService(server.Api())));
 

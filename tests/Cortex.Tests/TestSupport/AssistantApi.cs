@@ -2,6 +2,7 @@ using System.Net;
 using System.Text;
 using System.Text.Json.Nodes;
 using Cortex.Core.Features.CallHistory;
+using Cortex.Core.Net;
 
 namespace Cortex.Tests;
 
@@ -32,6 +33,9 @@ sealed class AssistantApi : HttpMessageHandler
 
     public HttpClient Client() => new(this) { BaseAddress = new Uri("https://assistant.example/") };
 
+    /// <summary>The assistant's API over this server, as the notes service takes it.</summary>
+    public ApiClient Api() => new(Client(), new Uri("https://assistant.example/"));
+
     protected override async Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken ct)
     {
         var route = request.Method.Method + " " + request.RequestUri!.AbsolutePath.TrimStart('/');
@@ -39,6 +43,9 @@ sealed class AssistantApi : HttpMessageHandler
         if (Refuse.Contains(route))
             return new HttpResponseMessage(HttpStatusCode.InternalServerError);
         var body = request.Content is null ? null : JsonNode.Parse(await request.Content.ReadAsStringAsync(ct));
+        if (route.StartsWith("GET v1/notetake/sessions/", StringComparison.Ordinal))
+            return Notes.FirstOrDefault(note => (string?)note!["id"] == route.Split('/')[3]) is { } note
+                ? Json(note.DeepClone()) : new HttpResponseMessage(HttpStatusCode.NotFound);
         switch (route)
         {
             case "GET v1/briefings/latest": return LatestBriefing is null ? new HttpResponseMessage(HttpStatusCode.NotFound) : Json(LatestBriefing);
@@ -54,9 +61,8 @@ sealed class AssistantApi : HttpMessageHandler
             // The first page of the calls, and the calls whose title holds the query.
             case "GET v1/calls": return Json(new JsonObject { ["calls"] = new JsonArray([.. Calls.Take(CallHistoryStore.PageSize).Select(call => call!.DeepClone())]) });
             case "GET v1/calls/search":
-                return Json(new JsonObject { ["calls"] = new JsonArray([.. Calls.Where(call => ((string?)call!["title"])?.Contains(
-                    System.Web.HttpUtility.ParseQueryString(request.RequestUri.Query)["q"]!, StringComparison.OrdinalIgnoreCase) == true).Select(call => call!.DeepClone())]) });
-            case "GET v1/notetake/sessions": return Json(Notes);
+                return Json(new JsonObject { ["calls"] = new JsonArray([.. Calls.Where(call => Holds(call, request)).Select(call => call!.DeepClone())]) });
+            case "GET v1/notetake/sessions": return Json(new JsonArray([.. Notes.Where(note => Holds(note, request)).Select(note => note!.DeepClone())]));
             case "GET v1/profile": return Json(Profile);
             case "PATCH v1/profile": Merge(Profile, body!); return Json(Profile);
             case "PATCH v1/profile/sms": Merge(Profile["sms"]!.AsObject(), body!); return Json(Profile["sms"]!);
@@ -76,10 +82,15 @@ sealed class AssistantApi : HttpMessageHandler
         }
         if (route.StartsWith("POST v1/connectors/", StringComparison.Ordinal))
             return Json(new JsonObject { ["url"] = "https://auth.example/" + route.Split('/')[2] });
-        return route.StartsWith("POST ", StringComparison.Ordinal)
-            ? new HttpResponseMessage(HttpStatusCode.NoContent)
-            : new HttpResponseMessage(HttpStatusCode.NotFound);
+        return route.StartsWith("GET ", StringComparison.Ordinal)
+            ? new HttpResponseMessage(HttpStatusCode.NotFound)
+            : new HttpResponseMessage(HttpStatusCode.NoContent);
     }
+
+    /// <summary>Whether an item's title holds the request's query; with no query, every item does.</summary>
+    static bool Holds(JsonNode? item, HttpRequestMessage request) =>
+        System.Web.HttpUtility.ParseQueryString(request.RequestUri!.Query)["q"] is not { } query
+        || ((string?)item!["title"])?.Contains(query, StringComparison.OrdinalIgnoreCase) == true;
 
     static void Merge(JsonObject into, JsonNode changes)
     {
