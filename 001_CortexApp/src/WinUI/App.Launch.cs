@@ -244,16 +244,30 @@ public partial class App
         built.McpRequested += () => Marshal(() => OpenLeaf("mcp-connections"));
         built.WorkOffline.Changed += () => WorkOfflineConsent.Switching(desktopControlSettings!, built.WorkOffline.IsOn, Log);
         // A finished call is saved to the call history on the service (Recent's), then no longer held; at sign-in the
-        // translated calls still held (left open when the app closed) are offered for saving again.
+        // translated calls still held (left open when the app closed) are offered for saving again, but for those the
+        // history, fetched first, already lists.
         async Task SaveCall(CallRecord record)
         {
             if (await callHistory.SaveAsync(record)) built.CallSaved(record.Id);
+        }
+        async Task RecoverCalls()
+        {
+            try
+            {
+                await callHistory.FetchFromServerAsync();
+            }
+            catch (Exception e) when (e is not OutOfMemoryException)
+            {
+                Log("[history] held calls not recovered error=" + e.GetType().Name);
+                return;
+            }
+            await built.RecoverHeldCallsAsync(id => callHistory.Records.Any(call => call.Id == id), SaveCall);
         }
         built.CallFinished += record => _ = SaveCall(record);
         built.Auth.StateChanged += state =>
         {
             if (state is AuthState.SignedIn)
-                _ = built.RecoverHeldCallsAsync(id => callHistory.Records.Any(call => call.Id == id), SaveCall);
+                _ = RecoverCalls();
         };
         // Recent refreshes while it is the page shown, so a change of page is reflected as a change of auth is.
         viewModel.PropertyChanged += (_, e) =>
