@@ -8,6 +8,7 @@ using Cortex.App.Pages.Home;
 using Cortex.App.Pages.Notes;
 using Cortex.App.ViewModels;
 using Cortex.Core.Config;
+using Cortex.Core.Desktop.Rung0;
 using Cortex.Core.Desktop.ScreenText;
 using Cortex.Core.Features.Briefing;
 using Cortex.Core.Features.Notetake;
@@ -30,6 +31,8 @@ public sealed class ShellPagesTests : IAsyncLifetime
     private readonly AssistantApi server = new();
     private readonly ResearchJobsStore jobs;
     private readonly FakeNotetakeSession meeting = new();
+    // The PC's microphone: two utterances (speech, then 800 ms of quiet), heard once something captures.
+    private readonly Microphone microphone = new((3_200, 0.5), (25_600, 0.0), (3_200, 0.5), (25_600, 0.0));
     private AppServices services = null!;
     private ShellViewModel shell = null!;
     private DemoModeStore demo = null!;
@@ -40,7 +43,7 @@ public sealed class ShellPagesTests : IAsyncLifetime
     public Task InitializeAsync()
     {
         var settings = new JsonSettingsStore(Path.Combine(root, "settings.json"));
-        services = ProgramServices.Build(settings, log.Enqueue, new RefusingNetwork());
+        services = ProgramServices.Build(settings, log.Enqueue, new RefusingNetwork(), microphone);
         shell = new ShellViewModel(new CallViewModel(new PhotoBoothChatSession(), new InlineContext()), notes:
             new NotetakeViewModel(() => meeting, services.KeyValues, marshal: run => run(), meetings: () => meeting,
                 meetingEntry: () => MeetingEntry.Begins));
@@ -149,6 +152,34 @@ public sealed class ShellPagesTests : IAsyncLifetime
         Assert.Equal("Ask a question:", pages.GuidedTour.Step?.Line);
         session.Stop();
         await run.WaitAsync(TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public async Task The_talk_tours_open_notepad_said_to_the_offline_session_moves_its_step_to_the_next_app()
+    {
+        // The desktop's step is stood in by a bench rig whose steps land, as the offline command tests do.
+        var steps = new List<FastIntent>();
+        services.Bench = new BenchRig(new Script("Hey Cortex, copy that", "Hey Cortex, open Notepad"),
+            (intent, _) =>
+            {
+                lock (steps) steps.Add(intent);
+                return Task.FromResult<FastPathResult>(new FastPathResult.Done("Done."));
+            },
+            (_, _) => { }, _ => new Mouth());
+        services.Features.UserSettings.Set("offline.serverUrl", "about:blank");
+        pages.AttachGuidedTour(services, work => work());
+        pages.GuidedTour.Start(ModeTours.Talk(Ready with { WorkOffline = true }));
+
+        var session = services.CreateOfflineSession();
+        services.WakeAudio.Woke();
+        var run = session.StartAsync();
+        // The copy's answer answers the question step; then Notepad opens.
+        await Wait.Until(() => pages.GuidedTour.Say == "Open Slack");
+        session.Stop();
+        await run.WaitAsync(TimeSpan.FromSeconds(10));
+
+        Assert.Equal("Open two apps. Each one opens without the assistant saying anything.", pages.GuidedTour.Step?.Line);
+        lock (steps) Assert.Equal([new CopyText(), new OpenApp("notepad")], steps);
     }
 
     [Fact]

@@ -1,4 +1,5 @@
 using System.Text;
+using System.Text.RegularExpressions;
 using Cortex.Core.Desktop.Rung0;
 
 namespace Cortex.Core.Desktop.Offline;
@@ -9,7 +10,8 @@ public sealed record OfflineCommand(string Id, IReadOnlyList<string> Phrases, Fa
 /// <summary>
 /// The spoken commands that work without the cloud, and the rule that finds the one an utterance
 /// says: the utterance's words, lower-cased and without punctuation, hold one of its phrases as
-/// whole words.
+/// whole words. A phrase with a '*' opens the utterance, and its '*' stands for the name of the
+/// app the step is for.
 /// </summary>
 public sealed class OfflineCommands
 {
@@ -18,22 +20,50 @@ public sealed class OfflineCommands
     [
         new OfflineCommand("copy", ["copy that", "copy this", "copy the text", "copy"], new CopyText()),
         new OfflineCommand("close_window", ["close this window", "close the window", "close window"], new ControlWindow(), AsksFirst: true),
+        new OfflineCommand("app.open", ["open *"], new OpenApp("")),
+        new OfflineCommand("window.app_left", ["snap * to the left"], new SnapWindow("", Left: true)),
+        new OfflineCommand("window.app_right", ["snap * to the right"], new SnapWindow("", Left: false)),
     ]);
 
     public OfflineCommands(IReadOnlyList<OfflineCommand> commands) => Commands = commands;
 
     public IReadOnlyList<OfflineCommand> Commands { get; }
 
-    /// <summary>The command <paramref name="heard"/> says; the longest matching phrase wins, null when none does.</summary>
+    /// <summary>
+    /// The command <paramref name="heard"/> says, its step for the app it names; the longest matching
+    /// phrase wins, null when none does.
+    /// </summary>
     public OfflineCommand? Match(string heard)
     {
         var words = " " + Words(heard) + " ";
-        return Commands
-            .SelectMany(command => command.Phrases.Select(phrase => (command, phrase: Words(phrase))))
-            .Where(pair => pair.phrase.Length > 0 && words.Contains(" " + pair.phrase + " ", StringComparison.Ordinal))
-            .OrderByDescending(pair => pair.phrase.Length)
-            .Select(pair => pair.command)
+        var found = Commands
+            .SelectMany(command => command.Phrases.Select(phrase => (command, phrase, app: Named(words, phrase))))
+            .Where(pair => pair.app is not null)
+            .OrderByDescending(pair => Words(pair.phrase).Length)
             .FirstOrDefault();
+        if (found.app is not { Length: > 0 } app) return found.command;
+        return found.command with
+        {
+            Intent = found.command.Intent switch
+            {
+                OpenApp open => open with { App = app },
+                SnapWindow snap => snap with { App = app },
+                var intent => intent,
+            },
+        };
+    }
+
+    /// <summary>
+    /// Null when <paramref name="phrase"/> is not in <paramref name="words"/>; else the words its '*'
+    /// stands for, or "" for a phrase without one.
+    /// </summary>
+    static string? Named(string words, string phrase)
+    {
+        var parts = phrase.Split('*').Select(Words).ToArray();
+        if (parts.Length == 1)
+            return parts[0].Length > 0 && words.Contains(" " + parts[0] + " ", StringComparison.Ordinal) ? "" : null;
+        var named = Regex.Match(words, "^ " + Regex.Escape(parts[0]) + " (.+?) " + (parts[1].Length > 0 ? Regex.Escape(parts[1]) + " " : "$"));
+        return named.Success ? named.Groups[1].Value : null;
     }
 
     /// <summary>

@@ -4,8 +4,8 @@ namespace Cortex.Core.Desktop.Rung0;
 
 /// <summary>
 /// A glance that reads the screen afresh at each poll: an opened app is in front, a closed window
-/// is gone from the window list (or at least no longer in front). A copy leaves nothing to see and
-/// counts as landed at once.
+/// is gone from the window list (or at least no longer in front). A copy leaves nothing to see, and
+/// a snap is the move Windows reported taking: both count as landed at once.
 /// </summary>
 public sealed class PollGlance : IFastPathGlance
 {
@@ -13,7 +13,7 @@ public sealed class PollGlance : IFastPathGlance
     {
         switch (intent)
         {
-            case CopyText:
+            case CopyText or SnapWindow:
                 return true;
             case OpenApp open:
             {

@@ -39,7 +39,7 @@ public sealed class SherpaCommandRecognizer : IOfflineRecognizer, IAsyncDisposab
 
     /// <summary>The command phrases, comma-separated: what a recognizer that can be primed with text is primed with.</summary>
     public string Prompt { get; } = string.Join(", ",
-        OfflineCommands.Shared.Commands.SelectMany(command => command.Phrases).Distinct(StringComparer.OrdinalIgnoreCase));
+        OfflineCommands.Shared.Commands.SelectMany(command => command.Phrases.Select(OfflineCommands.Words)).Distinct(StringComparer.OrdinalIgnoreCase));
 
     /// <summary>Whether the model's four files are in the folder.</summary>
     public bool IsModelInstalled() => Find("encoder", ".onnx") is not null && Find("decoder", ".onnx") is not null
