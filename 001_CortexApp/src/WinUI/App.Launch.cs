@@ -117,9 +117,9 @@ public partial class App
         var personalize = viewModel.Personalize = new PersonalizeHubViewModel(key => key switch
         {
             // The mode tours are offered from the live shelf and walked as the guided tour.
-            "modes" => new ModesViewModel(viewModel, setting => viewModel.Open(new NavTarget("personalize", setting)), Marshal,
+            "modes" => WarmingTours(new ModesViewModel(viewModel, setting => viewModel.Open(new NavTarget("personalize", setting)), Marshal,
                 () => pages?.GuidedTourShelf() ?? TourShelf.Empty, offer => pages?.StartGuidedTour(offer),
-                () => _ = built.SpeechServer?.RefreshAsync(), viewModel.WindowForward),
+                () => _ = built.SpeechServer?.RefreshAsync(), viewModel.WindowForward)),
             "offline" => OfflinePage(built, viewModel, Marshal),
             "personal" => new AboutYouViewModel(built.Features.Profile, new PreferencesStore(interview),
                 new ProfileGraphStore(built.Http), viewModel),
@@ -142,6 +142,16 @@ public partial class App
                 built.CodingFolder, built.ShowCodingFolder, () => _ = built.SpeechServerIfMade?.RefreshAsync()),
             _ => null,
         });
+        // A tour card coming forward warms what its tour hears through: the speech server, and the booth's model.
+        ModesViewModel WarmingTours(ModesViewModel modes)
+        {
+            modes.TourApproached += id =>
+            {
+                built.SpeechServerUpForTour();
+                if (id == ModeTours.PhotoBoothId) built.SpeculatePhotoBooth("tour");
+            };
+            return modes;
+        }
         // The search finds the Personalize leaves the hub gives a page to (asked when a query names one, not at launch),
         // and the calls and conversations of the stores Recent reads.
         var search = viewModel.Search = new GlobalSearchViewModel(Enum.GetValues<PersonalizeLeaf>()

@@ -146,6 +146,11 @@ public sealed partial class ShellPages
                     movedOn: ModeTourCoding.MovedOn(GuidedTour.LastEndBy, tourOfflineNow));
         };
         GuidedTourLiveAudio.RecordingBegan += FollowSampleClip;
+        // The pause for your turn may already be reached (the clip's end stands for it) when its step arrives.
+        GuidedTour.PropertyChanged += (_, _) =>
+        {
+            if (GuidedTour.Awaits == ModeTourEvent.SamplePaused) GuidedTourLiveAudio.CatchUp();
+        };
     }
 
     /// <summary>
