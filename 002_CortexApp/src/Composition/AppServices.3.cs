@@ -97,6 +97,8 @@ public sealed partial class AppServices : IAsyncDisposable
                 SummaryOn = forTour ? () => true : () => _houseSummariesOn,
                 NotesEachLine = forTour,
                 NotesRest = forTour ? TourNotesRest : TimeSpan.Zero,
+                // A question said out loud opens with the wake phrase, as the offline commands do.
+                AskedAfter = OfflineWakePhrase.Alone(WakeWord.Phrase, 0.2),
             }, profile);
         LocalMeetingOpens();
         // The entry records whether the session is the tour's, and it is dropped when the session

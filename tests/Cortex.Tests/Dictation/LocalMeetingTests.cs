@@ -1,4 +1,6 @@
+using Cortex.App.Pages.Notes;
 using Cortex.Core.Desktop.Offline;
+using Cortex.Core.Features.Notetake;
 using Cortex.Core.Sessions.Notetake;
 
 namespace Cortex.Tests.Dictation;
@@ -32,7 +34,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
             new(used, used, profile, recognizerFor: engine => new LocalMeetingRecognizer(side, engine, [], ""));
         return new LocalMeetingSession(mic, system, null, Side, Side,
             new LocalMeetingNotes(used, profile, profile.Budget(16), _ => { }), store, noteFiles,
-            new LocalMeetingOptions("person-1") { Saved = saved.Add }, profile);
+            new LocalMeetingOptions("person-1") { Saved = saved.Add, AskedAfter = OfflineWakePhrase.Alone("Hey Cortex", 0.2) }, profile);
     }
 
     [Fact]
@@ -122,6 +124,50 @@ public sealed class LocalMeetingTests : IAsyncLifetime
         Assert.Null(kept.Notes);
         Assert.Single(noteFiles.Saved);
         Assert.Equal(id, Assert.Single(saved).Id);
+    }
+
+    [Fact]
+    public async Task A_question_typed_into_the_meeting_is_heard_and_answered_by_the_notes_model_from_what_was_said()
+    {
+        await using var meeting = Meeting(new FakeMeetingMic(), new FakeSystemAudio());
+        var settings = new MemoryStore();
+        settings.SetString(NotetakeViewModel.MeetingDisclosureKey, "true");
+        var notes = new NotetakeViewModel(() => meeting, settings, marshal: run => run(), meetings: () => meeting,
+            meetingEntry: () => MeetingEntry.Begins);
+        notes.BeginMeeting();
+        await Wait.Until(() => notes.State.Connected);
+        llama.Lines.Enqueue("They ship on Friday.");
+
+        notes.Ask("When do we ship?");
+
+        await Wait.Until(() => notes.State.AgentText.Length > 0);
+        Assert.Equal(new HeardQuestion(1, "When do we ship?"), notes.State.HeardQuestion);
+        Assert.Equal("They ship on Friday.", notes.State.AgentText);
+        Assert.Contains("Question: When do we ship?", (string?)llama.Asked?["messages"]?[1]?["content"]);
+    }
+
+    [Fact]
+    public async Task Only_the_persons_line_opening_with_the_wake_phrase_is_asked_and_the_ask_window_shows_until_it_is()
+    {
+        var mic = new FakeMeetingMic();
+        await using var meeting = Meeting(mic, new FakeSystemAudio());
+        Assert.True(await meeting.StartAsync());
+        meeting.OpenAskWindow();
+        Assert.NotNull(meeting.State.AskWindow);
+        llama.Lines.Enqueue("I'll send the demo by Wednesday.");
+        llama.Lines.Enqueue("Hey Cortex, what did they decide?");
+        llama.Lines.Enqueue("To ship on Friday.");
+
+        mic.Say(3200, 0.5);
+        mic.Say(32000, 0.0);
+        mic.Say(3200, 0.5);
+        mic.Say(32000, 0.0);
+
+        await Wait.Until(() => meeting.State.AgentText.Length > 0);
+        Assert.Equal(new HeardQuestion(1, "what did they decide"), meeting.State.HeardQuestion);
+        Assert.Equal("To ship on Friday.", meeting.State.AgentText);
+        Assert.Null(meeting.State.AskWindow);
+        Assert.Equal(2, meeting.State.Segments.Count);
     }
 
     public Task InitializeAsync() => Task.CompletedTask;

@@ -3,7 +3,8 @@ namespace Cortex.Core.Sessions.Notetake;
 /// <summary>
 /// What a meeting recorded on this PC is told: whose it is, where it logs, who hears that it was
 /// saved, whether it writes its markdown, the cue it listens for once the notes are down and who
-/// hears that cue, whether summaries run, and how its notes arrive (each line, with a rest between).
+/// hears that cue, whether summaries run, how its notes arrive (each line, with a rest between), and
+/// the phrase a question said out loud opens with.
 /// </summary>
 public sealed record LocalMeetingOptions(string UserId)
 {
@@ -29,4 +30,7 @@ public sealed record LocalMeetingOptions(string UserId)
 
     /// <summary>The rest between one line's notes and the next.</summary>
     public TimeSpan NotesRest { get; init; }
+
+    /// <summary>The wake phrase: the person's line that opens with it asks what follows it; none asked when null.</summary>
+    public Cortex.Core.Desktop.Offline.OfflineWakePhrase? AskedAfter { get; init; }
 }

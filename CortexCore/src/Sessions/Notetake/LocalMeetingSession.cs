@@ -11,10 +11,17 @@ namespace Cortex.Core.Sessions.Notetake;
 /// own sound taken out) and the PC's sound are heard apart, each by its own engine, as speaker 0
 /// ("You") and speaker 1. Every line heard is kept in the store at once, so a meeting the app went
 /// away from is still there; at the end the local notes model writes the notes, the meeting is kept
-/// with them and, unless told otherwise, written out as a note file.
+/// with them and, unless told otherwise, written out as a note file. A question typed, or said by
+/// the person after the wake phrase, is answered from what was said by the same notes model.
 /// </summary>
 public sealed class LocalMeetingSession : INotetakeSession
 {
+    /// <summary>How long the window opened for a question asked out loud stays open.</summary>
+    public static readonly TimeSpan AskWindowLength = TimeSpan.FromSeconds(15);
+
+    /// <summary>The answer when the notes model gives none: the reply the tour reads as unanswered.</summary>
+    public const string Unanswered = "Couldn't answer that on this PC.";
+
     readonly IAudioDevice mic;
     readonly ISystemAudioSource system;
     readonly IEchoCanceller? echo;
@@ -46,6 +53,7 @@ public sealed class LocalMeetingSession : INotetakeSession
     Task notesRun = Task.CompletedTask;
     bool notesRunning;
     bool notesAgain;
+    int questions;
     readonly List<Channel<string>> taps = new();
 
     public LocalMeetingSession(IAudioDevice mic, ISystemAudioSource system, IEchoCanceller? echo,
@@ -241,10 +249,17 @@ public sealed class LocalMeetingSession : INotetakeSession
         if (MeetingId is not null) Keep();
     }
 
-    /// <summary>Asks the local notes model about what was said so far; its answer is the assistant's turn.</summary>
+    /// <summary>
+    /// Asks the local notes model about what was said so far: the question is the one heard, and the
+    /// model's answer is the assistant's turn.
+    /// </summary>
     public void AskAgent(string text)
     {
-        var asked = Mutate(current => current with { InConversation = true, AgentText = "" });
+        var serial = Interlocked.Increment(ref questions);
+        var asked = Mutate(current => current with
+        {
+            InConversation = true, AgentText = "", AskWindow = null, HeardQuestion = new HeardQuestion(serial, text),
+        });
         _ = Task.Run(async () =>
         {
             string? answer = null;
@@ -260,10 +275,24 @@ public sealed class LocalMeetingSession : INotetakeSession
             {
                 return;
             }
-            Mutate(current => current.InConversation
-                ? current with { AgentText = answer ?? "The notes model on this PC couldn't answer that." }
+            Mutate(current => current.InConversation && current.HeardQuestion?.Serial == serial
+                ? current with { AgentText = answer ?? Unanswered }
                 : current);
         });
+    }
+
+    /// <summary>Shows the window a question asked out loud is taken in, until a question or its length closes it.</summary>
+    public void OpenAskWindow()
+    {
+        lock (gate)
+        {
+            if (disposed) return;
+        }
+        var window = new MeetingAskWindow(time.GetUtcNow(), AskWindowLength);
+        Mutate(current => current with { AskWindow = window });
+        _ = Task.Delay(AskWindowLength, time, closing.Token).ContinueWith(
+            _ => Mutate(current => current.AskWindow == window ? current with { AskWindow = null } : current),
+            CancellationToken.None, TaskContinuationOptions.OnlyOnRanToCompletion, TaskScheduler.Default);
     }
 
     public void EndConversation() =>
@@ -352,6 +381,8 @@ public sealed class LocalMeetingSession : INotetakeSession
         var next = Mutate(current => current with { Segments = [.. current.Segments, segment], NoAudio = false });
         Keep();
         if (speaker == 0) lock (gate) foreach (var tap in taps) tap.Writer.TryWrite(words);
+        // The person's line opening with the wake phrase is a question for the assistant.
+        if (speaker == 0 && options.AskedAfter?.CommandAfter(words) is { Length: > 0 } question) AskAgent(question);
         // The cue is the person's own words, and only once the notes are down.
         if (speaker == 0 && options.Cue is { } cue && before.HasNotes && cue(words))
         {
