@@ -90,33 +90,6 @@ sealed class FluxServer : IAsyncDisposable
     }
 }
 
-/// <summary>The microphone a press opens.</summary>
-sealed class FakeMic : IAudioCaptureSource
-{
-    public int Starts;
-    public int Stops;
-    public event Action<ReadOnlyMemory<byte>, double>? Captured;
-
-    public Task StartAsync(CancellationToken ct) { Interlocked.Increment(ref Starts); return Task.CompletedTask; }
-    public Task StopAsync() { Interlocked.Increment(ref Stops); return Task.CompletedTask; }
-    public void Speak() => Captured?.Invoke(new byte[3200], 0.5);
-    public ValueTask DisposeAsync() => ValueTask.CompletedTask;
-}
-
-/// <summary>The microphone a meeting leases; it can refuse to open.</summary>
-sealed class FakeMeetingMic(bool refuses = false) : IAudioDevice
-{
-    public event Action<ReadOnlyMemory<byte>, double>? Captured;
-    public bool OutputMuted { get; set; }
-    public Task StartCaptureAsync(CancellationToken ct) =>
-        refuses ? throw new UnauthorizedAccessException("denied in privacy settings") : Task.CompletedTask;
-    public Task StopCaptureAsync() => Task.CompletedTask;
-    public void Play(ReadOnlyMemory<byte> pcm) { }
-    public void StopPlayback() { }
-    public void Say(int bytes, double level) => Captured?.Invoke(new byte[bytes], level);
-    public ValueTask DisposeAsync() => ValueTask.CompletedTask;
-}
-
 /// <summary>The PC's own sound, as the loopback captures it.</summary>
 sealed class FakeSystemAudio : ISystemAudioSource
 {

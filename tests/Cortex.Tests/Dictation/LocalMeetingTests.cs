@@ -24,7 +24,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
         store = new LocalMeetingStore(folder);
     }
 
-    LocalMeetingSession Meeting(FakeMeetingMic mic, FakeSystemAudio system, LlamaServer? on = null)
+    LocalMeetingSession Meeting(Microphone mic, FakeSystemAudio system, LlamaServer? on = null)
     {
         var profile = LocalMeetingProfile.Baked;
         var used = on ?? model;
@@ -38,7 +38,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
     [Fact]
     public async Task Each_line_heard_is_kept_at_once_and_the_stop_writes_the_notes_and_the_note_file()
     {
-        var mic = new FakeMeetingMic();
+        var mic = new Microphone();
         var system = new FakeSystemAudio();
         await using var meeting = Meeting(mic, system);
         llama.Lines.Enqueue("Let's ship on Friday.");
@@ -71,7 +71,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
     [Fact]
     public async Task A_meeting_with_only_silence_is_kept_as_no_audio_and_one_whose_microphone_is_refused_is_not_kept()
     {
-        var mic = new FakeMeetingMic();
+        var mic = new Microphone();
         await using (var quiet = Meeting(mic, new FakeSystemAudio()))
         {
             Assert.True(await quiet.StartAsync());
@@ -81,7 +81,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
             Assert.True(quiet.State.NoAudio);
         }
 
-        await using (var refused = Meeting(new FakeMeetingMic(refuses: true), new FakeSystemAudio()))
+        await using (var refused = Meeting(new Microphone { Refuses = true }, new FakeSystemAudio()))
         {
             Assert.False(await refused.StartAsync());
             Assert.StartsWith("Couldn't open the microphone", refused.State.Error);
@@ -103,7 +103,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
         llama.LateClips = 1;
         llama.LateNotes = true;
         llama.Lines.Enqueue("Friday works for us.");
-        var mic = new FakeMeetingMic();
+        var mic = new Microphone();
         await using var meeting = Meeting(mic, new FakeSystemAudio(), slow);
 
         Assert.True(await meeting.StartAsync());

@@ -56,32 +56,6 @@ public sealed class NotetakeSessionTests
         public IEnumerable<string?> Types => Sent.Select(frame => (string?)frame["type"]);
     }
 
-    private sealed class Mic : IAudioDevice
-    {
-        public bool Capturing;
-        public bool Denies;
-        public event Action<ReadOnlyMemory<byte>, double>? Captured;
-        public void Hear() => Captured?.Invoke(new byte[640], 0.5);
-
-        public Task StartCaptureAsync(CancellationToken ct)
-        {
-            if (Denies) throw new UnauthorizedAccessException("denied by privacy settings");
-            Capturing = true;
-            return Task.CompletedTask;
-        }
-
-        public Task StopCaptureAsync()
-        {
-            Capturing = false;
-            return Task.CompletedTask;
-        }
-
-        public void Play(ReadOnlyMemory<byte> pcm) { }
-        public void StopPlayback() { }
-        public bool OutputMuted { get; set; }
-        public ValueTask DisposeAsync() => ValueTask.CompletedTask;
-    }
-
     /// <summary>The API's session minting: hands out one session, or fails like a server that is down.</summary>
     private sealed class Minter(bool down = false) : ICallMinter
     {
@@ -89,7 +63,7 @@ public sealed class NotetakeSessionTests
             down ? Task.FromException<MintedSession>(new HttpRequestException("503")) : Task.FromResult(new MintedSession("v1", "tok", false));
     }
 
-    private static NotetakeSession Session(Agent agent, Mic mic, bool down = false) =>
+    private static NotetakeSession Session(Agent agent, Microphone mic, bool down = false) =>
         new(() => agent, mic, new Minter(down), new NotetakeService(new AssistantApi().Api()),
             new NotetakeSessionOptions(new Uri("wss://agent.example.test/")) { Meeting = true });
 
@@ -97,7 +71,7 @@ public sealed class NotetakeSessionTests
     public async Task A_meeting_records_through_the_voice_agent_and_ends_saved()
     {
         var agent = new Agent();
-        var mic = new Mic();
+        var mic = new Microphone();
         var store = new MemoryStore();
         store.SetString(NotetakeViewModel.MeetingDisclosureKey, "true");
         var notes = new NotetakeViewModel(() => Session(agent, mic), store, marshal: run => run(),
@@ -109,7 +83,7 @@ public sealed class NotetakeSessionTests
         await Wait.Until(() => mic.Capturing);
         Assert.Equal("Bearer tok", agent.Headers!["Authorization"]);
         agent.Say("""{"type":"notetake.started","session_id":"m7"}""");
-        mic.Hear();
+        mic.Say(640, 0.5);
         agent.Say("""{"type":"notetake.segment","id":"s1","speaker":1,"text":"Ship it","final":false}""");
         agent.Say("""{"type":"notetake.segment","id":"s1","speaker":1,"text":"Ship it Thursday.","final":true}""");
         agent.Say("""{"type":"notetake.notes","summary":"Shipping Thursday.","action_items":[{"id":"a1","content":"Tell support"}]}""");
@@ -133,15 +107,15 @@ public sealed class NotetakeSessionTests
     [Fact]
     public async Task A_session_that_cannot_start_says_why()
     {
-        var down = Session(new Agent(), new Mic(), down: true);
+        var down = Session(new Agent(), new Microphone(), down: true);
         Assert.False(await down.StartAsync());
         Assert.Equal("Couldn't start recording: the voice service didn't answer.", down.State.Error);
 
-        var refused = Session(new Agent { Refuses = true }, new Mic());
+        var refused = Session(new Agent { Refuses = true }, new Microphone());
         Assert.False(await refused.StartAsync());
         Assert.True(refused.State.Failed);
 
-        var denied = Session(new Agent(), new Mic { Denies = true });
+        var denied = Session(new Agent(), new Microphone { Refuses = true });
         Assert.False(await denied.StartAsync());
         Assert.Equal("Couldn't open the microphone: denied by privacy settings", denied.State.Error);
     }
@@ -150,13 +124,13 @@ public sealed class NotetakeSessionTests
     public async Task A_paused_recording_sends_no_audio_and_a_dropped_line_is_an_error()
     {
         var agent = new Agent();
-        var mic = new Mic();
+        var mic = new Microphone();
         var session = Session(agent, mic);
         await session.StartAsync();
         agent.Say("""{"type":"notetake.started","session_id":"m8"}""");
 
         session.SetPaused(true);
-        mic.Hear();
+        mic.Say(640, 0.5);
         Assert.Equal(0, agent.AudioFrames);
 
         await agent.CloseAsync();

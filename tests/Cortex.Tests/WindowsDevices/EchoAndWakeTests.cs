@@ -54,29 +54,11 @@ public sealed class EchoAndWakeTests
     public async Task SpotterWithoutItsModelLeavesTheMicrophoneShut()
     {
         var lines = new List<string>();
-        var mic = new Microphone();
+        var mic = new FakeMic();
         await using var spotter = new SherpaKeywordSpotter(Path.Combine(Path.GetTempPath(), "no-such-kws"), mic, lines.Add);
         spotter.Start();
-        Assert.False(mic.Started);
+        Assert.Equal(0, mic.Starts);
         Assert.Contains(lines, line => line.StartsWith("[wake] keyword model missing"));
         Assert.Equal([0.5f, -1f], SherpaKeywordSpotter.ToFloats([0x00, 0x40, 0x00, 0x80]));
-    }
-
-    /// <summary>The microphone, an outside device, standing still.</summary>
-    private sealed class Microphone : IAudioCaptureSource
-    {
-        public bool Started { get; private set; }
-
-        public event Action<ReadOnlyMemory<byte>, double>? Captured { add { } remove { } }
-
-        public Task StartAsync(CancellationToken ct)
-        {
-            Started = true;
-            return Task.CompletedTask;
-        }
-
-        public Task StopAsync() => Task.CompletedTask;
-
-        public ValueTask DisposeAsync() => ValueTask.CompletedTask;
     }
 }
