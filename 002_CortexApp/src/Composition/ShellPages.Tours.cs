@@ -135,6 +135,14 @@ public sealed partial class ShellPages
         guidedTourBooth = new ModeTourBooth(idle, work => tourUi(work));
         GuidedTourClip = new TourClipStage();
         guidedTourReset = new ModeTourReset<object>(new GuidedTourDesk(this), settings, log);
+        // A tour starts from the state the app is in (a session or call already on is not its own), and the coding
+        // tour stages its own game, which its end clears.
+        GuidedTour.Started += tour =>
+        {
+            GuidedTourCoding.Reset(tourOfflineNow.IsActive && tourOfflineNow.Coding);
+            GuidedTourTalk.Reset(shell.Call.TalksOnThisPc, tourOfflineNow.IsActive);
+            guidedTourReset.Began(stage: tour.Id == ModeTours.CodingId);
+        };
         // A finished tour leaves none of its meeting's state for the next.
         GuidedTour.Ended += _ => GuidedTourLiveAudio.Reset();
         // An ended tour puts back what it turned (a quit does so itself, in EndGuidedTourForQuit); Modes opens
@@ -161,6 +169,8 @@ public sealed partial class ShellPages
     {
         tourServices = services;
         tourUi = ui;
+        // An earlier run's sample meetings go at launch.
+        services.RemoveTourMeetings(atLaunch: true);
         var call = shell.Call;
         shell.DesktopControlSettings.Changed += () => ui(ReportGuidedTourSwitches);
         services.OfflineSessionChanged += state => ui(() =>
@@ -294,6 +304,8 @@ public sealed partial class ShellPages
     private void TourMeetingKept(LocalMeeting meeting)
     {
         if (meeting.Id != GuidedTourLiveAudio.MeetingId) return;
+        // Kept with its notes, it is not removed with the tour's other sample meetings.
+        tourServices?.KeepTourMeeting(meeting.Id);
         GuidedTourLiveAudio.Kept(meeting.Status);
         if (!GuidedTourLiveAudio.WantsPage) return;
         shell.Open(new NavTarget("note", LocalMeetingNote.NoteId(meeting)));

@@ -26,7 +26,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
         store = new LocalMeetingStore(folder);
     }
 
-    LocalMeetingSession Meeting(FakeMeetingMic mic, FakeSystemAudio system, LlamaServer? on = null)
+    LocalMeetingSession Meeting(Microphone mic, FakeSystemAudio system, LlamaServer? on = null)
     {
         var profile = LocalMeetingProfile.Baked;
         var used = on ?? model;
@@ -40,7 +40,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
     [Fact]
     public async Task Each_line_heard_is_kept_at_once_and_the_stop_writes_the_notes_and_the_note_file()
     {
-        var mic = new FakeMeetingMic();
+        var mic = new Microphone();
         var system = new FakeSystemAudio();
         await using var meeting = Meeting(mic, system);
         llama.Lines.Enqueue("Let's ship on Friday.");
@@ -73,7 +73,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
     [Fact]
     public async Task A_meeting_with_only_silence_is_kept_as_no_audio_and_one_whose_microphone_is_refused_is_not_kept()
     {
-        var mic = new FakeMeetingMic();
+        var mic = new Microphone();
         await using (var quiet = Meeting(mic, new FakeSystemAudio()))
         {
             Assert.True(await quiet.StartAsync());
@@ -83,7 +83,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
             Assert.True(quiet.State.NoAudio);
         }
 
-        await using (var refused = Meeting(new FakeMeetingMic(refuses: true), new FakeSystemAudio()))
+        await using (var refused = Meeting(new Microphone { Refuses = true }, new FakeSystemAudio()))
         {
             Assert.False(await refused.StartAsync());
             Assert.StartsWith("Couldn't open the microphone", refused.State.Error);
@@ -105,7 +105,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
         llama.LateClips = 1;
         llama.LateNotes = true;
         llama.Lines.Enqueue("Friday works for us.");
-        var mic = new FakeMeetingMic();
+        var mic = new Microphone();
         await using var meeting = Meeting(mic, new FakeSystemAudio(), slow);
 
         Assert.True(await meeting.StartAsync());
@@ -129,7 +129,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
     [Fact]
     public async Task A_question_typed_into_the_meeting_is_heard_and_answered_by_the_notes_model_from_what_was_said()
     {
-        await using var meeting = Meeting(new FakeMeetingMic(), new FakeSystemAudio());
+        await using var meeting = Meeting(new Microphone(), new FakeSystemAudio());
         var settings = new MemoryStore();
         settings.SetString(NotetakeViewModel.MeetingDisclosureKey, "true");
         var notes = new NotetakeViewModel(() => meeting, settings, marshal: run => run(), meetings: () => meeting,
@@ -149,7 +149,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
     [Fact]
     public async Task Only_the_persons_line_opening_with_the_wake_phrase_is_asked_and_the_ask_window_shows_until_it_is()
     {
-        var mic = new FakeMeetingMic();
+        var mic = new Microphone();
         await using var meeting = Meeting(mic, new FakeSystemAudio());
         Assert.True(await meeting.StartAsync());
         meeting.OpenAskWindow();
