@@ -1,5 +1,4 @@
 using Cortex.App.Call;
-using Cortex.App.Modes.Tour;
 using Cortex.App.ViewModels;
 using Cortex.Core.Desktop.Offline.PhotoBooth;
 using Cortex.Core.Voice;
@@ -90,30 +89,6 @@ public sealed class PhotoBoothChatTests
         chat.Interrupt();
         Assert.Equal("interrupt", line.Types.Last());
         Assert.False(chat.Current.IsAgentSpeaking);
-    }
-
-    [Fact]
-    public async Task The_booth_models_closer_look_moves_the_booth_tours_wearing_step()
-    {
-        var tour = new ModeTourStore(_ => { }, log.Add);
-        tour.Start(ModeTours.PhotoBooth(new ModeTourContext(SignedIn: true, DictationKeyOn: true, LocalSpeechAnswers: true, MeetingRecording: false)
-        {
-            WorkOffline = true, BoothModelReady = true,
-        }));
-        foreach (var happened in new[] { ModeTourEvent.BoothOpened, ModeTourEvent.CallStarted, ModeTourEvent.Answered })
-            tour.Handle(happened);
-        Assert.Equal(ModeTourEvent.LookedCloser, tour.Awaits);
-        // The booth's call raises it through the callback AppServices hands its parts, as ShellPages follows it.
-        var line = new BoothLine();
-        var booth = new PhotoBoothCall(new PhotoBoothSocket(new PhotoBoothParts(() => line, Endpoint)
-        {
-            LookedCloser = () => tour.Handle(ModeTourEvent.LookedCloser),
-        }), audio);
-        await booth.ListenAsync();
-
-        line.Say(new { type = "booth_look" });
-
-        Assert.Equal(ModeTourEvent.Answered, tour.Awaits);
     }
 
     [Fact]

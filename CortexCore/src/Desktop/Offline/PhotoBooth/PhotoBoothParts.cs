@@ -49,7 +49,7 @@ public sealed record PhotoBoothParts(Func<IVoiceSocket> Sockets, Uri Endpoint)
     /// <summary>The model's preload, if one runs (null when none was started).</summary>
     public Func<Task?>? ModelWarm { get; init; }
 
-    /// <summary>Raised when the booth's model takes a fresh, closer look through the camera.</summary>
+    /// <summary>Raised when the visitor came closer to the camera.</summary>
     public Action? LookedCloser { get; init; }
 
     /// <summary>Free memory in MB; null when it can't be read.</summary>

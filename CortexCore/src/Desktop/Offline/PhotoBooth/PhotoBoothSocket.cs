@@ -6,8 +6,7 @@ namespace Cortex.Core.Desktop.Offline.PhotoBooth;
 /// <summary>
 /// The booth's line to the local speech endpoint: one voice socket at a time, opened with a start
 /// frame. It sends the microphone and typed lines, and reads back what was heard, what the booth
-/// says, its voice, its model's closer look (a <c>booth_look</c> frame, handed to
-/// <see cref="PhotoBoothParts.LookedCloser"/>), and the end of the line.
+/// says, its voice, and the end of the line.
 /// </summary>
 public sealed class PhotoBoothSocket : IAsyncDisposable
 {
@@ -203,9 +202,6 @@ public sealed class PhotoBoothSocket : IAsyncDisposable
                 break;
             case AgentSpeakingFrame speaking:
                 Speaking?.Invoke(speaking.Speaking);
-                break;
-            case UnknownFrame { Type: "booth_look" }:
-                parts.LookedCloser?.Invoke();
                 break;
             case CallEndedFrame ended:
                 Finish(line, dropped: false, ended.Reason);
