@@ -77,13 +77,20 @@ public sealed class TranslatedCallTests : IAsyncDisposable
     {
         var api = new AssistantApi { Refuse = { "POST v1/calls" } };
         var history = new CallHistoryStore(api.Client());
-        // As App joins them, the save kept to be awaited.
+        // As App joins them, the save kept to be awaited. The held calls are the data root's, which other tests share.
+        var saves = new List<Guid>();
         async Task SaveCall(CallRecord record)
         {
+            lock (saves) saves.Add(record.Id);
             if (await history.SaveAsync(record)) services.CallSaved(record.Id);
         }
         Task? saving = null;
-        services.CallFinished += record => saving = SaveCall(record);
+        Guid? mine = null;
+        services.CallFinished += record =>
+        {
+            mine = record.Id;
+            saving = SaveCall(record);
+        };
 
         await shell.Call.StartTranslationAsync(new TranslateLanguagePair("en", "de"));
         await Wait.Until(() => shell.Call.Phase == CallPhase.Live && shell.Call.TranslateModeOn, "a live translation");
@@ -96,8 +103,8 @@ public sealed class TranslatedCallTests : IAsyncDisposable
         await services.RecoverHeldCallsAsync(id => history.Records.Any(call => call.Id == id), SaveCall);
         await services.RecoverHeldCallsAsync(id => history.Records.Any(call => call.Id == id), SaveCall);
 
-        Assert.Equal("Translation en–de", Assert.Single(history.Records).Title);
-        Assert.Equal(2, api.Requests.Count(route => route == "POST v1/calls"));
+        Assert.Equal("Translation en–de", Assert.Single(history.Records, call => call.Id == mine).Title);
+        lock (saves) Assert.Equal(2, saves.Count(id => id == mine));
     }
 
     async Task LiveAsync()

@@ -1,35 +1,31 @@
 using Cortex.App.Composition;
 using Cortex.App.ViewModels;
-using Cortex.Core.Net;
 using Cortex.Core.Voice;
 using CallPhase = Cortex.App.ViewModels.CallPhase;
-using Cortex.Windows.Net;
 using Cortex.Stubs.Assistant;
 
 namespace Cortex.Tests.CallSession;
 
 /// <summary>
-/// A call screen joined to the real call: CallViewModel over CallSessionAdapter over CallEngine,
-/// its socket a real WebSocket to the loopback voice server, its microphone the silent device.
+/// A call screen joined to the real call as App joins it: CallViewModel over AppServices.CreateCallSession, over the
+/// stand-in assistant server saved in the settings file, its microphone the silent device.
 /// </summary>
 sealed class CallRig : IAsyncDisposable
 {
+    readonly string folder = Directory.CreateTempSubdirectory("cortex-call-").FullName;
+
     public AssistantServer Server { get; } = new();
 
     public SilentAudioDevice Audio { get; } = new();
 
-    public HttpClient Http { get; } = new();
-
-    public CallEngine? Engine { get; private set; }
+    public AppServices Services { get; }
 
     public CallViewModel Call { get; }
 
     public CallRig()
     {
-        var minter = new SessionMinter(new ApiClient(Http, Server.Base));
-        var adapter = new CallSessionAdapter(() => Engine = new CallEngine(
-            () => new ClientWebSocketVoiceSocket(), Audio, minter, new CallEngineOptions(Server.Agent)));
-        Call = new CallViewModel(adapter, new Screen());
+        Services = ProgramServices.Build(ProgramServices.SettingsAt(folder, Server.Base, Server.Agent, Server.Cognito), microphone: Audio);
+        Call = new CallViewModel(Services.CreateCallSession(), new Screen());
     }
 
     /// <summary>Waits for the call screen to show something, looking in turn with the call's own changes.</summary>
@@ -46,8 +42,9 @@ sealed class CallRig : IAsyncDisposable
     public async ValueTask DisposeAsync()
     {
         await Call.DisposeAsync();
+        await Services.DisposeAsync();
         await Server.DisposeAsync();
-        Http.Dispose();
+        Directory.Delete(folder, recursive: true);
     }
 
     /// <summary>The call screen's UI thread: a post runs at once on the posting thread (the socket's), one at a

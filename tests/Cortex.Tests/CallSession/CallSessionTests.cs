@@ -94,8 +94,11 @@ public class CallSessionTests
         await rig.Server.SendAsync(new { type = "mcp_action_approval", action_id = "act-1", server = "Linear", tool = "create_issue", inputs = "{}", title = "Create an issue", destructive = false });
         await CallRig.Until(() => call.HasMcpApprovals, "the approval");
         Assert.Equal(IslandWaiting.ToolApproval, IslandWaitingCards.Of(call));
+        // The program posts the decision to the service's API, as AppServices.CreateEngine joins it.
+        var served = new System.Collections.Concurrent.ConcurrentQueue<string>();
+        rig.Server.Log = served.Enqueue;
         call.McpApprovals[0].ApproveCommand.Execute(null);
-        await CallRig.Until(() => rig.Server.Types.Contains("mcp_action_decision"), "the decision");
+        await CallRig.Until(() => served.Contains("POST /v1/mcp/actions/act-1/decision"), "the decision");
         await rig.Server.SendAsync(new { type = "mcp_action_result", action_id = "act-1", outcome = "sent" });
         await CallRig.Until(() => call.McpApprovals[0].IsFinished, "the outcome");
         Assert.True(call.McpApprovals[0].Succeeded);

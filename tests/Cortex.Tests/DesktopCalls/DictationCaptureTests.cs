@@ -1,6 +1,5 @@
 using System.Collections.Concurrent;
 using Cortex.Core.Desktop.Capture;
-using Cortex.Core.Voice.ClientTools;
 using Cortex.Tests.CallSession;
 
 namespace Cortex.Tests.DesktopCalls;
@@ -8,46 +7,23 @@ namespace Cortex.Tests.DesktopCalls;
 public class DictationCaptureTests
 {
     /// <summary>
-    /// The agent starts dictation on a live call, its dictation input is typed into the program in
-    /// front and each outcome goes back as dictation_state; joined as AppServices.CreateCapture and
-    /// CreateClientTools join the capture, its tools and the call (there over UI Automation, which does not run off
-    /// Windows).
+    /// The agent's start_dictation on a live call reaches the capture and tools AppServices.CreateEngine joins to the
+    /// call, and the capture's answer goes back as its tool_result. AppServices types through UI Automation
+    /// (UiaHands), which has no stand-in and does not run off Windows: here desktop control is off and the start is
+    /// refused with why; the typing itself is the capture's, in the tests below.
     /// </summary>
     [Fact]
-    public async Task The_agent_starts_dictation_and_its_words_are_typed_into_the_program_in_front()
+    public async Task The_agents_start_dictation_reaches_the_calls_capture_which_refuses_it_with_desktop_control_off()
     {
         await using var rig = new CallRig();
         await rig.LiveAsync();
-        var engine = rig.Engine!;
-        var desk = new Desk();
-        var capture = new CaptureController(desk, desk, engine.SendDictationState, () => null,
-            () => [engine.State.AgentText], () => false, _ => { }, new CaptureKeyGate());
-        engine.DictationInputReceived += input => capture.Receive(input.Id, input.Op, input.Text);
-        capture.Changed += engine.SetCapture;
-        var tools = new ClientToolDispatcher([new StartDictationTool(capture), new StopDictationTool(capture)], null, _ => { });
-        engine.FunctionCallRequested += request =>
-            _ = tools.DispatchAsync(request.Id, request.Name, request.ArgumentsJson, default, engine);
 
         await rig.Server.SendAsync(new { type = "function_call", id = "f1", name = "start_dictation", arguments = new { } });
         await CallRig.Until(() => rig.Server.Types.Contains("tool_result"), "the tool's answer");
-        var started = rig.Server.Last("tool_result").GetProperty("result");
-        Assert.True(started.GetProperty("dictating").GetBoolean());
-        Assert.Equal("notepad", started.GetProperty("app").GetString());
-        Assert.Equal("started", rig.Server.Last("dictation_state").GetProperty("status").GetString());
-        Assert.Equal(new CaptureIndicator("notepad", false, ""), engine.State.Capture);
-
-        await rig.Server.SendAsync(new { type = "dictation_input", id = "d1", op = "insert", text = "Dear Sam," });
-        await CallRig.Until(() => rig.Server.Types.Count(type => type == "dictation_state") == 2, "the typed input");
-        var typed = rig.Server.Last("dictation_state");
-        Assert.Equal("d1", typed.GetProperty("id").GetString());
-        Assert.Equal("typed", typed.GetProperty("status").GetString());
-        Assert.Equal(["Dear Sam,"], desk.Typed);
-
-        await rig.Server.SendAsync(new { type = "function_call", id = "f2", name = "stop_dictation", arguments = new { } });
-        await CallRig.Until(() => rig.Server.Types.Count(type => type == "tool_result") == 2, "the stop");
-        Assert.True(rig.Server.Last("tool_result").GetProperty("result").GetProperty("stopped").GetBoolean());
-        Assert.Equal("stopped", rig.Server.Last("dictation_state").GetProperty("status").GetString());
-        Assert.Null(engine.State.Capture);
+        var answer = rig.Server.Last("tool_result");
+        Assert.Equal("f1", answer.GetProperty("id").GetString());
+        Assert.Equal("desktop-control-off", answer.GetProperty("result").GetProperty("error").GetString());
+        Assert.DoesNotContain("dictation_state", rig.Server.Types);
     }
 
     [Fact]

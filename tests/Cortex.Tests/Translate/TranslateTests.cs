@@ -1,11 +1,5 @@
-using Cortex.App.Composition;
-using Cortex.App.ViewModels;
-using Cortex.Core.Net;
 using Cortex.Core.Sessions.Translate;
-using Cortex.Core.Voice;
-using Cortex.Stubs.Assistant;
-using Cortex.Windows.Net;
-using Cortex.Windows.Storage;
+using Cortex.Tests.CallSession;
 using CallPhase = Cortex.App.ViewModels.CallPhase;
 
 namespace Cortex.Tests.Translate;
@@ -15,7 +9,7 @@ public class TranslateTests
     [Fact]
     public async Task A_translation_takes_its_pair_captions_a_line_and_stops()
     {
-        await using var rig = new TranslateRig();
+        await using var rig = new CallRig();
         var call = rig.Call;
         var picker = call.TranslatePicker;
 
@@ -54,7 +48,7 @@ public class TranslateTests
     [Fact]
     public async Task A_translation_whose_line_cannot_be_minted_fails_with_why()
     {
-        await using var rig = new TranslateRig();
+        await using var rig = new CallRig();
         rig.Server.MintFails = true;
 
         await rig.Call.StartTranslationAsync(new TranslateLanguagePair("en", "es"));
@@ -63,43 +57,5 @@ public class TranslateTests
         Assert.Equal("Couldn't start translating: the voice service didn't answer.", rig.Call.ErrorMessage);
         Assert.False(rig.Call.TranslateModeOn);
         Assert.False(rig.Audio.Capturing);
-    }
-
-    /// <summary>
-    /// The call screen as the program joins it for translation: CallViewModel over
-    /// CallSessionAdapter, whose translator is a TranslateSession on a real WebSocket to the
-    /// loopback voice server, its microphone the silent device, its pairs kept in a settings file.
-    /// </summary>
-    private sealed class TranslateRig : IAsyncDisposable
-    {
-        private readonly string _folder = Directory.CreateTempSubdirectory("cortex-translate").FullName;
-        private readonly HttpClient _http = new();
-
-        public AssistantServer Server { get; } = new();
-
-        public SilentAudioDevice Audio { get; } = new();
-
-        public CallViewModel Call { get; }
-
-        public TranslateRig()
-        {
-            var minter = new SessionMinter(new ApiClient(_http, Server.Base));
-            var pairs = new SettingsKeyValueStore(new JsonSettingsStore(Path.Combine(_folder, "settings.json")));
-            var adapter = new CallSessionAdapter(
-                () => new CallEngine(() => new ClientWebSocketVoiceSocket(), Audio, minter, new CallEngineOptions(Server.Agent)),
-                translators: () => new TranslateSession(() => new ClientWebSocketVoiceSocket(), Audio, minter,
-                    new TranslateSessionOptions(Server.Agent) { Introduce = () => TranslateIntro.IsOn(pairs) }),
-                translateLanguages: pairs);
-            Call = new CallViewModel(adapter, new InlineContext());
-        }
-
-        public async ValueTask DisposeAsync()
-        {
-            await Call.DisposeAsync();
-            await Server.DisposeAsync();
-            _http.Dispose();
-            Directory.Delete(_folder, recursive: true);
-        }
-
     }
 }
