@@ -60,19 +60,21 @@ public sealed class AppServicesTests : IDisposable
     }
 
     [Fact]
-    public async Task A_command_heard_offline_under_a_bench_rig_becomes_a_desktop_step()
+    public async Task A_command_heard_offline_under_a_bench_rig_becomes_a_desktop_step_and_one_that_asks_is_left_on_a_no()
     {
         await using var server = new AssistantServer();
-        await using var services = Build(SettingsFor(server), new Microphone(Utterance));
+        await using var services = Build(SettingsFor(server), new Microphone([.. Utterance, .. Utterance]));
         var steps = new List<FastIntent>();
         var mouth = new Mouth();
-        services.Bench = new BenchRig(new Script("Hey Cortex, copy that"),
+        OfflineCommandSession? created = null;
+        // The desktop's own step (WindowsFastPath) has no stand-in and does not run off Windows: the bench's lands.
+        services.Bench = new BenchRig(new Script("Hey Cortex, copy that", "Hey Cortex, close the window"),
             (intent, _) =>
             {
                 steps.Add(intent);
                 return Task.FromResult<FastPathResult>(new FastPathResult.Done("Copied."));
             },
-            (_, _) => { },
+            (session, _) => created = session,
             _ => mouth);
         services.SetDesktopControlEnabled(true);
         var states = new List<OfflineSessionState>();
@@ -87,12 +89,19 @@ public sealed class AppServicesTests : IDisposable
         var session = services.CreateOfflineSession();
         // The wake word was just heard (the spotter's model does not run here).
         services.WakeAudio.Woke();
+        // The second command asks first; a no from the island leaves the window alone.
+        session.Changed += state =>
+        {
+            if (state.Phase == OfflineSessionPhase.Asking) session.Answer(false);
+        };
         var run = session.StartAsync();
-        await Wait.Until(() => Volatile.Read(ref answered) == 1);
+        await Wait.Until(() => Volatile.Read(ref answered) == 3);
         session.Stop();
         await run.WaitAsync(TimeSpan.FromSeconds(10));
 
         Assert.Equal([new CopyText()], steps);
+        Assert.Same(session, created);
+        Assert.Equal(["Should I close this window?", "Okay, I left it."], mouth.Said);
         lock (states)
         {
             Assert.Contains(states, state => state.Phase == OfflineSessionPhase.Landed);
