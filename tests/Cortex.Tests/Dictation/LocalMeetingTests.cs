@@ -1,4 +1,6 @@
+using Cortex.App.Pages.Notes;
 using Cortex.Core.Desktop.Offline;
+using Cortex.Core.Features.Notetake;
 using Cortex.Core.Sessions.Notetake;
 
 namespace Cortex.Tests.Dictation;
@@ -24,7 +26,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
         store = new LocalMeetingStore(folder);
     }
 
-    LocalMeetingSession Meeting(FakeMeetingMic mic, FakeSystemAudio system, LlamaServer? on = null)
+    LocalMeetingSession Meeting(Microphone mic, FakeSystemAudio system, LlamaServer? on = null)
     {
         var profile = LocalMeetingProfile.Baked;
         var used = on ?? model;
@@ -32,13 +34,13 @@ public sealed class LocalMeetingTests : IAsyncLifetime
             new(used, used, profile, recognizerFor: engine => new LocalMeetingRecognizer(side, engine, [], ""));
         return new LocalMeetingSession(mic, system, null, Side, Side,
             new LocalMeetingNotes(used, profile, profile.Budget(16), _ => { }), store, noteFiles,
-            new LocalMeetingOptions("person-1") { Saved = saved.Add }, profile);
+            new LocalMeetingOptions("person-1") { Saved = saved.Add, AskedAfter = OfflineWakePhrase.Alone("Hey Cortex", 0.2) }, profile);
     }
 
     [Fact]
     public async Task Each_line_heard_is_kept_at_once_and_the_stop_writes_the_notes_and_the_note_file()
     {
-        var mic = new FakeMeetingMic();
+        var mic = new Microphone();
         var system = new FakeSystemAudio();
         await using var meeting = Meeting(mic, system);
         llama.Lines.Enqueue("Let's ship on Friday.");
@@ -71,7 +73,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
     [Fact]
     public async Task A_meeting_with_only_silence_is_kept_as_no_audio_and_one_whose_microphone_is_refused_is_not_kept()
     {
-        var mic = new FakeMeetingMic();
+        var mic = new Microphone();
         await using (var quiet = Meeting(mic, new FakeSystemAudio()))
         {
             Assert.True(await quiet.StartAsync());
@@ -81,7 +83,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
             Assert.True(quiet.State.NoAudio);
         }
 
-        await using (var refused = Meeting(new FakeMeetingMic(refuses: true), new FakeSystemAudio()))
+        await using (var refused = Meeting(new Microphone { Refuses = true }, new FakeSystemAudio()))
         {
             Assert.False(await refused.StartAsync());
             Assert.StartsWith("Couldn't open the microphone", refused.State.Error);
@@ -103,7 +105,7 @@ public sealed class LocalMeetingTests : IAsyncLifetime
         llama.LateClips = 1;
         llama.LateNotes = true;
         llama.Lines.Enqueue("Friday works for us.");
-        var mic = new FakeMeetingMic();
+        var mic = new Microphone();
         await using var meeting = Meeting(mic, new FakeSystemAudio(), slow);
 
         Assert.True(await meeting.StartAsync());
@@ -122,6 +124,50 @@ public sealed class LocalMeetingTests : IAsyncLifetime
         Assert.Null(kept.Notes);
         Assert.Single(noteFiles.Saved);
         Assert.Equal(id, Assert.Single(saved).Id);
+    }
+
+    [Fact]
+    public async Task A_question_typed_into_the_meeting_is_heard_and_answered_by_the_notes_model_from_what_was_said()
+    {
+        await using var meeting = Meeting(new Microphone(), new FakeSystemAudio());
+        var settings = new MemoryStore();
+        settings.SetString(NotetakeViewModel.MeetingDisclosureKey, "true");
+        var notes = new NotetakeViewModel(() => meeting, settings, marshal: run => run(), meetings: () => meeting,
+            meetingEntry: () => MeetingEntry.Begins);
+        notes.BeginMeeting();
+        await Wait.Until(() => notes.State.Connected);
+        llama.Lines.Enqueue("They ship on Friday.");
+
+        notes.Ask("When do we ship?");
+
+        await Wait.Until(() => notes.State.AgentText.Length > 0);
+        Assert.Equal(new HeardQuestion(1, "When do we ship?"), notes.State.HeardQuestion);
+        Assert.Equal("They ship on Friday.", notes.State.AgentText);
+        Assert.Contains("Question: When do we ship?", (string?)llama.Asked?["messages"]?[1]?["content"]);
+    }
+
+    [Fact]
+    public async Task Only_the_persons_line_opening_with_the_wake_phrase_is_asked_and_the_ask_window_shows_until_it_is()
+    {
+        var mic = new Microphone();
+        await using var meeting = Meeting(mic, new FakeSystemAudio());
+        Assert.True(await meeting.StartAsync());
+        meeting.OpenAskWindow();
+        Assert.NotNull(meeting.State.AskWindow);
+        llama.Lines.Enqueue("I'll send the demo by Wednesday.");
+        llama.Lines.Enqueue("Hey Cortex, what did they decide?");
+        llama.Lines.Enqueue("To ship on Friday.");
+
+        mic.Say(3200, 0.5);
+        mic.Say(32000, 0.0);
+        mic.Say(3200, 0.5);
+        mic.Say(32000, 0.0);
+
+        await Wait.Until(() => meeting.State.AgentText.Length > 0);
+        Assert.Equal(new HeardQuestion(1, "what did they decide"), meeting.State.HeardQuestion);
+        Assert.Equal("To ship on Friday.", meeting.State.AgentText);
+        Assert.Null(meeting.State.AskWindow);
+        Assert.Equal(2, meeting.State.Segments.Count);
     }
 
     public Task InitializeAsync() => Task.CompletedTask;
