@@ -225,6 +225,8 @@ public sealed partial class ShellPages
                 break;
             case ModeTourAction.StartTalk:
                 shell.ChooseMode(CortexMode.Talk, TourSource);
+                // An offline session already listening is taken up as Talk's, not started again.
+                GuidedTourTalk.Claim();
                 break;
             case ModeTourAction.StartCoding:
                 shell.ChooseMode(CortexMode.Coding, TourSource);

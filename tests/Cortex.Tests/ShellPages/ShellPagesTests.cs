@@ -40,6 +40,8 @@ public sealed class ShellPagesTests : IAsyncLifetime
     private ShellViewModel shell = null!;
     private DemoModeStore demo = null!;
     private ShellPages pages = null!;
+    // The tours' clock: a step's button answers once the step has been shown for a moment.
+    private readonly ManualTime clock = new();
 
     public ShellPagesTests() => jobs = new ResearchJobsStore(server.Client());
 
@@ -56,7 +58,7 @@ public sealed class ShellPagesTests : IAsyncLifetime
         var booth = new PhotoBoothEventMode(new PhotoBoothEventHost(services, shell, chat, log.Enqueue),
             TimeProvider.System, work => work(), log.Enqueue);
         pages = new ShellPages(home, null!, null!, null!, jobs,
-            demo, booth, shell, services.KeyValues, log.Enqueue);
+            demo, booth, shell, services.KeyValues, log.Enqueue, clock);
         return Task.CompletedTask;
     }
 
@@ -151,6 +153,23 @@ public sealed class ShellPagesTests : IAsyncLifetime
 
         var session = services.CreateOfflineSession();
         var run = session.StartAsync();
+
+        Assert.Equal("Ask a question:", pages.GuidedTour.Step?.Line);
+        session.Stop();
+        await run.WaitAsync(TimeSpan.FromSeconds(10));
+    }
+
+    [Fact]
+    public async Task A_talk_tour_started_while_the_offline_session_listens_moves_past_its_call_when_it_starts_talk()
+    {
+        pages.AttachGuidedTour(services, work => work());
+        var session = services.CreateOfflineSession();
+        var run = session.StartAsync();
+        pages.GuidedTour.Start(ModeTours.Talk(Ready with { WorkOffline = true }));
+        Assert.Equal(ModeTourEvent.CallStarted, pages.GuidedTour.Awaits);
+
+        clock.Advance(ModeTourStore.JustShownFor);
+        pages.GuidedTour.PrimaryCommand.Execute(null);
 
         Assert.Equal("Ask a question:", pages.GuidedTour.Step?.Line);
         session.Stop();
