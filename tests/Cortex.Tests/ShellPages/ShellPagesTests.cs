@@ -179,9 +179,14 @@ public sealed class ShellPagesTests : IAsyncLifetime
     [Fact]
     public async Task The_talk_tours_open_notepad_said_to_the_offline_session_moves_its_step_to_the_next_app()
     {
+        // Off Windows the Start menu has no folder, so the catalogue reads "Programs" under the working directory:
+        // it lists Notepad, and not Slack.
+        var shortcut = Path.Combine("Programs", "Notepad.lnk");
+        Directory.CreateDirectory("Programs");
+        File.WriteAllText(shortcut, "");
         // The desktop's step is stood in by a bench rig whose steps land, as the offline command tests do.
         var steps = new List<FastIntent>();
-        services.Bench = new BenchRig(new Script("Hey Cortex, copy that", "Hey Cortex, open Notepad"),
+        services.Bench = new BenchRig(new Script("Hey Cortex, copy that", "Hey Cortex, open Notepad", "Hey Cortex, open Slack"),
             (intent, _) =>
             {
                 lock (steps) steps.Add(intent);
@@ -193,10 +198,17 @@ public sealed class ShellPagesTests : IAsyncLifetime
         pages.GuidedTour.Start(ModeTours.Talk(Ready with { WorkOffline = true }));
 
         var session = services.CreateOfflineSession();
+        await Wait.Until(() => log.Any(line => line.StartsWith("[offline] app catalogue:")), "the app catalogue");
+        File.Delete(shortcut);
         services.WakeAudio.Woke();
         var run = session.StartAsync();
         // The copy's answer answers the question step; then Notepad opens.
         await Wait.Until(() => pages.GuidedTour.Say == "Open Slack");
+        // Slack, which the catalogue does not list, is no command.
+        services.WakeAudio.Woke();
+        microphone.Say(3_200, 0.5);
+        microphone.Say(25_600, 0.0);
+        await Wait.Until(() => session.State.Missed, "open Slack taken as no command");
         session.Stop();
         await run.WaitAsync(TimeSpan.FromSeconds(10));
 

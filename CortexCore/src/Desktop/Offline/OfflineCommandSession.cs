@@ -263,7 +263,7 @@ public sealed class OfflineCommandSession : IAsyncDisposable
             return;
         }
 
-        if (commands.Match(heard) is not { } command)
+        if (commands.Match(heard, Knows) is not { } command)
         {
             Publish(State with { Missed = true });
             log?.Invoke("[offline] no command matched");

@@ -54,6 +54,18 @@ public sealed class OfflineCommands
     }
 
     /// <summary>
+    /// The command <paramref name="heard"/> says, null when it names an app <paramref name="knows"/>
+    /// does not know (a null <paramref name="knows"/> knows every app).
+    /// </summary>
+    public OfflineCommand? Match(string heard, Func<string, bool>? knows) =>
+        Match(heard) is { } command && (knows is null || command.Intent switch
+        {
+            OpenApp open => knows(open.App),
+            SnapWindow snap => knows(snap.App),
+            _ => true,
+        }) ? command : null;
+
+    /// <summary>
     /// Null when <paramref name="phrase"/> is not in <paramref name="words"/>; else the words its '*'
     /// stands for, or "" for a phrase without one.
     /// </summary>

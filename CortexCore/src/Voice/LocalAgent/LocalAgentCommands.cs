@@ -20,12 +20,12 @@ public sealed class LocalAgentCommands(
     Func<bool>? stopped)
 {
     /// <summary>Whether <paramref name="heard"/> says a command this PC runs now.</summary>
-    public bool Handles(string heard) => mayRun() && commands.Match(heard) is not null;
+    public bool Handles(string heard) => mayRun() && commands.Match(heard, knows) is not null;
 
     /// <summary>Runs the command <paramref name="heard"/> says; the sentence to say back, or null when it says none.</summary>
     public async Task<string?> HearAsync(string heard, CancellationToken ct)
     {
-        if (!mayRun() || commands.Match(heard) is not { } command) return null;
+        if (!mayRun() || commands.Match(heard, knows) is not { } command) return null;
         var result = await step(command.Intent, stopped ?? (() => ct.IsCancellationRequested), ct).ConfigureAwait(false);
         if (result is FastPathResult.Miss miss)
         {
