@@ -230,6 +230,8 @@ public sealed partial class ShellPages
                 break;
             case ModeTourAction.StartCoding:
                 shell.ChooseMode(CortexMode.Coding, TourSource);
+                // A coding session already on is taken up as the tour's, not started again.
+                GuidedTourCoding.Claim();
                 break;
             case ModeTourAction.WarmCoding:
                 tourServices?.WarmCodingGames();
