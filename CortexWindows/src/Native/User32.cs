@@ -1,4 +1,5 @@
 using System.Runtime.InteropServices;
+using Cortex.Core.Desktop.Rung0;
 
 namespace Cortex.Windows.Native;
 
@@ -12,7 +13,34 @@ public static class User32
         public int Top;
         public int Right;
         public int Bottom;
+
+        public readonly AtomicRect ToAtomic() => new(Left, Top, Right - Left, Bottom - Top);
     }
+
+    /// <summary>A monitor's whole area and its work area (MONITORINFO).</summary>
+    [StructLayout(LayoutKind.Sequential)]
+    public struct MonitorInfo
+    {
+        public int Size;
+        public Rect Monitor;
+        public Rect Work;
+        public uint Flags;
+    }
+
+    [DllImport("user32.dll")]
+    public static extern bool IsZoomed(nint window);
+
+    [DllImport("user32.dll")]
+    public static extern nint MonitorFromWindow(nint window, uint flags);
+
+    [DllImport("user32.dll")]
+    public static extern bool GetMonitorInfo(nint monitor, ref MonitorInfo info);
+
+    [DllImport("user32.dll")]
+    public static extern bool SetWindowPos(nint window, nint after, int x, int y, int width, int height, uint flags);
+
+    [DllImport("user32.dll")]
+    public static extern bool PostMessage(nint window, uint message, nint wParam, nint lParam);
 
     [DllImport("user32.dll")]
     public static extern nint GetForegroundWindow();
