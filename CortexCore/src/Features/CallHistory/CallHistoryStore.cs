@@ -102,15 +102,7 @@ public sealed class CallHistoryStore
     /// the server refused or could not be reached.</summary>
     public async Task<bool> SaveAsync(CallRecord record)
     {
-        try
-        {
-            using var response = await http.PostAsJsonAsync("v1/calls", record, FeatureJson.Options).ConfigureAwait(false);
-            response.EnsureSuccessStatusCode();
-        }
-        catch (Exception error) when (error is not OperationCanceledException)
-        {
-            return false;
-        }
+        if (!await Accepted(() => http.PostAsJsonAsync("v1/calls", record, FeatureJson.Options)).ConfigureAwait(false)) return false;
         lock (gate) records = [.. records.Where(call => call.Id != record.Id).Append(record).OrderByDescending(call => call.StartTime)];
         Changed?.Invoke();
         return true;
@@ -120,15 +112,7 @@ public sealed class CallHistoryStore
     /// server refused or could not be reached.</summary>
     public async Task<bool> DeleteAsync(Guid id)
     {
-        try
-        {
-            using var response = await http.DeleteAsync($"v1/calls/{id}").ConfigureAwait(false);
-            response.EnsureSuccessStatusCode();
-        }
-        catch (Exception error) when (error is not OperationCanceledException)
-        {
-            return false;
-        }
+        if (!await Accepted(() => http.DeleteAsync($"v1/calls/{id}")).ConfigureAwait(false)) return false;
         lock (gate)
         {
             records = [.. records.Where(call => call.Id != id)];
@@ -136,6 +120,20 @@ public sealed class CallHistoryStore
         }
         Changed?.Invoke();
         return true;
+    }
+
+    /// <summary>Whether the server took the request; false when it refused or could not be reached.</summary>
+    private static async Task<bool> Accepted(Func<Task<HttpResponseMessage>> send)
+    {
+        try
+        {
+            using var response = await send().ConfigureAwait(false);
+            return response.IsSuccessStatusCode;
+        }
+        catch (Exception error) when (error is not OperationCanceledException)
+        {
+            return false;
+        }
     }
 
     /// <summary>The server's calls matching a query, kept among the found; the stored records are left alone.</summary>
