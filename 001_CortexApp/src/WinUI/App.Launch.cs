@@ -249,9 +249,15 @@ public partial class App
         AttachPhotoBoothEvent(main, built, pages);
         AttachShell(main, viewModel, built, sheet, toasts, screensRun);
         // Translation the call's agent asks for is handed over to the shell, which shows it and starts the pair; an MCP
-        // connect link opens the MCP connections page; Work offline turned on, wherever, turns Desktop control on.
+        // connect link, which comes from a call, opens the MCP connections page over the call's cover, with the window
+        // shown, as the other settings routes from a call do; Work offline turned on, wherever, turns Desktop control on.
         built.TranslateRequested += (request, callUp) => Marshal(() => _ = viewModel.HandOverToTranslateAsync(request, callUp, built.KeyValues));
-        built.McpRequested += () => Marshal(() => OpenLeaf("mcp-connections"));
+        built.McpRequested += () => Marshal(() =>
+        {
+            viewModel.HideCallForSettings();
+            OpenLeaf("mcp-connections");
+            ShowMainWindow();
+        });
         built.WorkOffline.Changed += () => WorkOfflineConsent.Switching(desktopControlSettings!, built.WorkOffline.IsOn, Log);
         // A finished call is saved to the call history on the service (Recent's), then no longer held; at sign-in the
         // translated calls still held (left open when the app closed) are offered for saving again, but for those the

@@ -320,9 +320,13 @@ public sealed partial class AppServices : IAsyncDisposable
     private OfflineAppCatalog? OfflineApps()
     {
         // A null result is not cached, so a fast path that appears later is still picked up.
-        return _offlineApps ??= Runner.FastPathSystem is { } paths
-            ? OfflineAppCatalog.For(paths, _log)
-            : null;
+        if (_offlineApps is null && Runner.FastPathSystem is { } paths)
+        {
+            _offlineApps = OfflineAppCatalog.For(paths, _log);
+            // Typed text names an app step only for an app the catalogue knows, as the spoken commands do.
+            OfflineCommands.Shared.Knows = _offlineApps.Knows;
+        }
+        return _offlineApps;
     }
 
     /// <summary>

@@ -34,6 +34,8 @@ public class AppGapsTests
         Assert.IsType<CopyText>(OfflineCommands.Shared.DirectIntent("Copy that.", "windows"));
         Assert.Null(OfflineCommands.Shared.DirectIntent("copy that", "macos"));
         Assert.Null(OfflineCommands.Shared.DirectIntent("book a flight", "windows"));
+        // "open" names a step only for an app the Start menu lists; any other is a hand-off.
+        Assert.Null(OfflineCommands.Shared.DirectIntent("open the Bluetooth settings and turn it on", "windows"));
     }
 
     [Fact]

@@ -147,13 +147,11 @@ public sealed class LocalMeetingTests : IAsyncLifetime
     }
 
     [Fact]
-    public async Task Only_the_persons_line_opening_with_the_wake_phrase_is_asked_and_the_ask_window_shows_until_it_is()
+    public async Task The_persons_line_opening_with_the_wake_phrase_or_said_while_the_ask_window_is_open_is_asked()
     {
         var mic = new Microphone();
         await using var meeting = Meeting(mic, new FakeSystemAudio());
         Assert.True(await meeting.StartAsync());
-        meeting.OpenAskWindow();
-        Assert.NotNull(meeting.State.AskWindow);
         llama.Lines.Enqueue("I'll send the demo by Wednesday.");
         llama.Lines.Enqueue("Hey Cortex, what did they decide?");
         llama.Lines.Enqueue("To ship on Friday.");
@@ -166,8 +164,19 @@ public sealed class LocalMeetingTests : IAsyncLifetime
         await Wait.Until(() => meeting.State.AgentText.Length > 0);
         Assert.Equal(new HeardQuestion(1, "what did they decide"), meeting.State.HeardQuestion);
         Assert.Equal("To ship on Friday.", meeting.State.AgentText);
-        Assert.Null(meeting.State.AskWindow);
         Assert.Equal(2, meeting.State.Segments.Count);
+
+        // With the ask window open, the next line is the question, and it closes the window.
+        meeting.OpenAskWindow();
+        Assert.NotNull(meeting.State.AskWindow);
+        llama.Lines.Enqueue("When is the demo?");
+        llama.Lines.Enqueue("On Wednesday.");
+        mic.Say(3200, 0.5);
+        mic.Say(32000, 0.0);
+
+        await Wait.Until(() => meeting.State.AgentText == "On Wednesday.");
+        Assert.Equal(new HeardQuestion(2, "When is the demo?"), meeting.State.HeardQuestion);
+        Assert.Null(meeting.State.AskWindow);
     }
 
     public Task InitializeAsync() => Task.CompletedTask;

@@ -78,13 +78,16 @@ public sealed class OfflineCommands
         return named.Success ? named.Groups[1].Value : null;
     }
 
+    /// <summary>The apps typed text may name a step for: none until the program hands over its catalogue.</summary>
+    public Func<string, bool> Knows { get; set; } = _ => false;
+
     /// <summary>
     /// The step typed <paramref name="text"/> names directly, for a desktop on
     /// <paramref name="platform"/>: these commands act on Windows' desktop, so any other platform has
-    /// none. Null when the text names no command.
+    /// none. Null when the text names no command, or an app <see cref="Knows"/> does not know.
     /// </summary>
     public FastIntent? DirectIntent(string text, string platform) =>
-        platform == "windows" && Match(text) is { } command ? command.Intent : null;
+        platform == "windows" && Match(text, Knows) is { } command ? command.Intent : null;
 
     /// <summary>Lower-cased words separated by single spaces, punctuation dropped.</summary>
     public static string Words(string text)

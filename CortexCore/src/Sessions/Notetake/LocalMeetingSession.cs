@@ -381,8 +381,10 @@ public sealed class LocalMeetingSession : INotetakeSession
         var next = Mutate(current => current with { Segments = [.. current.Segments, segment], NoAudio = false });
         Keep();
         if (speaker == 0) lock (gate) foreach (var tap in taps) tap.Writer.TryWrite(words);
-        // The person's line opening with the wake phrase is a question for the assistant.
-        if (speaker == 0 && options.AskedAfter?.CommandAfter(words) is { Length: > 0 } question) AskAgent(question);
+        // The person's line opening with the wake phrase is a question for the assistant, and so is their line while
+        // the ask window is open.
+        if (speaker == 0 && (options.AskedAfter?.CommandAfter(words) ?? (next.AskWindow is null ? null : words)) is { Length: > 0 } question)
+            AskAgent(question);
         // The cue is the person's own words, and only once the notes are down.
         if (speaker == 0 && options.Cue is { } cue && before.HasNotes && cue(words))
         {
