@@ -21,11 +21,12 @@ public class AppGapsTests
     [Fact]
     public async Task A_typed_run_is_logged_with_its_surface_and_goes_to_the_route()
     {
-        var log = new Cortex.Core.Desktop.RunLog.RunLog();
-        var runner = new TaskRunner(new SheetHub(new RunnerTaskSheet()), log, null);
-        var outcome = await runner.RunAsync("hello", false, null, RunSurface.CommandBar, default, null, false);
+        await using var services = ProgramServices.Build(new Cortex.Windows.Storage.JsonSettingsStore(
+            Path.Combine(Path.GetTempPath(), "cortex-" + Guid.NewGuid().ToString("N"), "settings.json")));
+        var outcome = await services.Runner.RunAsync("hello", false, null, RunSurface.CommandBar, default, null, false);
         Assert.Equal((null, false), outcome);
-        Assert.Equal(["run from CommandBar (typed): hello", "route hello: no fast path"], log.Lines);
+        // A goal that names no step is handed off, which the fast path leaves to the desktop agent.
+        Assert.Equal(["run from CommandBar (typed): hello", "running", "finished (failed): Not done: needs_agent"], services.RunLog.Lines);
     }
 
     [Fact]

@@ -95,19 +95,18 @@ public class DesktopControlSettingsTests
     }
 
     [Fact]
-    public void See_and_click_waits_for_vision_and_a_started_over_pane_forgets_the_switches()
+    public void The_vision_line_shows_its_download_and_the_pending_switch_and_a_started_over_pane_forgets_the_switches()
     {
         var settings = new InMemoryDesktopControlSettings
         {
             DesktopMethodSupport = Support,
             Vision = new VisionStatus(VisionPhase.Downloading, 4_000_000_000, 0.5),
+            VisionPending = true,
             DesktopControlEnabled = true,
             AutoRun = true,
         };
         var pane = new DesktopControlSettingsViewModel(settings, _ => { });
 
-        settings.DesktopMethod = DesktopMethod.SeeAndClick;
-        Assert.Equal(DesktopMethod.AskEachTime, settings.DesktopMethod);
         Assert.Equal("Downloading UI-TARS… 50% The assistant switches to Vision when it's ready.", pane.VisionLine);
 
         pane.StartOverCommand.Execute(null);

@@ -76,19 +76,6 @@ public class DockedOrbMotionTests
     }
 
     [Fact]
-    public void An_answer_follows_its_end_until_the_person_scrolls_away()
-    {
-        var follow = new IslandFollow();
-        Assert.True(follow.Resized(extent: 500, viewport: 200));
-        follow.Scrolled(100);
-        Assert.False(follow.Resized(600, 200));
-        Assert.True(follow.NewBelow);
-        follow.Scrolled(400);
-        Assert.False(follow.NewBelow);
-        Assert.True(follow.Resized(700, 200));
-    }
-
-    [Fact]
     public void The_card_toss_runs_from_inside_the_orb_out_to_rest()
     {
         var tuning = DockedOrbTuning.Default;

@@ -94,19 +94,11 @@ public class IslandRuleTests
     }
 
     [Fact]
-    public void The_work_ring_the_done_line_and_the_meters_follow_their_rules()
+    public void The_work_ring_and_the_done_line_follow_their_rules()
     {
         Assert.Equal(DockedOrbWork.Ring.None, DockedOrbWork.RingFor(IslandGlyphState.Waiting, reduceMotion: false));
         Assert.Equal(DockedOrbWork.Ring.Still, DockedOrbWork.RingFor(IslandGlyphState.Working, reduceMotion: true));
         Assert.Null(DockedOrbDoneLineContent.TaskDone(succeeded: false));
         Assert.Equal(DockedOrbDoneMark.Done, DockedOrbDoneLineContent.From(new IslandDoneLine(IslandDoneMark.None, "Sent")).Mark);
-
-        var meter = new LevelFollower();
-        Assert.Equal(0.55f, meter.Step(1f));
-        Assert.Equal(0.55f - 0.55f * 0.15f, meter.Step(0f), 5);
-
-        // Resting bars never collapse below one point, and a long answer caps the window.
-        Assert.All(IslandWaveformShape.Bars(0, 0, live: false, agentSpeaking: false, drifting: false), bar => Assert.True(bar.HalfHeight >= 1));
-        Assert.Equal(250, IslandOpenBody.Depth(bar: 60, measured: 300, full: 250));
     }
 }

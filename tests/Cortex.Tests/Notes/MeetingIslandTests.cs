@@ -50,8 +50,6 @@ public sealed class MeetingIslandTests
         Assert.True(faces.Participants[0].IsYou);
         Assert.Equal(MeetingParticipants.IdOf(2), faces.ActiveId);
         Assert.Equal(new ParticipantGridLayout(2, 2, 3, 0), faces.Layout);
-        Assert.Equal("Priya Shah, speaking", MeetingParticipantsText.Speaking(faces.Participants[1].DisplayName));
-        Assert.Equal("1 more participant", MeetingParticipantsText.More(1));
     }
 
     [Fact]

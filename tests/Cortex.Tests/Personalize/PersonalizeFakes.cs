@@ -1,15 +1,4 @@
-using Cortex.Core.Updates;
-
 namespace Cortex.Tests.Personalize;
-
-/// <summary>The installer's update feed: it offers a version (or none) and records a restart.</summary>
-sealed class UpdateFeed(string? newer) : IUpdateSource
-{
-    public bool Restarted { get; private set; }
-    public bool CanUpdate => true;
-    public Task<string?> DownloadNewerAsync(CancellationToken ct) => Task.FromResult(newer);
-    public void ApplyAndRestart() => Restarted = true;
-}
 
 /// <summary>The system's notification channel, at a fixed access.</summary>
 sealed class Toasts(Cortex.Core.Notifications.NotificationAccess access) : Cortex.Core.Notifications.INotificationChannel

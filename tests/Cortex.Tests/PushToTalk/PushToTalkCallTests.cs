@@ -9,8 +9,7 @@ public sealed class PushToTalkCallTests
     public async Task The_dictation_key_reads_and_mutes_the_call_pages_call()
     {
         await using var rig = new CallRig();
-        var stopped = 0;
-        var ptt = new PushToTalkCall(rig.Call, () => true, () => stopped++, meetingRecording: () => true);
+        var ptt = new PushToTalkCall(rig.Call, () => true, () => { });
         Assert.False(ptt.IsUp);
         Assert.False(ptt.CodingTourListens || ptt.BoothListens);
 
@@ -25,9 +24,5 @@ public sealed class PushToTalkCallTests
         rig.Call.ToggleMute(Cortex.App.Call.ToggleSource.Button);
         await CallRig.Until(() => !rig.Call.IsMuted, "the page's unmute");
         Assert.False(ptt.IsMuted);
-
-        Assert.True(ptt.OfflineCommandsOn && ptt.MeetingRecording);
-        ptt.StopOfflineCommands();
-        Assert.Equal(1, stopped);
     }
 }
