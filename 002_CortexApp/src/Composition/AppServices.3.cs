@@ -260,6 +260,8 @@ public sealed partial class AppServices : IAsyncDisposable
     {
         if (!Quiet)
             Updates.Start();
+        // The app catalogue is read once now, as the offline session warms it, so typed text names an app step from launch.
+        OfflineApps()?.RefreshAsync(default);
         KeepSpeechServerWithWorkOffline();
         KeepSpeechServerDownloaded();
         KeepVoiceRuntimeWithTalk();

@@ -30,8 +30,21 @@ public class AppGapsTests
     }
 
     [Fact]
-    public void Typed_text_names_a_step_directly_only_for_a_windows_desktop()
+    public async Task Typed_text_names_a_step_directly_only_for_a_windows_desktop()
     {
+        // Off Windows the Start menu has no folder, so the catalogue the services read at start lists "Programs"
+        // under the working directory.
+        var shortcut = Path.Combine("Programs", "Calculator.lnk");
+        Directory.CreateDirectory("Programs");
+        File.WriteAllText(shortcut, "");
+        var log = new System.Collections.Concurrent.ConcurrentQueue<string>();
+        await using var services = ProgramServices.Build(new Cortex.Windows.Storage.JsonSettingsStore(
+            Path.Combine(Path.GetTempPath(), "cortex-" + Guid.NewGuid().ToString("N"), "settings.json")), log.Enqueue, new RefusingNetwork());
+        await services.StartAsync();
+        await Wait.Until(() => log.Any(line => line.StartsWith("[offline] app catalogue:")), "the app catalogue");
+        File.Delete(shortcut);
+
+        Assert.Equal("calculator", Assert.IsType<OpenApp>(OfflineCommands.Shared.DirectIntent("open Calculator", "windows")).App);
         Assert.IsType<CopyText>(OfflineCommands.Shared.DirectIntent("Copy that.", "windows"));
         Assert.Null(OfflineCommands.Shared.DirectIntent("copy that", "macos"));
         Assert.Null(OfflineCommands.Shared.DirectIntent("book a flight", "windows"));
