@@ -7,6 +7,7 @@ using Cortex.App.Pages.Details;
 using Cortex.App.Pages.Home;
 using Cortex.App.Pages.Notes;
 using Cortex.App.Pages.Personalize;
+using Cortex.App.Pages.Personalize.About;
 using Cortex.App.Pages.Personalize.AboutYou;
 using Cortex.App.Pages.Personalize.AITools;
 using Cortex.App.Pages.Personalize.Preferences;
@@ -114,6 +115,7 @@ public partial class App
             () => built.Auth.CurrentUserId, noteHistory).Open;
         // The Personalize hub's pages, one for each leaf and screen that has a view here.
         var interview = new InterviewService(built.Http);
+        var version = typeof(App).Assembly.GetName().Version!;
         var personalize = viewModel.Personalize = new PersonalizeHubViewModel(key => key switch
         {
             // The mode tours are offered from the live shelf and walked as the guided tour.
@@ -135,6 +137,9 @@ public partial class App
             "desktop-control" or "dictation" => new ShellScreen(key, viewModel),
             "privacy" => Privacy(built, viewModel, Marshal),
             "mcp-connections" => new McpConnectionsViewModel(built.LocalMcp, built.LocalMcpRelay),
+            // The Account leaf's About panel, over the head's own version and build (its assembly's).
+            "account" => new AboutViewModel(version.ToString(3), version.Revision.ToString(),
+                uri => built.Features.Browser.Open(new Uri(uri)), built.Updates, Marshal),
             "developer" when BuildFlags.DebugMenuEnabled => new AIToolsViewModel([], null, null, built.Features.UserSettings,
                 (url, ct) => new LocalAgentCheck(built.Http).RunAsync(url, null, ct), Marshal,
                 built.SpeechServer is { } server ? new SpeechServerSetupViewModel(server, Marshal) : null,

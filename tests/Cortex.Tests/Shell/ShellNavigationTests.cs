@@ -24,6 +24,7 @@ public sealed class ShellNavigationTests
         {
             "modes" => new ModesViewModel(shell, _ => { }),
             "personal" => "about you",
+            "account" => "about",
             _ => null,
         });
         shell.Search = new GlobalSearchViewModel([new GlobalSearchSetting("Microphone", new NavTarget("personalize", "modes"))]);

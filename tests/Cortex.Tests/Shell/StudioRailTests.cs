@@ -37,7 +37,7 @@ public sealed class StudioRailTests
         Assert.Equal(StudioPage.Activity, rail.Current);
         Assert.Equal([StudioPage.Activity, StudioPage.ModesAndKeys, StudioPage.Activity], opened);
         Assert.DoesNotContain(rail.Rows, row => row.Page is StudioPage.CortexComputer or StudioPage.Developer or StudioPage.Account);
-        // Rows whose leaf the hub gives no page are not listed; Account opens the You leaf folded under it.
+        // Rows whose leaf the hub gives no page are not listed; Account opens the You leaf folded under it, before its own.
         Assert.DoesNotContain(rail.Rows, row => row.Page is StudioPage.Voice or StudioPage.Everyday or StudioPage.Apps);
         rail.Open(rail.Account!.Page);
         Assert.Equal(("personal", StudioPage.Account), (shell.Personalize.OpenKey, rail.Current));

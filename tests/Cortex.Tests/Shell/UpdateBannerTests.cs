@@ -23,13 +23,13 @@ public class UpdateBannerTests
         Assert.True(feed.Restarted);
         Assert.Equal(1, quits);
     }
+}
 
-    /// <summary>The installer's update feed: it offers a version and records a restart.</summary>
-    sealed class UpdateFeed(string? newer) : IUpdateSource
-    {
-        public bool Restarted { get; private set; }
-        public bool CanUpdate => true;
-        public Task<string?> DownloadNewerAsync(CancellationToken ct) => Task.FromResult(newer);
-        public void ApplyAndRestart() => Restarted = true;
-    }
+/// <summary>The installer's update feed: it offers a version and records a restart.</summary>
+sealed class UpdateFeed(string? newer) : IUpdateSource
+{
+    public bool Restarted { get; private set; }
+    public bool CanUpdate => true;
+    public Task<string?> DownloadNewerAsync(CancellationToken ct) => Task.FromResult(newer);
+    public void ApplyAndRestart() => Restarted = true;
 }

@@ -28,6 +28,7 @@ public static partial class PersonalizeScreens
         Connectors.ConnectorsViewModel connectors => new Connectors.ConnectorsView(connectors),
         Privacy.PrivacyViewModel privacy => new Privacy.PrivacyView(privacy),
         Mcp.McpConnectionsViewModel mcp => new Mcp.McpConnectionsView(mcp),
+        About.AboutViewModel panel => new About.AboutView(panel),
         ShellScreen { Key: "dictation" } dictation => new Shell.DictationSettingsPage(dictation.Shell, railInset: false),
         ShellScreen desktop => new Shell.DesktopControlPage(desktop.Shell, railInset: false, inTree: inTree),
         _ => null,

@@ -76,10 +76,13 @@ public sealed class StudioSettingsPage : ContentControl
     }
 
     /// <summary>
-    /// The sound leaf lists the sound mode page only while the gates show it; the modes list its sibling, the MCP connections.
+    /// The sound leaf lists the sound mode page only while the gates show it; the modes list its sibling, the MCP connections,
+    /// and the profile the Account leaf's About panel.
     /// </summary>
     private StudioLeaf Dress(PersonalizeLeaf leaf) => leaf switch
     {
+        PersonalizeLeaf.You =>
+            new StudioLeaf(Shell.Studio.StudioPage.Account, [], [tree.PageFor(PersonalizeLeaf.Account)]),
         PersonalizeLeaf.Modes =>
             new StudioLeaf(Shell.Studio.StudioPage.ModesAndKeys, [], [tree.PageFor(PersonalizeLeaf.McpConnections)]),
         PersonalizeLeaf.Visual =>

@@ -240,13 +240,14 @@ public sealed class StudioRailViewModel : ObservableObject
         StudioPages.Shows(page, Gates) && (StudioPages.Leaf(page) is not { } leaf || Opens(leaf) is not null);
 
     /// <summary>
-    /// The leaf a page's row opens: its own where the hub gives it a page, else one folded under it that has one
-    /// (Account opens the You leaf). Without a tree every leaf is its own.
+    /// The leaf a page's row opens: the You leaf where it has a page (Account opens the profile, which shows the About
+    /// panel below it), else its own where the hub gives it a page, else one folded under it that has one. Without a tree
+    /// every leaf is its own.
     /// </summary>
     private PersonalizeLeaf? Opens(PersonalizeLeaf leaf) => tree is null ? leaf
         : Enum.GetValues<PersonalizeLeaf>()
             .Where(folded => StudioPages.Folded(folded) == leaf)
-            .OrderBy(folded => folded != leaf)
+            .OrderBy(folded => folded is not PersonalizeLeaf.You && folded != leaf)
             .Cast<PersonalizeLeaf?>()
             .FirstOrDefault(folded => tree.HasPage(folded!.Value));
 
