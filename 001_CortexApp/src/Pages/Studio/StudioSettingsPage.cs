@@ -76,8 +76,8 @@ public sealed class StudioSettingsPage : ContentControl
     }
 
     /// <summary>
-    /// The sound leaf lists the sound mode page only while the gates show it; the modes list its sibling, the MCP connections,
-    /// and the profile the Account leaf's About panel.
+    /// The sound leaf lists the sound mode page only while the gates show it; the modes list its sibling, the MCP connections;
+    /// the You leaf (the profile) lists the Account leaf's About panel below it.
     /// </summary>
     private StudioLeaf Dress(PersonalizeLeaf leaf) => leaf switch
     {
