@@ -644,7 +644,7 @@ public sealed partial class CallView : UserControl
     {
         if (islandSwitch is { } switchTo)
         {
-            switchTo(IslandSwitchTarget.Languages);
+            switchTo(IslandSwitchTarget.Modes);
             return;
         }
 

@@ -5,5 +5,6 @@ public enum IslandSwitchTarget
 {
     Languages,
     Translate,
+    Modes,
     Model,
 }
