@@ -54,7 +54,7 @@ public sealed class TranscriptTemplateSelector : DataTemplateSelector
         // shape leads with its own kind, then falls back to the plain card row — so a
         // surface that has no template for it yet still shows what happened, not nothing.
         return entry.Card is not null
-            ? TicketForm
+            ? TicketForm ?? CardRow
             : entry.Kind == TranscriptKind.Weather && entry.Payload is not null
                 ? Weather ?? CardRow
             : entry.Kind == TranscriptKind.Email && entry.Payload is not null
