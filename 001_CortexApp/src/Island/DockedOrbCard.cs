@@ -304,8 +304,8 @@ public sealed partial class DockedOrbCard : UserControl
         // The full view is not measured. Returning 0 leaves its size to DockedOrbCardSize.
         if (_full) return 0;
         UIElement view = _content == IslandPanelContent.Dictation ? IslandMeeting : IslandCall;
-        // The fixed height is cleared so the meeting reports its natural height. SyncContent sets
-        // it again afterwards.
+        // The fixed height is cleared so the meeting reports its natural height. SyncContent, or
+        // FollowContent when the size holds, sets it again afterwards.
         FitMeetingToTiles(false);
         var saved = view.Visibility;
         // A collapsed element measures to zero, so the view is made visible just for the measure
@@ -392,6 +392,8 @@ public sealed partial class DockedOrbCard : UserControl
                 if (Math.Abs(measured.Height - _size.Height) >= 0.5
                     || Math.Abs(measured.Width - _size.Width) >= 0.5)
                     Replace();
+                else
+                    FitMeetingToTiles(PaneWidth > 0);
                 break;
         }
     }
