@@ -38,6 +38,8 @@ public sealed partial class DockedOrbCardSurface : Grid
     /// await a single paint.
     /// </summary>
     private static readonly Dictionary<(IslandMaterialKind, int, int), Task<ImageSource?>> Painted = new();
+    /// <summary>The look each cached paint was made from, so a new cover or ink paints again.</summary>
+    private static readonly Dictionary<(IslandMaterialKind, int, int), IslandSurface.Look> PaintedLooks = new();
     private static Task<ImageSource?>? _tearSource;
     /// <summary>
     /// This holds the key this instance last requested. A finished paint is shown only if its key
@@ -137,9 +139,12 @@ public sealed partial class DockedOrbCardSurface : Grid
     {
         // A faulted task is replaced, while a completed one is reused, even if another instance
         // created it.
-        if (!Painted.TryGetValue(size, out var painted) || painted.IsFaulted)
+        if (!Painted.TryGetValue(size, out var painted) || painted.IsFaulted
+            || !PaintedLooks.TryGetValue(size, out var was)
+            || !Equals(was.Cover, look.Cover) || !was.Ink.Equals(look.Ink))
         {
             painted = Painted[size] = PaintAsync(size, scale, look);
+            PaintedLooks[size] = look;
         }
 
         var source = await painted;
