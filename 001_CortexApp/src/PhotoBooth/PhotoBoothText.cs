@@ -53,7 +53,7 @@ public static class PhotoBoothText
     public static string Taken(DateTimeOffset when) =>
         when.LocalDateTime.Date == DateTime.Today
             ? when.LocalDateTime.ToString("t", CultureInfo.CurrentCulture)
-            : when.LocalDateTime.ToString("MMM d, t", CultureInfo.CurrentCulture);
+            : when.LocalDateTime.ToString("MMM d", CultureInfo.CurrentCulture) + ", " + when.LocalDateTime.ToString("t", CultureInfo.CurrentCulture);
 
     /// <summary>A photo's whole name as a screen reader speaks it: the time it was taken, and the caption
     /// when there is one.</summary>
