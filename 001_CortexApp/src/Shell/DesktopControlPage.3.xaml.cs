@@ -130,8 +130,8 @@ public sealed partial class DesktopControlPage : UserControl
     }
 
     /// <summary>
-    /// Every binding reads "ViewModel.&lt;path&gt;" on this page and is one-way, so changes the
-    /// user makes in a control are not written back through the binding. The fallback applies when
+    /// Every binding reads "ViewModel.&lt;path&gt;" on this page and is two-way, so changes the
+    /// user makes in a control are written back through the binding. The fallback applies when
     /// the path cannot be resolved, for example while ViewModel is null.
     /// </summary>
     private void Bind(FrameworkElement target, DependencyProperty property, string path, object fallback = null, IValueConverter converter = null)
@@ -140,7 +140,7 @@ public sealed partial class DesktopControlPage : UserControl
         {
             Source = this,
             Path = new PropertyPath("ViewModel." + path),
-            Mode = BindingMode.OneWay,
+            Mode = BindingMode.TwoWay,
             FallbackValue = fallback,
             Converter = converter,
         });
