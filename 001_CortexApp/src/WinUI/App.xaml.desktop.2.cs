@@ -135,6 +135,7 @@ public partial class App
             // null or empty name, places it again.
             if (store.IsRunning && !store.ShowsCard)
             {
+                tourCoachPlaced = false;
                 tourCoach?.Hide();
                 return;
             }
