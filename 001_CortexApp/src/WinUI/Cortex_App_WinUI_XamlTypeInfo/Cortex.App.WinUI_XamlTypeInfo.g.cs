@@ -942,7 +942,7 @@ namespace Cortex.App.WinUI.Cortex_App_WinUI_XamlTypeInfo
                 {
                     XamlUserType userTypeInfo = 
                         new XamlUserType(this, typeName, userType, GetXamlTypeByName("System.ValueType"));
-                    userTypeInfo.SetBoxedType(GetXamlTypeByName("TimeSpan"));
+                    userTypeInfo.SetBoxedType(GetXamlTypeByName("System.TimeSpan"));
                     userTypeInfo.BoxInstance = new BoxInstanceMethod(userTypeInfo.BoxType<System.TimeSpan>);
                     userTypeInfo.StaticInitializer =
                         new StaticInitializer(StaticInitializer_73_Nullable);
