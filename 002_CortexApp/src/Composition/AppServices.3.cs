@@ -186,9 +186,11 @@ public sealed partial class AppServices : IAsyncDisposable
             null,
             _log);
         // Only a suspension of the Translate role interrupts the line; resuming does nothing.
-        Mic.Suspended += (role, suspended) => {
+        void OnSuspended(MicRole role, bool suspended) {
             if (role == MicRole.Translate && suspended) session.Interrupt();
-        };
+        }
+        Mic.Suspended += OnSuspended;
+        session.Disposed += () => Mic.Suspended -= OnSuspended;
         TranslateLog.Attach(session, _log, "offline");
         return session;
     }

@@ -48,6 +48,9 @@ public sealed class OfflineTranslateSession : ITranslateSession
 
     public event Action<TranslationExitTarget>? ExitRequested;
 
+    /// <summary>Raised once the session has been disposed.</summary>
+    public event Action? Disposed;
+
     public Task StartAsync(TranslateLanguagePair languages)
     {
         CancellationTokenSource running;
@@ -295,6 +298,7 @@ public sealed class OfflineTranslateSession : ITranslateSession
     public ValueTask DisposeAsync()
     {
         Stop();
+        Disposed?.Invoke();
         return ValueTask.CompletedTask;
     }
 }
