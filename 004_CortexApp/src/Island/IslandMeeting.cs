@@ -235,13 +235,19 @@ public static class IslandMeeting
         // (shown.Count, 0) is the out-of-window answer. An empty said always lands there.
         if (said.Count == 0) return (shown.Count, 0);
 
-        // Only the first occurrence of said[0] is tried as the start.
-        var from = 0;
-        while (from < shown.Count && shown[from] != said[0]) from++;
+        // Only the first occurrence of the earliest said word still shown is tried as the start.
+        var skip = 0;
+        var from = shown.Count;
+        while (skip < said.Count && from == shown.Count)
+        {
+            from = 0;
+            while (from < shown.Count && shown[from] != said[skip]) from++;
+            if (from == shown.Count) skip++;
+        }
         if (from == shown.Count) return (shown.Count, 0);
 
         var length = 0;
-        while (from + length < shown.Count && length < said.Count && shown[from + length] == said[length]) length++;
+        while (from + length < shown.Count && skip + length < said.Count && shown[from + length] == said[skip + length]) length++;
         return (from, length);
     }
 
