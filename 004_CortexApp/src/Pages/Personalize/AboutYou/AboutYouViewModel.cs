@@ -32,6 +32,7 @@ public sealed class AboutYouViewModel : ObservableObject, IDisposable
     private bool _confirmingStartOver;
     private bool _isResetting;
     private bool _confirmingDelete;
+    private string? resetError;
 
     public AboutYouViewModel(ProfileStore profile, PreferencesStore preferences, ProfileGraphStore graph,
         INavigator navigator, Func<CancellationToken, Task>? resetAnswers = null, bool showsAdvanced = false)
@@ -120,7 +121,7 @@ public sealed class AboutYouViewModel : ObservableObject, IDisposable
     /// <summary>
     /// In advanced mode a preferences error takes precedence over a profile error.
     /// </summary>
-    public string? ErrorMessage => showsAdvanced ? preferences.ErrorMessage ?? profile.LastError : profile.LastError;
+    public string? ErrorMessage => showsAdvanced ? preferences.ErrorMessage ?? resetError ?? profile.LastError : profile.LastError;
     public bool HasError => ErrorMessage != null;
     /// <summary>
     /// Only applies with an empty query. A query with no hits is reported by NoMatches instead.
@@ -225,6 +226,8 @@ public sealed class AboutYouViewModel : ObservableObject, IDisposable
         // twice.
         ConfirmingStartOver = false;
         IsResetting = true;
+        resetError = null;
+        Raise(nameof(ErrorMessage)); Raise(nameof(HasError));
         try
         {
             await resetAnswers(CancellationToken.None);
@@ -235,6 +238,8 @@ public sealed class AboutYouViewModel : ObservableObject, IDisposable
         }
         catch (Exception)
         {
+            resetError = "Couldn't start over. Check your connection and try again.";
+            Raise(nameof(ErrorMessage)); Raise(nameof(HasError));
         }
         finally
         {
