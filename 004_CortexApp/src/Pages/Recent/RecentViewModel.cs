@@ -561,6 +561,11 @@ public sealed class RecentViewModel : ObservableObject, IDisposable
             // toast below.
             jobId = null;
         }
+        catch (OperationCanceledException)
+        {
+            marshal(() => IsSettingUp = false);
+            throw;
+        }
         marshal(() =>
         {
             IsSettingUp = false;
