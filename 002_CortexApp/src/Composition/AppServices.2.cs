@@ -645,14 +645,16 @@ public sealed partial class AppServices : IAsyncDisposable
             });
 
         // The notetake mic follows suspension of the call's mic only; other roles are ignored.
-        Mic.Suspended += (role, suspended) =>
+        void OnSuspended(MicRole role, bool suspended)
         {
             if (role != MicRole.Call) return;
             session.SuspendMic(suspended);
-        };
+        }
+        Mic.Suspended += OnSuspended;
 
         session.Disposed += () =>
         {
+            Mic.Suspended -= OnSuspended;
             // The opener's debug window points at whichever session played last — a stale one
             // must not survive this session.
             if (ReferenceOpener is { } reference && ReferenceFor(aec: false) is var plain)

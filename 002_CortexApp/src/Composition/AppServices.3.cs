@@ -169,7 +169,9 @@ public sealed partial class AppServices : IAsyncDisposable
                 Introduce = () => Settings.ResolveTranslateIntro(Cortex.Wire.Sessions.SessionIntroStates.Greeted),
             });
         // Only a displaced microphone ends it; a call held while the server is reachable keeps it going.
-        Mic.Suspended += MicSuspendedFor(MicRole.Translate, session);
+        var suspendedFor = MicSuspendedFor(MicRole.Translate, session);
+        Mic.Suspended += suspendedFor;
+        session.Disposed += () => Mic.Suspended -= suspendedFor;
         TranslateLog.Attach(session, _log, "server");
         return session;
     }

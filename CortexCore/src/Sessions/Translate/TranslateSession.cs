@@ -43,6 +43,9 @@ public sealed class TranslateSession : ITranslateSession
 
     public event Action<TranslationExitTarget>? ExitRequested;
 
+    /// <summary>Raised once the session has been disposed.</summary>
+    public event Action? Disposed;
+
     /// <summary>Starts translating on a pair; does nothing while a translation is already running.</summary>
     public async Task StartAsync(TranslateLanguagePair languages)
     {
@@ -221,6 +224,7 @@ public sealed class TranslateSession : ITranslateSession
         if (Finish(run, null, out var socket))
             await ReleaseAsync(socket, sayEnd: true).ConfigureAwait(false);
         _mic.Captured -= OnCaptured;
+        Disposed?.Invoke();
     }
 
     private void OnText(IVoiceSocket socket, int run, string text)
