@@ -560,7 +560,7 @@ namespace Cortex.App.WinUI.Cortex_App_WinUI_XamlTypeInfo {
                     break;
                 case "Cortex.App.Theme.RebrandOrb.DrawInterval":
                     userType = (XamlUserType)GetXamlTypeByName("Cortex.App.Theme.RebrandOrb");
-                    xamlMember = new XamlMember(this, "DrawInterval", "System.Nullable`1<TimeSpan>");
+                    xamlMember = new XamlMember(this, "DrawInterval", "System.Nullable`1<System.TimeSpan>");
                     xamlMember.Getter = get_78_RebrandOrb_DrawInterval;
                     xamlMember.Setter = set_78_RebrandOrb_DrawInterval;
                     break;
