@@ -68,6 +68,11 @@ public abstract class RecordDetailViewModel : DetailsViewModel
         {
             failed = DetailsText.LoadFailed;
         }
+        catch (OperationCanceledException)
+        {
+            Post(() => IsLoading = false);
+            throw;
+        }
         Post(() =>
         {
             IsLoading = false;

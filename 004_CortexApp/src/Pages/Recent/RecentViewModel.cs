@@ -740,6 +740,11 @@ public sealed class RecentViewModel : ObservableObject, IDisposable
             // half alongside whatever jobs found is the least surprising result.
             foundCalls = [];
         }
+        catch (OperationCanceledException)
+        {
+            marshal(() => { if (serial == searchSerial) { SearchInFlight = false; Rebuild(); } });
+            throw;
+        }
         marshal(() =>
         {
             // Checked again because the server calls can finish after a newer keystroke took a
