@@ -42,9 +42,9 @@ public sealed class RecentTests : IDisposable
         ["id"] = id, ["job_id"] = "j-run", ["kind"] = "call", ["title"] = "Call Dr. Lee's office", ["expires_at"] = expires,
     };
 
-    RecentViewModel Recent() => new(
+    RecentViewModel Recent(SchedulesStore? schedules = null) => new(
         new ResearchJobsStore(server.Client(), new ManualTime(Now)), approvals, new CallHistoryStore(server.Client()),
-        new BriefingStore(server.Client()), navigator, new SchedulesStore(server.Client()), new ManualTime(Now), TimeZoneInfo.Utc,
+        new BriefingStore(server.Client()), navigator, schedules ?? new SchedulesStore(server.Client()), new ManualTime(Now), TimeZoneInfo.Utc,
         marshal: action => action(), defer: action => action(), localMeetings: meetings, owner: () => "u1");
 
     [Fact]
@@ -160,7 +160,18 @@ public sealed class RecentTests : IDisposable
         Assert.Equal(RecentText.LocalNewsFailed, recent.Toast);
         Assert.False(recent.IsSettingUp);
 
+        // A start that times out leaves the city form usable.
         server.Refuse.Clear();
+        server.Hang.Add("POST v1/schedules");
+        var slow = server.Client();
+        slow.Timeout = TimeSpan.FromMilliseconds(100);
+        using (var timedOut = Recent(new SchedulesStore(slow)))
+        {
+            await Assert.ThrowsAnyAsync<OperationCanceledException>(() => timedOut.StartLocalNewsAsync("Austin"));
+            Assert.False(timedOut.IsSettingUp);
+        }
+
+        server.Hang.Clear();
         await recent.StartLocalNewsAsync("  Austin ");
         Assert.Equal(RecentText.LocalNewsStarted, recent.Toast);
         Assert.Equal("Local news for Austin", Assert.Single(recent.InProgress).Title);

@@ -10,7 +10,7 @@ namespace Cortex.Tests;
 /// The assistant's API, in memory, for the pages that read and write it: briefings, jobs, approvals, calls,
 /// connected apps, the notes' sessions, the profile, preferences, reach, flags and transcripts. It keeps what is
 /// written to it, answers reads with what it holds and records every request. A route named in
-/// <see cref="Refuse"/> answers 500.
+/// <see cref="Refuse"/> answers 500, one in <see cref="Hang"/> never answers.
 /// </summary>
 sealed class AssistantApi : HttpMessageHandler
 {
@@ -29,6 +29,8 @@ sealed class AssistantApi : HttpMessageHandler
     public JsonObject Flags { get; set; } = [];
     public int Transcripts { get; set; } = 3;
     public HashSet<string> Refuse { get; } = [];
+    /// <summary>Routes that never answer, so the caller's timeout ends them.</summary>
+    public HashSet<string> Hang { get; } = [];
     public List<string> Requests { get; } = [];
 
     public HttpClient Client() => new(this) { BaseAddress = new Uri("https://assistant.example/") };
@@ -42,6 +44,8 @@ sealed class AssistantApi : HttpMessageHandler
         lock (Requests) Requests.Add(route);
         if (Refuse.Contains(route))
             return new HttpResponseMessage(HttpStatusCode.InternalServerError);
+        if (Hang.Contains(route))
+            await Task.Delay(Timeout.Infinite, ct);
         var body = request.Content is null ? null : JsonNode.Parse(await request.Content.ReadAsStringAsync(ct));
         if (route.StartsWith("GET v1/notetake/sessions/", StringComparison.Ordinal))
             return Notes.FirstOrDefault(note => (string?)note!["id"] == route.Split('/')[3]) is { } note
