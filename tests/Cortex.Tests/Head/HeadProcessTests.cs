@@ -122,6 +122,6 @@ public sealed class HeadProcessTests
         var configuration = here.Parent!.Name;
         var root = here;
         while (!File.Exists(Path.Combine(root.FullName, "Cortex.sln"))) root = root.Parent!;
-        return Path.Combine(root.FullName, "001_CortexApp", "bin", configuration, framework, "Cortex.dll");
+        return Path.Combine(root.FullName, "Cortex.App.WinUI", "bin", configuration, framework, "Cortex.dll");
     }
 }
