@@ -130,7 +130,8 @@ public sealed class ModeTourLiveAudio
         if (state.HeardQuestion is { } heard && heard.Serial != _answered && state.AgentText.Length > 0)
         {
             _answered = heard.Serial;
-            // Only this exact reply is reported as Answered. Any other reply is reported as Heard.
+            // Only this exact reply, the meeting's fixed failure text, is reported as unanswered. Any
+            // other reply is reported as answered.
             _tour.Handle(state.AgentText == "Couldn't answer that on this PC."
                 ? ModeTourEvent.AskUnanswered
                 : ModeTourEvent.MeetingAnswered);
