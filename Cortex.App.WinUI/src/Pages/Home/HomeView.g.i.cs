@@ -1,4 +1,4 @@
-// The XAML compiler's .g.i.cs half of HomeView (its XAML is HomeView.2.xaml), with the members of its .g.cs half
+// The XAML compiler's .g.i.cs half of HomeView (its XAML is HomeView.Launchpad.xaml), with the members of its .g.cs half
 // that no committed fragment holds.
 #pragma warning disable 1591
 
@@ -56,7 +56,7 @@ namespace Cortex.App.Pages.Home
 
             _contentLoaded = true;
 
-            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Pages/Home/HomeView.2.xaml");
+            global::System.Uri resourceLocator = new global::System.Uri("ms-appx:///Pages/Home/HomeView.Launchpad.xaml");
             global::Microsoft.UI.Xaml.Application.LoadComponent(this, resourceLocator, global::Microsoft.UI.Xaml.Controls.Primitives.ComponentResourceLocation.Nested);
         }
 
@@ -81,187 +81,187 @@ namespace Cortex.App.Pages.Home
         {
             switch(connectionId)
             {
-            case 22: // Pages\Home\HomeView.2.xaml
+            case 22: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.Root = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.UserControl>(target);
                 }
                 break;
-            case 23: // Pages\Home\HomeView.2.xaml
+            case 23: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.SearchBarRow = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Grid>(target);
                 }
                 break;
-            case 24: // Pages\Home\HomeView.2.xaml
+            case 24: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.SearchBox = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBox>(target);
                 }
                 break;
-            case 25: // Pages\Home\HomeView.2.xaml
+            case 25: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.InspirationDrawer = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Border>(target);
                 }
                 break;
-            case 26: // Pages\Home\HomeView.2.xaml
+            case 26: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.OfflineNudge = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Border>(target);
                 }
                 break;
-            case 27: // Pages\Home\HomeView.2.xaml
+            case 27: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.GuestBanner = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                 }
                 break;
-            case 28: // Pages\Home\HomeView.2.xaml
+            case 28: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.MeetingUploadPrompt = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Border>(target);
                 }
                 break;
-            case 29: // Pages\Home\HomeView.2.xaml
+            case 29: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.StudioConversation = global::WinRT.CastExtensions.As<global::Cortex.App.Pages.Home.StudioConversationView>(target);
                 }
                 break;
-            case 30: // Pages\Home\HomeView.2.xaml
+            case 30: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.Scroller = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ScrollViewer>(target);
                 }
                 break;
-            case 31: // Pages\Home\HomeView.2.xaml
+            case 31: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.Column = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                 }
                 break;
-            case 32: // Pages\Home\HomeView.2.xaml
+            case 32: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.RebrandHeader = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Grid>(target);
                 }
                 break;
-            case 33: // Pages\Home\HomeView.2.xaml
+            case 33: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.EmptyState = global::WinRT.CastExtensions.As<global::Cortex.App.Theme.EmptyStateView>(target);
                 }
                 break;
-            case 34: // Pages\Home\HomeView.2.xaml
+            case 34: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.StudioEmptyCard = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Border>(target);
                 }
                 break;
-            case 35: // Pages\Home\HomeView.2.xaml
+            case 35: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.StudioEmptyArt = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ContentControl>(target);
                 }
                 break;
-            case 36: // Pages\Home\HomeView.2.xaml
+            case 36: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.Sections = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                 }
                 break;
-            case 37: // Pages\Home\HomeView.2.xaml
+            case 37: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.SectionList = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                 }
                 break;
-            case 38: // Pages\Home\HomeView.2.xaml
+            case 38: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.NeedsFolder = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                 }
                 break;
-            case 39: // Pages\Home\HomeView.2.xaml
+            case 39: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.InspirationSection = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                 }
                 break;
-            case 40: // Pages\Home\HomeView.2.xaml
+            case 40: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.SuggestionsTitle = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                 }
                 break;
-            case 41: // Pages\Home\HomeView.2.xaml
+            case 41: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.SeeMoreLink = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                 }
                 break;
-            case 42: // Pages\Home\HomeView.2.xaml
+            case 42: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.InspirationRow = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ScrollViewer>(target);
                 }
                 break;
-            case 43: // Pages\Home\HomeView.2.xaml
+            case 43: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.RecentSection = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                 }
                 break;
-            case 44: // Pages\Home\HomeView.2.xaml
+            case 44: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.RecentHead = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Grid>(target);
                 }
                 break;
-            case 45: // Pages\Home\HomeView.2.xaml
+            case 45: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.RecentTitle = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                 }
                 break;
-            case 46: // Pages\Home\HomeView.2.xaml
+            case 46: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.RecentLink = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                 }
                 break;
-            case 47: // Pages\Home\HomeView.2.xaml
+            case 47: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.ImproveSection = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                 }
                 break;
-            case 48: // Pages\Home\HomeView.2.xaml
+            case 48: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.ImproveTitle = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                 }
                 break;
-            case 49: // Pages\Home\HomeView.2.xaml
+            case 49: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.ListsSection = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                 }
                 break;
-            case 50: // Pages\Home\HomeView.2.xaml
+            case 50: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.ListsHead = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Grid>(target);
                 }
                 break;
-            case 51: // Pages\Home\HomeView.2.xaml
+            case 51: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.ListsTitle = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                 }
                 break;
-            case 52: // Pages\Home\HomeView.2.xaml
+            case 52: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.ListsLink = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                 }
                 break;
-            case 53: // Pages\Home\HomeView.2.xaml
+            case 53: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.ListsRows = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ItemsRepeater>(target);
                 }
                 break;
-            case 54: // Pages\Home\HomeView.2.xaml
+            case 54: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.NotesSection = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                 }
                 break;
-            case 55: // Pages\Home\HomeView.2.xaml
+            case 55: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.NotesHead = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Grid>(target);
                 }
                 break;
-            case 56: // Pages\Home\HomeView.2.xaml
+            case 56: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.NotesTitle = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                 }
                 break;
-            case 57: // Pages\Home\HomeView.2.xaml
+            case 57: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.NotesLink = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                 }
                 break;
-            case 58: // Pages\Home\HomeView.2.xaml
+            case 58: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     this.AssistantBar = global::WinRT.CastExtensions.As<global::Cortex.App.Controls.AssistantBar>(target);
                 }
@@ -281,7 +281,7 @@ namespace Cortex.App.Pages.Home
             global::Microsoft.UI.Xaml.Markup.IComponentConnector returnValue = null;
             switch(connectionId)
             {
-            case 1: // Pages\Home\HomeView.2.xaml
+            case 1: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     global::Microsoft.UI.Xaml.Controls.UserControl element1 = (global::Microsoft.UI.Xaml.Controls.UserControl)target;
                     HomeView_obj1_Bindings bindings = new HomeView_obj1_Bindings();
@@ -291,7 +291,7 @@ namespace Cortex.App.Pages.Home
                     element1.Loading += bindings.Loading;
                 }
                 break;
-            case 3: // Pages\Home\HomeView.2.xaml
+            case 3: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     global::Microsoft.UI.Xaml.Controls.Button element3 = (global::Microsoft.UI.Xaml.Controls.Button)target;
                     HomeView_obj3_Bindings bindings = new HomeView_obj3_Bindings();
@@ -302,7 +302,7 @@ namespace Cortex.App.Pages.Home
                     global::Microsoft.UI.Xaml.Markup.XamlBindingHelper.SetDataTemplateComponent(element3, bindings);
                 }
                 break;
-            case 5: // Pages\Home\HomeView.2.xaml
+            case 5: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     global::Microsoft.UI.Xaml.Controls.Border element5 = (global::Microsoft.UI.Xaml.Controls.Border)target;
                     HomeView_obj5_Bindings bindings = new HomeView_obj5_Bindings();
@@ -313,7 +313,7 @@ namespace Cortex.App.Pages.Home
                     global::Microsoft.UI.Xaml.Markup.XamlBindingHelper.SetDataTemplateComponent(element5, bindings);
                 }
                 break;
-            case 11: // Pages\Home\HomeView.2.xaml
+            case 11: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     global::Microsoft.UI.Xaml.Controls.Grid element11 = (global::Microsoft.UI.Xaml.Controls.Grid)target;
                     HomeView_obj11_Bindings bindings = new HomeView_obj11_Bindings();
@@ -324,7 +324,7 @@ namespace Cortex.App.Pages.Home
                     global::Microsoft.UI.Xaml.Markup.XamlBindingHelper.SetDataTemplateComponent(element11, bindings);
                 }
                 break;
-            case 19: // Pages\Home\HomeView.2.xaml
+            case 19: // Pages\Home\HomeView.Launchpad.xaml
                 {
                     global::Microsoft.UI.Xaml.Controls.StackPanel element19 = (global::Microsoft.UI.Xaml.Controls.StackPanel)target;
                     HomeView_obj19_Bindings bindings = new HomeView_obj19_Bindings();
@@ -400,190 +400,190 @@ namespace Cortex.App.Pages.Home
             {
                 switch(connectionId)
                 {
-                    case 2: // Pages\Home\HomeView.2.xaml
+                    case 2: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj2 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Grid>(target);
                         break;
-                    case 73: // Pages\Home\HomeView.2.xaml
+                    case 73: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj73 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Border>(target);
                         break;
-                    case 74: // Pages\Home\HomeView.2.xaml
+                    case 74: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj74 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Border>(target);
                         break;
-                    case 75: // Pages\Home\HomeView.2.xaml
+                    case 75: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj75 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 76: // Pages\Home\HomeView.2.xaml
+                    case 76: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj76 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                         break;
-                    case 77: // Pages\Home\HomeView.2.xaml
+                    case 77: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj77 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                         break;
-                    case 78: // Pages\Home\HomeView.2.xaml
+                    case 78: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj78 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ItemsControl>(target);
                         break;
-                    case 79: // Pages\Home\HomeView.2.xaml
+                    case 79: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj79 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Border>(target);
                         break;
-                    case 80: // Pages\Home\HomeView.2.xaml
+                    case 80: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj80 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ItemsControl>(target);
                         break;
-                    case 81: // Pages\Home\HomeView.2.xaml
+                    case 81: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj81 = global::WinRT.CastExtensions.As<global::Cortex.App.Theme.EmptyStateView>(target);
                         break;
-                    case 82: // Pages\Home\HomeView.2.xaml
+                    case 82: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj82 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                         break;
-                    case 83: // Pages\Home\HomeView.2.xaml
+                    case 83: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj83 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ItemsRepeater>(target);
                         break;
-                    case 84: // Pages\Home\HomeView.2.xaml
+                    case 84: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj84 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                         break;
-                    case 85: // Pages\Home\HomeView.2.xaml
+                    case 85: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj85 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 86: // Pages\Home\HomeView.2.xaml
+                    case 86: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj86 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ItemsRepeater>(target);
                         break;
-                    case 87: // Pages\Home\HomeView.2.xaml
+                    case 87: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj87 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                         break;
-                    case 88: // Pages\Home\HomeView.2.xaml
+                    case 88: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj88 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ItemsRepeater>(target);
                         break;
-                    case 89: // Pages\Home\HomeView.2.xaml
+                    case 89: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj89 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                         break;
-                    case 90: // Pages\Home\HomeView.2.xaml
+                    case 90: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj90 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 91: // Pages\Home\HomeView.2.xaml
+                    case 91: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj91 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ItemsRepeater>(target);
                         break;
-                    case 92: // Pages\Home\HomeView.2.xaml
+                    case 92: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj92 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                         break;
-                    case 93: // Pages\Home\HomeView.2.xaml
+                    case 93: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj93 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 94: // Pages\Home\HomeView.2.xaml
+                    case 94: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj94 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                         break;
-                    case 95: // Pages\Home\HomeView.2.xaml
+                    case 95: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj95 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ItemsControl>(target);
                         break;
-                    case 96: // Pages\Home\HomeView.2.xaml
+                    case 96: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj96 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 97: // Pages\Home\HomeView.2.xaml
+                    case 97: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj97 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Grid>(target);
                         break;
-                    case 98: // Pages\Home\HomeView.2.xaml
+                    case 98: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj98 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Border>(target);
                         break;
-                    case 99: // Pages\Home\HomeView.2.xaml
+                    case 99: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj99 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Border>(target);
                         break;
-                    case 100: // Pages\Home\HomeView.2.xaml
+                    case 100: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj100 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                         break;
-                    case 101: // Pages\Home\HomeView.2.xaml
+                    case 101: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj101 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                         break;
-                    case 102: // Pages\Home\HomeView.2.xaml
+                    case 102: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj102 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Grid>(target);
                         break;
-                    case 103: // Pages\Home\HomeView.2.xaml
+                    case 103: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj103 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                         break;
-                    case 104: // Pages\Home\HomeView.2.xaml
+                    case 104: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj104 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.StackPanel>(target);
                         break;
-                    case 106: // Pages\Home\HomeView.2.xaml
+                    case 106: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj106 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ItemsControl>(target);
                         break;
-                    case 107: // Pages\Home\HomeView.2.xaml
+                    case 107: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj107 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Grid>(target);
                         break;
-                    case 108: // Pages\Home\HomeView.2.xaml
+                    case 108: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj108 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 109: // Pages\Home\HomeView.2.xaml
+                    case 109: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj109 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 110: // Pages\Home\HomeView.2.xaml
+                    case 110: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj110 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 111: // Pages\Home\HomeView.2.xaml
+                    case 111: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj111 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 112: // Pages\Home\HomeView.2.xaml
+                    case 112: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj112 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 113: // Pages\Home\HomeView.2.xaml
+                    case 113: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj113 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                         break;
-                    case 114: // Pages\Home\HomeView.2.xaml
+                    case 114: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj114 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ItemsControl>(target);
                         break;
-                    case 115: // Pages\Home\HomeView.2.xaml
+                    case 115: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj115 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 120: // Pages\Home\HomeView.2.xaml
+                    case 120: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj120 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                         break;
-                    case 121: // Pages\Home\HomeView.2.xaml
+                    case 121: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj121 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 122: // Pages\Home\HomeView.2.xaml
+                    case 122: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj122 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 123: // Pages\Home\HomeView.2.xaml
+                    case 123: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj123 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                         break;
-                    case 124: // Pages\Home\HomeView.2.xaml
+                    case 124: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj124 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 125: // Pages\Home\HomeView.2.xaml
+                    case 125: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj125 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 144: // Pages\Home\HomeView.2.xaml
+                    case 144: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj144 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.ItemsControl>(target);
                         break;
-                    case 145: // Pages\Home\HomeView.2.xaml
+                    case 145: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj145 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Grid>(target);
                         break;
-                    case 146: // Pages\Home\HomeView.2.xaml
+                    case 146: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj146 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                         break;
-                    case 147: // Pages\Home\HomeView.2.xaml
+                    case 147: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj147 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 148: // Pages\Home\HomeView.2.xaml
+                    case 148: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj148 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                         break;
-                    case 149: // Pages\Home\HomeView.2.xaml
+                    case 149: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj149 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 150: // Pages\Home\HomeView.2.xaml
+                    case 150: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj150 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                         break;
-                    case 151: // Pages\Home\HomeView.2.xaml
+                    case 151: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj151 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 152: // Pages\Home\HomeView.2.xaml
+                    case 152: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj152 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target);
                         break;
-                    case 153: // Pages\Home\HomeView.2.xaml
+                    case 153: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj153 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                         break;
-                    case 154: // Pages\Home\HomeView.2.xaml
+                    case 154: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj154 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                         break;
-                    case 155: // Pages\Home\HomeView.2.xaml
+                    case 155: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj155 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                         break;
-                    case 156: // Pages\Home\HomeView.2.xaml
+                    case 156: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj156 = global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.TextBlock>(target);
                         break;
                     default:
@@ -1659,7 +1659,7 @@ namespace Cortex.App.Pages.Home
             {
                 switch(connectionId)
                 {
-                    case 3: // Pages\Home\HomeView.2.xaml
+                    case 3: // Pages\Home\HomeView.Launchpad.xaml
                         this.obj3 = new global::System.WeakReference(global::WinRT.CastExtensions.As<global::Microsoft.UI.Xaml.Controls.Button>(target));
                         break;
                     default:
