@@ -1,5 +1,5 @@
 // The rest of the XAML compiler's .g.cs half for DesktopControlPage.xaml that the committed
-// DesktopControlPage.g.cs and DesktopControlPage.2.g.cs do not hold, written by hand in the generator's form
+// DesktopControlPage.g.cs and DesktopControlPage.AdvancedGroup.g.cs do not hold, written by hand in the generator's form
 // (the compiler does not run here): the page's Connect, the bindings' fields, the update methods for the
 // remaining paths, fallbacks, two-way write-backs, change tracking and the setters.
 #pragma warning disable 1591
