@@ -1,6 +1,6 @@
 using Cortex.Core.Desktop.Offline;
 using Cortex.Core.Desktop.Offline.LocalSpeech;
-using Cortex.Tests.AppServicesGaps;
+using Cortex.Tests.AppServicesParts;
 using Cortex.Tests.Dictation;
 
 namespace Cortex.Tests.Offline;

@@ -1,6 +1,6 @@
 using Cortex.Core.Desktop.Offline.PhotoBooth;
 
-namespace Cortex.Tests.AppServicesGaps;
+namespace Cortex.Tests.AppServicesParts;
 
 public class PhotoBoothWallMoveTests
 {

@@ -1,7 +1,7 @@
 using System.Text.Json.Nodes;
 using Cortex.Core.Desktop.Offline;
 
-namespace Cortex.Tests.AppServicesGaps;
+namespace Cortex.Tests.AppServicesParts;
 
 public sealed class LocalModelEngineTests
 {

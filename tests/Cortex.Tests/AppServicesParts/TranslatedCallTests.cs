@@ -6,7 +6,7 @@ using Cortex.Core.Voice;
 using Cortex.Stubs.Assistant;
 using CallPhase = Cortex.App.ViewModels.CallPhase;
 
-namespace Cortex.Tests.AppServicesGaps;
+namespace Cortex.Tests.AppServicesParts;
 
 /// <summary>A call's translation, through AppServices and the shell as App joins them, over the stand-in server.</summary>
 public sealed class TranslatedCallTests : IAsyncDisposable

@@ -13,10 +13,10 @@ using Cortex.Core.Sessions.Dictation;
 using Cortex.Tests.CallSession;
 using Cortex.Wire.Desktop;
 
-namespace Cortex.Tests.AppGaps;
+namespace Cortex.Tests.AppRules;
 
-/// <summary>The rules written for what App and Program call.</summary>
-public class AppGapsTests
+/// <summary>The rules that App and Program call.</summary>
+public class AppRulesTests
 {
     [Fact]
     public async Task A_typed_run_is_logged_with_its_surface_and_goes_to_the_route()

@@ -2,7 +2,7 @@ using Cortex.Core.Features.Privacy;
 using Cortex.Core.Voice;
 using Cortex.Stubs.Assistant;
 
-namespace Cortex.Tests.AppServicesGaps;
+namespace Cortex.Tests.AppServicesParts;
 
 public sealed class ClientToolCallTests : IDisposable
 {
