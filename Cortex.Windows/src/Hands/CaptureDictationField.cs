@@ -1,5 +1,4 @@
 using Cortex.Core.Desktop.Capture;
-using Cortex.Core.Desktop.Hands;
 
 namespace Cortex.Windows.Hands;
 
@@ -10,7 +9,7 @@ namespace Cortex.Windows.Hands;
 public sealed class CaptureDictationField(UiaHands hands, Func<string, bool> isCortex) : IDictationField
 {
     public string? Target() =>
-        ((IHandsFront)hands).FrontApp() is { } app && !isCortex(app) ? app : null;
+        hands.FrontApp() is { } app && !isCortex(app) ? app : null;
 
     public Task<bool> WriteAsync(string text, CancellationToken ct) =>
         Target() is null ? Task.FromResult(false) : hands.TypeAsync(text, ct);

@@ -22,7 +22,7 @@ public sealed class PreviewBesideTests
         await beside.ShowAsync(Game, asked: false);
 
         Assert.Equal(1, opens);
-        Assert.Equal([(nint)2], desk.Placed);
+        Assert.Equal([2], desk.Placed);
         Assert.StartsWith("[coding] preview window=new placed=true", log[1]);
         Assert.EndsWith("stale_closed=1", log[1]);
         Assert.Equal("[coding] preview window=open asked=false placed=false", log[2]);

@@ -264,7 +264,7 @@ public sealed class CaptureController : IDictationCapture
 
     private static string[] Words(string? text) =>
         (text ?? "").ToLowerInvariant()
-            .Split((char[])[' ', '\t', '\n', '\r', ',', '.', '!', '?', ';', ':'], StringSplitOptions.RemoveEmptyEntries);
+            .Split([' ', '\t', '\n', '\r', ',', '.', '!', '?', ';', ':'], StringSplitOptions.RemoveEmptyEntries);
 
     private void Show(CaptureIndicator? indicator)
     {
