@@ -12,8 +12,7 @@ public class DockedOrbMotionTests
     [Fact]
     public void The_orb_flies_home_on_a_curve_and_lands_exactly_there()
     {
-        var tuning = DockedOrbTuning.Default;
-        var track = DockedOrbTrack.Build(new DockedOrbGlide(new IslandPoint(100, 100)), Home(), scale: 1, tuning);
+        var track = DockedOrbTrack.Build(new DockedOrbGlide(new IslandPoint(100, 100)), Home(), scale: 1, DockedOrbTuning.Default);
 
         Assert.True(track.Moves);
         Assert.True(track.Flies);
@@ -78,8 +77,7 @@ public class DockedOrbMotionTests
     [Fact]
     public void The_card_toss_runs_from_inside_the_orb_out_to_rest()
     {
-        var tuning = DockedOrbTuning.Default;
-        var layout = new DockedOrbLayout(new IslandPoint(500, 774), 24, new IslandSize(440, 248), Room, tuning, TaskbarEdge.Bottom);
+        var layout = new DockedOrbLayout(new IslandPoint(500, 774), 24, new IslandSize(440, 248), Room, DockedOrbTuning.Default, TaskbarEdge.Bottom);
         var toss = DockedOrbCardToss.For(layout);
         Assert.Equal(new IslandPoint(220, 248), toss.Foot);
 

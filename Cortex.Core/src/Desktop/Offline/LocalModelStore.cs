@@ -48,8 +48,7 @@ public sealed class LocalModelStore(string root) : IDisposable
             return;
         }
 
-        var ready = await Task.Run(() => Active() is not null, closing.Token).ConfigureAwait(false);
-        modeOn = ready;
+        modeOn = await Task.Run(() => Active() is not null, closing.Token).ConfigureAwait(false);
     }
 
     /// <summary>Stops a resume still reading the disk.</summary>
