@@ -1,6 +1,6 @@
 using Cortex.App.Call;
 
-namespace Cortex.Tests.Screens2;
+namespace Cortex.Tests.CallPresentation;
 
 public sealed class CallPresentationTests
 {

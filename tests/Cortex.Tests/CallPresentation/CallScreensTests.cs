@@ -1,7 +1,7 @@
 using Cortex.App.Screens;
 using Cortex.App.ViewModels;
 
-namespace Cortex.Tests.Screens2;
+namespace Cortex.Tests.CallPresentation;
 
 public sealed class CallScreensTests
 {
