@@ -60,7 +60,7 @@ public interface IPhotoBoothEventHost
     IPhotoBoothEventCall? NewCall(IPhotoBoothWindow stage, PhotoBoothEventHooks hooks);
 
     /// <summary>Whether a speech server is up at all, and whether it is the right one.</summary>
-    Task<(bool ServerHears, bool ServerSpeaks)> CheckSpeechServerAsync();
+    Task<(bool Up, bool Match)> CheckSpeechServerAsync();
 
     /// <summary>The speech server's memory figures.</summary>
     PhotoBoothSpeechServerMemory SpeechServerMemory();

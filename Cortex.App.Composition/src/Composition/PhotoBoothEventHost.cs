@@ -75,7 +75,7 @@ public sealed class PhotoBoothEventHost : IPhotoBoothEventHost
     public IPhotoBoothEventCall NewCall(IPhotoBoothWindow stage, PhotoBoothEventHooks hooks) =>
         _services.PhotoBoothCall(stage, hooks);
 
-    public async Task<(bool ServerHears, bool ServerSpeaks)> CheckSpeechServerAsync()
+    public async Task<(bool Up, bool Match)> CheckSpeechServerAsync()
     {
         var paths = await _services.CheckLocalSpeechAsync().ConfigureAwait(false);
         // A known answer from the server outranks the plain hearing flag.
