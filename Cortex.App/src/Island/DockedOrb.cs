@@ -172,7 +172,7 @@ public static class DockedOrbHits
 
     /// <summary>
     /// One interactive rect widened over where it has drawn — unchanged when no travel was drawn
-    /// since the island last rested (Phase 9 negative pass).
+    /// since the island last rested.
     /// </summary>
     public static IslandRect Swept(IslandRect rect, IslandRect travel, IslandPoint rest)
     {

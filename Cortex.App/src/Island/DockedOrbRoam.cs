@@ -1,12 +1,12 @@
 namespace Cortex.App.Island;
 
-/// <summary>The pure half of docked-Orb roaming (#96): read the ambient room, then
+/// <summary>The pure half of docked-Orb roaming: read the ambient room, then
 /// look at the newest window that is another app's and in that room. One covering
 /// that room moves the Orb home; any other makes the Orb sit beside it.</summary>
 public static class DockedOrbRoam
 {
     /// <summary>How much of a screen's room a window must cover to count as filling
-    /// it (#121). A window that fills the room sends the Orb home; any smaller one
+    /// it. A window that fills the room sends the Orb home; any smaller one
     /// has the Orb sit beside it.</summary>
     public const double Fills = 0.85;
 

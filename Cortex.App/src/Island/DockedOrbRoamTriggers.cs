@@ -7,7 +7,7 @@ public static class DockedOrbRoamTriggers
     /// <summary>How often the roam re-reads the room on its own.</summary>
     public static readonly TimeSpan TickEvery = TimeSpan.FromSeconds(1);
 
-    /// <summary>How long a change behind the Orb is given to settle (#124).</summary>
+    /// <summary>How long a change behind the Orb is given to settle.</summary>
     public static readonly TimeSpan BehindSettles = TimeSpan.FromMilliseconds(300);
 
     /// <summary>How early a due time may be met and still count as due.</summary>
@@ -44,7 +44,7 @@ public static class DockedOrbRoamTriggers
             ? [pinned]
             : displays;
 
-    /// <summary>Whether the host's own screen is still there (#117).</summary>
+    /// <summary>Whether the host's own screen is still there.</summary>
     public static bool Anchored(IReadOnlyList<IslandDisplay> displays, string? pinnedId) =>
         pinnedId is { Length: > 0 } && displays.Any(d => d.Id == pinnedId);
 }

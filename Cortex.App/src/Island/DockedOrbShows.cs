@@ -3,7 +3,7 @@ using Cortex.Core.Appearance.Orb;
 
 namespace Cortex.App.Island;
 
-/// <summary>What the docked Orb shows (#61, #96): its activity and level from
+/// <summary>What the docked Orb shows: its activity and level from
 /// dictation, the call and the meeting state, and whether something needs the
 /// user.</summary>
 public static class DockedOrbShows

@@ -1,7 +1,7 @@
 namespace Cortex.App.Island;
 
 /// <summary>The glide's one question: how big a window to put around the Orb while
-/// it travels (#121) - the sweep of where the Orb was just now and where it is
+/// it travels - the sweep of where the Orb was just now and where it is
 /// going next.</summary>
 public static class DockedOrbSweep
 {

@@ -1,6 +1,6 @@
 namespace Cortex.App.Island;
 
-/// <summary>Where the docked Orb's arrow faces, derived from one taskbar side (#103):
+/// <summary>Where the docked Orb's arrow faces, derived from one taskbar side:
 /// it faces away from the taskbar - derived, never a second setting to drift.</summary>
 public static class DockedOrbTaskbar
 {

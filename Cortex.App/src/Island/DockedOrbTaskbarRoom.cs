@@ -1,7 +1,7 @@
 namespace Cortex.App.Island;
 
-/// <summary>Where a visible taskbar stands on its monitor, and the room it leaves
-/// (#103). The edge comes from the gap between the monitor's border and its work
+/// <summary>Where a visible taskbar stands on its monitor, and the room it leaves.
+/// The edge comes from the gap between the monitor's border and its work
 /// area; an automatically hidden taskbar leaves no gap, so the room then keeps a
 /// clearance from the shell's edge.</summary>
 public readonly record struct DockedOrbTaskbarRoom(TaskbarEdge Edge, IslandRect Room)
@@ -13,8 +13,7 @@ public readonly record struct DockedOrbTaskbarRoom(TaskbarEdge Edge, IslandRect 
     /// <param name="monitor">The monitor's bounds.</param>
     /// <param name="work">Its work area, in the same units.</param>
     /// <param name="shellEdge">The shell's own read of the taskbar's edge, or null:
-    /// it wins when its side shows a gap, and names the edge when no side does
-    /// (#104).</param>
+    /// it wins when its side shows a gap, and names the edge when no side does.</param>
     /// <param name="autoHide">Whether the taskbar hides automatically on this
     /// monitor; only then, with no gap measured, does the room keep the
     /// clearance.</param>
@@ -43,7 +42,7 @@ public readonly record struct DockedOrbTaskbarRoom(TaskbarEdge Edge, IslandRect 
 
     /// <summary>Where the host window stands: the work area, one device pixel in
     /// from its border on the taskbar's edge when a taskbar gap was measured, so the
-    /// window never abuts the work area (#103, #115); otherwise the work area as
+    /// window never abuts the work area; otherwise the work area as
     /// is.</summary>
     public static IslandRect Host(IslandRect monitor, IslandRect work, TaskbarEdge edge, double scale)
     {

@@ -21,7 +21,7 @@ public sealed record IslandMeetingAsk(string Question, bool Heard, string? Answe
 /// <summary>
 /// The meeting island's drawn picture: which window it takes (`Island.Live`), the short words its status line
 /// gives while it is doing one of them, and the say-back strip's lines.
-/// agent-start/07 draws this: the debug plug is a recording line, with the input's level crawling along it,
+/// As drawn, the debug plug is a recording line, with the input's level crawling along it,
 /// and labelled Cortex's say-back lines for as long as they are run.
 /// </summary>
 public static class IslandMeeting
@@ -221,12 +221,12 @@ public static class IslandMeeting
     /// <summary>
     /// How much of the rows shown already are 'said': the index where they start to be said, and the length of
     /// that run.
-    /// agent-start/07 pins this except when the call has lost its place. A caption that is reset, or a partner
+    /// This holds except when the call has lost its place. A caption that is reset, or a partner
     /// that got ahead, leaves the rows and the others sharing nothing, and the whole set sits outside any
     /// window ('SaidOverlap=(Count, 0)'), where it must stay. A first row that has already left the transcript
     /// does not excuse the rest of the run being gone: under a live partial the first row is making its way
     /// off the top while everything behind it is still there, and treating that as a loss bolded every row of
-    /// a mature meeting for as long as it lasted (agent-start/09 verified 747 indices with 2.3% still said).
+    /// a mature meeting for as long as it lasted (747 indices checked, with 2.3% still said).
     /// </summary>
     /// <param name="shown">The words on the call right now, in order.</param>
     /// <param name="said">The words being said now, in order.</param>

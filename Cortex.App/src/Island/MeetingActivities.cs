@@ -101,7 +101,7 @@ public static class MeetingActivities
             : "Transcribed and noted by the assistant online";
     }
 
-    /// The readout's accessibility text (touchy#54).
+    /// The readout's accessibility text.
     public static string Spoken(IslandMeetingPhase phase, string status)
     {
         // The "Recording, " prefix is added only in the Recording phase.

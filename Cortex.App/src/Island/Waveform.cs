@@ -1,7 +1,7 @@
 namespace Cortex.App.Island;
 
 /// Pure geometry of the five-bar orb waveform. The shared surface draws these as a native
-/// Path4DGeometry (touchy#79), and the Swift client drew the same numbers in SwiftUI. They
+/// Path4DGeometry, and the Swift client drew the same numbers in SwiftUI. They
 /// live in this file, free of any UI framework, so they compile unchanged into every
 /// platform head and tests can check them off-screen.
 ///
