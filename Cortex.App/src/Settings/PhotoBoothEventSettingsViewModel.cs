@@ -52,7 +52,7 @@ public sealed class PhotoBoothEventSettingsViewModel : ObservableObject
         // An empty stored string reads as null, so empty and absent mean the same: no script
         // chosen.
         get => store.GetString("photo_booth_event_restart_script") is { Length: > 0 } path
-            ? path : (string?)null;
+            ? path : null;
         set
         {
             if (value == RestartScript) { return; }

@@ -307,7 +307,7 @@ public static class ModeTours
         steps.Add(new ModeTourStep(
             "A sample meeting is playing in the card. The assistant hears its sound and writes each line as it's said.",
             steps.Count == 0
-                ? ((IReadOnlyList<ModeTourEvent>)[ModeTourEvent.RecordingStarted, ModeTourEvent.TurnsSeparated])
+                ? [ModeTourEvent.RecordingStarted, ModeTourEvent.TurnsSeparated]
                 : [ModeTourEvent.TurnsSeparated])
         {
             // steps.Count still excludes this step here, so the event list above and OnArrival
@@ -466,7 +466,7 @@ public static class ModeTours
         steps.Add(new ModeTourStep(
             "A podcast is playing beside the meeting. Speech-to-text runs on this PC, so each line shows as it's said and the sound never leaves it.",
             steps.Count == 0
-                ? ((IReadOnlyList<ModeTourEvent>)[ModeTourEvent.RecordingStarted, ModeTourEvent.TurnsSeparated])
+                ? [ModeTourEvent.RecordingStarted, ModeTourEvent.TurnsSeparated]
                 : [ModeTourEvent.TurnsSeparated])
         {
             // As in the standup arc, steps.Count excludes this step, so the podcast's turns start
