@@ -58,7 +58,7 @@ public static class DockedOrbCardSize
             }
         }
         // The ordinary card: no participant column, no pane.
-        double most = content == IslandPanelContent.Meeting ? MeetingMost(boundsHeight, tuning, footer) : 216;
+        double most = content == IslandPanelContent.Meeting ? MeetingMost(boundsHeight, tuning, footer) : IslandOpenBody.BelowRowMax;
         // Non-meeting bodies stop at 216, so a measured 300 gives 440 by 248. A negative
         // measurement counts as 0, and the footer is added only to a meeting.
         return new(ClipBody, ControlRow + Math.Clamp(measured, 0, most) + (footer && content == IslandPanelContent.Meeting ? Footer(tuning) : 0));

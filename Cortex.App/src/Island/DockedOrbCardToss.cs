@@ -31,7 +31,7 @@ public readonly record struct DockedOrbCardToss(IslandPoint Foot, IslandVector D
         new(new(layout.Foot.X - layout.Panel.X, layout.Foot.Y - layout.Panel.Y), layout.Drop);
 
     /// <summary>How long each leg runs, in seconds.</summary>
-    public static double Duration(DockedOrbCardLeg leg) => leg is DockedOrbCardLeg.Out ? 0.45 : 0.32;
+    public static double Duration(DockedOrbCardLeg leg) => leg is DockedOrbCardLeg.Out ? DockedOrbTossPose.OutDuration : DockedOrbTossPose.BackDuration;
 
     /// <summary>What the card answers at one point of a leg, both clamped first.</summary>
     public static DockedOrbTossPose Pose(DockedOrbCardLeg leg, double progress)

@@ -21,7 +21,7 @@ public sealed class DockedOrbPacing
         Dwm = Window
     }
 
-    private readonly List<double> intervals = new(1200);
+    private readonly List<double> intervals = new(KeptIntervals);
     private Kind kind;
     private Source source;
     private double? first;

@@ -29,9 +29,9 @@ public static class DockedOrbSweep
         // Steps sit 1/120 s apart. At elapsed 0.5, first = floor(0.45 × 120) = 54 and last =
         // ceil(0.62 × 120) = 75. Taking the min with ahead keeps first from passing last near the
         // track's end. The track needs at least one step, or the clamp range 0..-1 throws.
-        var first = Math.Clamp((int)Math.Floor(Math.Min(Math.Max(0, elapsed - Behind), ahead) / (1d / 120)), 0, steps.Count - 1);
+        var first = Math.Clamp((int)Math.Floor(Math.Min(Math.Max(0, elapsed - Behind), ahead) / DockedOrbTrack.StepTime), 0, steps.Count - 1);
         // Last is floored at first, so the loop always visits at least one step.
-        var last = Math.Clamp((int)Math.Ceiling(ahead / (1d / 120)), first, steps.Count - 1);
+        var last = Math.Clamp((int)Math.Ceiling(ahead / DockedOrbTrack.StepTime), first, steps.Count - 1);
         double low = double.MaxValue, top = double.MaxValue, high = double.MinValue, bottom = double.MinValue;
         for (var i = first; i <= last; i++)
         {

@@ -128,7 +128,7 @@ public sealed class UtteranceDetector
             before.AddRange(frame);
 
             // Only the last ~300ms before speech is kept.
-            if (before.Count > 15 * FrameSamples)
+            if (before.Count > EdgeFrames * FrameSamples)
             {
                 before.RemoveRange(0, FrameSamples);
             }
