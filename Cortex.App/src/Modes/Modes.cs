@@ -10,14 +10,14 @@ namespace Cortex.App.Modes;
 /// What the Modes page is asking of Cortex — every fact it reads, and the user's word
 /// for each, gathered once where the page is built.
 /// </summary>
-/// <param name="TranslateOn">The call is carrying on into another language (System S10).</param>
-/// <param name="Meeting">The lifecycle of today's meeting (System S18).</param>
+/// <param name="TranslateOn">The call is carrying on into another language.</param>
+/// <param name="Meeting">The lifecycle of today's meeting.</param>
 /// <param name="DesktopControlOn">Cortex is letting an assistant drive the Mac.</param>
 /// <param name="CodingAgentConnected">A coding connection is open and running.</param>
 /// <param name="TalkKey">The call key's name, while its switch is on.</param>
 /// <param name="DictateKey">The dictation key's name, while its switch is on.</param>
 /// <param name="DesktopKey">The desktop key's name, while its switch is on.</param>
-/// <param name="WakeWordOn">Saying the name has been asked for (System S39).</param>
+/// <param name="WakeWordOn">Saying the name has been asked for.</param>
 /// <param name="TranslateInto">The language the other side of a translated call speaks; "es" unless set.</param>
 /// <param name="WorkOffline">Work is meant to stay on this computer.</param>
 /// <param name="CodingOffline">The coding assistant is meant to stay on this computer.</param>
