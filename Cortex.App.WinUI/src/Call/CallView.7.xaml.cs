@@ -19,10 +19,10 @@ public sealed partial class CallView : UserControl
     /// <summary>
     /// Shown regardless of call state, unlike IfStarted.
     /// </summary>
-    private string TitleGlyph() => Mut.BloomGlyph;
+    private string TitleGlyph() => CallTitleMark.BloomGlyph;
 
     /// <summary>
     /// Returns an empty string, never null, while ViewModel is null or the call has no start time.
     /// </summary>
-    private string? IfStarted() => ViewModel?.CallStartedAt is null ? "" : Mut.BloomGlyph;
+    private string? IfStarted() => ViewModel?.CallStartedAt is null ? "" : CallTitleMark.BloomGlyph;
 }
