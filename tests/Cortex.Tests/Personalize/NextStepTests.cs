@@ -1,6 +1,6 @@
 using System.Text.Json.Nodes;
 using Cortex.App.Pages.Personalize;
-using Cortex.App.Pages.Personalize.B;
+using Cortex.App.Pages.Personalize.Adapters;
 using Cortex.App.Pages.Personalize.NextStep;
 using Cortex.App.Pages.Personalize.Tree;
 using Cortex.Core.Features.Connectors;

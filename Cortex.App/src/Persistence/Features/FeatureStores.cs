@@ -1,4 +1,4 @@
-using Cortex.App.Pages.Personalize.B;
+using Cortex.App.Pages.Personalize.Adapters;
 using Cortex.Core.Features.CallHistory;
 using Cortex.Core.Features.Connectors;
 using Cortex.Core.Features.Keyterms;

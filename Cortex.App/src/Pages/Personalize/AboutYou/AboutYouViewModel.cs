@@ -1,7 +1,7 @@
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 using Cortex.App.Shared;
-using Cortex.App.Pages.Personalize.B;
+using Cortex.App.Pages.Personalize.Adapters;
 using Cortex.Core.Features.DoNotCall;
 using Cortex.Core.Features.Interview;
 using Cortex.Core.Features.Profile;

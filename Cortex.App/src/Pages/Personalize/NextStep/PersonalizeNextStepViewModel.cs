@@ -1,4 +1,4 @@
-using Cortex.App.Pages.Personalize.B;
+using Cortex.App.Pages.Personalize.Adapters;
 using Cortex.App.Pages.Personalize.Mcp;
 using Cortex.App.Pages.Personalize.Tree;
 using Cortex.App.Shared;

@@ -1,6 +1,6 @@
 using Cortex.Core.Features.Connectors;
 
-namespace Cortex.App.Pages.Personalize.B;
+namespace Cortex.App.Pages.Personalize.Adapters;
 
 /// <summary>
 /// Opens a URL in the system browser — what the Connectors panel's <c>IConnectorBrowser</c>
