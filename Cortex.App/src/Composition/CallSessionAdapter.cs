@@ -676,9 +676,9 @@ public sealed class CallSessionAdapter(
         var transcript = state.Transcript;
         // A call snapshot never has cancelled playback or a partial transcript.
         var partialTranscript = string.Empty;
-        var tu = Lines(state.Entries);
+        var lines = Lines(state.Entries);
 
-        var dp = state.DesktopPresence;
+        var presence = state.DesktopPresence;
         return new CallSnapshot(
             phase,
             connected,
@@ -691,9 +691,9 @@ public sealed class CallSessionAdapter(
             error,
             transcript,
             partialTranscript,
-            tu,
+            lines,
             state.Guest,
-            dp == null ? null : new DesktopPresence(dp.Linked, dp.Machine ?? "your PC"))
+            presence == null ? null : new DesktopPresence(presence.Linked, presence.Machine ?? "your PC"))
         {
             AwaitingReply = state.AwaitingReply,
             IsLocal = state.Local,

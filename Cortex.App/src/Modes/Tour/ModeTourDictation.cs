@@ -74,10 +74,10 @@ public sealed class ModeTourDictation(ModeTourStore store, ModeTourIdle idle, Ac
         // Only transcribing counts as work. Listening relies on Level and Voice to keep the reader
         // active.
         idle.Busy(view.Phase is PushToTalkPhase.Transcribing or PushToTalkPhase.StopTranscribing);
-        var lisening = view.Phase is PushToTalkPhase.Listening or PushToTalkPhase.Transcribing
+        var listening = view.Phase is PushToTalkPhase.Listening or PushToTalkPhase.Transcribing
             or PushToTalkPhase.LockedListening or PushToTalkPhase.StopTranscribing;
-        store.Dictating(lisening);
-        store.Hearing(view.Turn, view.LiveText, lisening);
+        store.Dictating(listening);
+        store.Hearing(view.Turn, view.LiveText, listening);
         store.PressShows(view.Phase switch
         {
             PushToTalkPhase.Listening => ModeTourPress.Holding,
