@@ -20,10 +20,10 @@ public sealed class IslandHost : IIslandHost, IDisposable
     /// <summary>Raised once a call has been presented in the island.</summary>
     public event Action? Presented;
     /// <summary>The offline panel's stop: the hoster erases the start-up commands, then
-    /// the booth-waited end-up runs (plan F21).</summary>
+    /// the booth-waited end-up runs.</summary>
     public event Action? OfflineStopRequested;
 
-    /// <summary>How long a reason keeps showing after its state is gone (plan mode-line): just
+    /// <summary>How long a reason keeps showing after its state is gone: just
     /// so each registers; idle mode is held by the orb toast, not the caption.</summary>
     static readonly TimeSpan CaptionHold = TimeSpan.FromSeconds(4);
 
@@ -81,7 +81,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
     public Func<bool> MainWindowInFront { get; set; } = () => true;
 
     public bool IsShowing => _window is { IsVisible: true };
-    /// <summary>Whether the live call is riding the island instead of its window (plan G25) — a call
+    /// <summary>Whether the live call is riding the island instead of its window — a call
     /// starts as one the same way, and never opens a window.</summary>
     public bool CallInIsland => _callInIsland;
     /// <summary>True when the capsule is where a live call lives right now: the preference is on and
@@ -110,10 +110,10 @@ public sealed class IslandHost : IIslandHost, IDisposable
         // Every external entry point marshals through this, so all fields here change on one
         // thread.
         _onUi = UiThread.Capture();
-        // Reentering a live call wants the panel, and the shortcut box within it (plan G19).
+        // Reentering a live call wants the panel, and the shortcut box within it.
         _shell.CallInPanel = () => _callInIsland;
         // Escape in that box holds the call in it: the offline panel, the offline commands, in
-        // the orb it came from (plan F28). True when there is an island to panel, so the caller no
+        // the orb it came from. True when there is an island to panel, so the caller no
         // longer opens its own dialog behind it.
         _shell.OpenPanel = OpenOfflinePanel;
         _shell.IslandTakesMeeting = () => _settings.AtTopEdge && IsShowing && _shell.IslandMeeting is not null;
@@ -181,7 +181,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
             if (finished is not null && _window is { IsVisible: true } window) window.ShowTaskDone(finished.Summary, finished.Succeeded);
         });
 
-    /// <summary>Plan G03: only while available, refresh after recovery; fall back when it drops.</summary>
+    /// <summary>Only while available, refresh after recovery; fall back when it drops.</summary>
     public void Show()
     {
         if (!_available)
@@ -193,11 +193,11 @@ public sealed class IslandHost : IIslandHost, IDisposable
         Sync();
     }
 
-    /// <summary>The hotkey appearing (plan G25): the island opens a call when it can and the main window
+    /// <summary>The hotkey appearing: the island opens a call when it can and the main window
     /// when it cannot — the just-spoken wake every time (the prompt already went out).</summary>
     public void PresentCall() => Present(null);
 
-    /// <summary>The island now carries only the two calls each rim leading speaks the same way (plan G29):
+    /// <summary>The island now carries only the two calls each rim leading speaks the same way:
     /// the reasoning one the hotkey and the wake start, and the offline one, so the main window always hosts
     /// one of the two this island has no panel for.</summary>
     public void PresentCall(CallSurface surface)
@@ -212,9 +212,9 @@ public sealed class IslandHost : IIslandHost, IDisposable
     }
 
     /// <summary>A wake phrase just heard: expand into the panel and, once the capture backend is up,
-    /// start listening, so a call can begin from the phrase alone (plan G14). A phrase spoken before
+    /// start listening, so a call can begin from the phrase alone. A phrase spoken before
     /// the backend existed, replayed through the hoster's catch-up, is dropped rather than starting a
-    /// call nobody asked for (plan G25).</summary>
+    /// call nobody asked for.</summary>
     public void PresentWake(DateTimeOffset spokenAt) => Present(spokenAt);
 
     void Present(DateTimeOffset? spokenAt)
@@ -229,7 +229,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
         // Checked before visibility, so an offline start never falls back to the main window.
         if (_shell.CallStartsOffline())
         {
-            // The ready offline session answers this press from its own orb (plan F12).
+            // The ready offline session answers this press from its own orb.
             _shell.Call.ForgetNextCallPrompt();
             return;
         }
@@ -239,7 +239,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
             _fallback.PresentCall();
             return;
         }
-        // A call is already live (plan F20): the prompt was consumed by the panel's own gate, so
+        // A call is already live: the prompt was consumed by the panel's own gate, so
         // the window opens and the live call shows.
         if (_shell.IsCallPresented)
         {
@@ -292,7 +292,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
         Presented?.Invoke();
     }
 
-    /// <summary>The pill is folding away (plan G36b): the call waits until it has landed, or until
+    /// <summary>The pill is folding away: the call waits until it has landed, or until
     /// the wait times out, before it starts.</summary>
     void StartOncePillLands(IIslandWindow window)
     {
@@ -317,10 +317,10 @@ public sealed class IslandHost : IIslandHost, IDisposable
         Task.Delay(IslandComingCall.PillLandsWithin).ContinueWith(_ => OnUi(() => _coming.TimedOut(serial)), TaskScheduler.Default);
     }
 
-    /// <summary>Holds the wish the orb menu lets go of, so the call it next starts begins silent (plan B33).</summary>
+    /// <summary>Holds the wish the orb menu lets go of, so the call it next starts begins silent.</summary>
     public bool NextCallVoiceOff { get => _nextCallSoundOff; set => _nextCallSoundOff = value; }
 
-    /// <summary>Whether the call about to start runs quietly (plan F12): a room that cannot be spoken to
+    /// <summary>Whether the call about to start runs quietly: a room that cannot be spoken to
     /// but can be typed into, so the caption says both at once instead of forcing a pick.</summary>
     bool OpensAtStart()
     {
@@ -336,7 +336,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
         return IslandQuiet.OpensAtStart(call.NextCallTranslates, NextCallVoiceOff, reasons);
     }
 
-    /// <summary>A call started from the line (plan G25): the pill takes it, the window never opens —
+    /// <summary>A call started from the line: the pill takes it, the window never opens —
     /// and asking from the menu folds the menu away, so typing gets the full box it deserves. Shrunk at
     /// the time the panel may open, so a call aimed at a menu still swaps in place.</summary>
     void StayInPill(IIslandWindow window)
@@ -345,7 +345,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
         if (window.IsPanelOpen) window.Morph(false);
     }
 
-    /// <summary>Re-checks the watched moments after anything that could have changed them (plan F15) — a
+    /// <summary>Re-checks the watched moments after anything that could have changed them — a
     /// card, an approval, an answer, a state — so a moment that happened out from under the pill still
     /// gets its say without anyone having to touch a control first.</summary>
     void ObserveQuiet()
@@ -368,7 +368,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
     public void DictationBelowChanged() => OnUi(Refresh);
 
     /// <summary>The one thing outside that delivery may start a call in the carrier booth's pill: a
-    /// floor controller's handoff (plan H13). Said from the ceremony's answer, the same as its own
+    /// floor controller's handoff. Said from the ceremony's answer, the same as its own
     /// client's opening call, so the pill opens it in the reasoning shape the offline one fits into.</summary>
     public bool StartFoldedCall()
     {
@@ -383,7 +383,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
         return true;
     }
 
-    /// <summary>A new appearance scale rebuilds the window from its dimensions (plan scale) — the
+    /// <summary>A new appearance scale rebuilds the window from its dimensions — the
     /// next sync creates it again at the new width.</summary>
     public void Rebuild() =>
         OnUi(() =>
@@ -401,11 +401,11 @@ public sealed class IslandHost : IIslandHost, IDisposable
         });
 
     /// <summary>The main window accepted or stopped intent focus: the island re-asserts the
-    /// notch fold that shows while the main window has focus (plan H-d13).</summary>
+    /// notch fold that shows while the main window has focus.</summary>
     public void ReassertTopmost() => OnUi(() => _window?.ReassertTopmost());
 
     /// <summary>Stops owning the call — the booth between windows also wants the main window's waiting
-    /// page behind it (plan F20).</summary>
+    /// page behind it.</summary>
     public void Dispose()
     {
         _shell.PropertyChanged -= OnShellChanged;
@@ -450,7 +450,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
     }
 
     /// <summary>Hiding the island wherever the call is, into the main window where there is nothing to
-    /// fall back on (plan H13): a meeting at the top edge hosts its booth there and is handed to the
+    /// fall back on: a meeting at the top edge hosts its booth there and is handed to the
     /// billboard, and a floor controller's handed call reopens its reasoning panel instead of being
     /// dropped when the island goes away. What no main window draws — the offline panel and the waiting
     /// page — keeps its host, so with no window to fall to the island stays up rather than hide it.</summary>
@@ -467,17 +467,17 @@ public sealed class IslandHost : IIslandHost, IDisposable
         // Cleared before the fallback presents, so the Refresh below already draws the pill
         // without the call.
         _callInIsland = false;
-        // Matches the OnCallEnded guard (plan G25): island-only cards drain instead of
+        // Matches the OnCallEnded guard: island-only cards drain instead of
         // promoting into a window that has nowhere to host them.
         if (_shell.Call.IsActive && _shell.Call.IslandCards.LeftIsland()) _log("[island] call left the island outcome=drafts_cancelled");
         // The offline session owns its own window while it works from the main window it
-        // hosts its whole booth and call there (plan F23).
+        // hosts its whole booth and call there.
         if (_shell.Call.IsActive) _fallback.PresentCall();
         Refresh();
     }
 
-    /// <summary>True when the offline panel can open here (plan F28) — otherwise the caller keeps its
-    /// own dialog. Island-only sessions are held back until their plate has been spoken (plan F12).</summary>
+    /// <summary>True when the offline panel can open here — otherwise the caller keeps its
+    /// own dialog. Island-only sessions are held back until their plate has been spoken.</summary>
     bool OpenOfflinePanel()
     {
         var window = _window;
@@ -509,15 +509,15 @@ public sealed class IslandHost : IIslandHost, IDisposable
         return true;
     }
 
-    /// <summary>The meeting opened — by the person (the edge's toggle, plan D59) or by the model
-    /// (the run screen's slider, plan D60).
+    /// <summary>The meeting opened — by the person (the edge's toggle) or by the model
+    /// (the run screen's slider).
     /// A committed shell change, dispatched from the room's own run task — marshalled here.</summary>
     void OnMeetingRequested() => OnUi(PresentMeeting);
 
     void PresentMeeting() => PresentMeeting(byPerson: true);
 
     /// <summary>Opens the meeting in the island's panel — by the person or by the model
-    /// (plan D61) and, in the carrier booth, at the right moment of a handoff (plan H13): the
+    /// and, in the carrier booth, at the right moment of a handoff: the
     /// person's arrival starts the line first and activates, the model's only presents. A booth still
     /// shrinking away defers like every other open, so neither order wins the race.</summary>
     void PresentMeeting(bool byPerson)
@@ -537,7 +537,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
             return;
         }
         window.ReassertTopmost();
-        // A call that has nothing left to show yields the seat it held empty (plan D74, D75):
+        // A call that has nothing left to show yields the seat it held empty:
         // it failed, was abandoned, or its back camera never came up.
         DropStaleCall("meeting opened");
         // Runs after DropStaleCall so a stale call has given up its seat before the meeting takes
@@ -559,10 +559,10 @@ public sealed class IslandHost : IIslandHost, IDisposable
         Refresh();
     }
 
-    /// <summary>A model call was answered by its first words (plan D72): the line opens straight away
+    /// <summary>A model call was answered by its first words: the line opens straight away
     /// so a meeting nobody asked for at the top edge is never left under a window nobody watches.
     /// In the carrier booth a person who has since brought their own answer restored to orb has not
-    /// given the floor away: the main window keeps hosting the line it was about to open (plan H13).</summary>
+    /// given the floor away: the main window keeps hosting the line it was about to open.</summary>
     void OnMeetingAskPinned() => OnUi(RevealMeetingAnswer);
 
     void RevealMeetingAnswer()
@@ -574,9 +574,9 @@ public sealed class IslandHost : IIslandHost, IDisposable
             !(_shell.MeetingSurface == MeetingSurface.MainWindow && MainWindowInFront())) PresentMeeting(byPerson: false);
     }
 
-    /// <summary>The phase can change with nothing else moving (plan D61): a model call that reaches
+    /// <summary>The phase can change with nothing else moving: a model call that reaches
     /// from the island's line pins its result into the island, and a gaze vanishing seats an island
-    /// meeting's room — booth and all (plan D74, D75).</summary>
+    /// meeting's room — booth and all.</summary>
     void OnMeetingChanged(object? sender, PropertyChangedEventArgs e) => OnUi(ObserveMeeting);
 
     void ObserveMeeting()
@@ -596,7 +596,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
         {
             // The in-island room's one refuge: the vanish between the line's answer and the live call's
             // assembly. No window means the island is full screen: the answer has no step smaller than
-            // the room, so the main window opens its own (plan D59, plan H13).
+            // the room, so the main window opens its own.
             _log("[island] meeting failed outcome=error; main window shows it");
             // The main window shows the failed meeting; the island folds unless it still carries a
             // call.
@@ -620,7 +620,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
         window.StopDictationClicked += (_, _) => StopDictating();
         window.WingPressed += OnWingPressed;
         // Watched moments that waited out the fold get their say the instant the pill is back
-        // (plan F15) — but only the ones still live: the quiet state is judged at that moment.
+        // — but only the ones still live: the quiet state is judged at that moment.
         window.Shrunk += (_, _) =>
         {
             _quiet.Handled();
@@ -683,11 +683,11 @@ public sealed class IslandHost : IIslandHost, IDisposable
 
     void OnClicked(object? sender, IslandClickedEventArgs e)
     {
-        // Nothing here can hold a second call (plan F20): it belongs to the main window's panel and
+        // Nothing here can hold a second call: it belongs to the main window's panel and
         // its offline session, so a live one is shown there instead of starting over in the pill.
         if (_shell.IsCallPresented || _shell.BoothHoldsMic && _shell.CallStartsOffline())
         {
-            // A mic that another call is listening through (plan F20): the main window opens the panel
+            // A mic that another call is listening through: the main window opens the panel
             // that owns it and explains, rather than the pill drawing a start-panel for a second room.
             e.OpenPanel = false;
             _fallback.Show();
@@ -696,7 +696,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
         // e.OpenPanel is cleared only on the redirect above; past here the click opens a panel.
         if (sender is not IIslandWindow window) return;
         _quiet.Handled();
-        // The middle of the sequence (plan G36: G02's chain minus G01's first link, which only the
+        // The middle of the sequence (the chain minus its first link, which only the
         // spoken reply earned): circled in the pill only now. Circled again — or everything already
         // said — the click picks exactly as it always did.
         if (!e.CallDocked && !_settings.AtTopEdge && _shell.ShowsOfflineInPanel())
@@ -709,7 +709,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
             return;
         }
         // A call that had nothing to show — it failed, or its microphone dropped this boot —
-        // leaves with its frame rather than swapping back in front of the menu (plan D75).
+        // leaves with its frame rather than swapping back in front of the menu.
         DropStaleCall("clicked");
         // A call that never closed (failed or dropped, not ended) rides the island until its mic
         // actually comes back — the island capsule stands in for the model output/noise gate/
@@ -749,8 +749,8 @@ public sealed class IslandHost : IIslandHost, IDisposable
         if (!_callInIsland) return;
         _callInIsland = false;
         _quiet.Forget();
-        // A call the offline window took over (plan F28) leaves the orb folded away: the pill
-        // carries on as the cursor's working badge until that window's end-up lets the window go (plan F01).
+        // A call the offline window took over leaves the orb folded away: the pill
+        // carries on as the cursor's working badge until that window's end-up lets the window go.
         _heldForNextCall = _settings.AtTopEdge && _shell.IsStartingAfresh && _window is { IsPanelOpen: true };
         if (!_heldForNextCall && !_meetingInIsland) _window?.Morph(false);
         Refresh();
@@ -859,14 +859,14 @@ public sealed class IslandHost : IIslandHost, IDisposable
             call.ToggleSound(ToggleSource.Pill);
     }
 
-    /// <summary>The call's outcome is on screen in the pill (plan D75) — when that call is the island's own.</summary>
+    /// <summary>The call's outcome is on screen in the pill — when that call is the island's own.</summary>
     bool FailedInIsland => _callInIsland && _settings.AtTopEdge && !ReferenceEquals(_shell.Call.Snapshot, _endedSnapshot) && IslandCallLines.Failed(_shell.Call.StatusLineState, _shell.Call.OffersRetry, _shell.Call.ShowsOffline);
 
-    /// <summary>What a call in the island has to show left of its frame (plan D74, D75): running, its
+    /// <summary>What a call in the island has to show left of its frame: running, its
     /// mic dropped, starting, its offline session held between its windows, or its failed outcome.</summary>
     bool HasCallToShow => _shell.Call.IsActive || _shell.Call.HoldsMicrophone || _coming.Pending || _shell.Call.ShowsOffline || FailedInIsland;
 
-    /// <summary>The frame folds away once its call has nothing left to say (plan F20, D74, D75).</summary>
+    /// <summary>The frame folds away once its call has nothing left to say.</summary>
     void DropStaleCall(string when)
     {
         // Released only at the top edge and only when nothing is left to show; a call with
@@ -877,7 +877,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
     }
 
     /// <summary>Opens a panel while a call happens under the pill — the failure, or the moment it wants
-    /// the person (plan D75): the same lines the folded panel's opening holds on.</summary>
+    /// the person: the same lines the folded panel's opening holds on.</summary>
     void RevealIfNeeded()
     {
         // Away from the top edge or with no island call, all reveal trackers reset, so a later
@@ -920,13 +920,13 @@ public sealed class IslandHost : IIslandHost, IDisposable
         window.RevealCard(reasons.HasFlag(IslandCallReasons.Approval));
     }
 
-    /// <summary>A line went out while this island holds the call (plan D31): its own long-enough text
+    /// <summary>A line went out while this island holds the call: its own long-enough text
     /// goes into the pill, so a reply the person did not stay to read is not lost.</summary>
     void OnLineSaid(IslandDoneLine line)
     {
         if (!HostsCallAtTop || _window is not { } window) return;
         // A line the width cannot hold folds, and folds only when that line is the whole point —
-        // a card lifecycle, an offline notice — and only while the panel is open (plan G10): the
+        // a card lifecycle, an offline notice — and only while the panel is open: the
         // panel open exists to read it, the composer box and a fullscreen panel keep the words.
         var fold = line.Folds && window.PanelContent == IslandPanelContent.Status && !window.IsFullCall &&
             _shell.Call.IslandCards.FoldsOn(line, _shell.Call.IsComposing);
@@ -952,9 +952,9 @@ public sealed class IslandHost : IIslandHost, IDisposable
             desktopMode.TurningOff,
             CanStopCapture || offlineStop is not null,
             desktop.WorkOffline,
-            // A mode is opened from the pill, which has nothing listening to switch under it (plan E54)
+            // A mode is opened from the pill, which has nothing listening to switch under it
             _shell.Call.IsActive ? null : _shell.ModeRows,
-            // There is no island to pin to without the orb edge (plan), so the list is not offered there.
+            // There is no island to pin to without the orb edge, so the list is not offered there.
             _settings.AtTopEdge,
             _settings.AtTopEdge ? IslandDisplays.Named(_displays()).Select(d => new IslandMenuDisplay(d.display.Id, d.label)).ToList() : null,
             _settings.PinnedDisplayId, offlineStop?.StopLabel,
@@ -962,15 +962,15 @@ public sealed class IslandHost : IIslandHost, IDisposable
             _shell.IsDemoLocked);
     }
 
-    /// <summary>Circles the panel's own stop in the menu (plan F01) — only while a call is in hand.
-    /// A mic handed back to the host (plan F23) is a call the person now speaks into: this circle
+    /// <summary>Circles the panel's own stop in the menu — only while a call is in hand.
+    /// A mic handed back to the host is a call the person now speaks into: this circle
     /// hands it back again, and only once everything has been said.</summary>
     IslandOffline? TopOfflineStop => _settings.AtTopEdge && !CanStopCapture ? _offline : null;
 
     bool CanStopCapture => StopCapture is not null && _shell.Call.HasCaptureLine;
 
-    /// <summary>A click circled in the menu (plan F01): the offline commands, or one more speak-up
-    /// answered by the line that is heard (plan G03).</summary>
+    /// <summary>A click circled in the menu: the offline commands, or one more speak-up
+    /// answered by the line that is heard.</summary>
     void StopDictating()
     {
         // Precedence: an offline session first, then work-offline when no capture can be stopped,
@@ -1023,16 +1023,16 @@ public sealed class IslandHost : IIslandHost, IDisposable
 
     void OnUi(Action action) => _onUi(action);
 
-    /// <summary>The capsule is up and where everything is answered from (plan G36b): what the offline answer
+    /// <summary>The capsule is up and where everything is answered from: what the offline answer
     /// waits on before its words go out, meaning a screen nobody is told about misses them all.</summary>
     public bool ShowsAtTop => IsShowing && _settings.AtTopEdge;
 
-    /// <summary>The meeting opens with no caller's words behind it (plan G36b), at the end of its floor's
+    /// <summary>The meeting opens with no caller's words behind it, at the end of its floor's
     /// run-up: its page before its lines, its room before its models, so the screenshot that follows shows
-    /// what plan G86's assertions wait for anyway.</summary>
+    /// what the assertions wait for anyway.</summary>
     public void ShowMeetingForTour() => OnUi(() => PresentMeeting(byPerson: false));
 
-    /// <summary>The floor's meeting stays parked up all through the tour (plan H13): a window shrinking
+    /// <summary>The floor's meeting stays parked up all through the tour: a window shrinking
     /// under a press, or a failure giving its space back, asks whether the line it wanted is still there.</summary>
     public void HoldMeetingForTour(bool hold) => OnUi(() =>
     {
@@ -1043,7 +1043,7 @@ public sealed class IslandHost : IIslandHost, IDisposable
         _log("[island] meeting held for the tour=" + (hold ? "on" : "off"));
     });
 
-    /// <summary>The pill opens for the tour and folds away after it (plan G36b), touching only what this
+    /// <summary>The pill opens for the tour and folds away after it, touching only what this
     /// left open itself — a call or the offline panel already on screen is theirs and is never folded.</summary>
     public void ShowForTour(bool open) => OnUi(() =>
     {
