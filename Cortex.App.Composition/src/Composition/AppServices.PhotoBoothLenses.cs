@@ -128,7 +128,7 @@ private async Task PreloadAuraAsync(CancellationToken stop)
         var outcome = await new PhotoBoothAura(PhotoBoothHttp,
                 TimeSpan.FromSeconds(15)).StreamAsync(
             LocalVoiceConfig.FromProcess(
-                (Cortex.Core.Features.Privacy.IUserSettings)Features.UserSettings, BuildFlags.DebugMenuEnabled),
+                Features.UserSettings, BuildFlags.DebugMenuEnabled),
             model, hello ? helloLine : "Hi.", audio => pcm.Write(audio.Span), stop)
             .ConfigureAwait(false);
         // A null outcome is success. Only a complete stream is cached, so a failed or cut-off
@@ -373,7 +373,7 @@ public PhotoBoothCall PhotoBoothCall(IPhotoBoothStage stage, PhotoBoothEventHook
             endpoint,
             new PhotoBoothAura(PhotoBoothHttp),
             () => LocalVoiceConfig.FromProcess(
-                (Cortex.Core.Features.Privacy.IUserSettings)Features.UserSettings, BuildFlags.DebugMenuEnabled),
+                Features.UserSettings, BuildFlags.DebugMenuEnabled),
             voice,
             stage)
         {

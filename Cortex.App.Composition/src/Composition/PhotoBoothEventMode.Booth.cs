@@ -491,7 +491,7 @@ public sealed partial class PhotoBoothEventMode
             return;
         this.ready = true;
         // These times are saved for the next warm-up's progress. Missing steps are saved as 0.
-        this.host.SaveWarmupTimes(new(Since(this.cameraAt) ?? 0, (long)(prefillMs ?? 0), (long)(lookMs ?? 0), (long)(voiceReadyMs ?? 0), ms));
+        this.host.SaveWarmupTimes(new(Since(this.cameraAt) ?? 0, prefillMs ?? 0, lookMs ?? 0, voiceReadyMs ?? 0, ms));
         this.log(FormattableString.Invariant($"[photo-booth] event ready ms={ms} camera={open.Camera} preview={open.PreviewPath}"));
         open.Attract(true);
         open.Ready();

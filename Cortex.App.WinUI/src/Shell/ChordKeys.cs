@@ -28,7 +28,7 @@ public static class ChordKeys
     /// "A", "7", "F5", "Space": a digit key is named by its digit, every other key by its VirtualKey name.
     private static string Name(VirtualKey key) => key switch
     {
-        >= VirtualKey.Number0 and <= VirtualKey.Number9 => ((int)(key - VirtualKey.Number0)).ToString(),
+        >= VirtualKey.Number0 and <= VirtualKey.Number9 => (key - VirtualKey.Number0).ToString(),
         _ => key.ToString(),
     };
 

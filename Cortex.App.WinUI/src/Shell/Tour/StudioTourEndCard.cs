@@ -29,7 +29,7 @@ public sealed class StudioTourEndCard : Canvas {
         ground = Add(new Rectangle { Fill = Cortex.App.Theme.Res.Brush("CanvasBrush") });
         builtBy = Add(new TextBlock {
             Text = "Built by",
-            Style = (Microsoft.UI.Xaml.Style)Cortex.App.Theme.Res.Style("CaptionText"),
+            Style = Cortex.App.Theme.Res.Style("CaptionText"),
             Foreground = Cortex.App.Theme.Res.Brush("TextTertiaryBrush"),
             FontSize = 22,
         });
