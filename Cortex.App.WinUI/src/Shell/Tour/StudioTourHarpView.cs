@@ -114,8 +114,7 @@ public sealed class StudioTourHarpView : Canvas {
         var frame = BrilalinHarp.Frame(t);
         // In row-vector order the frame's D transform applies in logo coordinates first, then the
         // view.
-        var d = Transform(frame.D * view);
-        dFill.RenderTransform = d;
+        dFill.RenderTransform = Transform(frame.D * view);
         dFill.Opacity = frame.DFill;
         dLine.RenderTransform = Transform(frame.D * view);
         dLine.Opacity = frame.DLine;
