@@ -564,7 +564,7 @@ public sealed partial class DockedOrbWindow
         var ease = _compositor.CreateCubicBezierEasingFunction(new Vector2(0, 0), new Vector2(0.58f, 1));
         var animation = _compositor.CreateVector3KeyFrameAnimation();
         animation.InsertKeyFrame(0, Vector3.One);
-        animation.InsertKeyFrame(0.09f / duration, ping, ease);
+        animation.InsertKeyFrame((float)CatchIn / duration, ping, ease);
         animation.InsertKeyFrame(1, Vector3.One, ease);
         animation.Duration = TimeSpan.FromSeconds(duration);
         // A negative delay starts at once.

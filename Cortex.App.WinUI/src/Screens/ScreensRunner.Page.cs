@@ -141,7 +141,7 @@ public sealed partial class ScreensRunner
         {
             if (target.Id == "event-refused")
             {
-                this.shell.EventRefusedLine = PhotoBoothEventText.DidntStart(2357217088);
+                this.shell.EventRefusedLine = PhotoBoothEventText.DidntStart(PhotoBoothModelsScreens.Total);
                 return this.Ported(ShellDestination.Home);
             }
             // The related offline model state is shown first, then the picker's own state.
