@@ -22,7 +22,7 @@ using Cortex.App.Shared.Audio;
 using Cortex.App.ViewModels;
 using Cortex.Core.Screens;
 using Cortex.Core.Sessions.Translate;
-using WinUISettings = Windows.UI.ViewManagement.UISettings;
+using UISettings = Windows.UI.ViewManagement.UISettings;
 
 namespace Cortex.App.Call;
 
@@ -246,7 +246,7 @@ public sealed partial class CallView : UserControl
 
     /// <summary>The state's own animations, none when the screens are stilled or the
     /// system has animations turned off.</summary>
-    internal static bool Animates => !ScreensStill.On && new WinUISettings().AnimationsEnabled;
+    internal static bool Animates => !ScreensStill.On && new UISettings().AnimationsEnabled;
 
     private static void Arrive(FrameworkElement element, double rise, double seconds)
     {

@@ -10,7 +10,6 @@ using Microsoft.UI.Xaml.Markup;
 using Microsoft.UI.Xaml.Shapes;
 using Windows.System;
 using Windows.UI;
-using XamlKeyboardModifiers = Windows.System.VirtualKeyModifiers;
 
 namespace Cortex.App.Call;
 

@@ -13,7 +13,7 @@ using Cortex.App.Shared;
 using Cortex.App.Theme;
 using Cortex.App.Shell;
 using Cortex.Core.Screens;
-using WindowsStudio = Windows.UI.ViewManagement;
+using Windows.UI.ViewManagement;
 
 namespace Cortex.App.Pages.Home;
 
@@ -99,7 +99,7 @@ public sealed partial class StudioHomeHero : UserControl
         => first && second ? Visibility.Visible : Visibility.Collapsed;
 
     // Jumps are instant under the shared or the system reduced-motion switch.
-    private static bool Still => ScreensStill.On || !new WindowsStudio.UISettings().AnimationsEnabled;
+    private static bool Still => ScreensStill.On || !new UISettings().AnimationsEnabled;
 
     private void OnHeroChanged(object? sender, System.ComponentModel.PropertyChangedEventArgs e)
     {
