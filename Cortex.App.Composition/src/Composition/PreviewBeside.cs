@@ -92,14 +92,14 @@ public sealed class PreviewBeside
             }
 
             // When several new windows match, the first one is taken.
-            nint preview0 = found[0];
+            nint newWindow = found[0];
             // Close uses the same map, so writes take the gate.
             lock (this.gate)
             {
-                this.opened[preview.Address] = preview0;
+                this.opened[preview.Address] = newWindow;
             }
 
-            bool placed = await this.PlaceAsync(preview0, preview).ConfigureAwait(false);
+            bool placed = await this.PlaceAsync(newWindow, preview).ConfigureAwait(false);
             // The stale windows are closed only after the new one is placed. "showing" was taken
             // before opening, so the new window is never among them.
             int stale = preview.OwnWindow

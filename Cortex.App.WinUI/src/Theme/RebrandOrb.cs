@@ -869,7 +869,7 @@ public sealed partial class RebrandOrb : UserControl
         // The fills ease from (0.9, 0.5) at readiness 0 to (1.0, 0.62) at readiness 1.
         var fills = (BarePill + (BareReadyPill - BarePill) * lit, BareDot + (BareReadyDot - BareDot) * lit);
         // This ranges from 0.42 with unlit beads to 1 with fully lit beads.
-        var still2 = 0.42 + 0.58 * beads;
+        var litBrightness = 0.42 + 0.58 * beads;
         var beadInk = BareInk(beads, mix.Light);
         // The beads go into a command list so the same drawing serves as the shadow's source and
         // is then drawn again on top.
@@ -880,7 +880,7 @@ public sealed partial class RebrandOrb : UserControl
             {
                 // A minimum bead size keeps the smallest beads legible.
                 var drawn = pose.Size <= 0 ? pose : pose with { Size = Math.Max(pose.Size, BareBeadFloor) };
-                var opacity = BeadOpacity(drawn, fills, still * still2);
+                var opacity = BeadOpacity(drawn, fills, still * litBrightness);
                 if (drawn.Size <= 0 || opacity <= 0) continue;
                 var fill = Color.FromArgb((byte)Math.Round(Math.Min(1, opacity) * 255), beadInk, beadInk, beadInk);
                 var x = frame.Cx + (drawn.X - frame.Cx) * scale;

@@ -366,7 +366,7 @@ public partial class App : Application
         }
         // The name shown is the first name, then the email, then empty. It is also empty whenever
         // the user is not signed in.
-        shell.DisplayName = state is AuthState.SignedIn ssn ? ssn.Claims.FirstName ?? ssn.Claims.Email ?? "" : "";
+        shell.DisplayName = state is AuthState.SignedIn signedIn ? signedIn.Claims.FirstName ?? signedIn.Claims.Email ?? "" : "";
         // The rail's footer names the account by the same name, else by its email.
         shell.AccountName = shell.DisplayName;
         shell.AccountDetail = state is AuthState.SignedIn account ? account.Claims.Email : null;
