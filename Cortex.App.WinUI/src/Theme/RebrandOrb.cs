@@ -962,7 +962,7 @@ public sealed partial class RebrandOrb : UserControl
             double reach = 0;
             foreach (var pose in poses)
             {
-                if (pose.Ri != designRing || pose.Size <= 0) continue;
+                if (pose.Ring != designRing || pose.Size <= 0) continue;
                 var bead = quartz ? WithinDisc(pose, frame, box / 2) : pose;
                 members.Add(bead);
                 var dx = bead.X - frame.Cx;

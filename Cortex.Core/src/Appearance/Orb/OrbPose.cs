@@ -10,7 +10,7 @@ public readonly record struct OrbPose(
     double Size,
     OrbShape Shape,
     double Seed,
-    int Ri,
+    int Ring,
     double Breath,
     double Alpha,
     double Lamp);
