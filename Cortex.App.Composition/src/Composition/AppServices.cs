@@ -118,7 +118,7 @@ public sealed partial class AppServices : IAsyncDisposable
     public int ClearCodingStage() => _coding.Value.ClearGames();
 
     /// <summary>Shut the arcade preview window. <see cref="PreviewClosed.NoPreview"/> when no game has ever been
-    /// shown. SRS-17.5.1.</summary>
+    /// shown.</summary>
     public PreviewClosed CloseCodingArcade() =>
         _coding.IsValueCreated ? _coding.Value.CloseGames() : PreviewClosed.NoPreview;
 

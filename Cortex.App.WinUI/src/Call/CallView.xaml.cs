@@ -17,7 +17,7 @@ using System.Diagnostics.CodeAnalysis;
 namespace Cortex.App.Call;
 
 /// <summary>
-/// The Call screen (§5.7): the island at its room. Its chrome proportions to the host — the same
+/// The Call screen: the island at its room. Its chrome proportions to the host — the same
 /// measurements every other screen's derive from — so the screen designs at every size, from the
 /// window the floating panel can be dragged down to the stage beside the main window. The
 /// transcript cards start at the orb's floor and run to the composer, fading toward the top.
@@ -99,7 +99,7 @@ public sealed partial class CallView : UserControl
         var cy = TranslatePill.ActualHeight - 4;
 
         // The panel rides beside the window (TranslateLineMenu.Place's own rule): height clamps to
-        // the screen (§3.5) and its top follows the pill, falling back only when that run would leave.
+        // the screen and its top follows the pill, falling back only when that run would leave.
         if (ScreenRoom.Of(TranslatePill) is var (pill, page))
         {
             var below = page.Bottom - (pill.Bottom - 4);
@@ -161,7 +161,7 @@ public sealed partial class CallView : UserControl
     private Action<IslandSwitchTarget>? islandSwitch;
     private void Proportion(double width, double height)
     {
-        // Every §12 breakpoint lives in CallStageMetrics; this method only applies them.
+        // Every breakpoint lives in CallStageMetrics; this method only applies them.
         var metrics = new CallStageMetrics(width, height);
         var orb = new CallOrbMetrics(width, height);
         Header.MinHeight = metrics.PanelTop;
