@@ -6,9 +6,9 @@ namespace Cortex.App.Island;
 public readonly record struct DockedOrbDwmSpan(int Frames, int Dropped, double Hz, bool Frozen);
 
 /// <summary>
-/// One numeric pass over the retained dispatcher ticks (render-epoch.md, Invariant 1b).
+/// One numeric pass over the retained dispatcher ticks.
 ///
-/// One vblank answers "late against what" (device-boundaries.md): once the device names the
+/// One vblank answers "late against what": once the device names the
 /// panel's own vblank anchor, catch-up is measured against it; without one it falls back to the
 /// ticks' own median.
 /// </summary>
@@ -50,7 +50,7 @@ public static class DockedOrbLateness
     }
 }
 
-/// <summary>The one agreed "orb glide" line the docked-orb trace emits (docked-orb-pacing.md "The console line"), pure so a test can pin its shape (Footer.md §11).</summary>
+/// <summary>The one agreed "orb glide" line the docked-orb trace emits, pure so a test can pin its shape.</summary>
 public static class DockedOrbGlideLine
 {
     /// <param name="dwm">
@@ -59,7 +59,7 @@ public static class DockedOrbGlideLine
     public static string Format(DockedOrbPacing.Report report, DockedOrbDwmSpan? dwm)
     {
         // "X but the DWM saw Y" is a reconciliation bug to never emit, so while the DWM is live
-        // the visible line carries the DWM's own numbers (docked-orb-pacing.md).
+        // the visible line carries the DWM's own numbers.
         var live = dwm is { Frozen: false };
         // Frames and dropped come from the DWM only while it is live. A live value implies dwm has
         // a value.
@@ -74,7 +74,7 @@ public static class DockedOrbGlideLine
                $"late={report.Late} passes={report.PassesPerSecond:0}/s afterPass={report.AfterPass} tickWorst={report.TickWorstMs:0.00}ms");
     }
 
-    /// <summary>"docked orb glide windows" — one line with every settle's rendered-yes and DWM-agree verdict (docked-orb-pacing.md "The console line").</summary>
+    /// <summary>"docked orb glide windows" — one line with every settle's rendered-yes and DWM-agree verdict.</summary>
     public static string FormatWindows(DockedOrbPacing.Report report, DockedOrbDwmSpan? dwm, double buildMs)
     {
         // Frozen is checked first, so a frozen span never reads as live.
@@ -84,18 +84,18 @@ public static class DockedOrbGlideLine
 }
 
 /// <summary>
-/// The shapes that take input on the docked island (docked-orb-pacing.md, "The hit region") —
+/// The shapes that take input on the docked island —
 /// the measure an exact fill used and a resting-surface circle now borrows.
 /// </summary>
 public static class DockedOrbHits
 {
-    /// <summary>The transparent grab halo's reach past the orb's own edge, in device px (docked-orb-pacing.md, "The hit region").</summary>
+    /// <summary>The transparent grab halo's reach past the orb's own edge, in device px.</summary>
     public const double OrbReach = 6;
 
-    /// <summary>The outermost drawn glow both pills paint past themselves — Paint(NotifyGlowExpand) x hovered, with headroom (notification-pills.md "Both pills glow"; docked-orb-pacing.md "The hit region").</summary>
+    /// <summary>The outermost drawn glow both pills paint past themselves — Paint(NotifyGlowExpand) x hovered, with headroom.</summary>
     public const double HaloReach = 0.9;
 
-    /// <summary>The bloom puff both pills stamp past their glow — Paint.NotifyGlowExpand x the last pressed press-bloom alpha, with headroom (notification-pills.md "A press blooms"; docked-orb-pacing.md "The hit region").</summary>
+    /// <summary>The bloom puff both pills stamp past their glow — Paint.NotifyGlowExpand x the last pressed press-bloom alpha, with headroom.</summary>
     public const double BloomReach = 1.1;
 
     /// <summary>One device px of slack either way, so a retained value a hair shy of the drawn edge still hits.</summary>
@@ -121,7 +121,7 @@ public static class DockedOrbHits
         return radius;
     }
 
-    /// <summary>One dock tick's inputs, named rather than positional — every one is the atomic pass's own reading, none of them derived on a second pass (docked-orb-pacing.md, "The invariant").</summary>
+    /// <summary>One dock tick's inputs, named rather than positional — every one is the atomic pass's own reading, none of them derived on a second pass.</summary>
     public readonly record struct Inputs(
         IslandPoint Center,
         double Size,
@@ -134,12 +134,12 @@ public static class DockedOrbHits
         IslandRect? Travel = null,
         IslandPoint Rest = default);
 
-    /// <summary>One answer to "is this point on a shape that takes input": the rectangle and whether the hit region is its inscribed ellipse (the orb's own circle) rather than the rect itself (docked-orb-pacing.md, "The invariant").</summary>
+    /// <summary>One answer to "is this point on a shape that takes input": the rectangle and whether the hit region is its inscribed ellipse (the orb's own circle) rather than the rect itself.</summary>
     public readonly record struct Shape(IslandRect Rect, bool Ellipse);
 
     /// <summary>
-    /// Every shape that takes input on the docked island this tick — empty while Crossing
-    /// (docked-orb-pacing.md, "The blocker"); otherwise the orb's own circle, the path rect, and
+    /// Every shape that takes input on the docked island this tick — empty while Crossing;
+    /// otherwise the orb's own circle, the path rect, and
     /// every drawn interactive and drawn-only rect, each swept over wherever the island has
     /// travelled since it last sat at rest.
     /// </summary>
@@ -182,7 +182,7 @@ public static class DockedOrbHits
         return new IslandRect(rect.X + travel.MinX - rest.X, rect.Y + travel.MinY - rest.Y, rect.Width + travel.Width, rect.Height + travel.Height);
     }
 
-    /// <summary>Whether OrbHit() holds the pointer this tick — the orb's own ordinary/drawn shape over every pass, then, over the two pinned text passes only, whichever interactive shape this pass's own Pills() call drew (docked-orb-pacing.md, "Who holds the pointer").</summary>
+    /// <summary>Whether OrbHit() holds the pointer this tick — the orb's own ordinary/drawn shape over every pass, then, over the two pinned text passes only, whichever interactive shape this pass's own Pills() call drew.</summary>
     public static bool OrbTakes(DockedOrbPlace place, bool flying, bool cardArmed, bool arcOpen, bool crossing)
     {
         // Crossing always refuses the pointer. Otherwise an open arc always takes it. Failing
@@ -205,7 +205,7 @@ public static class DockedOrbHits
 }
 
 /// <summary>
-/// The Orb Panel's hover pill presenter (cortex-pill.md, "The pill's lifecycle").
+/// The Orb Panel's hover pill presenter.
 ///
 /// The island owns the hover-exit decision, so the whole fade belongs to it.
 /// </summary>
@@ -214,7 +214,7 @@ public sealed class DockedOrbHoverPillIntent
     /// <summary>120 ms in.</summary>
     public static readonly TimeSpan In = TimeSpan.FromMilliseconds(120);
 
-    /// <summary>450 ms out (cortex-pill.md "The pill's lifecycle").</summary>
+    /// <summary>450 ms out.</summary>
     public static readonly TimeSpan Out = TimeSpan.FromMilliseconds(450);
 
     /// <summary>ease-in-out.</summary>
@@ -275,7 +275,7 @@ public sealed class DockedOrbKeyboardReturn
 {
     private long _lastElsewhere;
 
-    /// <summary>The window that had the keyboard — the natural home (docked-orb-pacing.md, "Keyboard return").</summary>
+    /// <summary>The window that had the keyboard — the natural home.</summary>
     public long WasWith { get; private set; }
 
     /// <summary>Whether WasWith is the fallback rather than the window Cortex was taken from.</summary>

@@ -25,7 +25,7 @@ public enum MeetingActivity
     NoAudio,
 }
 
-/// The status vocabulary (island_and_presence.md:489).
+/// The status vocabulary.
 public static class MeetingActivities
 {
     public static MeetingActivity Of(
@@ -58,7 +58,7 @@ public static class MeetingActivities
         return answered ? MeetingActivity.Done : MeetingActivity.Listening;
     }
 
-    /// The status icon's state (island_and_presence.md:193).
+    /// The status icon's state.
     public static MeetingStatusIcon Icon(IslandMeetingPhase phase, MeetingActivity activity)
     {
         // Each listed phase decides the icon by itself; only the rest, Recording among them, defer
@@ -86,14 +86,14 @@ public static class MeetingActivities
         return state.Local ? MeetingRunsOn.Device : MeetingRunsOn.Online;
     }
 
-    /// The running line's word (island_and_presence.md:169).
+    /// The running line's word.
     public static string Label(MeetingRunsOn runsOn)
     {
         // Anything but Device reads as Online.
         return runsOn == MeetingRunsOn.Device ? "On device" : "Online";
     }
 
-    /// The full provenance line (island_and_presence.md:142).
+    /// The full provenance line.
     public static string Hint(MeetingRunsOn runsOn)
     {
         return runsOn == MeetingRunsOn.Device
@@ -108,7 +108,7 @@ public static class MeetingActivities
         return phase == IslandMeetingPhase.Recording ? "Recording, " + status : status;
     }
 
-    /// The short line under the status (island_and_presence.md:487).
+    /// The short line under the status.
     public static string? Label(MeetingActivity activity)
     {
         // None, and any unlisted value, has no line.

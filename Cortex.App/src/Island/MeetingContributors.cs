@@ -22,7 +22,7 @@ public sealed record MeetingParticipant(
 }
 
 /// Who is in the room and what they are called. What is shown never touches the transcript's
-/// text: the stored labels are the stable join keys (speakers.md:40).
+/// text: the stored labels are the stable join keys.
 public static class MeetingParticipants
 {
     /// The tile identifier for a stored speaker number: the key the grid, the highlight and

@@ -28,7 +28,7 @@ public static class MeetingParticipantsText
     public static string Speaking(string name) => $"{name}, speaking";
 }
 
-/// The live grid's layout (island_and_presence.md:386).
+/// The live grid's layout.
 ///
 /// The shell owns per-participant media views; this is just the shape those views are laid out
 /// in, and how many are folded away.

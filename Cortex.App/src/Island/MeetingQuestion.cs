@@ -2,12 +2,12 @@ using Cortex.Core.Sessions.Notetake;
 
 namespace Cortex.App.Island;
 
-/// Whether someone in the room is waiting on the assistant (island_and_presence.md:254).
+/// Whether someone in the room is waiting on the assistant.
 ///
 /// A quiet live meeting is Listening; an unanswered open question is Thinking. `dismissed`
 /// lets the orb stop reading Thinking when the user closes the ask without an answer.
 ///
-/// The question is heard from the meeting audio rather than typed (notetake.md): an answer
+/// The question is heard from the meeting audio rather than typed: an answer
 /// is `AgentText` advancing past what it was when the question was asked. Before anything
 /// is heard the assistant's text is still the model's own opening, which does not count as
 /// an answer.
@@ -88,7 +88,7 @@ public sealed class MeetingQuestion
         }
     }
 
-    /// The soft assist's quick reply counts as an answer (meetings.md): the ring, and
+    /// The soft assist's quick reply counts as an answer: the ring, and
     /// Thinking clearing, should behave whichever tier spoke.
     public MeetingActivity Activity(NotetakeState state, bool finishing, bool speaking = false)
     {

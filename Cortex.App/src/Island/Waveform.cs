@@ -6,8 +6,7 @@ namespace Cortex.App.Island;
 /// platform head and tests can check them off-screen.
 ///
 /// The bars never animate by SyncFx: a 30 Hz generation bump would re-evaluate the view
-/// every tick. Resting bars are a pure function of the frame clock
-/// (island_and_presence.md:306).
+/// every tick. Resting bars are a pure function of the frame clock.
 public static class IslandWaveformShape
 {
     public const int BarCount = 5;
