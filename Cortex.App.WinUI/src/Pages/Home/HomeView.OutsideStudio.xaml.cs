@@ -47,7 +47,10 @@ public sealed partial class HomeView : UserControl
         if (_viewModel is not null)
             _viewModel.Changed -= _viewModelChanged;
 
-        _viewModel = viewModel;
+        // The XAML's x:Bind paths read ViewModel, so it takes the given view model too, and the
+        // bindings read it again.
+        _viewModel = ViewModel = viewModel;
+        Bindings.Update();
         // Kept in a field so the same delegate instance can be removed on the next rebind.
         _viewModelChanged = () =>
         {
